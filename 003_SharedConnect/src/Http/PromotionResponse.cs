@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+using Shared.Connect.Base;
+using Shared.Connect.SerializeByte;
+
+namespace Shared.Connect.Http
+{
+    public class PromotionResponse
+    {
+        [PropertyIndex(Index = 0)]
+        public List<PromotionCode> Promotions { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+using Shared.Connect.ApiCore;
+
+namespace Shared.Connect.Controller.Wallet
+{
+    public class PayForCustomerTripController : HttpJsonAction<PayForCustomerTripRequest, PayForCustomerTripResponse>
+    {
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace Shared.Connect.Controller.Wallet
+{
+    public enum PaidByCardStatus
+    {
+        None,
+        Success,
+        BookNotExists,
+        CardNotExists,
+        NotEnoughMoney,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.Connect.GateWay
+{
+    public enum GateWayDomainStatus
+    {
+        Normal, 
+        UpdateServer,
+        ExpireServer
+    }
+}

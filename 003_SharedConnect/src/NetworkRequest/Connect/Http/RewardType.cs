@@ -1,0 +1,9 @@
+namespace Shared.Connect.Http
+{
+    public enum RewardType
+    {
+        BonusPoint,
+
+        ExchangePointToMoney
+    }
+}

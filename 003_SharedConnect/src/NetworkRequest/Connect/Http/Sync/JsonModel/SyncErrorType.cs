@@ -1,0 +1,11 @@
+namespace Shared.Connect.Http.Sync
+{
+    public enum SyncErrorType
+    {
+        CallApi,
+
+        SyncData,
+
+        Exception
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.Connect.ModelConfig
+{
+    public enum TopUpCardType
+    {
+        None,
+        Web,
+        MbQrCode
+    }
+}

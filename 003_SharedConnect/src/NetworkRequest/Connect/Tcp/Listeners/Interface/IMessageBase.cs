@@ -1,0 +1,7 @@
+namespace Shared.Connect.Tcp
+{
+    public interface IMessageOfTrip
+    {
+        string BookId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Shared.Connect.Controller.Card;
+
+namespace Shared.Connect.Controller.Wallet
+{
+    public class QrScannerForPaymentResponse: CardInfo
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using Shared.Connect.ApiCore;
+using Shared.Connect.Controller.PaymentQr;
+using Shared.Connect.Controller.PaymentBank;
+using Shared.Connect.Controller.Company;
+using Shared.Core.Common.Constant;
+using Shared.Connect.Constant;
+using Xamarin.Essentials;
+using Shared.Core.Common;
+using Newtonsoft.Json;
+
+using Shared.Connect.Controller.ApiConfig;
+using Shared.Connect.Controller.BaseRequest;
+using Shared.Connect.Controller.Account.Model;
+
+namespace Shared.Connect.Controller.Account
+{
+	public class ValidateV2Controller : HttpJsonAction<ValidateV2Request, ValidateV2Response>
+    {
+    }
+}

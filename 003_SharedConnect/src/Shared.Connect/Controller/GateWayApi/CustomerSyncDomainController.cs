@@ -1,0 +1,10 @@
+namespace Shared.Connect.GateWay
+{
+    public class CustomerSyncDomainController : BaseGateWayController<CustomerSyncDomainRequest, CustomerSyncDomainResponse>
+    {
+        protected override string GetMethodName()
+        {
+            return "CustomerSyncDomain";
+        }
+    }
+}

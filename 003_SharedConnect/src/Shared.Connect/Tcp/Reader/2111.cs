@@ -1,0 +1,6 @@
+namespace Shared.Connect.Tcp.Reader
+{
+    public class AckDeviceTokenMessage2111
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using Shared.Core.Extension;
+using Shared.Business.Components.Home.Main;
+
+namespace Shared.Business.Components.Branch.Delivery {
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class OrderWaitDriverFragment : MainGrid {
+        public OrderWaitDriverFragment () {
+            InitializeComponent ();
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Shared.Core.Resources;
+
+namespace Shared.Business.Resources
+{
+    public class FontAwesome : FontAwesomeKey
+    {
+    }
+}

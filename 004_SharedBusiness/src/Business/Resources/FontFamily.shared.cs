@@ -1,0 +1,6 @@
+namespace Shared.Business.Resources
+{
+    public class FontFamily : Core.Resources.FontFamilyCore
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared.Business.Resources
+{
+    public class FontIcoMoon : Core.Resources.FontIconUserHandUp
+    {
+    }
+}

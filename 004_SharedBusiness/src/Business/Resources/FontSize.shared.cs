@@ -1,0 +1,7 @@
+namespace Shared.Business.Resources
+{
+    public sealed class FontSize : Core.Resources.FontDimen
+    {
+        
+    }
+}

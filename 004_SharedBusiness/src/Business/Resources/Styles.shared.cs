@@ -1,0 +1,9 @@
+using Shared.Core.Resources;
+
+namespace Shared.Business.Resources
+{
+    public class Styles: Core.Resources.Styles
+    {
+        
+    }
+}

@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Shared.Core.Common;
+using Shared.Business.State;
+using Shared.Core.Service.Analytic;
+using Shared.Business.Components.Home.Main;
+
+namespace Shared.Business.PartnerComponents.SyveToV2.Booking
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BookingFragmentSyveTo : MainGrid
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms.Xaml;
+
+namespace Shared.Business.Components.Dashboard
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DashboardTabView
+    {
+        public DashboardTabView()
+        {
+            InitializeComponent();
+        }
+    }
+}

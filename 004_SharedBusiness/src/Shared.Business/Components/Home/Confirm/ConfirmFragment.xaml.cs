@@ -1,0 +1,26 @@
+using Shared.Business.Components.Home.Main;
+using Shared.Core.Extender;
+using Shared.Core.Helper.Dialog;
+using Shared.Core.Helper.Unit;
+using Shared.Core.Model.DI;
+using Shared.Data;
+using Shared.Data.Migrations.MSSQLTable.Place.Table;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Shared.Business.Components.Home.Confirm
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ConfirmFragment : MainGrid
+    {
+        public ConfirmFragment(ConfirmFragmentParam param)
+        {
+            InitializeComponent();
+
+            param ??= new ConfirmFragmentParam();
+            param.DateTimePicker = DateTimePicker;
+
+            (BindingContext).CastObject<ConfirmFragmentViewModel>().UpdateParam(param);
+        }
+    }
+}

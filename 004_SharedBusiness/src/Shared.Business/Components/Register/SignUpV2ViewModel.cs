@@ -1,0 +1,9 @@
+namespace Shared.Business.Components.Register
+{
+    public class SignUpV2ViewModel : RegisterPageViewModel
+    {
+        public SignUpV2ViewModel() : base()
+        {
+        }
+    }
+}

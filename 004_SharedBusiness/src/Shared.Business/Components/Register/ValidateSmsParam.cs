@@ -1,0 +1,9 @@
+namespace Shared.Business.Components.Register
+{
+    public class ValidateSmsParam
+    {
+        public bool FromSignIn { get; set; }
+
+        public int SmsLength { get; set; } = 4;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.Business.Config
+{
+    public sealed class ConfigParamOfDriver
+    {
+        public const string PaymentMethod = "PAYMENT_METHOD";
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shared.Business.Storage.Bo
+{
+    public enum TransportTripType
+    {
+        Person,
+        Goods
+    }
+}

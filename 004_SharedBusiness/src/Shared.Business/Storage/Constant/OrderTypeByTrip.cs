@@ -1,0 +1,8 @@
+namespace Shared.Business.Storage.Constant
+{
+    public enum OrderTypeByTrip
+    {
+        Now,
+        Schedule
+    }
+}

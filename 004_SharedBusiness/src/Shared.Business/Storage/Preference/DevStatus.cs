@@ -1,0 +1,8 @@
+namespace Shared.Business.Storage.Preference
+{
+    public enum DevStatus
+    {
+        None = 0,
+        IsTester = 1,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.Business.WebViewConfig
+{
+   public enum UrlCommonWebType
+    {
+        None,
+        WalletRecharge
+    }
+
+}

@@ -1,0 +1,44 @@
+using Shared.Business.Base;
+using Shared.Core.MVVM;
+using System;
+using Xamarin.Forms;
+
+using Rg.Plugins.Popup.Services;
+using static Shared.Connect.Api.SenDo.SenDo;
+using Shared.Business.Resources;
+using Shared.Business.Storage;
+using Shared.Business.Util;
+
+namespace Shared.Business.PartnerComponents.WeldeMex.Book
+{
+    public class BookingUtilitiesModalViewModel : BaseViewModel<BookingUtilitiesParam>
+    {
+        public DelegateCommand AcceptCommand { get; set; }
+
+        public EntryViewModel Note { get; set; }
+        public BookingUtilitiesModalViewModel()
+        {
+            AcceptCommand = new DelegateCommand(TappedAcceptButton);
+            Note = new EntryViewModel()
+            {
+                Text = SessionStore.ActiveBooked.Comment
+            };
+        }
+
+        public override void OnCreateView()
+        {
+
+        }
+
+        void TappedAcceptButton()
+        {
+            SessionStore.ActiveBooked.Comment = Note.Text;
+            PageMap.Navigation.PopModalAsync();
+        }
+    }
+
+    public class BookingUtilitiesParam
+    {
+        public Action<string> AcceptNote { get; set; }
+    }
+}

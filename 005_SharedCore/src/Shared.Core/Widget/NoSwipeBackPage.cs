@@ -1,0 +1,9 @@
+namespace Shared.Core.Widget
+{
+    public class NoSwipeBackPage : LfContentPage
+    {
+        public NoSwipeBackPage()
+        {
+        }
+    }
+}

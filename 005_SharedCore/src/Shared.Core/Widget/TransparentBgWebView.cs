@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace Shared.Core.Widget{
+    public class TransparentBgWebView : WebView{
+        public TransparentBgWebView(){
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.Core.Resources
+{
+	public class FontIconUserHandUp
+	{
+		public const string IconUserHandUp = "\ue800";
+	}
+
+
+}

@@ -1,0 +1,40 @@
+namespace Shared.Data
+{
+    public enum DataConfig
+    {
+        Version14052020 = 7,
+        Version22122020 = 7,
+        Version09062021 = 8,
+        Version20082021 = 11,
+        Version16092021 = 12,
+        Version06102021 = 14,
+        Version121102021 = 16,
+        Version20220104 = 22,
+        Version20220317 = 23,
+        Version20220608 = 24,
+        Version20220820 = 28,
+        Version20221222 = 29,
+        Version20221226 = 30,
+        Version20230217 = 31,
+        Version20230504 = 32,
+        Version20230602 = 33,
+        Version20230607 = 34,
+        Version20230608 = 35,
+        Version20231018 = 36,
+        Version20231117 = 37,
+        Version20231123 = 38,
+        Version20231207 = 39,
+        Version20231219 = 40,
+        Version20240223 = 41,
+        Version20240227 = 42,
+        Version20240313 = 43,
+        Version20240408 = 44,
+        Version20240515 = 45,
+        Version20240813 = 46,
+        Version20240822 = 2024_08_22,
+        Rv20240927 = 2024_09_27,
+        Rv20241028 = 2024_10_28,
+        Rv20241109 = 2024_11_09,
+        Rv20241126 = 2024_11_26
+    }
+}

@@ -1,0 +1,7 @@
+namespace Shared.Data.Interface
+{
+    public interface IRealmMap<TSource>
+    {
+        void ConvertFrom(TSource source);
+    }
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace PropertyChanged
+{
+    internal sealed class DoNotNotifyAttribute : Attribute { }
+}
