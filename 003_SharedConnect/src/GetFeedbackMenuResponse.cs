@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Shared.Connect.Base;
 using Shared.Connect.SerializeByte;
 
 namespace Shared.Connect.Http

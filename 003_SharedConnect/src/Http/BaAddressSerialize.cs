@@ -1,5 +1,4 @@
 using System;
-using Shared.Connect.Base;
 using Shared.Connect.SerializeByte;
 
 namespace Shared.Connect.Http

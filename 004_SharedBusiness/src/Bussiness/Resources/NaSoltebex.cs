@@ -6,7 +6,6 @@ using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
-using Shared.Business.StyleConfigs;
 using Shared.Business.Config;
 
 namespace Shared.Business.PartnerResource

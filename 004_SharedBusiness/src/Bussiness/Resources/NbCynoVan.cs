@@ -8,7 +8,6 @@ using Shared.Business.Storage;
 using Syncfusion.XForms.ComboBox;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
-using Shared.Business.StyleConfigs;
 using Syncfusion.XForms.Buttons;
 using Shared.Business.Config;
 using Syncfusion.XForms.TabView;

@@ -4,7 +4,6 @@ using System.Linq;
 using Shared.Business.Base;
 using Shared.Business.Form;
 using Shared.Business.Resources;
-using Shared.Business.Service;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;

@@ -1,14 +1,10 @@
 using Shared.Business.Components;
 using Shared.Business.Components.Account;
-using Shared.Business.Components.Aliot.CashOutHistory;
-using Shared.Business.Components.Aliot.ManualInputCode;
 using Shared.Business.Components.HighlightLocation;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Rating;
 using Shared.Business.Components.MemberCard;
-using Shared.Business.Components.UserGuide;
 using Shared.Business.Components.Register;
-using Shared.Business.Components.WebView;
 using Shared.Business.Config;
 using Shared.Business.Constant;
 using Shared.Business.PartnerComponents.CalviRio.Account;

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
 using Shared.Connect.ApiMock;
 using System.Security.Cryptography;
-using Shared.Business.Manager;
 using Shared.Core.Resources;
 using Shared.Core.Log;
 using Xamarin.CommunityToolkit.Extensions;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Shared.Business.DeveloperPage;
 using Shared.Core.Extender;
 using Shared.Core.Widget;
 using Shared.Connect.Tcp;

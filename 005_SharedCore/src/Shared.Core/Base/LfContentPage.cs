@@ -4,7 +4,6 @@ using Shared.Core.Extender;
 using Shared.Core.Interface;
 using Shared.Core.Log;
 using Shared.Core.MVVM;
-using Shared.Core.Platforms;
 using Shared.Core.Resources;
 using Xamarin.Forms;
  

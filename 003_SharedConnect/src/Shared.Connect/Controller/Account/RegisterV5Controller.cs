@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Shared.Connect.Constant;
 using System.Collections.Generic;
 using Shared.Connect.Controller.Account.Model;
-using Shared.Core.Common;
 
 namespace Shared.Connect.Controller.Account
 {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Shared.Connect.ApiCore;
-using Shared.Core.Common;
 
 namespace Shared.Connect.Controller.Account
 {

@@ -1,11 +1,6 @@
 using Shared.Connect.ApiCore;
-using Shared.Connect.Controller.PaymentQr;
-using Shared.Connect.Controller.PaymentBank;
-using Shared.Connect.Controller.Company;
-using Shared.Core.Common.Constant;
 using Shared.Connect.Constant;
 using Xamarin.Essentials;
-using Shared.Core.Common;
 using Newtonsoft.Json;
 
 using Shared.Connect.Controller.ApiConfig;

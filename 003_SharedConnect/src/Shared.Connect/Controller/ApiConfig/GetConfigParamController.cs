@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller.ApiConfig;
-using Shared.Core.Common;
 using System;
 using System.Security.Cryptography;
 

@@ -1,4 +1,3 @@
-using Shared.Connect.CacheData;
 using Newtonsoft.Json;
 using Shared.Connect.Http;
 using Shared.Connect.Http.ApiHistory;

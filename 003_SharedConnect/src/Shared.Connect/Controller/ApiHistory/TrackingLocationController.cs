@@ -1,7 +1,6 @@
 using Shared.Connect.ApiCore;
 using Newtonsoft.Json;
 using Shared.Connect.Constant;
-using Shared.Core.Common;
 
 namespace Shared.Connect.Controller.ApiHistory
 {

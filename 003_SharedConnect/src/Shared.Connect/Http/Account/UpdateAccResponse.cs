@@ -1,4 +1,3 @@
-using Shared.Connect.Enums;
 using Shared.Connect.SerializeByte;
 
 namespace Shared.Connect.Http.Account

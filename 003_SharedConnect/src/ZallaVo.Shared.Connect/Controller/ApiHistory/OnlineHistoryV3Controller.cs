@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;
-using Shared.Connect.Models;
-using Shared.Connect.Wrapper;
-using StaxiCrypt;
 using Newtonsoft.Json;
 
 namespace Shared.Connect.Controller.ApiHistory

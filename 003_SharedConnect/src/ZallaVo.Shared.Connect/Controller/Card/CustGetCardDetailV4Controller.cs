@@ -4,8 +4,6 @@ using Newtonsoft.Json;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;
 using Shared.Connect.ModelConfig;
-using Shared.Connect.Models;
-using StaxiCrypt;
 
 namespace Shared.Connect.Controller.Card
 {

@@ -4,7 +4,6 @@ using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;
 using Shared.Connect.ModelConfig;
-using Shared.Connect.Models;
 
 namespace Shared.Connect.Controller.Card
 {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Shared.Connect.Controller.Account.Model;
-using Shared.Connect.Models;
 
 namespace Shared.Connect.Controller.Card
 {

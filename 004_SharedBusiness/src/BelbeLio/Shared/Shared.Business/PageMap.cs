@@ -16,7 +16,6 @@ using Shared.Core.Extender;
 using Shared.Business.Components;
 using Shared.Business.Components.Account;
 using Shared.Business.Components.Common;
-using Shared.Business.Components.ConfirmTrip;
 using Shared.Business.Components.FixedContract;
 using Shared.Business.Components.FixedRoute;
 using Shared.Business.Components.FixedTruck;

@@ -1,7 +1,6 @@
 using Shared.Business.Config;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
-using Shared.Business.Storage.Enums;
 using Shared.Core.Language;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;

@@ -1,7 +1,6 @@
 using Plugin.StoreReview;
 using Shared.Business.Config;
 using Shared.Business.Storage;
-using Shared.Business.Storage.Enums;
 using Shared.Core.Language;
 using Shared.Core.Resources;
 using Xamarin.Forms;

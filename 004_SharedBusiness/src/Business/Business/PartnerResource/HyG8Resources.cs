@@ -1,6 +1,5 @@
 using Shared.Business.Config;
 using Shared.Business.Storage;
-using Shared.Business.Storage.Enums;
 using Shared.Core.Language;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;

@@ -1,5 +1,4 @@
 using Shared.Business.Storage;
-using Shared.Business.Storage.Enums;
 using Shared.Core.Language;
 using Shared.Core.Resources;
 using static Shared.Core.Resources.Strings;

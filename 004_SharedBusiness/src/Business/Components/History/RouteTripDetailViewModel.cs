@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Core.MVVM;
-using Shared.Business.Service;
 using Xamarin.Essentials;
 using Xamarin.Forms.GoogleMaps;
 

@@ -1,9 +1,7 @@
 using System;
 using Shared.Business.Languages;
-using Shared.Business.ViewModels.Attendance;
 using Shared.Core.Navigation.BaseNavigate;
 using Shared.Core.Navigation.EventArg;
-using Shared.Business.ViewModels.Connect;
 using Shared.Core.Extender;
 using Shared.Business.Components.General;
 using Shared.Business.Storage;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Shared.Business.Business;
 using Shared.Business.Components;
 using Shared.Business.Components.Home.Confirm.BookOtherUser;
 using Shared.Business.Components.Home.Rating;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Shared.Business.ApiAction.Action.Fare;
 using Shared.Business.Config;
 using Shared.Business.Storage;
 using Shared.Core.Dialog;

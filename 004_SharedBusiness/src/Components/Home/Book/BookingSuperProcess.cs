@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Shared.Business.ApiAction.Action.Fare;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Storage;

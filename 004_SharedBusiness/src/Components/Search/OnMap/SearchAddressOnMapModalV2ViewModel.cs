@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Shared.Business.Base;
-using Shared.Business.Components.Booking.AddressType;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Config;
 using Shared.Business.Models;

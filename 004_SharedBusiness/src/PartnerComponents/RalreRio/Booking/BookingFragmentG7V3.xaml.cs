@@ -1,6 +1,4 @@
 using Lottie.Forms;
-using Shared.Business.Items;
-using Shared.Business.Team;
 using Shared.Connect.Access;
 using Shared.Core.Base;
 using Shared.Core.Extension;
@@ -13,20 +11,13 @@ using Syncfusion.ListView.XForms;
 using Shared.Connect.Data;
 using Shared.Core.Widget;
 using Shared.Connect.Control;
-using Shared.Business.Cart;
 using FFImageLoading.Transformations;
 using FFImageLoading;
-using Shared.Business.Promotion;
 using Shared.Business.Components;
-using Shared.Business.Information;
 using Shared.Core.Widget.BottomAction;
-using Shared.Business.Profile;
 using Shared.Data.Set;
-using Shared.Business.PartnerComponents.RalreRio.Location;
-using Shared.Business.PartnerComponents.RalreRio.Cart;
 using Syncfusion.ListView.XForms.Control;
 using Shared.Data.Realm;
-using Shared.Business.Location;
 using Shared.Business.Components.Home.Main;
 
 namespace Shared.Business.PartnerComponents.RalreRio.Booking

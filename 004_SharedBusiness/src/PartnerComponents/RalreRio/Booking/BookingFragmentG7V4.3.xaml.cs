@@ -1,7 +1,6 @@
 using System.CodeDom.Compiler;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.PartnerComponents.RalreRio.Booking;
-using Shared.Business.PartnerComponents.RalreRio.Main;
 using Shared.Business.Resources;
 using Shared.Core.Resources;
 using Shared.Core.Widget;

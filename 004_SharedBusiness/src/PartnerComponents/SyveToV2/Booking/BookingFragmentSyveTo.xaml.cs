@@ -1,11 +1,6 @@
 using FFImageLoading.Forms;
 using Shared.Business.Components;
-using Shared.Business.Components.Address.Search;
-using Shared.Business.Components.Booking;
-using Shared.Business.Components.Firebase;
-using Shared.Business.Components.Home.Dashboard;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Components.Secure.Promotion;
 using Shared.Business.Form;
 using Shared.Core.Component;
 using Shared.Core.Converter;

@@ -1,6 +1,5 @@
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
-using Shared.Business.AppComponents.TabViews;
 using Shared.Business.Resources;
 using Shared.Core.Helper;
 using Shared.Core.PartnerComponents.WeldeMex.Models;

@@ -1,7 +1,4 @@
 using FFImageLoading.Forms;
-using Shared.Business.Controls;
-using Shared.Business.PartnerComponents.WeldeMex.Routes;
-using Shared.Business.PartnerComponents.WeldeMex.Start;
 using Shared.Core.Behavior;
 using Shared.Core.Converter;
 using Shared.Core.Resources;

@@ -16,7 +16,6 @@ using Shared.Business.Config;
 using Shared.Business.Languages;
 using Shared.Business.Resources;
 using Shared.Core.Helper.Components.Picker;
-using Shared.Business.Components.Account.Utils;
 using Shared.Connect.Controller.Account.Model;
 using Shared.Business.Storage.Bo;
 

@@ -7,28 +7,17 @@ using FFImageLoading.Config;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Pages;
 using Shared.Business.Base;
-using Shared.Business.Behavior;
-using Shared.Business.Components.Address;
 using Shared.Business.Components.Account;
-using Shared.Business.Components.Account.Login;
 using Shared.Business.Components.Branch.Delivery;
-using Shared.Business.Components.Customer;
-using Shared.Business.Components.Customer.Profile;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Register;
-using Shared.Business.Components.Setting;
 using Shared.Business.Config;
-using Shared.Business.ConfigKeys.Core;
-using Shared.Business.Dao;
-using Shared.Business.Extender;
 using Shared.Business.GetWay;
 using Shared.Business.Models;
-using Shared.Business.Provider;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;
-using Shared.Business.Storage.ConstantKey;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Storage.Preference;
 using Shared.Business.Storage.SQLiteMigrate;
@@ -113,9 +102,6 @@ using System.Net.Http;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using Shared.Business.Components.LoadApp.SyncData;
-using Shared.Business.Components.Ticket;
-using Shared.Business.Components.Status;
-using Shared.Business.Others;
 
 namespace Shared.Business.Components.LoadApp
 {
@@ -126,7 +112,7 @@ namespace Shared.Business.Components.LoadApp
         private AbstractPopup _popupPageError;
         private AbstractPopup _popupEnableGps;
 
-        private readonly LoadScreenByRalririx _loadScreenByPartner;
+        private readonly LoadScreenByStaxi _loadScreenByPartner;
 
         public ImageViewModel LogoViewModel { get; set; }
 
@@ -143,7 +129,7 @@ namespace Shared.Business.Components.LoadApp
                 BgColor = Colors.Primary,
             };
 
-            _loadScreenByPartner = SessionStore.Option.IsTaxiG7 ? new LoadScreenByG7(this) : new LoadScreenByRalririx(this);
+            _loadScreenByPartner = SessionStore.Option.IsTaxiG7 ? new LoadScreenByG7(this) : new LoadScreenByStaxi(this);
         }
 
         public override void OnCreateView()

@@ -1,11 +1,9 @@
 using System.Linq;
 using System.Threading.Tasks;
-using Shared.Business.Constant.Search;
 using Shared.Business.Models;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
-using Shared.Business.Storage.Infrastructure;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;

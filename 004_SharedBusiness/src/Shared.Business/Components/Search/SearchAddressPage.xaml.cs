@@ -1,4 +1,3 @@
-using Shared.Business.ViewModels.Common;
 using Shared.Core.Extender;
 using Shared.Core.Widget;
 using Xamarin.Forms;

@@ -11,7 +11,6 @@ using Shared.Business.Resources;
 using System.Linq;
 using Shared.Business.Storage;
 using static Shared.Core.Resources.FontFamilyCore;
-using Shared.Business.Navigation;
 using Shared.Business.PartnerComponents.WeldeMex.Book;
 using Shared.Business.Components.Home.Book.HowSrcAddress;
 namespace Shared.Business.PartnerComponents.AlbeDex

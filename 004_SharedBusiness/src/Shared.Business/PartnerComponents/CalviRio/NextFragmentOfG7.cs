@@ -1,7 +1,6 @@
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Resource;
 using Shared.Business.Storage;
 
 namespace Shared.Business.PartnerComponents.CalviRio.Book

@@ -1,6 +1,5 @@
 using System;
 using Shared.Data.Interface;
-using Shared.Business.Manager;
 using Shared.Business.Storage.Constant;
 using Shared.Connect.Controller.OrderTrip;
 

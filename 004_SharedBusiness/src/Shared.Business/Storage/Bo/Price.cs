@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using Shared.Business.Components.OrderPrice;
 using Shared.Connect.Http.Sync.Model;
 
 namespace Shared.Business.Storage.Bo

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Shared.Connect;
 using Shared.Data.Interface;
-using Shared.Business.Manager;
 using Shared.Business.Models;
 using Shared.Business.Storage.Constant;
 using Shared.Business.Storage.Entity;

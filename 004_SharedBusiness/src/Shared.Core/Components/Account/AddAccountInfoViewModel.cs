@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Shared.Business.Components.Register;
-using Shared.Business.Components.Register.View;
 using Shared.Business.Config;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;

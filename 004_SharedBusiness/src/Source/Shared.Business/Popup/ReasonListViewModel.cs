@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Input;
 using Shared.Connect;
-using Shared.Business.ViewModels;
 using Shared.Core.MVVM;
 using Shared.Core;
 using Xamarin.Forms;

@@ -3,7 +3,6 @@ using Xamarin.Forms.GoogleMaps;
 using Shared.Connect;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Business.Steps;
 using Shared.Business.Storage;
 using Shared.Business.Resources;
 using Shared.Business.Config;

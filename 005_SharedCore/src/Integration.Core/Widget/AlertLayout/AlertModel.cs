@@ -4,7 +4,7 @@ using Shared.Core.Utilities;
 
 namespace Shared.Core.Widget
 {
-    public class AlertModel : IComparable<AlertModel>
+    public partial class AlertModel : IComparable<AlertModel>
     {
         public string Msg { get; set; }
 

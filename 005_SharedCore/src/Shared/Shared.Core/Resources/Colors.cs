@@ -2,7 +2,7 @@ using Xamarin.Forms;
 
 namespace Shared.Core.Resources
 {
-	public class Colors : ResValue
+	public partial class Colors : ResValue
 	{
 		public static Color Primary => Get("Primary", Color.FromHex("#238EE0"));
 		public static Color Second => Get("Second", Color.FromHex("#ee2b2b"));

@@ -1,11 +1,9 @@
 using FFImageLoading.Forms;
 using Newtonsoft.Json;
-using Shared.Core.Enums;
 using Shared.Core.Extender;
 using Shared.Core.Language;
 using Shared.Core.Log;
 using Shared.Core.Model;
-using Shared.Core.RestModel;
 using Shared.Core.StoragePreference;
 using System;
 using System.Collections.Generic;

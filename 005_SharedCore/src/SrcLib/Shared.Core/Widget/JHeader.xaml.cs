@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Threading.Tasks;
 using MagicGradients;
 using Shared.Core.Resources;
-using Shared.Core.Util;
 using Xamarin.Forms;
 
 namespace Shared.Core.Widget

@@ -1,5 +1,4 @@
 using Shared.Core.MVVM;
-using Shared.Business.Dtos.Dto;
 
 namespace Shared.Business.Components.MemberCard
 {

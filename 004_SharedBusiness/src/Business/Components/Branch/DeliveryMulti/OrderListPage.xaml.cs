@@ -1,5 +1,4 @@
 using Shared.Core.Helper;
-using Shared.Business.CustomControl;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

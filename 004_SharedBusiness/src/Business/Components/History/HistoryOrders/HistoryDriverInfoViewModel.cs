@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Config;
-using Shared.Business.Controller;
 using Shared.Business.Models;
 using Shared.Business.Resources;
 using Shared.Business.Storage;

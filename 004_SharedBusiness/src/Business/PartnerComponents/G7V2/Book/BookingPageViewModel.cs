@@ -1,5 +1,4 @@
 using Shared.Business.Components.Home.Book;
-using Shared.Business.Components.Home.Book.HowBooking;
 using Shared.Business.Components.Home.BookConfirm;
 using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Main;
@@ -7,7 +6,6 @@ using Shared.Business.Components.HighlightLocation;
 using Shared.Business.Components.Search;
 using Shared.Business.Form;
 using Shared.Business.Models;
-using Shared.Business.PartnerComponents.RalreRio.Book.HowVehicle;
 using Shared.Business.PartnerComponents.RalreRio.SearchAddressPage;
 using Shared.Business.Resources;
 using Shared.Business.Storage;

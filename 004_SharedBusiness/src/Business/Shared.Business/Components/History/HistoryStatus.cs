@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Shared.Business.Components.Branch.Delivery;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Controllers;
 using Shared.Business.Models;
 using Shared.Business.Resources;
 using Shared.Business.Storage.Bo;

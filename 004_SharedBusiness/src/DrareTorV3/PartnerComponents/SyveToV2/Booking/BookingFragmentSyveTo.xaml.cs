@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Core.Common;
-using Shared.Business.State;
 using Shared.Core.Service.Analytic;
 using Shared.Business.Components.Home.Main;
 

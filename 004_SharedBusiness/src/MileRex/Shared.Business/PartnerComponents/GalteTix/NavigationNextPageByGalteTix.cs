@@ -18,7 +18,6 @@ using Shared.Connect.Controller.OrderTrip;
 using Shared.Connect.Http;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
-using Shared.Business.PartnerComponents.GalteTix.Utilities;
 using Xamarin.Forms;
 using Rg.Plugins.Popup.Pages;
 using Shared.Business.Components.Home.Confirm;

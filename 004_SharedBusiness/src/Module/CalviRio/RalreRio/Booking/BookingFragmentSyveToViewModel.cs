@@ -23,7 +23,6 @@ using PageMap = Shared.Business.Components.Home.PageMap;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Config;
 using Shared.Business.PartnerComponents.WeldeMex;
-using Shared.Business.PartnerComponents.WeldeMex.Booking;
 using Shared.Business.PartnerComponents.RalreRio.Booking;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Utilities;

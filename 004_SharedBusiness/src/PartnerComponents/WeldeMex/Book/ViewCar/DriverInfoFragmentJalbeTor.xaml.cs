@@ -1,7 +1,6 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Shared.Business.ViewModels.PartnerViewModels.WeldeMex.DriveInfo;
 using Shared.Core.Extender;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Storage;

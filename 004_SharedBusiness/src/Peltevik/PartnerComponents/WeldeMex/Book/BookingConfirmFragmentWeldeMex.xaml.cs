@@ -1,10 +1,7 @@
 using System.Linq;
 using Shared.Business.Components.Home.BookConfirm;
 using Shared.Business.Components.Home.Confirm;
-using Shared.Business.Components.Home.HomeResources;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Components.Home.Track.Request;
-using Shared.Business.Components.Home.Track.TripInfo;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;

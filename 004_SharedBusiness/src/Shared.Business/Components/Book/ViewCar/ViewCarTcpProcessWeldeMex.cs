@@ -3,7 +3,6 @@ using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Shared.Business.PartnerComponents.JalbeTor;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Constant;
-using Shared.Business.Storage.Model.Booking;
 using Shared.Connect.Tcp.Reader;
 using Shared.Core.Dialog;
 using Shared.Core.Extension;

@@ -1,7 +1,6 @@
 using System.Linq;
 using Shared.Business.Components.Home.BookConfirm;
 using Shared.Business.Components.Home.Confirm.BookOtherUser;
-using Shared.Business.Components.Home.CoreToTown;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Promotion;
 using Shared.Business.Config;

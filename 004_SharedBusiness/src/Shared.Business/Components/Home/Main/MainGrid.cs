@@ -1,5 +1,4 @@
 using System;
-using Shared.Business.Components.Home.Advertising;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using Shared.Core.MVVM;

@@ -1,9 +1,7 @@
 using System;
 using Shared.Business.Base;
-using Shared.Business.Base.Gps;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Models.Extender;
-using Shared.Business.Repository;
 using Shared.Business.Storage;
 using Shared.Core.JLocation;
 using Shared.Core.Log;

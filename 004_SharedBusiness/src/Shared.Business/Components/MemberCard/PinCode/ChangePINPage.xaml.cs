@@ -1,6 +1,5 @@
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Services;
-using Shared.Business.Components.MemberCard.ResetPin;
 using Shared.Core.Extender;
 using Shared.Core.Widget;
 using Xamarin.Forms;

@@ -2,10 +2,8 @@ using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Rating;
 using Shared.Business.Components.Home.ViewCar.TcpProcess;
-using Shared.Business.Extender;
 using Shared.Business.PartnerComponents.WeldeMex.Book;
 using Shared.Business.PartnerComponents.WeldeMex.Rating;
-using Shared.Business.PartnerComponents.WeldeMex.ViewCar;
 
 namespace Shared.Business.PartnerComponents.GalteTix.Book
 {

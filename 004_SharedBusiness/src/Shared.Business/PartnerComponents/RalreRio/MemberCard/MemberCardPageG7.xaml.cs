@@ -1,4 +1,3 @@
-using Shared.Business.Basic;
 using Shared.Business.Components.MemberCard;
 using Shared.Core.Extender;
 using Shared.Core.Widget;

@@ -1,7 +1,4 @@
 using System.Net.NetworkInformation;
-using Shared.Business.Components.Place.Collect;
-using Shared.Business.Components.Utils;
-using Shared.Business.Components.Views;
 using Shared.Business.PartnerComponents.WeldeMex.Rating;
 using Shared.Business.Resources;
 using Shared.Connect.API;

@@ -4,7 +4,6 @@ using Shared.Business.Components.Search;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Dependencies = Syncfusion.ListView.XForms.Utility.Dependencies;
-using Shared.Business.Activity;
 using Xamarin.CommunityToolkit.Helpers;
 using Constants = Shared.Business.Resources.Constants;
 using Shared.Core.Reps.GoogleMaps;

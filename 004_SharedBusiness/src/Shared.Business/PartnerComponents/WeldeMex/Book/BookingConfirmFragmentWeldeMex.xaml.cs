@@ -1,11 +1,8 @@
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Contracts;
-using Shared.Business.Components.Home.Booking;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Converter;
-using Shared.Business.Events;
 using Shared.Business.Form;
-using Shared.Business.Model;
 using Shared.Business.Resources;
 using Shared.Core.Converter;
 using Shared.Core.Widget;

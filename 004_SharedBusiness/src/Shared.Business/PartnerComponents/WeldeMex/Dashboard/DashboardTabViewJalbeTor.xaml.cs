@@ -2,7 +2,6 @@ using System.Linq;
 using FFImageLoading;
 using FFImageLoading.Forms;
 using FFImageLoading.Work;
-using Shared.Business.GoModel2022.Response;
 using Shared.Core.Resources;
 using Shared.Core.Service;
 using Syncfusion.DataSource;

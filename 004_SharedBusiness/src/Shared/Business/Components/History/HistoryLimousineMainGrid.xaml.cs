@@ -1,6 +1,4 @@
-using Shared.Business.Collection;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Components.Pin;
 using Shared.Business.Config;
 using Shared.Business.Storage;
 using Shared.Core.Collection;

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Shared.Business.Assembly;
 using Shared.Business.Config;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;

@@ -2,7 +2,6 @@ using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Threading.Tasks;
 using Shared.Business.Components.Account;
-using Shared.Business.Dialogs;
 using Shared.Business.Languages;
 using Shared.Business.Utilities;
 using Shared.Core.Constant;

@@ -46,7 +46,7 @@ namespace Shared.Business.Components.Account
         {
             DoEditInfoCommand = new DelegateCommand(DoRegisterV5, 500L);
 
-            DeveloperConfig deverConfig = ConfigParam.GetDeveloperConfig();
+            DebugConfig deverConfig = ConfigParam.GetDeveloperConfig();
             if (deverConfig.IsUserNameReview(SessionStore.User.Phone))
                 DismissViewModel = new IconTextViewModel(DeleteExecute)
                 {

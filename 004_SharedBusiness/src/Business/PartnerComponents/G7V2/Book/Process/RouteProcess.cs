@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Shared.Business.PartnerComponents.RalreRio.Component;
 using Shared.Core.Dialog;
 using Shared.Business.Components.Dashboard;
 using Shared.Business.Components.Limousine;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Rg.Plugins.Popup.Pages;
 using Shared.Business.Components.Home.BookConfirm;
-using Shared.Business.Components.Home.Booking.Viewer;
 using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Confirm.BookOtherUser;
 using Shared.Business.Components.Home.Main;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Shared.Business.Components.JalbeTor.KVNQ;
 using Shared.Business.Components.Home.Rating;
 using Shared.Business.Components.MemberCard;
 using Shared.Business.Config;
@@ -9,7 +8,6 @@ using Shared.Business.Form;
 using Shared.Business.PartnerComponents.WeldeMex.Rating;
 using Shared.Business.Popups;
 using Shared.Business.Storage;
-using Shared.Business.ViewModels.Menu.Helpdesk;
 using Shared.Business.VersionConfig;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;

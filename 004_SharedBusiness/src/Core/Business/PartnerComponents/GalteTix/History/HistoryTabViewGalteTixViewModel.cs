@@ -4,20 +4,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Syncfusion.ListView.XForms;
-using Shared.Business.PartnerComponents.GalteTix.RideReport;
 using Shared.Core.Filter;
 using Shared.Data.GalteTix;
 using Shared.Data.Service;
-using Shared.Business.PartnerComponents.GalteTix.OrderTracking;
-using Shared.Business.PartnerComponents.GalteTix.ChargeDetails;
-using Shared.Business.PartnerComponents.GalteTix.History.FilterBottomSheet;
 
 using Shared.Data.Base;
 using System.Data;
 using Shared.Core.Converter;
 using Shared.Data;
 using Shared.Data.OrderRideList;
-using Shared.Business.PartnerComponents.GalteTix.OrderRide;
 using Shared.Core;
 
 namespace Shared.Business.PartnerComponents.GalteTix.History

@@ -1,8 +1,6 @@
 using System;
-using Shared.Business.Components.Base;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.MemberCard.Payment;
-using Shared.Business.Route;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Shared.Connect.ApiCore;

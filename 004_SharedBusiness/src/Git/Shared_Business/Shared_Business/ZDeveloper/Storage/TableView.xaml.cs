@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using Realms;
-using Shared.Business.Page.Setting;
 using Shared.Core.Dialog;
 using Shared.Core.MVVM;
 using Shared.Core.Utilities;

@@ -5,11 +5,6 @@ using Shared.Core.MVVM;
 using Shared.Core.Widget;
 using Shared.Business.Components.Home.ViewCar;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Controller;
-using Shared.Business.Managers.Components;
-using Shared.Business.Managers.Components.Action;
-using Shared.Business.Managers.Components.Event;
-using Shared.Business.Managers.Components.Host;
 using Shared.Business.Models;
 using Shared.Business.Resources;
 using Shared.Business.Utilities;
@@ -21,7 +16,6 @@ using Shared.Business.Storage;
 using Shared.Connect.ApiCore;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
-using Shared.Business.Toasts;
 
 namespace Shared.Business.PartnerComponents.LsJalvoVan.Rating
 {

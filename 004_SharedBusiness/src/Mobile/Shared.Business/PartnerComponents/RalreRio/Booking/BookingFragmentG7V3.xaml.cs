@@ -9,7 +9,6 @@ using Shared.Core.Widget;
 using Shared.Core.Behavior;
 using Shared.Core.Templates;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Widget;
 using Shared.Business.Form;
 using Shared.Business.Resources;
 using Xamarin.Essentials;

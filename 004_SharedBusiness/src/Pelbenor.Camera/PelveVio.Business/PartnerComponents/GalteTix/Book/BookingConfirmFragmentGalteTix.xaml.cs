@@ -1,5 +1,4 @@
 using Shared.Business.Components.Home.Book;
-using Shared.Business.Helpers;
 using Shared.Core.Extender;
 using Syncfusion.SfListView.XForms;
 using Xamarin.Forms;

@@ -1,6 +1,5 @@
 using System;
 using Rg.Plugins.Popup.Extensions;
-using Shared.Business.Components.Branch.Order;
 using Shared.Business.Form;
 using Shared.Core.Extension;
 using Shared.Core.Resources;

@@ -12,11 +12,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Xaml;
 
-using Shared.Business.Areas;
-using Shared.Business.Http;
-using Shared.Business.Manager;
 using Shared.Business.Resources;
-using Shared.Business.UICommon.Templates;
 using Shared.Core.Widget;
 using Fonts = Shared.Business.Resources.Fonts;
 

@@ -8,7 +8,6 @@ using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Shared.Business.Components.Home.ViewCar;
 using Shared.Business.Components.Home.Main;
 using Shared.Data.Repository;
-using Shared.Business.Components.Home.ViewCar.BookCar.Common;
 using Shared.Core.Widget;
 using Shared.Core.Resources;
 using Xamarin.Essentials;

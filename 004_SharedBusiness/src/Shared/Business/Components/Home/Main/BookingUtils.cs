@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Shared.Business.Components.Home.Main.Maps;
-using Shared.Business.Components.Home.Payment;
-using Shared.Business.Components.Home.PushNotification;
 using Shared.Business.Components.Home.ViewCar.TripInfoView;
 using Shared.Business.Components.Search;
 using Shared.Business.Config;

@@ -2,8 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Search;
-using Shared.Business.Components.Setup;
-using Shared.Business.Components.Street;
 using Shared.Business.Config;
 using Shared.Business.Models;
 using Shared.Business.Popups;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Input;
 using Shared.Business.Resources;
-using Shared.Business.Utils;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Controller.Card;
 using Shared.Core.Constant;

@@ -1,4 +1,3 @@
-using Shared.Business.Callback;
 using Shared.Business.Components.History;
 using Shared.Connect.Services;
 using Shared.Core.Enums;

@@ -3,7 +3,6 @@ using Shared.Connect.Constant;
 using Shared.Connect.Controller.ApiHistory;
 using Shared.Core.MVVM;
 using Shared.Core.Utilities;
-using Shared.Business.Api;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Storage.Constant;
 

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Components.Home.Schedule;
 using Shared.Business.Config;
 using Shared.Business.Models.Extender;
 using Shared.Business.Storage;

@@ -1,6 +1,5 @@
 using System;
 using Xamarin.Forms;
-using Shared.Business.Components.Home.Main.MainMenuNavigation;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Core;

@@ -2,7 +2,6 @@ using System;
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.PartnerComponents.SyveToV2.Booking.ViewModel;
 using Shared.Connect.Api.PartnerConnect;
 using Shared.Connect.Api.PartnerConnect.Dashboard;
 using Shared.Connect.Api.PartnerConnect.Response;

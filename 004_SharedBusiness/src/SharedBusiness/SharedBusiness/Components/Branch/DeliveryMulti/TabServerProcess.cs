@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Shared.Business.Components.Branch.Delivery;
-using Shared.Business.Components.Branch.Store.Take.PictureInCard;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Utilities;

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Shared.Business.Base.RealData;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Components.Home.StepByStep.New.CreateBooking;
-using Shared.Business.Config.Command;
-using Shared.Business.Connection;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Preference;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Shared.Business.Components.Booking;
 using Shared.Business.Components.Dashboard;
 using Shared.Business.Form;
 using Shared.Business.Models;

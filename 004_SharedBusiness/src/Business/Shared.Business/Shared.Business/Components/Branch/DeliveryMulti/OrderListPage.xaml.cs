@@ -1,4 +1,3 @@
-using Shared.Business.DataType;
 using Shared.Core.Cacher;
 using Shared.Core.ExtensionMethod;
 using Shared.Core.ExtensionMethod.Xamarin.Forms;

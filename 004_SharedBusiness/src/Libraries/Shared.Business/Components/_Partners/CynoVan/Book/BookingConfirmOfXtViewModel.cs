@@ -9,7 +9,6 @@ using Shared.Business.Form;
 using Shared.Business.Models;
 using Shared.Business.PartnerComponents.CynoVan.Book.HowRoute;
 using Shared.Business.PartnerComponents.CynoVan.Book.Reload;
-using Shared.Business.Resources.Constants;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;

@@ -3,7 +3,6 @@ using Shared.Business.Components.Account;
 using Shared.Business.Components.General;
 using Shared.Business.Config;
 using Shared.Business.Resources;
-using Shared.Business.Services;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Preference;

@@ -3,7 +3,6 @@ using Shared.Business.Config;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Constant;
-using Shared.Business.Storage.Realm;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;

@@ -1,5 +1,4 @@
 using Shared.Business.Form;
-using Shared.Business.PartnerComponents.JalbeTor.Ggwallet;
 using Shared.Business.PartnerComponents.WeldeMex.AboutMe;
 using Shared.Core.MVVM;
 using Xamarin.Forms;

@@ -1,5 +1,4 @@
 using Shared.Business.Components.Search;
-using Shared.Business.Managers;
 using Shared.Business.Models;
 using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
 using Shared.Business.PartnerComponents.RalreRio.Booking;

@@ -1,10 +1,5 @@
-using Shared.Business.Components.Account.Role;
-using Shared.Business.Components.Settings;
 using Shared.Business.Form;
-using Shared.Business.ModelActions.Account;
-using Shared.Business.PartnerComponents.RalreRio.Rating.Common.Action.QuestionAnswer;
 using Shared.Business.Resources;
-using Shared.Business.PartnerComponents.RalreRio.Rating.Common.ListView;
 using Shared.Connect;
 using Shared.Core.Resources;
 using Shared.Core.Utils.Other;

@@ -4,7 +4,6 @@ using Shared.Core.MVVM;
 using Shared.Core.Widget;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
-using Shared.Business.Storage.Service;
 using Shared.Data;
 using Shared.Data.Intent;
 using Shared.Data.Xml;

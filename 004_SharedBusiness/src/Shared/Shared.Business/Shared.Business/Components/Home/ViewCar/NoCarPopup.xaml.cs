@@ -1,6 +1,5 @@
 using System;
 using Rg.Plugins.Popup.Pages;
-using Shared.Business.Components.Home.ViewCar.BookTaxiFragment;
 using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Constant;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Shared.Business.Components.Account;
 using Shared.Business.Components.Register;
-using Shared.Business.Components.Register.detail;
 using Shared.Business.Config;
 using Shared.Business.Resources;
 using Shared.Business.Storage;

@@ -1,6 +1,5 @@
 using FFImageLoading.Forms;
 using MagicGradients;
-using Shared.Business.PartnerComponents.SenDoStore;
 using Shared.Business.Storage;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;

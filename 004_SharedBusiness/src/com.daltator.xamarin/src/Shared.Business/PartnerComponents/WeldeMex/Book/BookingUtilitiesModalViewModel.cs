@@ -7,7 +7,6 @@ using Rg.Plugins.Popup.Services;
 using static Shared.Connect.Api.SenDo.SenDo;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
-using Shared.Business.Util;
 
 namespace Shared.Business.PartnerComponents.WeldeMex.Book
 {

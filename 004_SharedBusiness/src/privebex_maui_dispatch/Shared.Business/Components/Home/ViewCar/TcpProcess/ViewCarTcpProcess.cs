@@ -14,7 +14,6 @@ using Shared.Business.Components.General;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Business.Components.Home.Rating;
-using Shared.Business.Components.Home.ViewCar.ViewModel;
 using Shared.Business.Config;
 using Shared.Business.Constant;
 using Shared.Business.Models;

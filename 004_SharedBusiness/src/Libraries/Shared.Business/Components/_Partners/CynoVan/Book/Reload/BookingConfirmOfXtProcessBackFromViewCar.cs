@@ -2,7 +2,6 @@ using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Book.HowSrcAddress;
 using Shared.Business.Components.Home.Book.Reload;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Components.Home.Map;
 using Shared.Business.Models;
 using Shared.Business.Utilities;
 using Shared.Core.Extender;

@@ -1,4 +1,3 @@
-using Shared.Business.Api.Booking;
 
 namespace Shared.Business.PartnerComponents.WeldeMex.Book
 {

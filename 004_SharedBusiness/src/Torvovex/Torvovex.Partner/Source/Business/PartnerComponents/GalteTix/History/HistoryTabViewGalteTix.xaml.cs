@@ -1,12 +1,10 @@
 using Shared.Data.Item;
 using Shared.Data.Order;
-using Shared.Business.Resources.Style.Custom;
 using Shared.Data.Model;
 using Shared.Core.Widget;
 using Shared.Data.ManagerInterface;
 using Shared.Core.Data;
 using Shared.Core.Base;
-using Shared.Business.Resources.Localization;
 using Shared.Data;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Shared.Business.Components.Dashboard;
 using Shared.Business.Components.Promotion;
-using Shared.Business.Managers;
 using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
 using Shared.Business.PartnerComponents.Jalbetor2025.AboutMe;
 using Shared.Business.Resources;

@@ -1,0 +1,7 @@
+namespace Shared.Connect.Tcp
+{
+    public abstract class AbstractMessage
+    {
+        public abstract BaMessageType GetMessageType();
+    }
+}

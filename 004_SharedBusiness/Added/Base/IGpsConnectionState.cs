@@ -1,0 +1,9 @@
+using Shared.Core.JLocation;
+
+namespace Shared.Business.Base
+{
+    public interface IGpsConnectionState
+    {
+        void OnGpsConnectionState(int what, FuseLocationStatus state);
+    }
+}

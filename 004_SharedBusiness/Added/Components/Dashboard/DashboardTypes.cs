@@ -1,0 +1,25 @@
+namespace Shared.Business.Components.Dashboard
+{
+    public interface IDashboardTabManager
+    {
+        int SelectedIndex { get; set; }
+
+        void OnSelectionChanged(int index = 0);
+    }
+
+    public enum RouteActionType
+    {
+        BookingCar,
+        SelfDriving,
+        BookingLimousine,
+        MotorBike,
+        Delivery,
+        IsUpdate
+    }
+
+    public enum DashboardBonusType
+    {
+        Promotion,
+        Advertise
+    }
+}

@@ -1,0 +1,9 @@
+namespace Shared.Business.Components.Promotion
+{
+    public interface IPromotionTab
+    {
+        void Reload();
+
+        void Update();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
+{
+    public enum PointExchangeType
+    {
+        Deposit,
+        Withdrawals
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using Shared.Core;
+using Shared.Core.Interface;
+using Shared.Core.Utilities;
+using Xamarin.Forms;
+
+namespace Shared.Business
+{
+    public abstract class BaseApp : Application
+    {
+        protected BaseApp()
+        {
+            CoreStore.Current.MainThreadId = Environment.CurrentManagedThreadId;
+            OnInitialized();
+            PageMap.ToLoadScreen();
+        }
+
+        protected abstract void OnInitialized();
+
+        protected override void OnStart()
+        {
+            CoreStore.Current.IsStopped = false;
+        }
+
+        protected override void OnSleep()
+        {
+            CoreStore.Current.IsStopped = true;
+            (PageUtils.GetTopPage() as IAppLifeCycle)?.OnSleep();
+        }
+
+        protected override void OnResume()
+        {
+            CoreStore.Current.IsStopped = false;
+            (PageUtils.GetTopPage() as IAppLifeCycle)?.OnResume();
+        }
+
+        public void OnActivityResult(int requestCode, int resultCode, Dictionary<string, object> data = null)
+        {
+            (PageUtils.GetTopPage() as IActivityResultAndroid)?.OnActivityResult(requestCode, resultCode, data);
+        }
+
+        public void OnPermissionsResult(int requestCode, string[] permissions, int[] grantResults)
+        {
+            (PageUtils.GetTopPage() as IPermissionsResultAndroid)?.OnPermissionsResult(requestCode, permissions, grantResults);
+        }
+    }
+}

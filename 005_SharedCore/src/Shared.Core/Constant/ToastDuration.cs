@@ -1,0 +1,8 @@
+namespace Shared.Core.Constant
+{
+    public enum ToastDuration
+    {
+        Short,
+        Long
+    }
+}

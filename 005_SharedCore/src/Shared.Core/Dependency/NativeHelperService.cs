@@ -1,0 +1,113 @@
+using System;
+using System.IO;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+
+namespace Shared.Core.Dependency
+{
+    /// <summary>
+    /// What the app asks of the phone's own system (settings screens, keyboard, device id, permissions).
+    /// A platform registers its implementation with DependencyService.RegisterSingleton&lt;NativeHelperService&gt;;
+    /// without one this default answers as a desktop host would: nothing to open, every permission granted.
+    /// </summary>
+    public class NativeHelperService
+    {
+        private const string DeviceKeyPreference = "NativeHelperService.DeviceKey";
+        private static readonly NativeHelperService Default = new NativeHelperService();
+
+        public static NativeHelperService Current => DependencyService.Get<NativeHelperService>() ?? Default;
+
+        public static int BuildSdkVersion => Current.GetBuildSdkVersion();
+
+        public static int TargetSdkVersion => Current.GetTargetSdkVersion();
+
+        /// <summary>The last system screen that the app asked to open (settings, store, browser...).</summary>
+        public string LastOpened { get; protected set; }
+
+        public bool IsStopped { get; protected set; }
+
+        protected virtual int GetBuildSdkVersion() => 0;
+
+        protected virtual int GetTargetSdkVersion() => 0;
+
+        public static void StopApp() => Current.Stop();
+
+        public static void RestartApp() => Current.RestartActivity();
+
+        public static void OpenAppStore() => Current.OpenAppStore(AppInfo.PackageName);
+
+        public static void OpenAppChrome() => Current.Open("chrome");
+
+        public virtual Thickness GetSafeAreaInset() => new Thickness(0);
+
+        public virtual void CloseKeyboard()
+        {
+        }
+
+        public virtual void OpenAppSetting(string setting = "") => Open("settings:" + setting);
+
+        public virtual void OpenWifiSettings(int requestCode) => Open("wifi");
+
+        public virtual void OpenRoamingSetting(int requestCode, object data) => Open("roaming");
+
+        public virtual void OpenAppStore(string packageName) => Open("store:" + packageName);
+
+        public virtual void SetStatusBarColor(Color color)
+        {
+        }
+
+        public virtual string GetNetworkOperatorName() => string.Empty;
+
+        /// <summary>A key of this install, made once and kept: (true when it was just made, the key).</summary>
+        public virtual Tuple<bool, string> GetDeviceKey()
+        {
+            var key = Preferences.Get(DeviceKeyPreference, null);
+            if (!string.IsNullOrEmpty(key))
+            {
+                return Tuple.Create(false, key);
+            }
+
+            key = Guid.NewGuid().ToString("N");
+            Preferences.Set(DeviceKeyPreference, key);
+            return Tuple.Create(true, key);
+        }
+
+        public virtual void RemoveDeviceKey() => Preferences.Remove(DeviceKeyPreference);
+
+        public virtual string GetDatabasePath(string databaseName)
+        {
+            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), System.Reflection.Assembly.GetEntryAssembly()?.GetName().Name ?? "Shared.Core");
+            Directory.CreateDirectory(folder);
+            return Path.Combine(folder, databaseName);
+        }
+
+        /// <summary>Asks for the permissions; the callback gets the state named "Success" (or "Granted") when all are given.</summary>
+        public virtual void CheckPermissions<TState>(string[] permissions, Action<TState> callback, int requestCode) where TState : struct, Enum
+        {
+            if (callback == null)
+            {
+                return;
+            }
+
+            if (Enum.TryParse<TState>("Success", out var state) || Enum.TryParse("Granted", out state))
+            {
+                callback(state);
+            }
+        }
+
+        public virtual void FinishActivity() => Stop();
+
+        public virtual void RestartActivity() => Open("restart");
+
+        protected virtual void Stop()
+        {
+            IsStopped = true;
+            CoreStore.Current.IsStopped = true;
+        }
+
+        protected void Open(string what)
+        {
+            LastOpened = what;
+        }
+    }
+}

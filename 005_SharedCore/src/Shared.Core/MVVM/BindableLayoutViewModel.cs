@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Input;
+
+namespace Shared.Core.MVVM
+{
+    /// <summary>Items of a BindableLayout with a tap command for each item.</summary>
+    public class BindableLayoutViewModel<T> : BindableBase
+    {
+        private ObservableCollection<T> _itemsSource = new ObservableCollection<T>();
+        private bool _isVisible = true;
+
+        public BindableLayoutViewModel(Action<T> itemTapped = null, long delay = 500)
+        {
+            ItemTapped = itemTapped;
+            ItemTappedCommand = new DelegateCommand<T>(item => ItemTapped?.Invoke(item), delay);
+        }
+
+        public ObservableCollection<T> ItemsSource
+        {
+            get => _itemsSource;
+            set => SetProperty(ref _itemsSource, value);
+        }
+
+        public bool IsVisible
+        {
+            get => _isVisible;
+            set => SetProperty(ref _isVisible, value);
+        }
+
+        public Action<T> ItemTapped { get; set; }
+
+        public ICommand ItemTappedCommand { get; protected set; }
+
+        public void SetItems(IEnumerable<T> items)
+        {
+            ItemsSource = new ObservableCollection<T>(items ?? Enumerable.Empty<T>());
+            IsVisible = ItemsSource.Count > 0;
+        }
+    }
+
+    public class BindableLayoutViewViewModel<T> : BindableLayoutViewModel<T>
+    {
+        public BindableLayoutViewViewModel(Action<T> itemTapped = null, long delay = 500) : base(itemTapped, delay)
+        {
+        }
+    }
+}

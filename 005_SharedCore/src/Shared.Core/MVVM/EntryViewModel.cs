@@ -1,0 +1,100 @@
+using System;
+using Xamarin.Forms;
+
+namespace Shared.Core.MVVM
+{
+    public class EntryViewModel<TModel> : LabelViewModel<string, TModel>
+    {
+        private string _placeholder;
+        private bool _isFocused;
+        private int _maxLength = int.MaxValue;
+        private Keyboard _keyboard = Keyboard.Default;
+
+        public EntryViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+
+        public string Placeholder
+        {
+            get => _placeholder;
+            set => SetProperty(ref _placeholder, value);
+        }
+
+        public bool IsFocused
+        {
+            get => _isFocused;
+            set => SetProperty(ref _isFocused, value);
+        }
+
+        public int MaxLength
+        {
+            get => _maxLength;
+            set => SetProperty(ref _maxLength, value);
+        }
+
+        public Keyboard Keyboard
+        {
+            get => _keyboard;
+            set => SetProperty(ref _keyboard, value);
+        }
+    }
+
+    public class EntryViewModel : EntryViewModel<object>
+    {
+        public EntryViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    /// <summary>An entry that must be filled: IsError and ErrorText tell what is wrong.</summary>
+    public class EntryRequireViewModel<TModel> : EntryViewModel<TModel>
+    {
+        private bool _isError;
+        private string _errorText;
+
+        public EntryRequireViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+
+        public bool IsError
+        {
+            get => _isError;
+            set => SetProperty(ref _isError, value);
+        }
+
+        public string ErrorText
+        {
+            get => _errorText;
+            set => SetProperty(ref _errorText, value);
+        }
+
+        public bool Validate(string error = null)
+        {
+            IsError = string.IsNullOrWhiteSpace(Text);
+            ErrorText = IsError ? error : null;
+            return !IsError;
+        }
+    }
+
+    public class EntryRequireViewModel : EntryRequireViewModel<object>
+    {
+        public EntryRequireViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    public class EntryDateTimeViewModel : EntryRequireViewModel
+    {
+        private DateTime _dateTime = DateTime.Now;
+
+        public EntryDateTimeViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+
+        public DateTime DateTime
+        {
+            get => _dateTime;
+            set => SetProperty(ref _dateTime, value);
+        }
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using Xamarin.Forms;
+
+namespace Shared.Core.MVVM
+{
+    public class ImageViewModel<TModel> : ViewViewModel<TModel>
+    {
+        private ImageSource _source;
+        private Color _tintColor = Color.Default;
+
+        public ImageViewModel(Action action = null, long animationTimeInMilisecond = 500) : base(action, animationTimeInMilisecond)
+        {
+        }
+
+        public ImageSource Source
+        {
+            get => _source;
+            set => SetProperty(ref _source, value);
+        }
+
+        public Color TintColor
+        {
+            get => _tintColor;
+            set => SetProperty(ref _tintColor, value);
+        }
+    }
+
+    public class ImageViewModel : ImageViewModel<object>
+    {
+        public ImageViewModel(Action action = null, long animationTimeInMilisecond = 500) : base(action, animationTimeInMilisecond)
+        {
+        }
+    }
+
+    /// <summary>A font icon: its glyph is the Text.</summary>
+    public class IconViewModel : LabelViewModel
+    {
+        public IconViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    public class IconTextViewModel<TText, TModel> : LabelViewModel<TText, TModel>
+    {
+        private string _icon;
+        private Color _iconColor = Color.Default;
+
+        public IconTextViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+
+        public string Icon
+        {
+            get => _icon;
+            set => SetProperty(ref _icon, value);
+        }
+
+        public Color IconColor
+        {
+            get => _iconColor;
+            set => SetProperty(ref _iconColor, value);
+        }
+    }
+
+    public class IconTextViewModel<TModel> : IconTextViewModel<string, TModel>
+    {
+        public IconTextViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    public class IconTextViewModel : IconTextViewModel<object>
+    {
+        public IconTextViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    public class ButtonViewModel : LabelViewModel
+    {
+        public ButtonViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    public class ToolbarItemViewModel : LabelViewModel
+    {
+        public ToolbarItemViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    public class AvatarViewModel : ImageViewModel
+    {
+        private string _initials;
+
+        public AvatarViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+
+        public string Initials
+        {
+            get => _initials;
+            set => SetProperty(ref _initials, value);
+        }
+    }
+
+    public class LottieViewModel : ViewViewModel
+    {
+        private string _animation;
+        private bool _isPlaying;
+
+        public LottieViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+
+        public string Animation
+        {
+            get => _animation;
+            set => SetProperty(ref _animation, value);
+        }
+
+        public bool IsPlaying
+        {
+            get => _isPlaying;
+            set => SetProperty(ref _isPlaying, value);
+        }
+    }
+}

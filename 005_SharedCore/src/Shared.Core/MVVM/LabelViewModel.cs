@@ -1,0 +1,95 @@
+using System;
+using Xamarin.Forms;
+
+namespace Shared.Core.MVVM
+{
+    public class LabelViewModel<TText, TModel> : ViewViewModel<TModel>
+    {
+        private TText _text;
+        private Color _textColor = Color.Default;
+
+        public LabelViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+
+        public TText Text
+        {
+            get => _text;
+            set => SetProperty(ref _text, value);
+        }
+
+        public Color TextColor
+        {
+            get => _textColor;
+            set => SetProperty(ref _textColor, value);
+        }
+    }
+
+    public class LabelViewModel<TModel> : LabelViewModel<string, TModel>
+    {
+        public LabelViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    public class LabelViewModel : LabelViewModel<object>
+    {
+        public LabelViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    /// <summary>A label shown only while it has a text.</summary>
+    public class LabelVisibleViewModel : LabelViewModel
+    {
+        public LabelVisibleViewModel(string text = null, Action action = null, long delay = 500) : base(action, delay)
+        {
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Text))
+                {
+                    IsVisible = !string.IsNullOrWhiteSpace(Text);
+                }
+            };
+            Text = text;
+            IsVisible = !string.IsNullOrWhiteSpace(text);
+        }
+    }
+
+    /// <summary>Two labels (a title and a text) over one model.</summary>
+    public class LabelLabelViewModel<TTitle, TText, TModel> : LabelViewModel<TText, TModel>
+    {
+        private TTitle _title;
+        private Color _titleColor = Color.Default;
+
+        public LabelLabelViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+
+        public TTitle Title
+        {
+            get => _title;
+            set => SetProperty(ref _title, value);
+        }
+
+        public Color TitleColor
+        {
+            get => _titleColor;
+            set => SetProperty(ref _titleColor, value);
+        }
+    }
+
+    public class LabelLabelViewModel<TText, TModel> : LabelLabelViewModel<string, TText, TModel>
+    {
+        public LabelLabelViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+
+    public class LabelLabelViewModel : LabelLabelViewModel<string, object>
+    {
+        public LabelLabelViewModel(Action action = null, long delay = 500) : base(action, delay)
+        {
+        }
+    }
+}

@@ -1,0 +1,205 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using Shared.Core.Interface;
+
+namespace Shared.Core.MVVM
+{
+    /// <summary>A list that waits for its data, refreshes by pull and loads more at its end.</summary>
+    public class ListViewViewModel<T> : WaitViewViewModel
+    {
+        private ObservableCollection<T> _dataSet;
+        private bool _isRefreshing;
+        private bool _isLoadMore;
+        private bool _isAvailableItem = true;
+
+        public ListViewViewModel()
+        {
+            ItemTappedCommand = new DelegateCommand<object>(o => ItemTappedExecute(ToItem(o)), 500);
+            RefreshCommand = new DelegateCommand(async () => await DoRefresh());
+            LoadMoreCommand = new DelegateCommand<object>(async o => await DoLoadMore(o));
+        }
+
+        public ObservableCollection<T> DataSet
+        {
+            get => _dataSet;
+            set => SetProperty(ref _dataSet, value);
+        }
+
+        public bool IsRefreshing
+        {
+            get => _isRefreshing;
+            set => SetProperty(ref _isRefreshing, value);
+        }
+
+        public bool IsLoadMore
+        {
+            get => _isLoadMore;
+            set => SetProperty(ref _isLoadMore, value);
+        }
+
+        /// <summary>False when the last page came back short: nothing more to load.</summary>
+        public bool IsAvailableItem
+        {
+            get => _isAvailableItem;
+            set => SetProperty(ref _isAvailableItem, value);
+        }
+
+        public int PageSize { get; set; } = 10;
+
+        public ICommand ItemTappedCommand { get; protected set; }
+
+        public ICommand RefreshCommand { get; protected set; }
+
+        public ICommand LoadMoreCommand { get; protected set; }
+
+        public virtual void ItemTappedExecute(T item)
+        {
+        }
+
+        protected virtual Task RefreshRequest()
+        {
+            return Task.CompletedTask;
+        }
+
+        protected virtual Task LoadMoreItemsRequest(object obj)
+        {
+            return Task.CompletedTask;
+        }
+
+        public virtual void SetSuccess(IEnumerable<T> items)
+        {
+            DataSet = items as ObservableCollection<T> ?? new ObservableCollection<T>(items ?? Enumerable.Empty<T>());
+            if (DataSet.Count == 0)
+            {
+                SetNoResult();
+                return;
+            }
+
+            SetSuccess();
+        }
+
+        public void SetDataSuccess(IEnumerable<T> items)
+        {
+            SetSuccess(items);
+        }
+
+        public virtual void LoadMoreSuccess(IEnumerable<T> items)
+        {
+            if (DataSet == null)
+            {
+                SetSuccess(items);
+                return;
+            }
+
+            foreach (var item in items ?? Enumerable.Empty<T>())
+            {
+                DataSet.Add(item);
+            }
+
+            SetSuccess();
+        }
+
+        public void SetAvailableItem(int? count)
+        {
+            IsAvailableItem = count.HasValue && count.Value >= PageSize;
+        }
+
+        public void RefreshComplete()
+        {
+            IsRefreshing = false;
+        }
+
+        public void LoadMoreAndRefreshComplete()
+        {
+            IsRefreshing = false;
+            IsLoadMore = false;
+        }
+
+        protected override void RetryErrorExecute()
+        {
+            SetWaiting();
+            _ = DoRefresh();
+        }
+
+        private async Task DoRefresh()
+        {
+            IsRefreshing = true;
+            try
+            {
+                await RefreshRequest();
+            }
+            finally
+            {
+                IsRefreshing = false;
+            }
+        }
+
+        private async Task DoLoadMore(object obj)
+        {
+            if (IsLoadMore || !IsAvailableItem)
+            {
+                return;
+            }
+
+            IsLoadMore = true;
+            try
+            {
+                await LoadMoreItemsRequest(obj);
+            }
+            finally
+            {
+                IsLoadMore = false;
+            }
+        }
+
+        protected static T ToItem(object o)
+        {
+            if (o is T t)
+            {
+                return t;
+            }
+
+            var item = o?.GetType().GetProperty("Item")?.GetValue(o) ?? o?.GetType().GetProperty("ItemData")?.GetValue(o);
+            return item is T ti ? ti : default;
+        }
+    }
+
+    public class WaitListViewViewModel<T> : ListViewViewModel<T>
+    {
+    }
+
+    /// <summary>A waiting list filtered by the text typed in its search box.</summary>
+    public class SearchWaitListViewViewModel<T> : WaitListViewViewModel<T> where T : ITextSearched
+    {
+        private string _searchText;
+        private List<T> _all = new List<T>();
+
+        public string SearchText
+        {
+            get => _searchText;
+            set
+            {
+                if (SetProperty(ref _searchText, value))
+                {
+                    Filter();
+                }
+            }
+        }
+
+        public override void SetSuccess(IEnumerable<T> items)
+        {
+            _all = items?.ToList() ?? new List<T>();
+            Filter();
+        }
+
+        protected virtual void Filter()
+        {
+            var text = _searchText?.Trim().ToLower();
+            var items = string.IsNullOrEmpty(text) ? _all : _all.Where(i => i.TextSearched?.ToLower().Contains(text) == true).ToList();
+            base.SetSuccess(items);
+        }
+    }
+}

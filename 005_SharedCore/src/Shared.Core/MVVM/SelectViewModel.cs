@@ -1,0 +1,124 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using Shared.Core.Template;
+
+namespace Shared.Core.MVVM
+{
+    public class CheckBoxViewModel<TModel> : LabelViewModel<TModel>
+    {
+        private bool _isChecked;
+
+        public CheckBoxViewModel(Action action = null, long delay = 0) : base(action, delay)
+        {
+        }
+
+        public bool IsChecked
+        {
+            get => _isChecked;
+            set => SetProperty(ref _isChecked, value);
+        }
+
+        protected override void Execute()
+        {
+            if (!IsEnabled)
+            {
+                return;
+            }
+
+            IsChecked = !IsChecked;
+            base.Execute();
+        }
+    }
+
+    public class CheckBoxViewModel : CheckBoxViewModel<object>
+    {
+        public CheckBoxViewModel(Action action = null, long delay = 0) : base(action, delay)
+        {
+        }
+    }
+
+    public class RadioButtonViewModel<TModel> : LabelViewModel<TModel>
+    {
+        private bool _isChecked;
+
+        public RadioButtonViewModel(Action action = null, long delay = 0) : base(action, delay)
+        {
+        }
+
+        public bool IsChecked
+        {
+            get => _isChecked;
+            set => SetProperty(ref _isChecked, value);
+        }
+    }
+
+    public class ComboBoxItemViewModel<TModel> : LabelViewModel<TModel>, IDataTemplateSelector
+    {
+        private bool _isSelected;
+
+        public ComboBoxItemViewModel(Action action = null, long delay = 0) : base(action, delay)
+        {
+        }
+
+        public bool IsSelected
+        {
+            get => _isSelected;
+            set => SetProperty(ref _isSelected, value);
+        }
+
+        public override string ToString() => Text;
+    }
+
+    public class ComboBoxViewModel<TItem> : LabelViewModel<TItem> where TItem : class
+    {
+        private ObservableCollection<TItem> _items = new ObservableCollection<TItem>();
+        private TItem _selectedItem;
+        private int _selectedIndex = -1;
+
+        public ComboBoxViewModel(Action action = null, long delay = 0) : base(action, delay)
+        {
+        }
+
+        public ObservableCollection<TItem> Items
+        {
+            get => _items;
+            set => SetProperty(ref _items, value);
+        }
+
+        public TItem SelectedItem
+        {
+            get => _selectedItem;
+            set
+            {
+                if (!SetProperty(ref _selectedItem, value))
+                {
+                    return;
+                }
+
+                foreach (var item in _items ?? new ObservableCollection<TItem>())
+                {
+                    if (item is IDataTemplateSelector selector)
+                    {
+                        selector.IsSelected = ReferenceEquals(item, value);
+                    }
+                }
+
+                SelectedIndex = _items?.IndexOf(value) ?? -1;
+                Model = value;
+            }
+        }
+
+        public int SelectedIndex
+        {
+            get => _selectedIndex;
+            set
+            {
+                if (SetProperty(ref _selectedIndex, value) && _items != null && value >= 0 && value < _items.Count)
+                {
+                    SelectedItem = _items[value];
+                }
+            }
+        }
+    }
+}

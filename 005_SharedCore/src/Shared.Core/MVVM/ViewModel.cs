@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Shared.Core.Utilities;
+using Xamarin.Forms;
+
+namespace Shared.Core.MVVM
+{
+    /// <summary>The view model of a page: its page calls the lifecycle methods as a phone would.</summary>
+    public class ViewModel : BindableBase
+    {
+        private string _title;
+        private bool _isBusy;
+
+        public Guid Id { get; set; }
+
+        public INavigation Navigation { get; set; }
+
+        public bool IsAppear { get; set; }
+
+        public bool IsCreated { get; private set; }
+
+        public string Title
+        {
+            get => _title;
+            set => SetProperty(ref _title, value);
+        }
+
+        public bool IsBusy
+        {
+            get => _isBusy;
+            set => SetProperty(ref _isBusy, value);
+        }
+
+        public virtual void OnCreateView()
+        {
+            IsCreated = true;
+        }
+
+        public virtual void OnAppearView()
+        {
+        }
+
+        public virtual void OnAfterAppearing()
+        {
+        }
+
+        public virtual void OnDisappearView()
+        {
+        }
+
+        public virtual void OnResume()
+        {
+        }
+
+        public virtual void OnSleep()
+        {
+        }
+
+        public virtual void OnDestroy()
+        {
+        }
+
+        public virtual void AfterNewNavigationPage()
+        {
+        }
+
+        /// <summary>True when the view model handled the back button.</summary>
+        public virtual bool OnBackButtonPressed()
+        {
+            return false;
+        }
+
+        public bool BackButtonPressed()
+        {
+            return OnBackButtonPressed();
+        }
+
+        public virtual void OnActivityResult(int requestCode, int resultCode, Dictionary<string, object> data = null)
+        {
+        }
+
+        public virtual void OnPermissionsResult(int requestCode, string[] permissions, int[] grantResults)
+        {
+        }
+
+        public virtual void OnSizeChanged(double width, double height)
+        {
+        }
+
+        public virtual bool IsDeveloper()
+        {
+            return false;
+        }
+
+        public virtual void DeveloperExecute()
+        {
+        }
+
+        public bool IsNetConnected()
+        {
+            return Utils.IsNetConnected();
+        }
+
+        protected Task PopAsync()
+        {
+            return Navigation?.PopAsync() ?? Task.CompletedTask;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace Shared.Core.Widget
+{
+    public interface IOnCreateView
+    {
+        void OnCreateView();
+    }
+
+    public interface IOnAppearView
+    {
+        void OnAppearView();
+    }
+
+    public interface IOnDisappearView
+    {
+        void OnDisappearView();
+    }
+}

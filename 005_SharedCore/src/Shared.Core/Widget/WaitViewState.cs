@@ -1,0 +1,29 @@
+namespace Shared.Core.Widget
+{
+    public enum WaitViewState
+    {
+        None,
+        Wait,
+        Success,
+        NoResult,
+        Error,
+        NetworkError,
+        Normal,
+        Visible,
+        Hide,
+        Loading,
+        LoadingSkeleton,
+        Waiting,
+        WaitForLoadingData,
+        Content,
+        Data,
+        ShowData,
+        Result,
+        NoData,
+        Empty,
+        Progress,
+        SubmitCompleted,
+        Done,
+        INFO
+    }
+}

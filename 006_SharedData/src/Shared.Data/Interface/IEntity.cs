@@ -1,0 +1,6 @@
+namespace Shared.Data.Interface
+{
+    public interface IEntity
+    {
+    }
+}

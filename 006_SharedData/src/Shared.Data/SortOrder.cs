@@ -1,0 +1,8 @@
+namespace Shared.Data
+{
+    public enum SortOrder
+    {
+        Ascending,
+        Descending
+    }
+}

@@ -1,0 +1,83 @@
+// Host example: does the part of the Android head for FENRINEX on this machine (start, life cycle, main thread).
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Shared.Business.Storage;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace FENRINEX.Host
+{
+    public class AppHost
+    {
+        private readonly Stopwatch _clock = Stopwatch.StartNew();
+        private TimeSpan _ran;
+
+        public App App { get; private set; }
+
+        public event Action<Page> PageShown;
+
+        // server: "<host>:<http port>:<tcp port>", the server stand-in on this machine.
+        public App Start(string server)
+        {
+            var parts = server.Split(':');
+            var http = $"http://{parts[0]}:{parts[1]}";
+            Forms.Init();
+            SynchronizationContext.SetSynchronizationContext(new MainThreadSynchronizationContext());
+            App = new App();
+            SessionStore.RegistryDomain(parts[0], int.Parse(parts[2]), http, http);
+            App.PageAppearing += (sender, page) => PageShown?.Invoke(page);
+            App.SendStart();
+            RunPending();
+            return App;
+        }
+
+        // Runs the main-thread queue, its timers following the real clock.
+        public int RunPending()
+        {
+            var now = _clock.Elapsed;
+            var ran = MainThreadQueue.Advance(now - _ran);
+            _ran = now;
+            return ran;
+        }
+
+        public void Run(CancellationToken token)
+        {
+            while (!token.IsCancellationRequested)
+            {
+                RunPending();
+                MainThreadQueue.WaitForWork(TimeSpan.FromMilliseconds(50));
+            }
+        }
+
+        public static string Describe(Page page)
+        {
+            var text = new StringBuilder($"[{page.GetType().Name}] {page.Title}");
+            foreach (var element in page.Descendants().OfType<VisualElement>().Where(IsShown))
+            {
+                var value = element switch
+                {
+                    Label label => label.Text ?? label.FormattedText?.ToString(),
+                    Entry entry => string.IsNullOrEmpty(entry.Text) ? entry.Placeholder : entry.Text,
+                    Button button => button.Text,
+                    _ => null
+                };
+                if (!string.IsNullOrWhiteSpace(value))
+                    text.Append("\n  ").Append(element.GetType().Name).Append(": ").Append(value.Trim());
+            }
+            return text.ToString();
+        }
+
+        private static bool IsShown(VisualElement element)
+        {
+            for (Element e = element; e != null; e = e.Parent)
+            {
+                if (e is VisualElement v && !v.IsVisible)
+                    return false;
+            }
+            return true;
+        }
+    }
+}

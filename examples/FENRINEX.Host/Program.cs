@@ -1,0 +1,18 @@
+// Host example: starts FENRINEX against the server stand-in and prints each page that is shown.
+using System;
+using System.Threading;
+
+namespace FENRINEX.Host
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            var server = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("FENRINEX_SERVER") ?? "127.0.0.1:5080:5081";
+            var host = new AppHost();
+            host.PageShown += page => Console.WriteLine(AppHost.Describe(page));
+            host.Start(server);
+            host.Run(CancellationToken.None);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+// Stand-in for the taxi back end: console entry. Usage: TaxiServer <httpPort> <tcpPort> [--fast] [--manual]
+using System;
+using System.Linq;
+
+namespace TaxiServer
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            var ports = args.Where(a => !a.StartsWith("--")).Select(a => int.TryParse(a, out var p) ? p : -1).ToArray();
+            if (ports.Length < 2 || ports.Any(p => p < 0 || p > 65535))
+            {
+                Console.Error.WriteLine("usage: TaxiServer <httpPort> <tcpPort> [--fast] [--manual]   (env TAXISERVER_STEP_MS sets the trip's step delay)");
+                return 2;
+            }
+
+            var server = new Server();
+            if (int.TryParse(Environment.GetEnvironmentVariable("TAXISERVER_STEP_MS"), out var step) && step > 0)
+            {
+                server.StepDelay = step;
+            }
+
+            if (args.Contains("--fast") || Environment.GetEnvironmentVariable("TAXISERVER_FAST") == "1")
+            {
+                server.StepDelay = 300;
+            }
+
+            server.AutoPlay = !args.Contains("--manual");
+            server.Start(ports[0], ports[1]);
+            Console.WriteLine(Server.Help + "; quit");
+            string line;
+            while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
+            {
+                if (line.Trim().Length > 0)
+                {
+                    Console.WriteLine(server.Command(line));
+                }
+            }
+
+            if (line == null)
+            {
+                System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+            }
+
+            server.Stop();
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,120 @@
+// Stand-in for Xamarin.Forms: gesture recognizers; hosts and tests send the gestures.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows.Input;
+
+namespace Xamarin.Forms
+{
+    public interface IGestureRecognizer
+    {
+    }
+
+    public class GestureRecognizer : Element, IGestureRecognizer
+    {
+    }
+
+    public class GestureElement : Element
+    {
+        public GestureElement()
+        {
+            var recognizers = new ObservableCollection<IGestureRecognizer>();
+            recognizers.CollectionChanged += (s, e) =>
+            {
+                if (e.OldItems != null)
+                {
+                    foreach (var r in e.OldItems)
+                        RemoveLogicalChild(r as Element);
+                }
+                if (e.NewItems != null)
+                {
+                    foreach (var r in e.NewItems)
+                        AddLogicalChild(r as Element);
+                }
+            };
+            GestureRecognizers = recognizers;
+        }
+
+        public IList<IGestureRecognizer> GestureRecognizers { get; }
+    }
+
+    public class TappedEventArgs : EventArgs
+    {
+        public TappedEventArgs(object parameter)
+        {
+            Parameter = parameter;
+        }
+
+        public object Parameter { get; }
+    }
+
+    public sealed class TapGestureRecognizer : GestureRecognizer
+    {
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(TapGestureRecognizer), null);
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(TapGestureRecognizer), null);
+
+        public event EventHandler Tapped;
+
+        public ICommand Command
+        {
+            get => (ICommand)GetValue(CommandProperty);
+            set => SetValue(CommandProperty, value);
+        }
+
+        public object CommandParameter
+        {
+            get => GetValue(CommandParameterProperty);
+            set => SetValue(CommandParameterProperty, value);
+        }
+
+        public void SendTapped(View sender)
+        {
+            var command = Command;
+            if (command != null && command.CanExecute(CommandParameter))
+                command.Execute(CommandParameter);
+            Tapped?.Invoke(sender, new TappedEventArgs(CommandParameter));
+        }
+    }
+
+    [Flags]
+    public enum SwipeDirection
+    {
+        Right = 1,
+        Left = 2,
+        Up = 4,
+        Down = 8
+    }
+
+    public sealed class SwipeGestureRecognizer : GestureRecognizer
+    {
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(SwipeGestureRecognizer), null);
+        public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(SwipeGestureRecognizer), null);
+        public static readonly BindableProperty DirectionProperty = BindableProperty.Create(nameof(Direction), typeof(SwipeDirection), typeof(SwipeGestureRecognizer), default(SwipeDirection));
+
+        public ICommand Command
+        {
+            get => (ICommand)GetValue(CommandProperty);
+            set => SetValue(CommandProperty, value);
+        }
+
+        public object CommandParameter
+        {
+            get => GetValue(CommandParameterProperty);
+            set => SetValue(CommandParameterProperty, value);
+        }
+
+        public SwipeDirection Direction
+        {
+            get => (SwipeDirection)GetValue(DirectionProperty);
+            set => SetValue(DirectionProperty, value);
+        }
+
+        public void SendSwiped(View sender, SwipeDirection direction)
+        {
+            if ((Direction & direction) == 0)
+                return;
+            if (Command != null && Command.CanExecute(CommandParameter))
+                Command.Execute(CommandParameter);
+        }
+    }
+}
