@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace TaxiServer
 {
@@ -73,6 +74,7 @@ namespace TaxiServer
                 Setting("FEEDBACK_HOTLINE", State.Companies[0].Phone, "String"),
                 Setting("MODULE_BOOK_SCHEDULE", "true", "Bool"),
                 Setting("ENABLE_FEED_BACK_LATER", "true", "Bool"),
+                Setting("AUTO_SEARCH_TYPE", SearchSetting(), "Json"),
                 Setting("HTTP_METHOD", JsonConvert.SerializeObject(new { OnlineHistory = "OnlineHistoryV4", CustLogin = "CustLoginV4", Register = "RegisterV5" }), "Json"),
             };
             if (AppTheme.HasValue)
@@ -149,11 +151,11 @@ namespace TaxiServer
             On("ValidateV2", c => Validate(c, c.Str("VerifyCode"), c.Str("Password"), c.Str("RandomKey"), true));
             On("Validate", c => Validate(c, c.Str("VerifyCode"), c.Str("Password"), c.Str("Uuid"), false));
             On("RegisterV5", Register);
-            On("RegisterV3", Register);
+            On("RegisterV3", c => WithReference(Register(c)));
             On("RegisterV2", c =>
             {
                 c.Request["Phone"] = c.Str("PhoneNumber");
-                return Register(c);
+                return WithReference(Register(c));
             });
             On("Delete2", c => new { Status = (byte)(DeleteAccount(c, c.Str("PhoneNumber"), c.Str("Password")) ? 1 : 0), Message = (byte)0 });
             On("RemoveAccount", c => new { Status = DeleteAccount(c, c.Str("PhoneNumber"), c.Str("Password")) });
@@ -162,10 +164,10 @@ namespace TaxiServer
                 var account = c.Account;
                 if (account != null)
                 {
-                    account.DeviceToken = c.Str("Token") ?? c.Str("DeviceToken") ?? c.Request.ToString(Formatting.None);
+                    account.DeviceToken = c.Str("TokenKey");
                 }
 
-                return new { Status = account != null, Result = account != null };
+                return new { Status = account != null };
             });
         }
 
@@ -278,13 +280,32 @@ namespace TaxiServer
                 Message = "Mã xác thực đã được gửi tới số điện thoại của bạn.",
                 Time = Now(),
                 account.RefId,
-                Reference = account.RefId,
                 ReferCode = account.ReferCode,
                 ReferUser = account.ReferCode,
                 ReferCodeStatus = account.ReferCode == null ? "Invited" : "Verifying",
                 FavoriteCompanies = new List<int>(),
                 BlockCompanies = new List<int>(),
             };
+        }
+
+        /// <summary>
+        /// RegisterV3/V2 answers name the user's own code Reference and their Code is a byte.
+        /// </summary>
+        private static object WithReference(object answer)
+        {
+            if (answer is Fail)
+            {
+                return answer;
+            }
+
+            var o = JObject.FromObject(answer);
+            o["Reference"] = o["RefId"];
+            if (o["Code"]?.Type == JTokenType.String)
+            {
+                o["Code"] = Math.Max(0, Enums.Value("RegisterCode", (string)o["Code"]));
+            }
+
+            return o;
         }
 
         private bool DeleteAccount(Call c, string phone, string password)

@@ -112,7 +112,7 @@ namespace TaxiServer
                     PercentSale = codeOk ? saleOff?.Percent ?? 0 : 0,
                     ValueSale = sale,
                     SuggestSaleCode = State.SaleOffs.FirstOrDefault(s => s.To >= DateTime.Now)?.Code,
-                    PromoteFormat = saleOff?.Percent > 0 ? "Percent" : "Money",
+                    PromoteFormat = Math.Max(0, Enums.Value("PromoteType", saleOff?.Percent > 0 ? "Percent" : "Money")),
                     PriceType = (byte)(hasTo ? 1 : 0),
                     Description = $"{v.Name}: {km:0.0} km",
                     LowBalance = account != null && c.Bool("IsWallet") && account.Balance < price - sale,
@@ -122,7 +122,7 @@ namespace TaxiServer
             var status = !codeOk ? "ErrorCardCode" : beforeBook && c.Bool("IsWallet") && chosen.LowBalance ? "NotEnoughBalance" : "OK";
             var message = !codeOk ? (usedUp ? "Bạn đã dùng mã khuyến mãi này" : "Mã khuyến mãi không hợp lệ hoặc đã hết hạn")
                 : status == "NotEnoughBalance" ? "Số dư ví không đủ để thanh toán chuyến đi" : null;
-            return new
+            var answer = JObject.FromObject(new
             {
                 SaleCodeStatus = status,
                 SaleOffValue = codeOk && saleOff != null ? (saleOff.Percent > 0 ? $"{saleOff.Percent}%" : $"{saleOff.Money}") : null,
@@ -140,7 +140,13 @@ namespace TaxiServer
                 CardBalance = (int)(account?.Balance ?? 0),
                 GroupError = 0,
                 CarTypeIncreasePrices = new List<object>(),
-            };
+            });
+            foreach (var name in beforeBook ? new[] { "CarTypeIncreasePrices" } : new[] { "CardBalance", "GroupError" })
+            {
+                answer.Remove(name);
+            }
+
+            return answer;
         }
 
         private static int DurationSeconds(double km) => (int)Math.Round(km / 25.0 * 3600);

@@ -70,6 +70,18 @@ namespace TaxiServer
             return this;
         }
 
+        /// <summary>
+        /// A loopback port free at the moment, for a test that starts the server in-process.
+        /// </summary>
+        public static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         public void Stop()
         {
             try
@@ -172,7 +184,7 @@ namespace TaxiServer
             string answer;
             try
             {
-                answer = Dispatch(method, body, out status);
+                answer = Dispatch(method, body, out status, context.Request.QueryString);
             }
             catch (Exception e)
             {
@@ -202,7 +214,7 @@ namespace TaxiServer
         /// {"Header", "Data"} or a bare request is answered by HttpResponse&lt;T&gt;, its Data TripleDES-encrypted
         /// into DataCrypt when the header asks for ResponseCrypt (HttpJsonAction, BaseController, AppCryptController).
         /// </summary>
-        public string Dispatch(string method, string body, out int status)
+        public string Dispatch(string method, string body, out int status, System.Collections.Specialized.NameValueCollection query = null)
         {
             status = 200;
             if (!_methods.TryGetValue(method, out var handler))
@@ -213,6 +225,14 @@ namespace TaxiServer
             }
 
             var token = ParseBody(body);
+            if (query != null && token is JObject q && q.Count == 0)
+            {
+                foreach (var key in query.AllKeys.Where(k => k != null))
+                {
+                    q[key] = query[key];
+                }
+            }
+
             var call = new Call { Server = this, Method = method };
             var isParam = token is JObject o && o.Count == 1 && o["Param"] != null;
             if (isParam)
@@ -233,6 +253,11 @@ namespace TaxiServer
 
             Log($"HTTP {method} {call.Request.ToString(Formatting.None)}");
             var result = handler(call);
+            if (result is Raw raw)
+            {
+                return JsonConvert.SerializeObject(raw.Body);
+            }
+
             var fail = result as Fail;
             var data = fail == null ? Typed.Convert(method, result, Log) : null;
             if (isParam)

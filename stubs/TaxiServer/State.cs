@@ -244,6 +244,11 @@ namespace TaxiServer
 
         public Trip NewTrip(Server server, string phone, InitBookMessage1209 init)
         {
+            if (FindAccount(phone)?.UsedSaleOffCodes.Contains(FindSaleOff(init.Promotion)?.Code) == true)
+            {
+                init.Promotion = null;
+            }
+
             var trip = new Trip(server, this, phone, init);
             Trips[trip.BookId] = trip;
             return trip;

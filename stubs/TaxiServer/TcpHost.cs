@@ -172,7 +172,11 @@ namespace TaxiServer
                 }
                 catch (Exception e)
                 {
-                    _server.Log($"TCP frame not read: {e.Message}");
+                    message = ReadClientCancel(frame);
+                    if (message == null)
+                    {
+                        _server.Log($"TCP frame not read: {e.Message}");
+                    }
                 }
 
                 if (message != null)
@@ -187,6 +191,41 @@ namespace TaxiServer
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// ClientCancelMessage1251 has no parameterless constructor, so the serializer cannot create it:
+        /// its body is read into a class of the same layout.
+        /// </summary>
+        private static BaMessage ReadClientCancel(byte[] frame)
+        {
+            if (BinaryLibrary.GetShort(frame, BaMessage.TypeOffset) != (short)BaMessageType.ClientCancel)
+            {
+                return null;
+            }
+
+            var body = frame[BaMessage.HeaderLength..^1];
+            var read = body.Deserialize<ClientCancelBody>();
+            return new BaMessage
+            {
+                Type = BaMessageType.ClientCancel,
+                ContentData = new ClientCancelMessage1251(read.State) { BookId = read.BookId, Msg = read.Msg, PropertyExtension = read.PropertyExtension }
+            };
+        }
+
+        private class ClientCancelBody
+        {
+            [PropertyIndex]
+            public byte State { get; set; }
+
+            [PropertyIndex(Index = 1)]
+            public string BookId { get; set; }
+
+            [PropertyIndex(Index = 2)]
+            public string Msg { get; set; }
+
+            [PropertyIndex(Index = 3)]
+            public string PropertyExtension { get; set; }
         }
 
         private static int IndexOfHeader(byte[] buffer)
@@ -275,6 +314,11 @@ namespace TaxiServer
                     }
 
                     var trip = state.NewTrip(_server, Phone, init);
+                    if (trip.SaleOffCode != null)
+                    {
+                        state.FindAccount(Phone)?.UsedSaleOffCodes.Add(trip.SaleOffCode);
+                    }
+
                     trip.Attach(this);
                     Send(new AckInitBookMessage2102
                     {

@@ -117,7 +117,7 @@ namespace Xamarin.Forms
             OnResume();
         }
 
-        Page TopPage => modalStack.Count > 0 ? modalStack[modalStack.Count - 1] : mainPage;
+        internal Page TopPage => modalStack.Count > 0 ? modalStack[modalStack.Count - 1] : mainPage;
 
         internal void OnPageAppearing(Page page) => PageAppearing?.Invoke(this, page);
 
@@ -148,20 +148,36 @@ namespace Xamarin.Forms
                 TopPage?.SendAppearing();
             return Task.FromResult(page);
         }
+    }
+}
 
-        internal bool SendBackButton()
+namespace Xamarin.Forms.Internals
+{
+    public static class PlatformHost
+    {
+        public static Page VisiblePage
         {
-            var top = TopPage;
+            get
+            {
+                var page = Application.Current?.TopPage;
+                while (page is IPageContainer<Page> container && container.CurrentPage != null)
+                    page = container.CurrentPage;
+                return page;
+            }
+        }
+
+        public static bool SendBackButtonPressed()
+        {
+            var app = Application.Current;
+            var top = app?.TopPage;
             if (top == null)
                 return false;
             if (top.SendBackButtonPressed())
                 return true;
-            if (modalStack.Count > 0)
-            {
-                PopModal();
-                return true;
-            }
-            return false;
+            if (app.ModalStack.Count == 0)
+                return false;
+            app.PopModal();
+            return true;
         }
     }
 }

@@ -100,6 +100,12 @@ namespace Xamarin.Forms
             }
         }
 
+        public static implicit operator System.Drawing.Color(Color color) => color.isDefault
+            ? System.Drawing.Color.Empty
+            : System.Drawing.Color.FromArgb((int)Math.Round(color.A * 255), (int)Math.Round(color.R * 255), (int)Math.Round(color.G * 255), (int)Math.Round(color.B * 255));
+
+        public static implicit operator Color(System.Drawing.Color color) => color.IsEmpty ? Default : FromRgba(color.R, color.G, color.B, color.A);
+
         public static bool operator ==(Color a, Color b) => a.Equals(b);
 
         public static bool operator !=(Color a, Color b) => !a.Equals(b);

@@ -33,7 +33,6 @@ namespace Xamarin.Forms
     {
         public const string iOS = "iOS";
         public const string Android = "Android";
-        public const string UWP = "UWP";
 
         public static string RuntimePlatform { get; set; } = Android;
 
@@ -99,13 +98,7 @@ namespace Xamarin.Forms
             return tcs.Task;
         }
 
-        public static double GetNamedSize(NamedSize size, Type targetElementType) => GetNamedSize(size);
-
-        public static double GetNamedSize(NamedSize size, Element targetElement) => GetNamedSize(size);
-
-        public static double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => GetNamedSize(size);
-
-        static double GetNamedSize(NamedSize size)
+        public static double GetNamedSize(NamedSize size, Type targetElementType)
         {
             switch (size)
             {
@@ -125,12 +118,9 @@ namespace Xamarin.Forms
 
     public static class Forms
     {
-        public static bool IsInitialized { get; private set; }
-
         public static void Init()
         {
             MainThreadQueue.SetMainThread();
-            IsInitialized = true;
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Xamarin.Forms: the one main-thread queue that the host runs and tests drain.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Threading;
 
 namespace Xamarin.Forms.Internals
@@ -124,13 +125,39 @@ namespace Xamarin.Forms.Internals
             return ran + RunPending();
         }
 
+        public static bool RunUntil(Func<bool> condition, TimeSpan timeout)
+        {
+            var clock = Stopwatch.StartNew();
+            var last = TimeSpan.Zero;
+            while (true)
+            {
+                RunPending();
+                if (condition())
+                    return true;
+                var elapsed = clock.Elapsed;
+                if (elapsed >= timeout)
+                    return false;
+                var wait = TimeSpan.FromMilliseconds(20);
+                var due = NextDueIn;
+                if (due.HasValue && due.Value < wait)
+                    wait = due.Value;
+                if (timeout - elapsed < wait)
+                    wait = timeout - elapsed;
+                if (wait > TimeSpan.Zero)
+                    WaitForWork(wait);
+                var now = clock.Elapsed;
+                Advance(now - last);
+                last = now;
+            }
+        }
+
         public static bool WaitForWork(TimeSpan timeout)
         {
             lock (Gate)
             {
-                if (Items.Count > 0)
+                if (Items.Count > 0 && Next().Due <= now)
                     return true;
-                return Monitor.Wait(Gate, timeout) && Items.Count > 0;
+                return Monitor.Wait(Gate, timeout);
             }
         }
 

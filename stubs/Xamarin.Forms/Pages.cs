@@ -158,6 +158,7 @@ namespace Xamarin.Forms
     public class ToolbarItem : MenuItem
     {
         public ToolbarItemOrder Order { get; set; }
+        public int Priority { get; set; }
     }
 
     public enum ToolbarItemOrder

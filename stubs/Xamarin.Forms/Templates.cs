@@ -150,7 +150,13 @@ namespace Xamarin.Forms
                 if (template == null)
                     return new Label { Text = item?.ToString(), BindingContext = item };
                 var content = DataTemplate.CreateFor(template, item, layout);
-                return content as View ?? (content as ViewCell)?.View;
+                if (content is ViewCell cell && cell.View is View view)
+                {
+                    cell.View = null;
+                    view.BindingContext = item;
+                    return view;
+                }
+                return content as View;
             }
 
             public void Rebuild()

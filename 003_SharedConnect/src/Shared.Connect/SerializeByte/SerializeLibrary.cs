@@ -79,8 +79,22 @@ namespace Shared.Connect.SerializeByte
 
         public static object Deserialize(this byte[] bytes, Type type)
         {
+            bytes ??= BinaryLibrary.Empty;
             var index = 0;
-            return ObjectProvider.Deserialize(bytes ?? BinaryLibrary.Empty, type, null, ref index);
+            if (type.IsValueType || type == typeof(byte[]) || type.GetConstructor(Type.EmptyTypes) != null)
+            {
+                return ObjectProvider.Deserialize(bytes, type, null, ref index);
+            }
+
+            // a message whose only constructor takes arguments (e.g. ClientCancelMessage1251)
+            var result = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            foreach (var p in DictionaryCacheBase<Type, List<Tuple<System.Reflection.PropertyInfo, PropertyIndexAttribute>>, TypePropertyIndex>.Inst[type])
+            {
+                if (index >= bytes.Length) break;
+                p.Item1.SetValue(result, GetByTypeCode(p.Item1.PropertyType).Deserialize(bytes, p.Item1.PropertyType, p.Item2, ref index));
+            }
+
+            return result;
         }
 
         public static T Deserialize<T>(this byte[] bytes) => (T)Deserialize(bytes, typeof(T));

@@ -5,6 +5,10 @@ namespace Shared.Business.Components.Dashboard
         int SelectedIndex { get; set; }
 
         void OnSelectionChanged(int index = 0);
+
+        void OnAppearView();
+
+        void OnDisappearView();
     }
 
     public enum RouteActionType

@@ -91,5 +91,28 @@ namespace Shared.Connect.Tcp
         AckCommandInfo = 2155,
 
         #endregion
+
+        #region Tên khác
+        None = Unknown,
+        Relogin1252 = Relogin,
+        CATCHED_CAR = CatchedCar,
+        CLIENT_CANCEL = ClientCancel,
+        Ack2101 = AckLogin,
+        LOGIN_ACK = AckLogin,
+        INITBOOK_ACK = AckInitBook,
+        CARS_INFO = CarsInfo,
+        INVITE = Invite,
+        CATCHER_USER = CatcherUser,
+        RELOGIN_ACK = AckRelogin,
+        DONE_INFO = DoneInfo,
+        CANCEL_BOOK_ON_DISPATCH_ACK = AckClientCancel,
+        SERVER_VIEW_CAR = TcpServerViewCar,
+        OPERATOR_DISPATCHING = OperatorDispatching,
+        CHANGE_DRIVER_REQ = ChangeDriver,
+        ORDER_TRIP_INFO = OrderTripInfo,
+        OPERATOR_CANCEL = OperatorCancel,
+        DRIVER_MISSED = AckDriverMissed,
+        COMMAND_ACK = AckCommandInfo,
+        #endregion
     }
 }

@@ -69,7 +69,9 @@ namespace Shared.Connect.Tcp
     }
 
     /// <summary>
-    /// Bytes received and not yet handed on. Reset after GetBuffer drops only what GetBuffer gave.
+    /// Bytes received and not yet handed on. GetBuffer gives one whole frame at a time when the bytes start with one
+    /// (ReceivedMessage would handle several frames of one read last-first), else the bytes up to the next frame;
+    /// Reset after GetBuffer drops only what GetBuffer gave.
     /// </summary>
     public class ReceiveBuffer
     {
@@ -100,9 +102,41 @@ namespace Shared.Connect.Tcp
         {
             lock (_lock)
             {
-                _taken = _bytes.Length;
-                return (byte[])_bytes.Clone();
+                _taken = FrameEnd(_bytes);
+                var result = new byte[_taken];
+                Array.Copy(_bytes, result, _taken);
+                return result;
             }
+        }
+
+        private static int FrameEnd(byte[] bytes)
+        {
+            if (IsHeaderAt(bytes, 0))
+            {
+                if (bytes.Length < BaMessage.HeaderLength) return bytes.Length;
+                var length = SerializeByte.BinaryLibrary.GetInt32(bytes, BaMessage.LengthOffset);
+                var total = BaMessage.MinLength + length;
+                return length >= 0 && total <= bytes.Length ? total : bytes.Length;
+            }
+
+            for (var i = 1; i < bytes.Length; i++)
+            {
+                if (IsHeaderAt(bytes, i)) return i;
+            }
+
+            return bytes.Length;
+        }
+
+        private static bool IsHeaderAt(byte[] bytes, int index)
+        {
+            var header = BaMessage.MessageHeader;
+            if (index + header.Length > bytes.Length) return false;
+            for (var i = 0; i < header.Length; i++)
+            {
+                if (bytes[index + i] != header[i]) return false;
+            }
+
+            return true;
         }
 
         public void Reset()
