@@ -141,7 +141,8 @@ namespace Xamarin.Forms.Xaml.Generator
                 }
             var fields = new List<(string Name, string Type, string Modifier)>();
             var problems = new List<string>();
-            var isElement = resolver.DerivesFrom(type, "Xamarin.Forms.Element");
+            var baseType = RootBaseType(resolver, type, xaml, comp);
+            var isElement = resolver.DerivesFrom(type, "Xamarin.Forms.Element") || resolver.DerivesFrom(baseType, "Xamarin.Forms.Element");
             CollectNames(xaml.Doc.Root, resolver, type, ignorable, fields, problems, comp, true);
             var loc = anchor.Identifier.GetLocation();
             foreach (var p in problems)
@@ -161,7 +162,7 @@ namespace Xamarin.Forms.Xaml.Generator
                 sb.AppendLine($"namespace {ns}").AppendLine("{");
             foreach (var c in containers)
                 sb.AppendLine($"partial {(c.TypeKind == TypeKind.Struct ? "struct" : "class")} {TypeDeclName(c)}").AppendLine("{");
-            sb.AppendLine($"    partial class {TypeDeclName(type)}").AppendLine("    {");
+            sb.AppendLine($"    partial class {TypeDeclName(type)}{(baseType == null ? "" : " : " + baseType.ToDisplayString(SymbolDisplayFormat.FullyQualifiedFormat))}").AppendLine("    {");
             foreach (var f in fields)
                 sb.AppendLine($"        {f.Modifier} {f.Type} {Identifier(f.Name)};");
             if (!hasInit)
@@ -179,6 +180,34 @@ namespace Xamarin.Forms.Xaml.Generator
             if (ns != null)
                 sb.AppendLine("}");
             return sb.ToString();
+        }
+
+        static INamedTypeSymbol RootBaseType(TypeResolver resolver, INamedTypeSymbol type, XamlFile xaml, Compilation comp)
+        {
+            if (type.BaseType == null || type.BaseType.SpecialType != SpecialType.System_Object || type.IsGenericType)
+                return null;
+            foreach (var r in type.DeclaringSyntaxReferences)
+            {
+                if (!(r.GetSyntax() is ClassDeclarationSyntax decl) || decl.BaseList == null)
+                    continue;
+                var model = comp.GetSemanticModel(decl.SyntaxTree);
+                if (decl.BaseList.Types.Any(b => model.GetTypeInfo(b.Type).Type?.TypeKind != TypeKind.Interface))
+                    return null;
+            }
+            var root = xaml.Doc.Root;
+            var args = root.Attribute(XName.Get("TypeArguments", X2009))?.Value;
+            var t = resolver.Resolve(root, root.Name.NamespaceName, root.Name.LocalName, args) as INamedTypeSymbol;
+            if (t == null || t.TypeKind != TypeKind.Class || t.IsSealed || t.IsStatic || SymbolEqualityComparer.Default.Equals(t.OriginalDefinition, type)
+                || !comp.IsSymbolAccessibleWithin(t, type) || resolver.DerivesFrom(t, type.ToDisplayString()))
+                return null;
+            if (type.DeclaredAccessibility == Accessibility.Public && t.DeclaredAccessibility != Accessibility.Public)
+                return null;
+            var sameAssembly = SymbolEqualityComparer.Default.Equals(t.ContainingAssembly, comp.Assembly);
+            if (!t.InstanceConstructors.Any(c => c.Parameters.All(p => p.IsOptional || p.IsParams)
+                && (c.DeclaredAccessibility == Accessibility.Public || c.DeclaredAccessibility == Accessibility.Protected
+                    || c.DeclaredAccessibility == Accessibility.ProtectedOrInternal || (sameAssembly && c.DeclaredAccessibility != Accessibility.Private))))
+                return null;
+            return t;
         }
 
         static string TypeDeclName(INamedTypeSymbol t)

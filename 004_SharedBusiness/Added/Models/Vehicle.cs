@@ -23,7 +23,7 @@ namespace Shared.Business.Models
         public int TotalMoney { get; set; }
         public int MoneySale { get; set; }
         public int PercentSale { get; set; }
-        public int Distance { get; set; }
+        public float Distance { get; set; }
         public bool IsEstimatePrice { get; set; }
         public double CurrentLat { get; set; }
         public double CurrentLng { get; set; }

@@ -87,7 +87,7 @@ namespace Shared.Connect.Http.Core
             return this;
         }
 
-        public HttpAction<TRequest, TResult> IsMultiRequest(bool isMulti)
+        public HttpAction<TRequest, TResult> IsMultiRequest(bool isMulti = true)
         {
             HttpParams.IsMultiRequest = isMulti;
             return this;
@@ -132,7 +132,7 @@ namespace Shared.Connect.Http.Core
             return this;
         }
         
-        public HttpAction<TRequest, TResult> IsWaiting(bool b)
+        public HttpAction<TRequest, TResult> IsWaiting(bool b = true)
         {
             IsWaitingProp = b;
             return this;

@@ -35,6 +35,15 @@ namespace Shared.Connect.ApiCore
         public int Version { get; set; }
 
         public bool IsError() => ErrorCode.IsError();
+
+        /// <summary>
+        /// The server's message, else the given one.
+        /// </summary>
+        public string GetErrorMessage(string defaultMessage = null) =>
+            string.IsNullOrWhiteSpace(Message) ? defaultMessage : Message;
+
+        public string GetErrorMessage(System.Func<string> defaultMessage) =>
+            string.IsNullOrWhiteSpace(Message) ? defaultMessage?.Invoke() : Message;
     }
 
     public class HttpResponse<T> : HttpResponseNoData

@@ -66,7 +66,7 @@ namespace Shared.Connect.ApiCore
             return this;
         }
 
-        public HttpJsonAction<TRequest, TResult> IsMultiRequest(bool isMulti)
+        public HttpJsonAction<TRequest, TResult> IsMultiRequest(bool isMulti = true)
         {
             HttpParams.IsMultiRequest = isMulti;
             return this;
@@ -93,7 +93,7 @@ namespace Shared.Connect.ApiCore
             return this;
         }
 
-        public HttpJsonAction<TRequest, TResult> IsWaiting(bool b)
+        public HttpJsonAction<TRequest, TResult> IsWaiting(bool b = true)
         {
             HttpParams.IsWaiting = b;
             return this;

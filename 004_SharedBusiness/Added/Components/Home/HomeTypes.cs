@@ -20,6 +20,21 @@ namespace Shared.Business.Components.Home.Book
 
 namespace Shared.Business.Components.Home.Main
 {
+    [Flags]
+    public enum FragmentMap
+    {
+        None = 0,
+        ViewCar = 1,
+        ConfirmHome = 2,
+        History = 4,
+        ConfirmHistory = ConfirmHome | History,
+        Order = 8,
+        ConfirmOrder = Order | ConfirmHome,
+        ConfirmOrderHistory = ConfirmOrder | History,
+        MapTrip = 16,
+        MapDelivery = 32
+    }
+
     public enum UpdateChangeIndex
     {
         WaitCarVisibleRipple,

@@ -1,5 +1,4 @@
 using Shared.Connect.Constant;
-using Shared.Connect.Models.DtoModel;
 using Shared.Core.Language;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
@@ -9,7 +8,6 @@ using Shared.Business.Storage;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Shared.Business.Config;
-using Shared.Core.Util;
 
 namespace Shared.Business.PartnerResource {
     public static class LsBeldebexResources {

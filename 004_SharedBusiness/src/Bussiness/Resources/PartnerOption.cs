@@ -3,7 +3,7 @@ using Shared.Connect.Constant;
 
 namespace Shared.Business.PartnerResource;
 
-public class PartnerResourceOption
+public partial class PartnerResourceOption
 {
     public bool IsBaGateWay { get; set; }
 

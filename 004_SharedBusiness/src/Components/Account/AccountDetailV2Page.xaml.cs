@@ -1,10 +1,7 @@
 using Shared.Business.Resources;
 using Shared.Connect;
 using Shared.Core.Converter;
-using Shared.Core.Entities.Attribute;
 using Shared.Core.Resources;
-using Shared.Core.Services;
-using Shared.Core.Services.RepositoryImpl;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

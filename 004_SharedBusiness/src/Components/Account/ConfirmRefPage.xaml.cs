@@ -1,4 +1,3 @@
-using Shared.Core.Repository.ViewModels;
 using Shared.Core.Widget;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;

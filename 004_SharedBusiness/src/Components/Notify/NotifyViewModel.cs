@@ -5,7 +5,6 @@ using Shared.Business.Languages;
 using Shared.Business.Storage;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;
-using Shared.Core.Models;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Syncfusion.DataSource.Extensions;

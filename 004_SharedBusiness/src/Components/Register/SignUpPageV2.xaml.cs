@@ -1,8 +1,6 @@
 using Shared.Business.Components.Register;
 using Shared.Core.Extender;
 using Shared.Data;
-using Shared.Data.ModelView.Register;
-using Shared.Strings;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Core.Widget;

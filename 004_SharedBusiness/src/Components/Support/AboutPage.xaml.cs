@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Connect;
 using Shared.Core.Resources;
-using Shared.Core.Extension;
 using Shared.Core.Widget;
 
 namespace Shared.Business.Components.Support

@@ -1,9 +1,7 @@
 using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Storage;
-using Shared.Connect.Utilities;
 using Shared.Core;
 using Shared.Core.MVVM;
-using Shared.Core.Resource;
 using Shared.Core.Utilities;
 using Xamarin.Forms;
 

@@ -1,6 +1,5 @@
 using Shared.Business.Config;
 using Shared.Business.Storage;
-using Shared.Core.IoC;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Xamarin.Forms;

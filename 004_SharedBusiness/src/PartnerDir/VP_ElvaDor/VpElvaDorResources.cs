@@ -1,6 +1,5 @@
 using Shared.Business.Resources;
 using Shared.Business.Storage;
-using Shared.Core.IoC;
 using Shared.Core.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;

@@ -1,9 +1,7 @@
 using Shared.Business.Resources;
 using Shared.Business.Storage;
-using Shared.Core.IoC;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Core.Utils;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 

@@ -1,6 +1,5 @@
 using Shared.Business.Storage;
 using Shared.Core.Resources;
-using Shared.Core.Utils;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 

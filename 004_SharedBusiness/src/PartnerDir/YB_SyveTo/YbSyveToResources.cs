@@ -1,5 +1,4 @@
 using Shared.Business.Storage;
-using Shared.Core.IoC;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Xamarin.Forms;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Shared.Core;
 using Shared.Core.Interface;
-using Shared.Core.Utilities;
+using Shared.Business.Utilities;
 using Xamarin.Forms;
 
 namespace Shared.Business

@@ -12,7 +12,7 @@ namespace Shared.Business.Config
         public bool IsBookNow { get; set; }
     }
 
-    public static class AppThemeConfigUtils
+    public static partial class AppThemeConfigUtils
     {
         private static AppThemeConfig _appStyleConfig = ConfigParam.AppStyleConfig;
 

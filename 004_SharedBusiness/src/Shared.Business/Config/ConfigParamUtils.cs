@@ -2,7 +2,6 @@ using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Connect;
 using Shared.Connect.Controller.ApiConfig;
-using Shared.Connect.Models;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using System;

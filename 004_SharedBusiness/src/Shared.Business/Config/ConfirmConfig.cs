@@ -1,4 +1,3 @@
-using Shared.Core.Controls;
 using Shared.Core.Extender;
 using Newtonsoft.Json;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
-using Shared.Connect.Api;
 using Shared.Core.MVVM;
 using Shared.Core.Widget;
-using Shared.Data.Model;
-using Shared.Data.Util;
 using Xamarin.Essentials;
 
 namespace Shared.Business.Popups

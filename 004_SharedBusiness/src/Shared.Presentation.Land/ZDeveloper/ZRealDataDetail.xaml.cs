@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Shared.Connect.Service;
 using Shared.Core.Extender;
 using Shared.Core.Widget;
 

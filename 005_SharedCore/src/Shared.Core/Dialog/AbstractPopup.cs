@@ -77,6 +77,8 @@ namespace Shared.Core.Dialog
 
         public Action<AbstractPopup> TitleAction { get; set; }
 
+        public Action<AbstractPopup> DisappearingAction { get; set; }
+
         public TitleStyle TitleStyle { get; set; }
 
         public bool VisibleTitle { get; set; } = true;
@@ -120,6 +122,12 @@ namespace Shared.Core.Dialog
         public bool IsShowing()
         {
             return IsShowing(this);
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            DisappearingAction?.Invoke(this);
         }
 
         protected static Task PushAsync(PopupPage page)

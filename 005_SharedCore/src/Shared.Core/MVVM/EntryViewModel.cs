@@ -3,15 +3,47 @@ using Xamarin.Forms;
 
 namespace Shared.Core.MVVM
 {
+    public enum EntryFormatType
+    {
+        Text,
+        Number,
+        Money,
+        Phone
+    }
+
     public class EntryViewModel<TModel> : LabelViewModel<string, TModel>
     {
         private string _placeholder;
         private bool _isFocused;
         private int _maxLength = int.MaxValue;
         private Keyboard _keyboard = Keyboard.Default;
+        private bool _isPassword;
+        private EntryFormatType _formatType;
 
         public EntryViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
+            PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(Text))
+                {
+                    TextChangeExecute?.Invoke(Text);
+                }
+            };
+        }
+
+        /// <summary>Called with the new text each time the text changes.</summary>
+        public Action<string> TextChangeExecute { get; set; }
+
+        public bool IsPassword
+        {
+            get => _isPassword;
+            set => SetProperty(ref _isPassword, value);
+        }
+
+        public EntryFormatType FormatType
+        {
+            get => _formatType;
+            set => SetProperty(ref _formatType, value);
         }
 
         public string Placeholder
@@ -51,6 +83,7 @@ namespace Shared.Core.MVVM
     {
         private bool _isError;
         private string _errorText;
+        private bool _isRequiredInput;
 
         public EntryRequireViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
@@ -66,6 +99,12 @@ namespace Shared.Core.MVVM
         {
             get => _errorText;
             set => SetProperty(ref _errorText, value);
+        }
+
+        public bool IsRequiredInput
+        {
+            get => _isRequiredInput;
+            set => SetProperty(ref _isRequiredInput, value);
         }
 
         public bool Validate(string error = null)
@@ -85,16 +124,22 @@ namespace Shared.Core.MVVM
 
     public class EntryDateTimeViewModel : EntryRequireViewModel
     {
-        private DateTime _dateTime = DateTime.Now;
+        private DateTime? _dateTime;
 
         public EntryDateTimeViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
         }
 
-        public DateTime DateTime
+        public DateTime? DateTime
         {
             get => _dateTime;
             set => SetProperty(ref _dateTime, value);
         }
+
+        /// <summary>Whether a date was chosen.</summary>
+        public bool IsAvailableDateTime() => DateTime.HasValue && DateTime.Value > System.DateTime.MinValue;
+
+        /// <summary>The chosen date as Unix seconds (UTC), 0 when none was chosen.</summary>
+        public long GetCurrentSeconds() => IsAvailableDateTime() ? new DateTimeOffset(DateTime.Value).ToUnixTimeSeconds() : 0L;
     }
 }

@@ -7,6 +7,7 @@ namespace Shared.Core.MVVM
     {
         private ImageSource _source;
         private Color _tintColor = Color.Default;
+        private Aspect _aspect = Aspect.AspectFit;
 
         public ImageViewModel(Action action = null, long animationTimeInMilisecond = 500) : base(action, animationTimeInMilisecond)
         {
@@ -23,6 +24,12 @@ namespace Shared.Core.MVVM
             get => _tintColor;
             set => SetProperty(ref _tintColor, value);
         }
+
+        public Aspect Aspect
+        {
+            get => _aspect;
+            set => SetProperty(ref _aspect, value);
+        }
     }
 
     public class ImageViewModel : ImageViewModel<object>
@@ -35,8 +42,22 @@ namespace Shared.Core.MVVM
     /// <summary>A font icon: its glyph is the Text.</summary>
     public class IconViewModel : LabelViewModel
     {
+        private ImageSource _source;
+
         public IconViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
+        }
+
+        public ImageSource Source
+        {
+            get => _source;
+            set => SetProperty(ref _source, value);
+        }
+
+        public Color IconColor
+        {
+            get => TextColor;
+            set => TextColor = value;
         }
     }
 
@@ -44,6 +65,9 @@ namespace Shared.Core.MVVM
     {
         private string _icon;
         private Color _iconColor = Color.Default;
+        private string _iconFontFamily;
+        private Color _tinColor = Color.Default;
+        private Color _borderColor = Color.Default;
 
         public IconTextViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
@@ -59,6 +83,34 @@ namespace Shared.Core.MVVM
         {
             get => _iconColor;
             set => SetProperty(ref _iconColor, value);
+        }
+
+        public string IconText
+        {
+            get => Icon;
+            set
+            {
+                Icon = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public string IconFontFamily
+        {
+            get => _iconFontFamily;
+            set => SetProperty(ref _iconFontFamily, value);
+        }
+
+        public Color TinColor
+        {
+            get => _tinColor;
+            set => SetProperty(ref _tinColor, value);
+        }
+
+        public Color BorderColor
+        {
+            get => _borderColor;
+            set => SetProperty(ref _borderColor, value);
         }
     }
 
@@ -81,6 +133,8 @@ namespace Shared.Core.MVVM
         public ButtonViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
         }
+
+        public string Name { get; set; }
     }
 
     public class ToolbarItemViewModel : LabelViewModel
@@ -93,6 +147,8 @@ namespace Shared.Core.MVVM
     public class AvatarViewModel : ImageViewModel
     {
         private string _initials;
+        private string _title;
+        private string _fullName;
 
         public AvatarViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
@@ -102,6 +158,28 @@ namespace Shared.Core.MVVM
         {
             get => _initials;
             set => SetProperty(ref _initials, value);
+        }
+
+        public string Title
+        {
+            get => _title;
+            set => SetProperty(ref _title, value);
+        }
+
+        public string FullName
+        {
+            get => _fullName;
+            set => SetProperty(ref _fullName, value);
+        }
+
+        public ImageSource UriPhoto
+        {
+            get => Source;
+            set
+            {
+                Source = value;
+                OnPropertyChanged();
+            }
         }
     }
 

@@ -10,6 +10,11 @@ namespace Shared.Core.MVVM
         private bool _isVisible = true;
         private bool _isEnabled = true;
         private Color _backgroundColor = Color.Default;
+        private LayoutOptions _horizontalOptions = LayoutOptions.Fill;
+        private LayoutOptions _verticalOptions = LayoutOptions.Fill;
+        private double _widthRequest = -1;
+        private double _heightRequest = -1;
+        private Thickness _margin;
         private Action _action;
 
         public ViewViewModel(Action action = null, long delay = 500)
@@ -27,13 +32,70 @@ namespace Shared.Core.MVVM
         public bool IsEnabled
         {
             get => _isEnabled;
-            set => SetProperty(ref _isEnabled, value);
+            set
+            {
+                if (SetProperty(ref _isEnabled, value))
+                {
+                    OnPropertyChanged(nameof(IsEnable));
+                }
+            }
         }
 
         public Color BackgroundColor
         {
             get => _backgroundColor;
-            set => SetProperty(ref _backgroundColor, value);
+            set
+            {
+                if (SetProperty(ref _backgroundColor, value))
+                {
+                    OnPropertyChanged(nameof(BgColor));
+                }
+            }
+        }
+
+        public Color BgColor
+        {
+            get => BackgroundColor;
+            set => BackgroundColor = value;
+        }
+
+        public bool IsEnable
+        {
+            get => IsEnabled;
+            set => IsEnabled = value;
+        }
+
+        /// <summary>Whether a tap runs the action (the view stays enabled either way).</summary>
+        public bool EnableCommand { get; set; } = true;
+
+        public LayoutOptions HorizontalOptions
+        {
+            get => _horizontalOptions;
+            set => SetProperty(ref _horizontalOptions, value);
+        }
+
+        public LayoutOptions VerticalOptions
+        {
+            get => _verticalOptions;
+            set => SetProperty(ref _verticalOptions, value);
+        }
+
+        public double WidthRequest
+        {
+            get => _widthRequest;
+            set => SetProperty(ref _widthRequest, value);
+        }
+
+        public double HeightRequest
+        {
+            get => _heightRequest;
+            set => SetProperty(ref _heightRequest, value);
+        }
+
+        public Thickness Margin
+        {
+            get => _margin;
+            set => SetProperty(ref _margin, value);
         }
 
         public ICommand Command { get; protected set; }
@@ -44,9 +106,15 @@ namespace Shared.Core.MVVM
             set => _action = value;
         }
 
+        public Action CommandExecute
+        {
+            get => _action;
+            set => _action = value;
+        }
+
         protected virtual void Execute()
         {
-            if (IsEnabled)
+            if (IsEnabled && EnableCommand)
             {
                 _action?.Invoke();
             }

@@ -1,4 +1,4 @@
-namespace Shared.Connect.Controller.BaseRequest
+namespace Shared.Connect.Controller
 {
     public enum CommandGroupType
     {
@@ -11,7 +11,10 @@ namespace Shared.Connect.Controller.BaseRequest
         None = 0,
         CustomerApp = 1,
     }
+}
 
+namespace Shared.Connect.Controller.BaseRequest
+{
     public enum HighLightAddressTypeEnum
     {
         None = 0,

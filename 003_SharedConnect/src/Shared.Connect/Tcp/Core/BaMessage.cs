@@ -63,10 +63,7 @@ namespace Shared.Connect.Tcp
         public byte[] Packetize(int sequence = 0)
         {
             Sequence = sequence;
-            if (Time == 0)
-            {
-                Time = DateTimeOffset.Now.ToUnixTimeMilliseconds();
-            }
+            Time = DateTimeOffset.Now.ToUnixTimeMilliseconds();
 
             var body = ContentData as byte[] ?? ContentData.Serialize();
             var frame = new byte[MinLength + body.Length];

@@ -3,7 +3,6 @@ using Shared.Business.Config;
 using Shared.Business.Resources;
 using Shared.Business.Storage.Bo;
 using Shared.Connect.Constant;
-using Shared.Core.Constants;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using Shared.Core;
 using Shared.Core.Extender;
 using Shared.Core.Widget;
 using Xamarin.Forms.Xaml;
-using static Shared.Core.StaticMember;
 
 namespace Shared.Business.Components.History
 {

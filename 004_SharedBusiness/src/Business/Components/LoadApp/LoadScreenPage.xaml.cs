@@ -1,11 +1,8 @@
 using System;
 using Shared.Business.Languages;
-using Shared.Core.Navigation.BaseNavigate;
-using Shared.Core.Navigation.EventArg;
 using Shared.Core.Extender;
 using Shared.Business.Components.General;
 using Shared.Business.Storage;
-using Shared.Core.Handlers;
 using Shared.Core.Log;
 using Shared.Core.Widget;
 using Xamarin.Forms;

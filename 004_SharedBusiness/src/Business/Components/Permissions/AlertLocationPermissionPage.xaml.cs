@@ -28,7 +28,7 @@ namespace Shared.Business.Components.Permissions
             PageMap.Next(new WebViewPage(new WebViewPageParams()
             {
                 Header = Strings.TermOfUsed,
-                WebUrl = Resources.ConfigSystem.TermOfUserUrl.Formats(NetStore.Current.Admin)
+                WebUrl = Shared.Business.Resources.ConfigSystem.TermOfUserUrl.Formats(NetStore.Current.Admin)
             }));
         }
     }

@@ -1,6 +1,5 @@
 using Shared.Business.Resources;
 using Shared.Core.Extender;
-using Shared.Core.Helper;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
 using Xamarin.Forms;

@@ -26,6 +26,7 @@ using Syncfusion.DataSource.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
+using Map = Xamarin.Forms.GoogleMaps.Map;
 using Color = Xamarin.Forms.Color;
 
 namespace Shared.Business.Components.Search.OnMap

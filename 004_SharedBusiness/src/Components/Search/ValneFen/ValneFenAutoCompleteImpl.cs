@@ -9,7 +9,6 @@ using Shared.Connect;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Model;
 using Shared.Core.Dialog;
-using Shared.Core.Enums;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using Syncfusion.DataSource.Extensions;

@@ -1,7 +1,4 @@
 using Shared.Business.Components.Home.Book;
-using Shared.Core.Components.Home.Book;
-using Shared.Core.Constant.Data;
-using Shared.Core.Constant.Language;
 using Shared.Core.Extender;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -34,6 +34,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Booking
     using Xamarin.Forms;
     using Xamarin.Forms.GoogleMaps;
     using Xamarin.Essentials;
+    using Map = Xamarin.Forms.GoogleMaps.Map;
 
     public class ConfirmSourceAddressViewModel : ViewModel
     {

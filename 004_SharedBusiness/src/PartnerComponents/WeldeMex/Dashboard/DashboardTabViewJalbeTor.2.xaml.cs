@@ -1,12 +1,8 @@
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
 using Shared.Business.Resources;
-using Shared.Core.Helper;
-using Shared.Core.PartnerComponents.WeldeMex.Models;
-using Shared.Core.PartnerComponents.WeldeMex.Repositories;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
-using Shared.Data.Service;
 using SQLite;
 using Syncfusion.XForms.Border;
 using System.Linq;

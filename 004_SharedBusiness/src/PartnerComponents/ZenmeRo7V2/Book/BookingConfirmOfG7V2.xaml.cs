@@ -1,10 +1,6 @@
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
 using Shared.Connect.Http;
-using Shared.Connect.Http.Request.Auth;
-using Shared.Connect.Http.Request.Form;
-using Shared.Connect.Http.Response.Auth;
-using Shared.Connect.Http.Response.Form;
 using Shared.Core.Extender;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using Shared.Core.Extender;
-using Shared.Core.Utils;
 using Shared.Core.Widget;
 using System;
 using Shared.Core.Resources;

@@ -7,7 +7,7 @@ namespace Shared.Business.Components.Branch.Delivery
         public List<OrderPriceDetailItem> DataSource { get; set; }
         public double FixPrice { get; set; } = -1;
     }
-    public class OrderPriceDetailItem
+    public partial class OrderPriceDetailItem
     {
         public string Name { get; set; }
         public double Value { get; set; }

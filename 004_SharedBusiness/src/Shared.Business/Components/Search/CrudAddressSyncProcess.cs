@@ -7,7 +7,6 @@ using Shared.Business.Storage.Dao;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;
-using Shared.Connect.Http.Dto;
 using Shared.Core;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;

@@ -1,9 +1,6 @@
 using Shared.Business.Resources;
 using Shared.Core.Resources;
-using Shared.Core.Utility;
 using Shared.Core.Widget;
-using Shared.Data.Cache;
-using Shared.Data.Model;
 using Syncfusion.ListView.XForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -2,8 +2,6 @@ using Shared.Business.Components;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.PartnerComponents.AlbeDex;
 using Shared.Business.PartnerComponents.WeldeMex;
-using Shared.Connect.API;
-using Shared.Connect.DBRealm.Realms;
 using Shared.Core.Dependency;
 using Shared.Core.Utilities;
 using Shared.Core.Widget;

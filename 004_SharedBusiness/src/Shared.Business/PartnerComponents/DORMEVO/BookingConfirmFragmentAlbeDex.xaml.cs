@@ -11,7 +11,6 @@ using Shared.Connect;
 using Shared.Business.Storage.Constant;
 using Shared.Business.Resources;
 using Shared.Core.Extender;
-using Shared.Core.Defines;
 using Shared.Core.Resources;
 using Shared.Business.PartnerComponents.WeldeMex.Book;
 

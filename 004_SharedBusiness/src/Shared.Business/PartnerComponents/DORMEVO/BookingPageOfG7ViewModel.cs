@@ -7,7 +7,6 @@ using Shared.Business.Storage;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Connect;
-using Shared.Connect.API;
 using Shared.Connect.Controller.OrderTrip;
 using Shared.Connect.Model;
 using Shared.Core.Dependency;
@@ -22,8 +21,6 @@ using Shared.Business.PartnerComponents.WeldeMex.Book;
 using Shared.Business.Components.Home.Confirm;
 using Shared.Business.PartnerComponents.CalviRio.Account;
 using Shared.Business.Storage.Bo;
-using Shared.Core.Constants;
-using Shared.Core.Defines;
 using Shared.Core.Interface;
 using static Shared.Business.PartnerComponents.WeldeMex.Book.BookingUtilitiesPageOfWeldeMex;
 

@@ -1,6 +1,5 @@
 using Shared.Business.Storage.Entity;
 using Shared.Connect.Http.Sync.Model;
-using Shared.Connect.Http.Sync.Model.RouteVehicleTypes;
 
 namespace Shared.Business.Storage.Bo
 {

@@ -1,7 +1,6 @@
 using Shared.Business.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Shared.Core.Control;
 using Shared.Core.Widget;
 using Shared.Core.Extender;
 using Shared.Core.Resources;

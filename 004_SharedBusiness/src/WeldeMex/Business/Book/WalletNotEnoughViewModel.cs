@@ -1,10 +1,6 @@
 using System;
 using Shared.Core.MVVM;
 using Shared.Business.Components.MemberCard;
-using Shared.Call.LineHome;
-using Shared.Data.Models;
-using Shared.Data.SubData;
-using Shared.Data.VariantData;
 using Syncfusion.DataSource.Extensions;
 using PageMap = Shared.Core.Widget.PageMap;
 

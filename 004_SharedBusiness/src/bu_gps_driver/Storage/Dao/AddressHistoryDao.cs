@@ -13,7 +13,7 @@ using AddressHistoryTypeLt465 = Shared.Business.Storage.Constant.AddressHistoryT
 
 namespace Shared.Business.Storage.Dao
 {
-    public class AddressHistoryDao
+    public partial class AddressHistoryDao
     {
         public static List<AddressHistory> GetAddressHistory()
         {

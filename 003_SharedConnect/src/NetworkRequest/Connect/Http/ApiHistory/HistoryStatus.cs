@@ -16,5 +16,10 @@ namespace Shared.Connect.Http.ApiHistory
         /// Fail = 2: Trạng thái thất bại.
         /// </summary>
         Fail,
+
+        Failed = Fail,
+        CreateOk = Success,
+        Successful = Success,
+        Cancelled = Fail,
     }
 }

@@ -21,18 +21,18 @@ namespace Shared.Connect.Controller.Account.Model
 
     public enum RegisterCode
     {
-        Success = 0,
+        Success = Registered,
         SigIn = 1,
         Registered = 2,
         UserExist = 3,
         UserNoExist = 4,
         AccountExisted = 5,
         Existed = 6,
-        PhoneNotRegister = 7,
+        PhoneNotRegister = NotExistPhone,
         NotExistPhone = 8,
-        RequestOtp = 9,
-        InvalidOtp = 10,
-        ReSendSms = 11,
+        RequestOtp = Registered,
+        InvalidOtp = ResendActiveCode,
+        ReSendSms = ResendActiveCode,
         ResendActiveCode = 12,
         SignUpSuccessPleaseSignIn = 13,
         UserLoginInfo = 14,

@@ -1,10 +1,7 @@
-using Shared.Core.Helper;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
-using Shared.Data.Models;
-using Shared.Connect.Services.Slim.JSON;
 using Syncfusion.ListView.XForms;
 using Xamarin.Essentials;
 using Syncfusion.XForms.ComboBox;

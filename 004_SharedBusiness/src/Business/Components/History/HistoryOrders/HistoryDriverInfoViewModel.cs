@@ -13,7 +13,6 @@ using Shared.Connect.Controller.ApiHistory;
 using Shared.Connect.Controller.OrderTrip;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
-using Shared.Core.Geo;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;

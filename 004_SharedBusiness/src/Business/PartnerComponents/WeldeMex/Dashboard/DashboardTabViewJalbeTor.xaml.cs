@@ -2,11 +2,9 @@ using FFImageLoading.Cache;
 using FFImageLoading.Forms;
 using Shared.Business.Resources;
 using Shared.Core;
-using Shared.Core.ViewModel;
 using Syncfusion.XForms.Border;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Shared.Connect.DataModel.E004_SchemeTypeConstant;
 
 namespace Shared.Business.PartnerComponents.WeldeMex.Dashboard
 {

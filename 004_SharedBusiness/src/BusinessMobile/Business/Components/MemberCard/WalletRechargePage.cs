@@ -9,7 +9,6 @@ using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using Shared.Core.Resources;
-using Shared.Core.UI;
 using Shared.Core.Utilities;
 using Syncfusion.ListView.XForms;
 using Shared.Business.Storage;

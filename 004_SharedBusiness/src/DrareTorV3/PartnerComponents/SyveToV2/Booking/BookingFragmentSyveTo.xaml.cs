@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Shared.Core.Common;
-using Shared.Core.Service.Analytic;
 using Shared.Business.Components.Home.Main;
 
 namespace Shared.Business.PartnerComponents.SyveToV2.Booking

@@ -208,7 +208,7 @@ namespace Shared.Business.Components.MemberCard
         }
     }
 
-    public class HistoryPaymentCardViewModel : ViewViewModel<HistoryPaymentCardV4>
+    public partial class HistoryPaymentCardViewModel : ViewViewModel<HistoryPaymentCardV4>
     {
         public string DriverName { get; set; }
         public string VehiclePlateAndCode { get; set; }

@@ -5,7 +5,6 @@ using Shared.Business.Storage;
 using Shared.Business.Storage.Constant;
 using Shared.Connect.Tcp.Reader;
 using Shared.Core.Dialog;
-using Shared.Core.Extension;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
 using System;

@@ -16,7 +16,6 @@ using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Utilities;
 using Shared.Connect.ApiCore;
-using Shared.Connect.Controller.Common;
 using Shared.Connect.Controller.OrderTrip;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;

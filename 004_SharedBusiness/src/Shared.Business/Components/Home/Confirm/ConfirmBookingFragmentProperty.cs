@@ -14,7 +14,6 @@ using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Core.Resources.Language;
 using Shared.Core.Utilities;
 
 // ReSharper disable once CheckNamespace

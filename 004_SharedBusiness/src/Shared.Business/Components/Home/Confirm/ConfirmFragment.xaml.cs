@@ -1,10 +1,6 @@
 using Shared.Business.Components.Home.Main;
 using Shared.Core.Extender;
-using Shared.Core.Helper.Dialog;
-using Shared.Core.Helper.Unit;
-using Shared.Core.Model.DI;
 using Shared.Data;
-using Shared.Data.Migrations.MSSQLTable.Place.Table;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

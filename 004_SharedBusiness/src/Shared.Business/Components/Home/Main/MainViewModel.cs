@@ -11,7 +11,7 @@ using Xamarin.Forms.GoogleMaps;
 
 namespace Shared.Business.Components.Home.Main
 {
-    public class MainViewModel : Base.BaseViewModel, IGpsConnectionState
+    public partial class MainViewModel : Base.BaseViewModel, IGpsConnectionState
     {
         public bool IsReplaced { get; private set; }
 

@@ -2,7 +2,6 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.PartnerComponents.WeldeMex.Book;
 using Shared.Connect;
 using Shared.Connect.Model;
-using Shared.Connect.Service;
 using Shared.Core.Extender;
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Storage;

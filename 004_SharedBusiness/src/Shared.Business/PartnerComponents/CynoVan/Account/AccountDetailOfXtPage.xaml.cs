@@ -1,5 +1,4 @@
 using Shared.Core.Converter;
-using Shared.Core.Helper;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
 using Xamarin.Forms;

@@ -82,7 +82,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
         }
     }
 
-    public class MemberPointHistoryViewModel : ViewViewModel<PointExchangeHistory>
+    public partial class MemberPointHistoryViewModel : ViewViewModel<PointExchangeHistory>
     {
         public MemberPointHistoryViewModel(PointExchangeHistory model) : base(null, 500)
         {

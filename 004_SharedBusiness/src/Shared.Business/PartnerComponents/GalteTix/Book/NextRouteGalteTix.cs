@@ -1,7 +1,6 @@
 using Shared.Business.Components.Home.Main;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
-using Shared.Core.XForms;
 using RatingParam = Shared.Business.Components.Home.Rating.RatingParam;
 
 namespace Shared.Business.PartnerComponents.GalteTix.Book

@@ -5,7 +5,6 @@ using Shared.Core.Extender;
 using Shared.Business.Components.History;
 using FFImageLoading.Forms;
 using Shared.Core.Widget;
-using Shared.Core.UserEnvironment.Settings;
 using Shared.Core.Language;
 
 namespace Shared.Business.PartnerComponents.GalteTix.History

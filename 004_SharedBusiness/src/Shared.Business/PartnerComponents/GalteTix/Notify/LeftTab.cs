@@ -60,7 +60,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Notify
                 .OnFinish(ViewModel.RefreshComplete)
                 .OnComplete(response =>
                 {
-                    var dict = Preference.SharedCache.NotifyReads;
+                    var dict = Storage.Preference.SharedCache.NotifyReads;
                     ViewModel.WaitState = WaitViewState.Hide;
                     ViewModel.DataSet = response.Articles.Select
                         (
@@ -89,11 +89,11 @@ namespace Shared.Business.PartnerComponents.GalteTix.Notify
                     }
                 });
                 
-                if (!(Preference.SharedCache.NotifyReads.ContainsKey(article.ArticleViewModel.NewsId)))
+                if (!(Storage.Preference.SharedCache.NotifyReads.ContainsKey(article.ArticleViewModel.NewsId)))
                 {
-                    var readNotifies = Preference.SharedCache.NotifyReads;
+                    var readNotifies = Storage.Preference.SharedCache.NotifyReads;
                     readNotifies.Add(article.ArticleViewModel.NewsId, article.ArticleViewModel.NewsId.ToString());
-                    Preference.SharedCache.NotifyReads = readNotifies;
+                    Storage.Preference.SharedCache.NotifyReads = readNotifies;
                 }
             }
         }

@@ -1,12 +1,8 @@
 using System.Net.NetworkInformation;
 using Shared.Business.PartnerComponents.WeldeMex.Rating;
 using Shared.Business.Resources;
-using Shared.Connect.API;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Core.Resources.Values;
-using Shared.Core.Storages;
-using Shared.Data.EntityDb;
 using Syncfusion.SfRating.XForms;
 using Syncfusion.XForms.Border;
 using Xamarin.Forms;

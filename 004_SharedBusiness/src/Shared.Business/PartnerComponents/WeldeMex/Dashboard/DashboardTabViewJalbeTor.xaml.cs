@@ -3,7 +3,6 @@ using FFImageLoading;
 using FFImageLoading.Forms;
 using FFImageLoading.Work;
 using Shared.Core.Resources;
-using Shared.Core.Service;
 using Syncfusion.DataSource;
 using Syncfusion.DataSource.Extensions;
 using Syncfusion.XForms.Border;

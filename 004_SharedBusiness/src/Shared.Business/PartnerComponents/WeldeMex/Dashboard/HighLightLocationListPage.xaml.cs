@@ -2,7 +2,6 @@ namespace Shared.Business.PartnerComponents.WeldeMex.Dashboard
 {
     using Shared.Connect.Http.Sync.Model;
     using Shared.Core.Extender;
-    using Shared.Core.Util;
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 

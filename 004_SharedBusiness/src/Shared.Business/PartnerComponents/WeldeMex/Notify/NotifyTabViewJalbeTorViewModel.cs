@@ -9,7 +9,6 @@ using Shared.Core;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Connect.Controller.PelveVioProcess;
 using Shared.Business.Storage;
 using Shared.Core.Widget;
 using Syncfusion.DataSource.Extensions;

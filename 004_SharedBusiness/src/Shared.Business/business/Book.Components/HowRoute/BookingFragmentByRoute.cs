@@ -6,7 +6,6 @@ using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Utilities;
-using Shared.Connect.Response.Booking;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;

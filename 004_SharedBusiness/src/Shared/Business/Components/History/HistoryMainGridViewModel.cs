@@ -14,7 +14,6 @@ using Shared.Business.VersionConfig;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Controller.ApiHistory;
 using Shared.Connect.Http.Core;
-using Shared.Connect.Services;
 using Shared.Core.Interface;
 using Shared.Core.Log;
 using Shared.Business.Models;

@@ -1,6 +1,5 @@
 using Shared.Business.Components.Home.BookConfirm;
 using Shared.Business.Components.Home.Main;
-using Shared.Core.Background;
 using Shared.Core.MVVM;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,5 +1,4 @@
 using Shared.Business.Components.Home.Main;
-using Shared.Core.Logging;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 using Xamarin.Essentials;

@@ -21,7 +21,7 @@ using Xamarin.Essentials;
 
 namespace Shared.Business.Components.Register
 {
-    public static class RegisterProcess
+    public static partial class RegisterProcess
     {
         public static async Task DoRegisterV2(User newUser, bool isChecked, Action<RegisterCode, String, User> action)
         {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
 using Shared.Business.Storage;
-using Shared.Connect.GraphQL;
 using Shared.Core.MVVM;
 using Syncfusion.DataSource.Extensions;
-using Shared.Core.CustomEventArgs;
 using Shared.Core.Resources;
 using Xamarin.Essentials;
 using Shared.Core.Dependency;

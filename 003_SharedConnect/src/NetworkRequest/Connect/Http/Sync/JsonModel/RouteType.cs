@@ -2,6 +2,8 @@ namespace Shared.Connect.Http.Sync.JsonModel
 {
     public enum RouteType
     {
+        Ca24 = 0,
+
         /// <summary>
         /// 1: Nội thành
         /// </summary>

@@ -25,7 +25,6 @@ using Shared.Core.Resources;
 using Shared.Core.Utilities;
 using Shared.Core.Widget;
 using Xamarin.Forms;
-using Setting = Shared.Core.MVVM.Setting;
 
 namespace Shared.Business.Components.Register
 {

@@ -8,7 +8,7 @@ using Shared.Core.Utilities;
 
 namespace Shared.Business.PartnerComponents.RalreRio.MemberCard
 {
-    public class MemberCardG7ViewModel : MemberCardViewModel
+    public partial class MemberCardG7ViewModel : MemberCardViewModel
     {
         string _rankLabel;
         string _vipLabel;

@@ -3,7 +3,6 @@ using Shared.Business.Components.Home.BookConfirm;
 using Shared.Business.Components.Home.Book.HowSrcAddress;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
-using Shared.Core.Service;
 using Xamarin.Forms.GoogleMaps;
 
 namespace Shared.Business.PartnerComponents.ZenmeRo7V2.Book

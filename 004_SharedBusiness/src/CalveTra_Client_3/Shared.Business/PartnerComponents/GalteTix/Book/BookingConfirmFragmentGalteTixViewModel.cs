@@ -17,8 +17,6 @@ using Shared.Connect.Controller;
 using Shared.Connect.Controller.Card;
 using Shared.Connect.Controller.Wallet;
 using Shared.Connect.Http;
-using Shared.Core.Controls.Layout;
-using Shared.Core.CurrentUi;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;

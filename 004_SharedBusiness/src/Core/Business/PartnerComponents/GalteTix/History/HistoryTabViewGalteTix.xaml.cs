@@ -1,5 +1,3 @@
-using Shared.Data.Misc;
-using Shared.Core.Filter;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,18 +1,12 @@
-using Shared.Data.Misc;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Syncfusion.ListView.XForms;
-using Shared.Core.Filter;
-using Shared.Data.GalteTix;
-using Shared.Data.Service;
 
-using Shared.Data.Base;
 using System.Data;
 using Shared.Core.Converter;
 using Shared.Data;
-using Shared.Data.OrderRideList;
 using Shared.Core;
 
 namespace Shared.Business.PartnerComponents.GalteTix.History

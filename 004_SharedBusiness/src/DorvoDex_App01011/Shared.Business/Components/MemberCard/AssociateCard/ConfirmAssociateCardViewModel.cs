@@ -5,14 +5,12 @@ using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Controller;
-using Shared.Connect.Controller.App40501;
 using Shared.Connect.Controller.App40806;
 using Shared.Connect.Controller.Card;
 using Shared.Connect.Controller.Wallet;
 using Shared.Core.Dialog;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Data.UserDb;
 
 // ReSharper disable once CheckNamespace
 namespace Shared.Business.Components.MemberCard.AssociateCard

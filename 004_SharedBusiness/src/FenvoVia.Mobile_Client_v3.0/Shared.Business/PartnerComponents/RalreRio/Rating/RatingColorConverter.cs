@@ -1,4 +1,3 @@
-using Shared.Core.Base;
 using Shared.Core.Resources;
 using System;
 using System.Globalization;

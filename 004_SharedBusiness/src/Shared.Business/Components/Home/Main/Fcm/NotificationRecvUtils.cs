@@ -21,7 +21,6 @@ using Shared.Core.Extender;
 using Shared.Core.FcmApns;
 using Shared.Core.Log;
 using Shared.Core.Resources;
-using Shared.Core.Resources.Language;
 using Shared.Core.Utilities;
 using Xamarin.Forms;
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Shared.Business.Config;
-using Shared.Data.Managers;
-using Shared.Data.Models;
 using Shared.Connect;
 using Shared.Core.Log;
 
@@ -14,7 +12,7 @@ using Xamarin.Forms.Xaml;
 
 using Shared.Business.Resources;
 using Shared.Core.Widget;
-using Fonts = Shared.Business.Resources.Fonts;
+using Map = Xamarin.Forms.GoogleMaps.Map;
 
 namespace Shared.Business.Components.Home.Main.Maps
 {

@@ -108,7 +108,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Book.ViewCar
         }
     }
 
-    public class DriverInfoFragmentGalteTixViewModel : DriverInfoFragmentViewModel
+    public partial class DriverInfoFragmentGalteTixViewModel : DriverInfoFragmentViewModel
     {
         private string _estimateTime;
         private double _totalMoney;

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Shared.Business.Components.Home.ViewCar;
 using Shared.Business.Components.Home.Main;
-using Shared.Data.Repository;
 using Shared.Core.Widget;
 using Shared.Core.Resources;
 using Xamarin.Essentials;

@@ -12,36 +12,23 @@ using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.OrderTrip;
-using Shared.Connect.Domain;
-using Shared.Connect.Domain.Channel;
 using Shared.Connect.Tcp;
 using Shared.Connect.Tcp.Reader;
-using Shared.Connect.Tcp.Reader.Notification;
 using Shared.Connect.Tcp.Writer;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Core.Resources.LottieFile;
 using Shared.Core.Utilities;
 using Shared.Core.Widget;
-using Shared.Core.Widget.MapViewControl.Base;
-using Shared.Data.Entity;
-using Shared.Data.Entity.Extensions;
 using Syncfusion.DataSource.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Shared.Connect.Resources;
-using Shared.Connect.Tcp.Writer.Payment;
 using Shared.Core.Constant;
 using Xamarin.Forms.GoogleMaps;
 using Internal = Shared.Connect.Tcp.Internal;
 using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Syncfusion.SfBusyIndicator.XForms.Internals;
-using Shared.Core.Widget.Bottomsheet;
-using Shared.Connect.Resource;
-using Shared.Core.Components;
-using Shared.Connect.Models.Business.Booking;
 
 namespace Shared.Business.Components.Home.ViewCar
 {

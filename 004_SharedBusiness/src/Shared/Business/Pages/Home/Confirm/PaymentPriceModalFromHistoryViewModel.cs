@@ -1,6 +1,4 @@
 using Shared.Business.Components.History;
-using Shared.Connect.Services;
-using Shared.Core.Enums;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
@@ -8,7 +6,7 @@ using System;
 using System.Collections.ObjectModel;
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using VehicleTypeModel = Shared.Connect.Controller.Tenant.VehicleTypeModel;
+using VehicleTypeModel = Shared.Business.Components.Home.Confirm.VehicleTypeModel;
 
 namespace Shared.Business.Components.Home.Confirm
 {
@@ -37,7 +35,7 @@ namespace Shared.Business.Components.Home.Confirm
             {
                 CompleteButton = new IconTextViewModel((async () =>
                  {
-                     await MvvmHelpers.PageMap.Navigation.PopModalAsync();
+                     await PageMap.Navigation.PopModalAsync();
                  }))
                 { Text = Strings.BtnBack },
                 PromotionMoney = new LabelViewModel<double>()
@@ -87,9 +85,9 @@ namespace Shared.Business.Components.Home.Confirm
             {
                 var fee = new AdditionalFee().UpdateData(new Connect.Controller.OrderTrip.PriceIncreaseItem()
                 {
-                    IncreaseGroup = Connect.Controller.OrderTrip.IncreaseGroupEnum.TotalTransportFee,
+                    IncreaseGroup = Connect.Controller.PriceTable.IncreaseGroupEnum.TotalTransportFee,
                     IncreaseMoney = _history.AdditionFee,
-                    IncreaseType = Connect.Controller.OrderTrip.IncreaseTypeEnum.Plus,
+                    IncreaseType = Connect.Controller.PriceTable.IncreaseTypeEnum.Plus,
                 });
                 fee.FeeTypeName = Strings.TotalSurcharge;
                 Property.DataSourceFees.Add(fee);

@@ -1,6 +1,5 @@
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
-using Shared.Core.Components.Application;
 using Shared.Core.Extender;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

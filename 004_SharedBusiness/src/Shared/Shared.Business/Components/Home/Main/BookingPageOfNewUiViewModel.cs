@@ -5,7 +5,6 @@ using Shared.Business.Storage.Bo;
 using Shared.Core;
 using Shared.Core.Dependency;
 using Shared.Core.Log;
-using Shared.Core.MVVM.Command;
 using Shared.Core.Resources;
 using Xamarin.Essentials;
 

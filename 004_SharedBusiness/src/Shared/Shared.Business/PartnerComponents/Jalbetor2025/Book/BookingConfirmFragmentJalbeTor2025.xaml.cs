@@ -15,8 +15,6 @@ using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Utilities;
 using Shared.Core;
-using Shared.Core.ApiAdapter.Adapters;
-using Shared.Core.Interfaces;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;

@@ -1,7 +1,5 @@
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
-using Shared.Core.Connect.Controller;
-using Shared.Core.Connect.Objects;
 using Shared.Core.Extender;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

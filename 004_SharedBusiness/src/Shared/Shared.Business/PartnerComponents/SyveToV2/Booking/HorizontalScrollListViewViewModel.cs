@@ -11,7 +11,6 @@ using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
-using Shared.Core.PageUtilities;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
 using Syncfusion.DataSource.Extensions;

@@ -1,6 +1,5 @@
 using Shared.Business.Components.Register;
 using Shared.Core.Extender;
-using Shared.Core.Router;
 using Shared.Core.Widget;
 using Syncfusion.XForms.TextInputLayout;
 

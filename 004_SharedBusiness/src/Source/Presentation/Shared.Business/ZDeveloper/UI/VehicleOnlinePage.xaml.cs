@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using Syncfusion.ListView.XForms;
 
 using Shared.Core.Extender;
-using Shared.Connect.Request;
 using Shared.Business.Storage.Bo;
 
 namespace Shared.Business.ZDeveloper.UI

@@ -12,7 +12,6 @@ using Shared.Core.Resources;
 using Shared.Business.Form;
 using Shared.Business.Languages;
 using Xamarin.Forms.Xaml;
-using Shared.Core.Dialog.Progress;
 using Shared.Core.Widget;
 using Xamarin.Forms.GoogleMaps;
 using Shared.Business.Resources;

@@ -10,13 +10,14 @@ using Shared.Connect.Model;
 using Shared.Connect.Tcp.Writer;
 using Shared.Core.Binary;
 using Shared.Core.Dialog;
-using Shared.Core.Entity;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
 using VehiclePriceV3 = Shared.Connect.Tcp.Writer.VehiclePriceV3;
 using Route = Shared.Business.Storage.Bo.Route;
+using NewOrderTrip = Shared.Connect.Tcp.Writer.NewOrderTrip;
+using RouteType = Shared.Connect.Http.Sync.JsonModel.RouteType;
 
 namespace Shared.Business.Components.Home.ViewCar.TcpProcess
 {

@@ -10,6 +10,7 @@ using Shared.Core.Language;
 using Shared.Core.Log;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
+using Preference = Shared.Business.Storage.Preference;
 
 namespace Shared.Business.Components.Home.ViewCar.TcpProcess
 {

@@ -4,6 +4,7 @@ using Shared.Connect.Tcp.Writer;
 using Shared.Core.Extender;
 using Shared.Core.Log;
 using Shared.Core.Utilities;
+using Preference = Shared.Business.Storage.Preference;
 
 namespace Shared.Business.Components.Home.ViewCar.TcpProcess
 {

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Shared.Core.Extension;
 using Shared.Business.Components.Home.Main;
 
 namespace Shared.Business.Components.Branch.Delivery {

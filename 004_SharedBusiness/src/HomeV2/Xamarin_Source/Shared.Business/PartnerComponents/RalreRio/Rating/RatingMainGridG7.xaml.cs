@@ -1,7 +1,5 @@
 using Shared.Core.Widget;
 using Shared.Core.Resources;
-using Shared.Core.Utils;
-using Shared.Core.VM.Pages.Main;
 using System;
 using Syncfusion.SfListView.XForms;
 using Xamarin.Forms;
@@ -12,7 +10,6 @@ using rating = Syncfusion.SfRating.XForms;
 using Shared.Core.Behavior;
 using Syncfusion.ListView.XForms;
 using Xamarin.Essentials;
-using Shared.Core.Prefs;
 using form = Shared.Business.Form;
 using Syncfusion.XForms.Border;
 using rating1 = Shared.Business.PartnerComponents.RalreRio.Rating;

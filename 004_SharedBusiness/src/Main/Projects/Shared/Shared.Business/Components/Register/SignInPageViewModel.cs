@@ -13,7 +13,6 @@ using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.Interface;
 using Shared.Core.MVVM;
-using Shared.Core.Prototype;
 using Shared.Core.Utilities;
 using Xamarin.Forms;
 

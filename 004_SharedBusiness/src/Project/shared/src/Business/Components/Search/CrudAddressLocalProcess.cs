@@ -10,7 +10,7 @@ namespace Shared.Business.Components.Search
     /// <summary>
     /// xử lý kết hợp giữa API và database local
     /// </summary>
-    public class CrudAddressLocalProcess
+    public partial class CrudAddressLocalProcess
     {
         protected readonly ISearchAddressPageViewModel<AddressHistory> ViewModel;
         public CrudAddressLocalProcess(ISearchAddressPageViewModel<AddressHistory> vm)

@@ -5,7 +5,7 @@ using Shared.Core.MVVM;
 
 namespace Shared.Business.PartnerComponents.GalteTix.Wallet
 {
-    public class GalteTixHistoryPaymentCardViewModel : ViewViewModel<HistoryPayment>
+    public partial class GalteTixHistoryPaymentCardViewModel : ViewViewModel<HistoryPayment>
     {
         public double TotalMoney { get; set; }
         public double MoneyTransaction { get; set; }

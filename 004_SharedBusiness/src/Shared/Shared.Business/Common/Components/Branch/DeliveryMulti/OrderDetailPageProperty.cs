@@ -1,5 +1,4 @@
 using Shared.Connect.Model;
-using Shared.Connect.Model.Bo;
 using Shared.Core.MVVM;
 
 namespace Shared.Business.Components.Branch.DeliveryMulti

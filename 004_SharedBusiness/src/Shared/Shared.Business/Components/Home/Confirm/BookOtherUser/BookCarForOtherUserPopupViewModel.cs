@@ -5,8 +5,6 @@ using Shared.Core.Widget;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Bo;
 using Shared.Data;
-using Shared.Data.Intent;
-using Shared.Data.Xml;
 using Xamarin.Forms;
 
 namespace Shared.Business.Components.Home.Confirm.BookOtherUser

@@ -17,7 +17,6 @@ using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.JLocation;
-using Shared.Core.Logging;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Xamarin.Essentials;

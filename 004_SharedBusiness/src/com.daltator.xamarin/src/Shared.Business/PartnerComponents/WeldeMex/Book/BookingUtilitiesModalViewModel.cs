@@ -4,13 +4,12 @@ using System;
 using Xamarin.Forms;
 
 using Rg.Plugins.Popup.Services;
-using static Shared.Connect.Api.SenDo.SenDo;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 
 namespace Shared.Business.PartnerComponents.WeldeMex.Book
 {
-    public class BookingUtilitiesModalViewModel : BaseViewModel<BookingUtilitiesParam>
+    public partial class BookingUtilitiesModalViewModel : BaseViewModel<BookingUtilitiesParam>
     {
         public DelegateCommand AcceptCommand { get; set; }
 

@@ -40,7 +40,6 @@ using Shared.Core.Network;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
 using Shared.Core.Widget;
-using Shared.Data.Contract;
 
 namespace Shared.Business.Components.Home.ViewCar.TcpProcess
 {

@@ -1,0 +1,1 @@
+global using RegisterCode = Shared.Connect.Controller.Account.Model.RegisterCode;

@@ -1,0 +1,8 @@
+using Shared.Business.Components;
+
+namespace Shared.Business.PartnerComponents.HnRaldeZa
+{
+    public class NavigationNextPageOfRaldeZa : NavigationNextPage
+    {
+    }
+}
