@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Controller.Account;
-using Shared.Connect.Controller.ApiConfig;
 using Shared.Connect.Controller.Account.Model;
+using Shared.Connect.Controller.ApiConfig;
 using Shared.Connect.Controller.OrderTrip;
 using Shared.Core.Model.LatLong;
 using ValidateCode = Shared.Connect.Constant.ValidateCode;

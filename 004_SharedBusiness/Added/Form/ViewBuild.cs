@@ -125,6 +125,15 @@ namespace Shared.Business.Form
             return view;
         }
 
+        public static T Tap<T>(T view, BindingBase command) where T : View
+        {
+            var tap = new TapGestureRecognizer();
+            tap.SetBinding(TapGestureRecognizer.CommandProperty, command);
+            tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            view.GestureRecognizers.Add(tap);
+            return view;
+        }
+
         public static T Tap<T>(T view, ICommand command) where T : View
         {
             view.GestureRecognizers.Add(new TapGestureRecognizer { Command = command });

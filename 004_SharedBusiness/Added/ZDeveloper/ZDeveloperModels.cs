@@ -13,7 +13,10 @@ namespace Shared.Business.ZDeveloper.Domain
     public class GateWayCustomerConfig
     {
         public string TcpDomain { get; set; }
+        public int TcpPort { get; set; }
         public string HttpDomain { get; set; }
+        public string WebDomain { get; set; }
+        public string PrimaryColor { get; set; }
         public string AndroidPackage { get; set; }
         public string IOSPackage { get; set; }
     }

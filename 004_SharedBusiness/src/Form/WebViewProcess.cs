@@ -33,7 +33,7 @@ namespace Shared.Business.Form
         }
     }
 
-    public class WebViewPageParams
+    public partial class WebViewPageParams
     {
         public String Header { get; set; }
         public bool IsVisibleTitle { get; set; }

@@ -44,7 +44,7 @@ namespace Xamarin.Forms.Xaml
         Compile = 1 << 1
     }
 
-    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Module | AttributeTargets.Class, Inherited = false)]
+    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Module | AttributeTargets.Class, Inherited = false, AllowMultiple = true)]
     public sealed class XamlCompilationAttribute : Attribute
     {
         public XamlCompilationAttribute(XamlCompilationOptions xamlCompilationOptions)

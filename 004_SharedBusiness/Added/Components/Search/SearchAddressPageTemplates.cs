@@ -7,6 +7,11 @@ namespace Shared.Business.Components.Search
 {
     public partial class SearchAddressPage
     {
+        private void SetBinding(BindableProperty targetProperty, string path)
+        {
+            base.SetBinding(targetProperty, new Binding(path));
+        }
+
         /// <summary>An address found by the auto-complete search (BaAddress: Name, FormattedAddress).</summary>
         private sealed class AutoCompleteItemTemplate
         {

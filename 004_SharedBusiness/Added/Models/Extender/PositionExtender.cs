@@ -10,10 +10,34 @@ namespace Shared.Business.Models.Extender
             return position.Latitude.Equals(0d) || position.Longitude.Equals(0d);
         }
 
+        public static bool IsOrigin(this Location location)
+        {
+            return location == null || location.Latitude.Equals(0d) || location.Longitude.Equals(0d);
+        }
+
         /// <summary>Distance in metres.</summary>
         public static double CalculateDistance(this Position from, Position to)
         {
             return Location.CalculateDistance(from.Latitude, from.Longitude, to.Latitude, to.Longitude, DistanceUnits.Kilometers) * 1000;
+        }
+
+        /// <summary>Copies the fix of the source into the target.</summary>
+        public static void Set(this Location target, Location source)
+        {
+            if (target == null || source == null)
+            {
+                return;
+            }
+
+            target.Latitude = source.Latitude;
+            target.Longitude = source.Longitude;
+            target.Timestamp = source.Timestamp;
+            target.Altitude = source.Altitude;
+            target.Accuracy = source.Accuracy;
+            target.VerticalAccuracy = source.VerticalAccuracy;
+            target.Speed = source.Speed;
+            target.Course = source.Course;
+            target.IsFromMockProvider = source.IsFromMockProvider;
         }
     }
 }

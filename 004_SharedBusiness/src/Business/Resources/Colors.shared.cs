@@ -3,7 +3,7 @@ using Xamarin.Forms;
 
 namespace Shared.Business.Resources
 {
-    public sealed class Colors: Core.Resources.Colors
+    public class Colors: Core.Resources.Colors
     {
         #region Color MultiRegion
         

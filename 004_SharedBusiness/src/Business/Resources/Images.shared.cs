@@ -3,7 +3,7 @@ using Shared.Core.Resources;
 
 namespace Shared.Business.Resources
 {
-    public sealed class Images : Core.Resources.Images
+    public class Images : Core.Resources.Images
     {
         public static string SplashScreen => "splashscreen";
 

@@ -9,7 +9,7 @@ namespace Shared.Business.Resources
     /// <summary>
     /// Strings extends
     /// </summary>
-    public sealed class Strings : Core.Resources.Strings
+    public class Strings : Core.Resources.Strings
     {
     }
 }

@@ -11,7 +11,6 @@ using Shared.Core.Utilities;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Shared.Core.Tools;
 
 namespace Shared.Business.Form
 {

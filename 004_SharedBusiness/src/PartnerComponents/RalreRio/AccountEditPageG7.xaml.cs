@@ -1,6 +1,5 @@
 using LHAccountEditPage = Shared.Business.Components.Account.AccountEditPage;
 using Shared.Business.Storage;
-using Shared.Core.Frag;
 using Shared.Core.Utilities;
 using Shared.Core.Widget.datepicker;
 using Xamarin.Forms.Xaml;

@@ -9,7 +9,6 @@ using Shared.Connect.Controller.ApiConfig;
 using Shared.Connect.ModelConfig;
 using Shared.Core.Extender;
 using Shared.Core.Log;
-using Shared.Core.Payment;
 using Shared.Core.Utilities;
 using Shared.Data;
 using Shared.Data.RealmEntity;

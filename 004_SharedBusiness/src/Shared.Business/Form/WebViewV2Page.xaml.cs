@@ -3,7 +3,6 @@ using System.Net.Http;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Essentials;
-using Shared.Connect.ApiMock;
 using System.Security.Cryptography;
 using Shared.Core.Resources;
 using Shared.Core.Log;

@@ -3,8 +3,6 @@ using Shared.Core.Behavior;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
-using Shared.Data.Model;
-using Shared.Data.Util;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -12,7 +12,7 @@ namespace Shared.Business.ZDeveloper
         }
     }
 
-    public class ZListModel<T> : ViewViewModel<T>, ITextSearched
+    public partial class ZListModel<T> : ViewViewModel<T>, ITextSearched
     {
         public string Title { get; set; }
 

@@ -7,7 +7,6 @@ using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Storage.Preference;
 using Shared.Connect.Constant;
-using Shared.Connect.ZDeveloper;
 using Shared.Core;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;

@@ -30,17 +30,17 @@ namespace Shared.Business.ZDeveloper.Http
                         {
                             CheckPriceAndSaleOffCodeRequest request = new CheckPriceAndSaleOffCodeRequest()
                             {
-                                CompanyId = Storage.SessionStore.ActiveBooked.Company?.CompanyKey ?? 0,
+                                CompanyId = Business.Storage.SessionStore.ActiveBooked.Company?.CompanyKey ?? 0,
                                 SaleCode = param.Code,
-                                UserName = Storage.SessionStore.User.Phone,
-                                Password = Storage.SessionStore.User.Password,
-                                CarTypeId = BookingUtils.GetAllVehicleType(Storage.SessionStore.ActiveBooked),
-                                RouterId = Storage.SessionStore.ActiveBooked.Route?.RouteId ?? 0,
+                                UserName = Business.Storage.SessionStore.User.Phone,
+                                Password = Business.Storage.SessionStore.User.Password,
+                                CarTypeId = BookingUtils.GetAllVehicleType(Business.Storage.SessionStore.ActiveBooked),
+                                RouterId = Business.Storage.SessionStore.ActiveBooked.Route?.RouteId ?? 0,
                                 FromCoordinateLat = 20.995614.Float(),
                                 FromCoordinateLng = 105.830492.Float(),
                                 ToCoordinateLat = 20.963401.Float(),
                                 ToCoordinateLng = 105.798049.Float(),
-                                Distance = Storage.SessionStore.ActiveBooked.DistanceAb,
+                                Distance = Business.Storage.SessionStore.ActiveBooked.DistanceAb,
                                 PromotionActionType = (byte)param.Type,
                                 FeaturedId = 0
                             };
@@ -52,17 +52,17 @@ namespace Shared.Business.ZDeveloper.Http
                         {
                             CheckPriceAndSaleOffCodeRequest request = new CheckPriceAndSaleOffCodeRequest()
                             {
-                                CompanyId = Storage.SessionStore.ActiveBooked.Company?.CompanyKey ?? 0,
+                                CompanyId = Business.Storage.SessionStore.ActiveBooked.Company?.CompanyKey ?? 0,
                                 SaleCode = param.Code,
-                                UserName = Storage.SessionStore.User.Phone,
-                                Password = Storage.SessionStore.User.Password,
-                                CarTypeId = BookingUtils.GetAllVehicleType(Storage.SessionStore.ActiveBooked),
-                                RouterId = Storage.SessionStore.ActiveBooked.Route?.RouteId ?? 0,
+                                UserName = Business.Storage.SessionStore.User.Phone,
+                                Password = Business.Storage.SessionStore.User.Password,
+                                CarTypeId = BookingUtils.GetAllVehicleType(Business.Storage.SessionStore.ActiveBooked),
+                                RouterId = Business.Storage.SessionStore.ActiveBooked.Route?.RouteId ?? 0,
                                 FromCoordinateLat = 20.995614.Float(),
                                 FromCoordinateLng = 105.830492.Float(),
                                 ToCoordinateLat = 20.963401.Float(),
                                 ToCoordinateLng = 105.798049.Float(),
-                                Distance = Storage.SessionStore.ActiveBooked.DistanceAb,
+                                Distance = Business.Storage.SessionStore.ActiveBooked.DistanceAb,
                                 PromotionActionType = (byte)param.Type,
                                 FeaturedId = 0
                             };

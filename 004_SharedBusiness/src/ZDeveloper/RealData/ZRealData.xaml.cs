@@ -1,10 +1,5 @@
 using Shared.Connect;
-using Shared.Connect.Http.ApiLog;
-using Shared.Connect.Http.ApiLog.Storage;
-using Shared.Connect.Http.TcpLog;
-using Shared.Connect.Http.TcpLog.Storage;
 using Shared.Core;
-using Shared.Core.Extension;
 using Shared.Business.Storage;
 using System;
 using System.Collections.Generic;
@@ -37,7 +32,7 @@ namespace Shared.Business.ZDeveloper.RealData
                 var (key, value) = (Tuple<string, object>)args.ItemData;
                 if (value == null)
                 {
-                    Dialog.Toast.Show(key + " = null");
+                    Shared.Core.Dialog.Toast.Show(key + " = null");
                     return;
                 }
 

@@ -14,7 +14,6 @@ using Shared.Business.PartnerComponents.GalteTix.History;
 using Shared.Business.Storage;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Controller;
-using Shared.Connect.Datagram;
 using Shared.Core;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;

@@ -47,7 +47,7 @@ namespace Shared.Business.ZDeveloper.UI {
         private async void OpenBrowser(Tuple<string, string> item) {
             try {
 
-                string link = string.Format(item.Item2, Storage.SessionStore.Net.Admin, 70);
+                string link = string.Format(item.Item2, Business.Storage.SessionStore.Net.Admin, 70);
                 
                 await Browser.OpenAsync(link, new BrowserLaunchOptions {
                     LaunchMode = BrowserLaunchMode.SystemPreferred,
@@ -56,7 +56,7 @@ namespace Shared.Business.ZDeveloper.UI {
                     PreferredControlColor = Color.White
                 });
             }catch(Exception e) {
-                var link = string.Format(item.Item2, Storage.SessionStore.Net.Admin);
+                var link = string.Format(item.Item2, Business.Storage.SessionStore.Net.Admin);
                 await Browser.OpenAsync(link, new BrowserLaunchOptions {
                     LaunchMode = BrowserLaunchMode.SystemPreferred,
                     TitleMode = BrowserTitleMode.Show,
@@ -67,7 +67,7 @@ namespace Shared.Business.ZDeveloper.UI {
         }
 
         private async void OpenWebview(Tuple<string, string> item) {
-            PageMap.Next(new ZWebViewTest(string.Format(item.Item2, Storage.SessionStore.Net.Admin)));
+            PageMap.Next(new ZWebViewTest(string.Format(item.Item2, Business.Storage.SessionStore.Net.Admin)));
         }
     }
 }

@@ -119,6 +119,14 @@ namespace Shared.Core.Dialog
             return ShowAsync(this);
         }
 
+        public Task ShowAsync() => Show();
+
+        public Task ShowAsync(string message)
+        {
+            SetMessageModel(message);
+            return Show();
+        }
+
         public bool IsShowing()
         {
             return IsShowing(this);

@@ -114,14 +114,14 @@ namespace Shared.Core.MVVM
         }
     }
 
-    public class IconTextViewModel<TModel> : IconTextViewModel<string, TModel>
+    public class IconTextViewModel<TText> : IconTextViewModel<TText, object>
     {
         public IconTextViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
         }
     }
 
-    public class IconTextViewModel : IconTextViewModel<object>
+    public class IconTextViewModel : IconTextViewModel<string>
     {
         public IconTextViewModel(Action action = null, long delay = 500) : base(action, delay)
         {

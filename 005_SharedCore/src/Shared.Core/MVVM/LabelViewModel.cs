@@ -25,14 +25,15 @@ namespace Shared.Core.MVVM
         }
     }
 
-    public class LabelViewModel<TModel> : LabelViewModel<string, TModel>
+    /// <summary>A label whose text is of the given type (a number, a user...).</summary>
+    public class LabelViewModel<TText> : LabelViewModel<TText, object>
     {
         public LabelViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
         }
     }
 
-    public class LabelViewModel : LabelViewModel<object>
+    public class LabelViewModel : LabelViewModel<string>
     {
         public LabelViewModel(Action action = null, long delay = 500) : base(action, delay)
         {

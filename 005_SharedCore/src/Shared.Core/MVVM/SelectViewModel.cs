@@ -5,7 +5,7 @@ using Shared.Core.Template;
 
 namespace Shared.Core.MVVM
 {
-    public class CheckBoxViewModel<TModel> : LabelViewModel<TModel>
+    public class CheckBoxViewModel<TModel> : LabelViewModel<string, TModel>
     {
         private bool _isChecked;
 
@@ -38,7 +38,7 @@ namespace Shared.Core.MVVM
         }
     }
 
-    public class RadioButtonViewModel<TModel> : LabelViewModel<TModel>
+    public class RadioButtonViewModel<TModel> : LabelViewModel<string, TModel>
     {
         private bool _isChecked;
 
@@ -53,12 +53,19 @@ namespace Shared.Core.MVVM
         }
     }
 
-    public class ComboBoxItemViewModel<TModel> : LabelViewModel<TModel>, IDataTemplateSelector
+    public class ComboBoxItemViewModel<TModel> : LabelViewModel<string, TModel>, IDataTemplateSelector
     {
         private bool _isSelected;
 
         public ComboBoxItemViewModel(Action action = null, long delay = 0) : base(action, delay)
         {
+        }
+
+        public ComboBoxItemViewModel(TModel model, string text, bool isSelected = false) : base(null, 0)
+        {
+            Model = model;
+            Text = text;
+            IsSelected = isSelected;
         }
 
         public bool IsSelected
@@ -70,7 +77,7 @@ namespace Shared.Core.MVVM
         public override string ToString() => Text;
     }
 
-    public class ComboBoxViewModel<TItem> : LabelViewModel<TItem> where TItem : class
+    public class ComboBoxViewModel<TItem> : LabelViewModel<string, TItem> where TItem : class
     {
         private ObservableCollection<TItem> _items = new ObservableCollection<TItem>();
         private TItem _selectedItem;
@@ -84,6 +91,16 @@ namespace Shared.Core.MVVM
         {
             get => _items;
             set => SetProperty(ref _items, value);
+        }
+
+        public ObservableCollection<TItem> DataSource
+        {
+            get => Items;
+            set
+            {
+                Items = value;
+                OnPropertyChanged();
+            }
         }
 
         public TItem SelectedItem

@@ -102,6 +102,17 @@ namespace Shared.Core.MVVM
             return Utils.IsNetConnected();
         }
 
+        /// <summary>True when the phone is online; otherwise tells the user (network dialog) and answers false.</summary>
+        protected bool IsShowConnectedNetwork()
+        {
+            if (IsNetConnected())
+            {
+                return true;
+            }
+            _ = Dialog.NetworkDialog.Show();
+            return false;
+        }
+
         protected Task PopAsync()
         {
             return Navigation?.PopAsync() ?? Task.CompletedTask;

@@ -5,7 +5,7 @@ using Xamarin.Forms;
 
 namespace Shared.Core.Resources
 {
-    public class ResValue
+    public partial class ResValue
     {
         private static IDictionary<string, object> _dictionary;
 

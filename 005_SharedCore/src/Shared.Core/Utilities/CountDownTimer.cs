@@ -20,20 +20,22 @@ namespace Shared.Core.Utilities
             _interval = Math.Max(1, countDownInterval);
         }
 
-        public event Action<long> OnTick;
+        public Action<long> OnTick { get; set; }
 
-        public event Action OnFinish;
+        public Action OnFinish { get; set; }
 
         public bool IsRunning => _timer != null;
 
-        public void Start()
+        public CountDownTimer Start()
         {
             Begin(_interval);
+            return this;
         }
 
-        public void StartImmediate()
+        public CountDownTimer StartImmediate()
         {
             Begin(0);
+            return this;
         }
 
         public virtual void Cancel()

@@ -7,6 +7,21 @@ namespace Shared.Core.Widget
 {
     public partial class AlertModel
     {
+        public AlertModel()
+        {
+        }
+
+        public AlertModel(Enum priority, string msg)
+        {
+            Priority = priority;
+            Msg = msg;
+        }
+
+        public AlertModel(Enum priority, string msg, Color bgColor) : this(priority, msg)
+        {
+            BgColor = bgColor;
+        }
+
         public Color TextColor { get; set; } = Color.Default;
 
         public Color BgColor { get; set; } = Color.Default;

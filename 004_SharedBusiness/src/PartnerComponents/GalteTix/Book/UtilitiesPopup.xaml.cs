@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Core.Extender;
 using Shared.Connect;
-using static Shared.Connect.RealtimeModel;
 using Shared.Core;
 
 namespace Shared.Business.PartnerComponents.GalteTix.Book {

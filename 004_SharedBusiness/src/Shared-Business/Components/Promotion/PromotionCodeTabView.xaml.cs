@@ -1,7 +1,6 @@
 using Shared.Business.Resources;
 using Shared.Core.Extender;
 using Shared.Core.Resources;
-using Shared.Core.Utility;
 using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

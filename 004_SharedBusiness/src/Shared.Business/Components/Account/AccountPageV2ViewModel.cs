@@ -9,7 +9,6 @@ using Shared.Business.Storage.Bo;
 using Shared.Business.Utilities;
 using Shared.Connect.Controller.Card;
 using Shared.Connect.Http;
-using Shared.Connect.Configs;
 using Shared.Connect.ModelConfig;
 using Shared.Core;
 using Shared.Core.Dependency;

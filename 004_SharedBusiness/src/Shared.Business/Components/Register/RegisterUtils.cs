@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Rg.Plugins.Popup.Services;
 using Shared.Business.Config;
+using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Business.Storage.Preference;
 using Shared.Business.Utilities;

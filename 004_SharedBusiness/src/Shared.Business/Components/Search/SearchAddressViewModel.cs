@@ -17,7 +17,6 @@ using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
 using Syncfusion.DataSource.Extensions;
-using BusyIndicator = Shared.Core.Popup.BusyIndicator;
 using ItemType = Syncfusion.ListView.XForms.ItemType;
 
 namespace Shared.Business.Components.Search

@@ -22,7 +22,6 @@ using Shared.Business.Components.Home.Confirm;
 using Shared.Business.PartnerComponents.CalviRio.Account;
 using Shared.Business.Storage.Bo;
 using Shared.Core.Interface;
-using static Shared.Business.PartnerComponents.WeldeMex.Book.BookingUtilitiesPageOfWeldeMex;
 
 namespace Shared.Business.PartnerComponents.CalviRio
 {

@@ -2,9 +2,7 @@ using System;
 using Shared.Business.Storage.Constant;
 using Shared.Business.Storage.Entity;
 using Shared.Connect.Constant;
-using Shared.Core.Common;
 using Shared.Data.Interface;
-using Shared.Data.Realms;
 using SQLite;
 
 namespace Shared.Business.Storage.Bo

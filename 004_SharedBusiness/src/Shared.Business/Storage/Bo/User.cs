@@ -1,12 +1,11 @@
 using System;
 using Shared.Business.Storage.Constant;
 using Shared.Business.Storage.Entity;
-using Shared.Data.Realms;
 using SQLite;
 
 namespace Shared.Business.Storage.Bo
 {
-    public class User : UserRealmEntity
+    public partial class User : UserRealmEntity
     {
         public bool IsPayWithCard { get; set; }
         [Obsolete]

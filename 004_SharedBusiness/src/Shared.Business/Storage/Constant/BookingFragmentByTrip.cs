@@ -22,6 +22,7 @@ namespace Shared.Business.Storage.Constant
         BackWithDoneStatus = 64,
         BackWithDoneStateAndLoad = 65,
         BookAgainFromHistory = 128,
+        NewHome = BookAgainFromHistory,
         BackToDashboard = 256,
         BackToDashboardViewCarWhenNoCar = 280,
     }

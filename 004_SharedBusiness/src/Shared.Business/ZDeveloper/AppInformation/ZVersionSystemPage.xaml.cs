@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Shared.Business.Storage;
-using Shared.Connect.NetStore;
+using static Shared.Connect.NetStore;
 using Syncfusion.ListView.XForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;

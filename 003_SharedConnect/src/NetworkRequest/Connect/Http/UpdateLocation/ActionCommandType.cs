@@ -6,5 +6,9 @@ namespace Shared.Connect.Http
         Edit = 1,
         Delete = 2,
         Index = 4,
+        Http = 3,
+        Create = Add,
+        Insert = Add,
+        Update = Edit,
     }
 }

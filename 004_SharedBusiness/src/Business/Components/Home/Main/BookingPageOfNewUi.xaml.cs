@@ -1,6 +1,5 @@
 using Shared.Business.Components.Home.Main.Maps;
 using Shared.Core.Extender;
-using Shared.Core.Helper;
 using Shared.Core.Widget;
 using Syncfusion.ListView.XForms.Control;
 using Xamarin.Forms;

@@ -3,7 +3,6 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.Converter;
 using Shared.Business.Form;
 using Shared.Business.Resources;
-using Shared.Core.Common;
 using Shared.Core.Converter;
 using Shared.Core.Resources;
 using Shared.Core.Widget;

@@ -74,7 +74,7 @@ namespace Shared.Business.ZDeveloper
 
         private void OnSelectedAddress(object obj)
         {
-            if (!(obj is ItemTappedEventArgs args) || args.ItemType != ItemType.Record)
+            if (!(obj is Syncfusion.ListView.XForms.ItemTappedEventArgs args) || args.ItemType != ItemType.Record)
             {
                 return;
             }

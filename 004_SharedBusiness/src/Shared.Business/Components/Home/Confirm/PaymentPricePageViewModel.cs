@@ -19,6 +19,7 @@ using Syncfusion.DataSource.Extensions;
 
 using Shared.Business.Storage.Constant;
 using Shared.Connect.Controller;
+using Shared.Connect.Controller.PriceTable;
 
 namespace Shared.Business.Components.Home.Confirm
 {

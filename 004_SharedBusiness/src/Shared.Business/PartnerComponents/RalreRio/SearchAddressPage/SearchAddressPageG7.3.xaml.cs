@@ -1,4 +1,3 @@
-using Shared.Core.Reps;
 
 using Shared.Business.Components.Search;
 using Xamarin.Forms;
@@ -6,7 +5,6 @@ using Xamarin.Forms.Xaml;
 using Dependencies = Syncfusion.ListView.XForms.Utility.Dependencies;
 using Xamarin.CommunityToolkit.Helpers;
 using Constants = Shared.Business.Resources.Constants;
-using Shared.Core.Reps.GoogleMaps;
 using Xamarin.Essentials;
 using Shared.Core.Widget;
 

@@ -46,7 +46,7 @@ namespace Shared.Business.PartnerComponents.WeldeMex.Notify
         public override void ItemTappedExecute(ArticleViewModel article)
         {
             article.IsRead = true;
-            PageMap.Next(new NotifyDetail(new Core.View.NotifyDetailPageParams
+            PageMap.Next(new NotifyDetail(new NotifyDetailPageParams
             {
                 Title = article.Title,
                 Header = Strings.Notify,

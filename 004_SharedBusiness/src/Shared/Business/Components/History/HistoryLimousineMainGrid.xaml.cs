@@ -1,21 +1,14 @@
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Config;
 using Shared.Business.Storage;
-using Shared.Core.Collection;
 using Shared.Core.Extender;
 using Shared.Core.Log;
-using Shared.Core.MVVM.Command;
 using Shared.Core.Resources;
-using Shared.Core.SQLite;
 using Shared.Core.Utilities;
-using Shared.Models.BaseModel;
-using Shared.Models.List;
 using Syncfusion.SfBusyIndicator.XForms;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Shared.Business.Components.Home.Main.DeliverySearchModal;
-using static Shared.Business.Components.Home.Main.ItemModal;
 namespace Shared.Business.Components.History
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -104,7 +104,7 @@ namespace Shared.Business.Components.Search
     public class SearchAddressPageParams
     {
         public SourceSearch Source { get; set; }
-        public FavoriteSearch FavoriteSearch { get; set; } = null;
+        public FavoriteSearch FavoriteSearch { get; set; }
         public string Title { get; set; } = null;
 
         public Models.Address CurrentAddress { get; set; } = null;

@@ -38,8 +38,8 @@ namespace Shared.Business.ZDeveloper.UI
             // Get data
             var request = new GetSaleOffCodeV5Request
             {
-                PhoneNumber = Storage.SessionStore.User.Phone,
-                Password = Storage.SessionStore.User.Password,
+                PhoneNumber = Business.Storage.SessionStore.User.Phone,
+                Password = Business.Storage.SessionStore.User.Password,
             };
             var controller = new GetSaleOffCodeV5Controller();
 

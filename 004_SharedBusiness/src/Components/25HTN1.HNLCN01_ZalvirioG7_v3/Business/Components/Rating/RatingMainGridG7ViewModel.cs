@@ -13,7 +13,6 @@ using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.Card;
-using Shared.Connect.Core;
 using Shared.Connect.Http;
 using Shared.Core;
 using Shared.Core.Constant;

@@ -3,7 +3,6 @@ using Shared.Core.Extender;
 using Syncfusion.SfListView.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Shared.Business.Helpers.ViewModelHelpers;
 
 namespace Shared.Business.PartnerComponents.GalteTix.Book
 {

@@ -1,7 +1,6 @@
 using System;
 using Rg.Plugins.Popup.Extensions;
 using Shared.Business.Form;
-using Shared.Core.Extension;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
 using Syncfusion.ListView.XForms;

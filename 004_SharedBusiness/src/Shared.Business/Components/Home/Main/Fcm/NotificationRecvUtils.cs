@@ -172,12 +172,12 @@ namespace Shared.Business.Components.Home.Main.Fcm
 					{
 						if (isLoad)
 						{
-							ParameterStore.Set(Constant.ParameterStoreKey.UpdateSenderFee, model.BookId);
+							ParameterStore.Set(Shared.Business.Storage.Constant.ParameterStoreKey.UpdateSenderFee, model.BookId);
 							action?.Invoke(type, model);
 						}
 						else
 						{
-							OrderUtils.ShowOrderDriverInfoDetail(SessionStore.ActiveBooked.State == Constant.BookedStep.CaughtCar);
+							OrderUtils.ShowOrderDriverInfoDetail(SessionStore.ActiveBooked.State == Shared.Business.Storage.Constant.BookedStep.CaughtCar);
 						}
 					}).Show();
 					break;

@@ -17,7 +17,6 @@ using Shared.Core.Constant;
 using Shared.Core.JLocation;
 using Xamarin.Essentials;
 using Xamarin.Forms.GoogleMaps;
-using static Shared.Core.Constant.LocalStorageConstants;
 using Location = Xamarin.Essentials.Location;
 using Position = Xamarin.Forms.GoogleMaps.Position;
 

@@ -78,7 +78,7 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
                     DisplayString = Strings.OrderNotCarInfo.Formats(order.OrderTrip.ShippingMark)
                 });
                 order.OrderTrip.ShippingMark = string.Empty;
-                ScheduleOrderDao.Update(order);
+                Storage.Dao.ScheduleOrderDao.Update(order);
             }
         }
 

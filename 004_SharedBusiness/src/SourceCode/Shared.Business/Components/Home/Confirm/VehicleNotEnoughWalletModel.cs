@@ -1,7 +1,6 @@
 namespace Shared.Business.Components.Home.Confirm
 {
     using Connect.Controller.OrderTrip;
-    using Connect.Controller.VehicleType;
     using Core.MVVM;
     using Core.Resources;
     using Core.Utilities;
@@ -9,7 +8,6 @@ namespace Shared.Business.Components.Home.Confirm
     using Main;
     using Storage;
     using Storage.Bo;
-    using Storage.Realtime;
     using Syncfusion.DataSource;
     using Syncfusion.DataSource.Extensions;
     using Xamarin.CommunityToolkit.Helpers;

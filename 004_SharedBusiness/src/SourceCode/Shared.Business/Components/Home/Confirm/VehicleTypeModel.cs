@@ -2,7 +2,6 @@ namespace Shared.Business.Components.Home.Confirm
 {
     using System.Linq;
     using Connect.Controller.OrderTrip;
-    using Connect.Controller.VehicleType;
     using Core.MVVM;
     using Core.Resources;
     using Core.Utilities;
@@ -10,14 +9,13 @@ namespace Shared.Business.Components.Home.Confirm
     using Main;
     using Storage;
     using Storage.Bo;
-    using Storage.Realtime;
     using Syncfusion.DataSource;
     using Syncfusion.DataSource.Extensions;
     using Xamarin.CommunityToolkit.Helpers;
     using Xamarin.Forms;
     using Color = Xamarin.Forms.Color;
 
-    public class VehicleTypeModel : ViewViewModel<VehicleType>
+    public partial class VehicleTypeModel : ViewViewModel<VehicleType>
     {
         private LabelLabelViewModel<string, string, double> _priceEstimate;
         private string _vehicleName;

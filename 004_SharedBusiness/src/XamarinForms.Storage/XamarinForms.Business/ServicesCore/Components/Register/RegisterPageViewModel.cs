@@ -13,7 +13,6 @@ using Shared.Connect;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller.Account;
 using Shared.Connect.Controller.Account.Model;
-using Shared.Connect.Controller.Booking;
 using Shared.Connect.Http;
 using Shared.Core;
 using Shared.Core.Constant;

@@ -11,6 +11,7 @@ using Shared.Core.FcmApns;
 using Shared.Core.Log;
 using Shared.Core.Resources;
 using Shared.Core.Utilities;
+using PopupTypeEnum = Shared.Business.Components.Common.PopupTypeEnum;
 
 namespace Shared.Business.Components.Home.ViewCar.TcpProcess
 {

@@ -21,7 +21,6 @@ using Shared.Core.Dependency;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Core.Trash;
 using Shared.Core.Widget;
 using Xamarin.Forms;
 

@@ -181,7 +181,7 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
             }
         }
 
-        public void UpdateState(OrderStatus status)
+        public void UpdateState(Connect.Controller.OrderTrip.OrderStatus status)
         {
             if (Status != null && status == Status.Model.Status)
             {

@@ -22,7 +22,6 @@ using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Search;
 using Shared.Business.Form;
-using Shared.Connect.Enum;
 using Shared.Core.Binary;
 using Shared.Core.Dialog;
 using Shared.Core.Resources;

@@ -14,6 +14,7 @@ using Xamarin.Essentials;
 
 namespace Shared.Business.Components.Home.Confirm.BookOtherUser
 {
+	using Permissions = Xamarin.Essentials.Permissions;
 	public class BookForOtherPageViewModel : ViewModel
 	{
 		private BookForOtherParam _param;

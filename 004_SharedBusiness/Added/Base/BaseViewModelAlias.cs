@@ -1,0 +1,1 @@
+global using BaseViewModel = Shared.Core.MVVM.BaseViewModel;

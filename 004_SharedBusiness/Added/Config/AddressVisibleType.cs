@@ -1,0 +1,7 @@
+namespace Shared.Business.Config
+{
+    public enum AddressVisibleType
+    {
+        PlaceNameAndAddress,
+    }
+}

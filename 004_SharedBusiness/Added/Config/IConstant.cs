@@ -1,0 +1,6 @@
+namespace Shared.Business.Config
+{
+    public interface IConstant
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace Shared.Business.Form
+{
+    public partial class WebViewPageParams
+    {
+        public Color TintColor { get; set; }
+    }
+}
