@@ -330,6 +330,7 @@ namespace Xamarin.Forms
         public static readonly BindableProperty ReturnCommandProperty = BindableProperty.Create(nameof(ReturnCommand), typeof(ICommand), typeof(Entry), null);
         public static readonly BindableProperty ClearButtonVisibilityProperty = BindableProperty.Create(nameof(ClearButtonVisibility), typeof(ClearButtonVisibility), typeof(Entry), ClearButtonVisibility.Never);
         public static readonly BindableProperty CursorPositionProperty = BindableProperty.Create(nameof(CursorPosition), typeof(int), typeof(Entry), 0);
+        public static readonly BindableProperty IsTextPredictionEnabledProperty = BindableProperty.Create(nameof(IsTextPredictionEnabled), typeof(bool), typeof(Entry), true);
 
         public event EventHandler Completed;
 
@@ -337,6 +338,12 @@ namespace Xamarin.Forms
         {
             get => (bool)GetValue(IsPasswordProperty);
             set => SetValue(IsPasswordProperty, value);
+        }
+
+        public bool IsTextPredictionEnabled
+        {
+            get => (bool)GetValue(IsTextPredictionEnabledProperty);
+            set => SetValue(IsTextPredictionEnabledProperty, value);
         }
 
         public TextAlignment HorizontalTextAlignment

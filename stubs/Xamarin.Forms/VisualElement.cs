@@ -38,6 +38,8 @@ namespace Xamarin.Forms
         public static readonly BindableProperty MinimumHeightRequestProperty = BindableProperty.Create(nameof(MinimumHeightRequest), typeof(double), typeof(VisualElement), -1d);
         public static readonly BindableProperty InputTransparentProperty = BindableProperty.Create(nameof(InputTransparent), typeof(bool), typeof(VisualElement), false);
         public static readonly BindableProperty RotationProperty = BindableProperty.Create(nameof(Rotation), typeof(double), typeof(VisualElement), 0d);
+        public static readonly BindableProperty AnchorXProperty = BindableProperty.Create(nameof(AnchorX), typeof(double), typeof(VisualElement), 0.5d);
+        public static readonly BindableProperty AnchorYProperty = BindableProperty.Create(nameof(AnchorY), typeof(double), typeof(VisualElement), 0.5d);
         public static readonly BindableProperty StyleProperty = BindableProperty.Create(nameof(Style), typeof(Style), typeof(VisualElement), null,
             propertyChanged: (b, o, n) =>
             {
@@ -114,6 +116,18 @@ namespace Xamarin.Forms
         {
             get => (double)GetValue(RotationProperty);
             set => SetValue(RotationProperty, value);
+        }
+
+        public double AnchorX
+        {
+            get => (double)GetValue(AnchorXProperty);
+            set => SetValue(AnchorXProperty, value);
+        }
+
+        public double AnchorY
+        {
+            get => (double)GetValue(AnchorYProperty);
+            set => SetValue(AnchorYProperty, value);
         }
 
         public Style Style

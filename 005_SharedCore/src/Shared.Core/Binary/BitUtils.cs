@@ -29,6 +29,11 @@ namespace Shared.Core.Binary
             return FromLong<T>(ToLong(state) & ~ToLong(flag));
         }
 
+        public static T RemoveFlag<T>(this T state, int flag) where T : IConvertible
+        {
+            return FromLong<T>(ToLong(state) & ~(long)flag);
+        }
+
         public static void RemoveFlag<T>(this T flag, ref int state) where T : IConvertible
         {
             state = (int)(state & ~ToLong(flag));
@@ -44,6 +49,22 @@ namespace Shared.Core.Binary
         public static int GetBitToInt(Tuple<int, int> range, int value)
         {
             return (value >> range.Item1) & ((1 << range.Item2) - 1);
+        }
+
+        /// <summary>Writes the flag of a state (its BitState range) into target.</summary>
+        public static int Copy(Enum state, int target, bool value)
+        {
+            return Copy(BitStateAttribute.RangeOf(state), target, value ? 1 : 0);
+        }
+
+        public static int Copy(Enum state, int target, int value)
+        {
+            return Copy(BitStateAttribute.RangeOf(state), target, value);
+        }
+
+        public static int GetBitToInt(Enum state, int value)
+        {
+            return GetBitToInt(BitStateAttribute.RangeOf(state), value);
         }
 
         private static long ToLong(IConvertible value)

@@ -21,7 +21,19 @@ namespace Shared.Core.MVVM
         public ObservableCollection<T> ItemsSource
         {
             get => _itemsSource;
-            set => SetProperty(ref _itemsSource, value);
+            set
+            {
+                if (SetProperty(ref _itemsSource, value))
+                {
+                    OnPropertyChanged(nameof(DataSet));
+                }
+            }
+        }
+
+        public ObservableCollection<T> DataSet
+        {
+            get => ItemsSource;
+            set => ItemsSource = value;
         }
 
         public bool IsVisible

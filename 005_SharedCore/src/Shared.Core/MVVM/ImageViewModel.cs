@@ -139,8 +139,16 @@ namespace Shared.Core.MVVM
 
     public class ToolbarItemViewModel : LabelViewModel
     {
+        private ImageSource _iconImageSource;
+
         public ToolbarItemViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
+        }
+
+        public ImageSource IconImageSource
+        {
+            get => _iconImageSource;
+            set => SetProperty(ref _iconImageSource, value);
         }
     }
 

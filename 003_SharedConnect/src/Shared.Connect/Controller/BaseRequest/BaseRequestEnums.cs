@@ -11,10 +11,7 @@ namespace Shared.Connect.Controller
         None = 0,
         CustomerApp = 1,
     }
-}
 
-namespace Shared.Connect.Controller.BaseRequest
-{
     public enum HighLightAddressTypeEnum
     {
         None = 0,

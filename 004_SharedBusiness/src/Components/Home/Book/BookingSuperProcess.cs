@@ -14,7 +14,7 @@ using Xamarin.Essentials;
 
 namespace Shared.Business.Components.Home.Book
 {
-    public class BookingSuperProcess: INetworkConnectionState
+    public partial class BookingSuperProcess: INetworkConnectionState
     {
         private BookingPageViewModel BookingPageViewModel { get; set; }
         

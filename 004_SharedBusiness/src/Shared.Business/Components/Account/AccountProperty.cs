@@ -15,7 +15,6 @@ using Shared.Business.Components.Register;
 using Shared.Business.Config;
 using Shared.Business.Languages;
 using Shared.Business.Resources;
-using Shared.Core.Helper.Components.Picker;
 using Shared.Connect.Controller.Account.Model;
 using Shared.Business.Storage.Bo;
 

@@ -24,7 +24,7 @@ using Shared.Business.Models;
 using Shared.Business.Models.Extender;
 using Shared.Business.Storage.Preference;
 using Shared.Core.Constant;
-using Shared.Core.Models.Maps;
+using Shared.Connect.Controller.PriceTable;
 using Shared.Connect.Controller;
 
 namespace Shared.Business.Components.Home.BookConfirm

@@ -230,11 +230,11 @@ namespace Shared.Business.Components.Home.Main.Maps
             };
         }
 
-        public void DrawEndMarker(Address address, string id = null, string marker = null)
+        public void DrawEndMarker(Address address, string name = null, string markerInfo = null)
         {
             if (address != null)
             {
-                DrawEndMarker(new Position(address.Lat, address.Lng), id, marker);
+                DrawEndMarker(new Position(address.Lat, address.Lng), name, markerInfo);
             }
         }
 

@@ -26,7 +26,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Shared.Core.Constant;
 using Xamarin.Forms.GoogleMaps;
-using Internal = Shared.Connect.Tcp.Internal;
 using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Syncfusion.SfBusyIndicator.XForms.Internals;
 

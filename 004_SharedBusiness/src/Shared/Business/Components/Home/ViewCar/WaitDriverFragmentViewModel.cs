@@ -19,9 +19,7 @@ using Shared.Business.Components.Home.ViewCar.TcpProcess;
 using Shared.Business.Config;
 using Shared.Business.Models;
 using Shared.Connect;
-using Shared.Connect.TCP;
 using Shared.Core.Widget;
-using Shared.Data.Sqlite.Main;
 
 namespace Shared.Business.Components.Home.ViewCar
 {

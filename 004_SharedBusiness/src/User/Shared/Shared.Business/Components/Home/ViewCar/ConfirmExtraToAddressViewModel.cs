@@ -1,5 +1,6 @@
 using System;
 using Shared.Business.Storage;
+using Shared.Business.Languages;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;

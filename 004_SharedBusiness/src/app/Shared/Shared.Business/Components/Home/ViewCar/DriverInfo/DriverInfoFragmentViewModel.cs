@@ -4,6 +4,8 @@ using System.Timers;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.ViewCar.DriverInfoView;
 using Shared.Business.Components.Home.ViewCar.TripInfoView;
+using RouteAlertView = Shared.Business.Components.Home.ViewCar.DriverInfoView.RouteAlertView;
+using OnlyPromotionAlert = Shared.Business.Components.Home.ViewCar.DriverInfoView.OnlyPromotionAlert;
 using Shared.Business.Config;
 using Shared.Business.Models;
 using Shared.Business.Storage;

@@ -1,1 +1,0 @@
-global using BaseViewModel = Shared.Core.MVVM.BaseViewModel;
