@@ -13,6 +13,10 @@ namespace Xamarin.Forms.GoogleMaps
             Longitude = longitude;
         }
 
+        public Position(Position position) : this(position.Latitude, position.Longitude)
+        {
+        }
+
         public double Latitude { get; }
 
         public double Longitude { get; }

@@ -2,6 +2,7 @@ namespace Shared.Business
 {
     public class Strings : Resources.Strings
     {
+        public static string ShowMore => GetLanguageString(nameof(ShowMore), "Xem thêm", "Show more");
     }
 
     public class Colors : Resources.Colors

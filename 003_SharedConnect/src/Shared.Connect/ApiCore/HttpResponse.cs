@@ -42,8 +42,8 @@ namespace Shared.Connect.ApiCore
         public string GetErrorMessage(string defaultMessage = null) =>
             string.IsNullOrWhiteSpace(Message) ? defaultMessage : Message;
 
-        public string GetErrorMessage(System.Func<string> defaultMessage) =>
-            string.IsNullOrWhiteSpace(Message) ? defaultMessage?.Invoke() : Message;
+        public string GetErrorMessage<T>(System.Func<T> defaultMessage) where T : class =>
+            string.IsNullOrWhiteSpace(Message) ? defaultMessage?.Invoke()?.ToString() : Message;
     }
 
     public class HttpResponse<T> : HttpResponseNoData

@@ -1,3 +1,4 @@
+using System;
 using Shared.Business.Models;
 using Shared.Connect.Constant;
 
@@ -8,6 +9,11 @@ namespace Shared.Business.Components.Search
         public void InsertFavorite(BaAddress address, AddressHistoryType type, string serverId)
         {
             InsertFavorite(address, type, serverId, null);
+        }
+
+        public void InsertFavorite(BaAddress address, AddressHistoryType type, Action<bool, string> callback)
+        {
+            InsertFavorite(address, type, null, callback);
         }
     }
 }

@@ -24,7 +24,17 @@ namespace Shared.Business.PartnerComponents.JalbeTor
             }
         }
 
-        public Color IconColor => IsActive ? Shared.Core.Resources.Colors.Primary : Color.Gray;
+        private Color? _iconColor;
+
+        public Color IconColor
+        {
+            get => _iconColor ?? (IsActive ? Shared.Core.Resources.Colors.Primary : Color.Gray);
+            set
+            {
+                _iconColor = value;
+                RaisePropertyChanged(nameof(IconColor));
+            }
+        }
     }
 
     public class ChoosePaymentTypeViewModelParam

@@ -14,6 +14,11 @@ namespace Shared.Business.PartnerComponents.WeldeMex.Dashboard
             NameScope.SetNameScope(this, scope);
         }
 
+        public DashboardTabViewJalbeTor(DashboardTabViewJalbeTorViewModel viewModel) : this()
+        {
+            BindingContext = viewModel;
+        }
+
         private object CreateRecommendItemTemplate() => LoadDataTemplate();
 
         private object CreateAdvertiseItemTemplate() => CreateAdvertiseSlideItem();

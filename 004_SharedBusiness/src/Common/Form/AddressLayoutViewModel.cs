@@ -3,7 +3,6 @@ using System.Windows.Input;
 using Xamarin.Forms;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
-using Shared.Core.Tools;
 
 namespace Shared.Business.Form
 {
@@ -14,7 +13,7 @@ namespace Shared.Business.Form
         }
     }
 
-    public class AddressLayoutViewModel<TModel> : LabelViewModel<string, TModel>
+    public partial class AddressLayoutViewModel<TModel> : LabelViewModel<string, TModel>
     {
         #region Left Icon
 

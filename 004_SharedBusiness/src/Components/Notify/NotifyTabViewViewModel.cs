@@ -6,7 +6,6 @@ using Shared.Business.Models;
 using Shared.Business.Storage;
 using Shared.Connect.Constant;
 using Shared.Connect.Http;
-using Shared.Core.Models;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;
 using Syncfusion.DataSource.Extensions;
@@ -46,7 +45,7 @@ namespace Shared.Business.Components.Notify
                     {
                         CompanyId = 0,
                         PhoneNumber = SessionStore.User.Phone,
-                        LastSyncTime = Preference.SharedCache.LastSyncTime
+                        LastSyncTime = Storage.Preference.SharedCache.LastSyncTime
                     })
                     .IsNoResult((response) => response.Articles.Count == 0)
                     .OnNoResult((response) => SetNoResult(Strings.CustomerNewsEmpty))

@@ -18,7 +18,6 @@ using Xamarin.Forms;
 using AccountDetailOfG7Page = Shared.Business.PartnerComponents.CalviRio.Account.AccountDetailOfG7Page;
 using AccountEditPage = Shared.Business.Components.Account.AccountEditPage;
 using BookingPageOfG7 = Shared.Business.PartnerComponents.CalviRio.BookingPageOfG7;
-using RefRatingFormModel = Shared.Connect.ComplaintAndQuality.Model.RefRatingFormModel;
 
 namespace Shared.Business.PartnerComponents.RalreRio
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Threading.Tasks;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
-using Shared.Core.Dialog.Popup;
 using Shared.Core.Extender;
 using Shared.Core.Interface;
 using Shared.Core.MVVM;

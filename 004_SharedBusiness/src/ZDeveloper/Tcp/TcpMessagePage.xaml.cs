@@ -31,7 +31,7 @@ namespace Shared.Business.ZDeveloper.Tcp
                             Type = BaMessageType.Ack2101,
                             Time = DateTime.Now.CurrentSeconds()
                         };
-                        BookingPageViewModel.ViewCarTcpProcess.HandleReceivedMessage(bam);
+                        DeveloperPage.BookingPageViewModel.ViewCarTcpProcess.HandleReceivedMessage(bam);
                     })
             };
 

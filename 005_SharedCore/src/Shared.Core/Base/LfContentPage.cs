@@ -9,7 +9,7 @@ using Xamarin.Forms;
  
 namespace Shared.Core.Widget
 {
-    public class LfContentPage : ContentPage , ILifecycleView, IOnCreateView, IOnAppearView, IOnDisappearView, IActivityResultAndroid, IPermissionsResultAndroid, IAppLifeCycle
+    public partial class LfContentPage : ContentPage , ILifecycleView, IOnCreateView, IOnAppearView, IOnDisappearView, IActivityResultAndroid, IPermissionsResultAndroid, IAppLifeCycle
     {
         public ViewModel ViewModel
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -81,17 +82,20 @@ namespace Shared.Core.Dependency
             return Path.Combine(folder, databaseName);
         }
 
-        /// <summary>Asks for the permissions; the callback gets the state named "Success" (or "Granted") when all are given.</summary>
-        public virtual void CheckPermissions<TState>(string[] permissions, Action<TState> callback, int requestCode) where TState : struct, Enum
+        /// <summary>
+        /// Asks for the permissions, then calls back (the handler's one enum parameter) with the outcome:
+        /// location permissions give "Granted" or "Unknown" (refused), others "Success" or "Failure".
+        /// A desktop has no runtime permission but the location one, asked through Essentials.
+        /// </summary>
+        public virtual async void CheckPermissions(string[] permissions, Delegate callback, int requestCode)
         {
-            if (callback == null)
+            var isLocation = permissions?.Any(p => p != null && p.Contains("LOCATION")) == true;
+            var granted = !isLocation || await Shared.Business.Utilities.PermissionUtils.RequestPermissionLocation();
+            var stateName = isLocation ? (granted ? "Granted" : "Unknown") : (granted ? "Success" : "Failure");
+            var stateType = callback?.Method.GetParameters().FirstOrDefault()?.ParameterType;
+            if (stateType != null && stateType.IsEnum && Enum.TryParse(stateType, stateName, out var state))
             {
-                return;
-            }
-
-            if (Enum.TryParse<TState>("Success", out var state) || Enum.TryParse("Granted", out state))
-            {
-                callback(state);
+                callback.DynamicInvoke(state);
             }
         }
 

@@ -121,6 +121,12 @@ namespace Shared.Core.Dialog
 
         public Task ShowAsync() => Show();
 
+        /// <summary>Shows the dialog unless it is already shown.</summary>
+        public Task ShowOnly()
+        {
+            return IsShowing() ? Task.CompletedTask : Show();
+        }
+
         public Task ShowAsync(string message)
         {
             SetMessageModel(message);

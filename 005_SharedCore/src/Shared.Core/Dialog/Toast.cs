@@ -1,6 +1,7 @@
 using System;
 using Shared.Core.Constant;
 using Shared.Core.Log;
+using Shared.Core.Utilities;
 
 namespace Shared.Core.Dialog
 {
@@ -21,6 +22,18 @@ namespace Shared.Core.Dialog
             LastMessage = message;
             Logger.Debug("Toast", message);
             Shown?.Invoke(message, duration);
+        }
+
+        /// <summary>A message for the developers: shown in a debug build only, always logged.</summary>
+        public static void Debug(string message)
+        {
+            if (Utils.IsDebug())
+            {
+                Show(message);
+                return;
+            }
+
+            Logger.Debug("Toast", message);
         }
     }
 }

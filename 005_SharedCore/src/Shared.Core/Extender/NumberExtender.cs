@@ -29,11 +29,6 @@ namespace Shared.Core.Extender
             return seconds * 1000;
         }
 
-        public static string FormatMoney(this double number)
-        {
-            return number.ToString("#,##0", CultureInfo.InvariantCulture).Replace(",", ".");
-        }
-
         public static string FormatDistanceV2(this double km)
         {
             return km.ToString(km >= 10 ? "0.#" : "0.##", CultureInfo.InvariantCulture);

@@ -88,11 +88,6 @@ namespace Shared.Core.Extender
             return !string.IsNullOrWhiteSpace(url) && (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase));
         }
 
-        public static bool IsValidImagePath(this string url)
-        {
-            return !string.IsNullOrWhiteSpace(url) && (IsHttp(url) || new[] { ".png", ".jpg", ".jpeg", ".gif", ".svg", ".webp" }.Any(e => url.EndsWith(e, StringComparison.OrdinalIgnoreCase)));
-        }
-
         public static string ReplaceFirst(this string text, string search, string replace)
         {
             if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(search))

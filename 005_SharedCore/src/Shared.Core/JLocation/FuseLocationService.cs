@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Shared.Core.Dependency;
 using Shared.Core.Dialog;
 using Shared.Core.Log;
+using Shared.Core.Setting;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
@@ -22,14 +23,6 @@ namespace Shared.Core.JLocation
         PermissionDenied,
         Disabled,
         Unavailable
-    }
-
-    public enum LocationMode
-    {
-        None,
-        DeviceOnly,
-        BatterySaving,
-        HighAccuracy
     }
 
     public interface IFuseLocation
@@ -110,8 +103,8 @@ namespace Shared.Core.JLocation
             }
         }
 
-        /// <summary>Waits (with the wait dialog) until a position comes; an empty location when none came in time.</summary>
-        public static async Task<Location> GetLocationWaitingAsync()
+        /// <summary>Waits (with the wait dialog, showing the message when given) until a position comes; an empty location when none came in time.</summary>
+        public static async Task<Location> GetLocationWaitingAsync(string waitingMessage = null)
         {
             var location = await GetLocationAsync();
             if (location != null)
@@ -119,7 +112,7 @@ namespace Shared.Core.JLocation
                 return location;
             }
 
-            await WaitDialog.Show();
+            await WaitDialog.Show(waitingMessage);
             try
             {
                 for (var waited = 0; waited < WaitingTimeout && location == null; waited += WaitingStep)

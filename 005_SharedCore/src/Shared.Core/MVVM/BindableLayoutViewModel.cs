@@ -7,7 +7,7 @@ using System.Windows.Input;
 namespace Shared.Core.MVVM
 {
     /// <summary>Items of a BindableLayout with a tap command for each item.</summary>
-    public class BindableLayoutViewModel<T> : BindableBase
+    public partial class BindableLayoutViewModel<T> : ViewModel
     {
         private ObservableCollection<T> _itemsSource = new ObservableCollection<T>();
         private bool _isVisible = true;
@@ -15,7 +15,7 @@ namespace Shared.Core.MVVM
         public BindableLayoutViewModel(Action<T> itemTapped = null, long delay = 500)
         {
             ItemTapped = itemTapped;
-            ItemTappedCommand = new DelegateCommand<T>(item => ItemTapped?.Invoke(item), delay);
+            ItemTappedCommand = new DelegateCommand<T>(ItemTappedExecute, delay);
         }
 
         public ObservableCollection<T> ItemsSource
@@ -45,6 +45,12 @@ namespace Shared.Core.MVVM
         public Action<T> ItemTapped { get; set; }
 
         public ICommand ItemTappedCommand { get; protected set; }
+
+        /// <summary>A tap on an item: runs ItemTapped unless a page's view model does its own.</summary>
+        public virtual void ItemTappedExecute(T item)
+        {
+            ItemTapped?.Invoke(item);
+        }
 
         public void SetItems(IEnumerable<T> items)
         {

@@ -1,4 +1,7 @@
 using System;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Input;
 using Xamarin.Forms;
 
 namespace Shared.Core.MVVM
@@ -11,7 +14,7 @@ namespace Shared.Core.MVVM
         Phone
     }
 
-    public class EntryViewModel<TModel> : LabelViewModel<string, TModel>
+    public partial class EntryViewModel<TModel> : LabelViewModel<string, TModel>
     {
         private string _placeholder;
         private bool _isFocused;
@@ -20,19 +23,61 @@ namespace Shared.Core.MVVM
         private bool _isPassword;
         private EntryFormatType _formatType;
 
+        private CancellationTokenSource _debounce;
+
         public EntryViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
             PropertyChanged += (s, e) =>
             {
                 if (e.PropertyName == nameof(Text))
                 {
-                    TextChangeExecute?.Invoke(Text);
+                    OnTextChanged();
                 }
             };
         }
 
-        /// <summary>Called with the new text each time the text changes.</summary>
+        /// <summary>Called with the new text each time the text changes (once the typing pauses, with a debounce).</summary>
         public Action<string> TextChangeExecute { get; set; }
+
+        /// <summary>The command a view runs on its TextChanged event, with the text.</summary>
+        public ICommand TextChangeCommand { get; set; }
+
+        /// <summary>How long the typing must pause before TextChangeExecute runs; 0 runs it at each change.</summary>
+        public int DebounceMilliseconds { get; set; }
+
+        /// <summary>Shows the typed amount as money ("200.000") and gives its value.</summary>
+        public double FormatMoney(string text)
+        {
+            var value = Utilities.Utils.ParseMoney(text);
+            var formatted = value > 0 ? Utilities.Utils.FormatNumber(value) : string.Empty;
+            if (Text != formatted)
+            {
+                Text = formatted;
+            }
+            return value;
+        }
+
+        private async void OnTextChanged()
+        {
+            if (DebounceMilliseconds <= 0)
+            {
+                TextChangeExecute?.Invoke(Text);
+                return;
+            }
+
+            _debounce?.Cancel();
+            var debounce = _debounce = new CancellationTokenSource();
+            try
+            {
+                await Task.Delay(DebounceMilliseconds, debounce.Token);
+            }
+            catch (TaskCanceledException)
+            {
+                return;
+            }
+
+            Device.BeginInvokeOnMainThread(() => TextChangeExecute?.Invoke(Text));
+        }
 
         public bool IsPassword
         {
@@ -75,6 +120,11 @@ namespace Shared.Core.MVVM
     {
         public EntryViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
+        }
+
+        public EntryViewModel(int debounceMilliseconds) : base(null, 500)
+        {
+            DebounceMilliseconds = debounceMilliseconds;
         }
     }
 

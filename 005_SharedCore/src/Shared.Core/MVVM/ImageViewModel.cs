@@ -68,6 +68,8 @@ namespace Shared.Core.MVVM
         private string _iconFontFamily;
         private Color _tinColor = Color.Default;
         private Color _borderColor = Color.Default;
+        private FontAttributes _fontAttributes = FontAttributes.None;
+        private bool _isVisibleIcon = true;
 
         public IconTextViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
@@ -111,6 +113,18 @@ namespace Shared.Core.MVVM
         {
             get => _borderColor;
             set => SetProperty(ref _borderColor, value);
+        }
+
+        public FontAttributes FontAttributes
+        {
+            get => _fontAttributes;
+            set => SetProperty(ref _fontAttributes, value);
+        }
+
+        public bool IsVisibleIcon
+        {
+            get => _isVisibleIcon;
+            set => SetProperty(ref _isVisibleIcon, value);
         }
     }
 

@@ -6,7 +6,6 @@ namespace Shared.Core.MVVM
     public class LabelViewModel<TText, TModel> : ViewViewModel<TModel>
     {
         private TText _text;
-        private Color _textColor = Color.Default;
 
         public LabelViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
@@ -17,12 +16,6 @@ namespace Shared.Core.MVVM
             get => _text;
             set => SetProperty(ref _text, value);
         }
-
-        public Color TextColor
-        {
-            get => _textColor;
-            set => SetProperty(ref _textColor, value);
-        }
     }
 
     /// <summary>A label whose text is of the given type (a number, a user...).</summary>
@@ -31,12 +24,23 @@ namespace Shared.Core.MVVM
         public LabelViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
         }
+
+        public LabelViewModel(TText text) : base(null, 500)
+        {
+            Text = text;
+        }
     }
 
     public class LabelViewModel : LabelViewModel<string>
     {
         public LabelViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
+        }
+
+        /// <summary>A label showing the value's text (null still picks the action constructor).</summary>
+        public LabelViewModel(object text) : base(null, 500)
+        {
+            Text = text?.ToString();
         }
     }
 
@@ -80,14 +84,15 @@ namespace Shared.Core.MVVM
         }
     }
 
-    public class LabelLabelViewModel<TText, TModel> : LabelLabelViewModel<string, TText, TModel>
+    /// <summary>A title and a text of the given types (a price, a distance...).</summary>
+    public class LabelLabelViewModel<TTitle, TText> : LabelLabelViewModel<TTitle, TText, object>
     {
         public LabelLabelViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
         }
     }
 
-    public class LabelLabelViewModel : LabelLabelViewModel<string, object>
+    public class LabelLabelViewModel : LabelLabelViewModel<string, string>
     {
         public LabelLabelViewModel(Action action = null, long delay = 500) : base(action, delay)
         {

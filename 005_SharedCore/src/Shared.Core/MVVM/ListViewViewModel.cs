@@ -8,17 +8,17 @@ using Shared.Core.Interface;
 namespace Shared.Core.MVVM
 {
     /// <summary>A list that waits for its data, refreshes by pull and loads more at its end.</summary>
-    public class ListViewViewModel<T> : WaitViewViewModel
+    public partial class ListViewViewModel<T> : WaitViewViewModel
     {
         private ObservableCollection<T> _dataSet;
-        private bool _isRefreshing;
         private bool _isLoadMore;
         private bool _isAvailableItem = true;
+        private bool _isVisible = true;
+        private int _count;
 
         public ListViewViewModel()
         {
             ItemTappedCommand = new DelegateCommand<object>(o => ItemTappedExecute(ToItem(o)), 500);
-            RefreshCommand = new DelegateCommand(async () => await DoRefresh());
             LoadMoreCommand = new DelegateCommand<object>(async o => await DoLoadMore(o));
         }
 
@@ -28,10 +28,17 @@ namespace Shared.Core.MVVM
             set => SetProperty(ref _dataSet, value);
         }
 
-        public bool IsRefreshing
+        public bool IsVisible
         {
-            get => _isRefreshing;
-            set => SetProperty(ref _isRefreshing, value);
+            get => _isVisible;
+            set => SetProperty(ref _isVisible, value);
+        }
+
+        /// <summary>The number of items that the list (or its tab) counts.</summary>
+        public int Count
+        {
+            get => _count;
+            set => SetProperty(ref _count, value);
         }
 
         public bool IsLoadMore
@@ -47,21 +54,25 @@ namespace Shared.Core.MVVM
             set => SetProperty(ref _isAvailableItem, value);
         }
 
+        public bool AvailableItem
+        {
+            get => IsAvailableItem;
+            set => IsAvailableItem = value;
+        }
+
         public int PageSize { get; set; } = 10;
 
-        public ICommand ItemTappedCommand { get; protected set; }
+        protected virtual int GetPageSize()
+        {
+            return PageSize;
+        }
 
-        public ICommand RefreshCommand { get; protected set; }
+        public ICommand ItemTappedCommand { get; protected set; }
 
         public ICommand LoadMoreCommand { get; protected set; }
 
         public virtual void ItemTappedExecute(T item)
         {
-        }
-
-        protected virtual Task RefreshRequest()
-        {
-            return Task.CompletedTask;
         }
 
         protected virtual Task LoadMoreItemsRequest(object obj)
@@ -104,12 +115,7 @@ namespace Shared.Core.MVVM
 
         public void SetAvailableItem(int? count)
         {
-            IsAvailableItem = count.HasValue && count.Value >= PageSize;
-        }
-
-        public void RefreshComplete()
-        {
-            IsRefreshing = false;
+            IsAvailableItem = count.HasValue && count.Value >= GetPageSize();
         }
 
         public void LoadMoreAndRefreshComplete()
@@ -122,19 +128,6 @@ namespace Shared.Core.MVVM
         {
             SetWaiting();
             _ = DoRefresh();
-        }
-
-        private async Task DoRefresh()
-        {
-            IsRefreshing = true;
-            try
-            {
-                await RefreshRequest();
-            }
-            finally
-            {
-                IsRefreshing = false;
-            }
         }
 
         private async Task DoLoadMore(object obj)
@@ -172,10 +165,10 @@ namespace Shared.Core.MVVM
     }
 
     /// <summary>A waiting list filtered by the text typed in its search box.</summary>
-    public class SearchWaitListViewViewModel<T> : WaitListViewViewModel<T> where T : ITextSearched
+    public partial class SearchWaitListViewViewModel<T> : WaitListViewViewModel<T> where T : ITextSearched
     {
         private string _searchText;
-        private List<T> _all = new List<T>();
+        private ObservableCollection<T> _dataSource = new ObservableCollection<T>();
 
         public string SearchText
         {
@@ -189,16 +182,24 @@ namespace Shared.Core.MVVM
             }
         }
 
+        /// <summary>All the items, before the search text filters them into DataSet.</summary>
+        public ObservableCollection<T> DataSource
+        {
+            get => _dataSource;
+            set => SetProperty(ref _dataSource, value);
+        }
+
         public override void SetSuccess(IEnumerable<T> items)
         {
-            _all = items?.ToList() ?? new List<T>();
+            DataSource = items as ObservableCollection<T> ?? new ObservableCollection<T>(items ?? Enumerable.Empty<T>());
             Filter();
         }
 
         protected virtual void Filter()
         {
             var text = _searchText?.Trim().ToLower();
-            var items = string.IsNullOrEmpty(text) ? _all : _all.Where(i => i.TextSearched?.ToLower().Contains(text) == true).ToList();
+            var all = DataSource ?? new ObservableCollection<T>();
+            var items = string.IsNullOrEmpty(text) ? all.ToList() : all.Where(i => i.TextSearched?.ToLower().Contains(text) == true).ToList();
             base.SetSuccess(items);
         }
     }

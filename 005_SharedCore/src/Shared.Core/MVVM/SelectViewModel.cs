@@ -46,6 +46,17 @@ namespace Shared.Core.MVVM
         {
         }
 
+        /// <summary>The value chosen in the radio group (its model).</summary>
+        public TModel Value
+        {
+            get => Model;
+            set
+            {
+                Model = value;
+                OnPropertyChanged();
+            }
+        }
+
         public bool IsChecked
         {
             get => _isChecked;
@@ -55,8 +66,6 @@ namespace Shared.Core.MVVM
 
     public class ComboBoxItemViewModel<TModel> : LabelViewModel<string, TModel>, IDataTemplateSelector
     {
-        private bool _isSelected;
-
         public ComboBoxItemViewModel(Action action = null, long delay = 0) : base(action, delay)
         {
         }
@@ -68,16 +77,10 @@ namespace Shared.Core.MVVM
             IsSelected = isSelected;
         }
 
-        public bool IsSelected
-        {
-            get => _isSelected;
-            set => SetProperty(ref _isSelected, value);
-        }
-
         public override string ToString() => Text;
     }
 
-    public class ComboBoxViewModel<TItem> : LabelViewModel<string, TItem> where TItem : class
+    public class ComboBoxViewModel<TItem> : LabelViewModel<string> where TItem : class
     {
         private ObservableCollection<TItem> _items = new ObservableCollection<TItem>();
         private TItem _selectedItem;
@@ -85,6 +88,12 @@ namespace Shared.Core.MVVM
 
         public ComboBoxViewModel(Action action = null, long delay = 0) : base(action, delay)
         {
+        }
+
+        public ComboBoxViewModel(ObservableCollection<TItem> dataSource, long delay = 500) : base(null, delay)
+        {
+            _items = dataSource ?? new ObservableCollection<TItem>();
+            SelectedItem = _items.FirstOrDefault(i => i is IDataTemplateSelector { IsSelected: true });
         }
 
         public ObservableCollection<TItem> Items

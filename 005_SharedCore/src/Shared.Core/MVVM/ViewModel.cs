@@ -86,6 +86,12 @@ namespace Shared.Core.MVVM
 
         public virtual void OnSizeChanged(double width, double height)
         {
+            SizeChanged(width, height);
+        }
+
+        /// <summary>The view's new size, for a view model that places things after it (e.g. the map's padding).</summary>
+        protected virtual void SizeChanged(double width, double height)
+        {
         }
 
         public virtual bool IsDeveloper()

@@ -15,6 +15,8 @@ namespace Shared.Core.MVVM
         private double _widthRequest = -1;
         private double _heightRequest = -1;
         private Thickness _margin;
+        private bool _isSelected;
+        private double _opacity = 1;
         private Action _action;
 
         public ViewViewModel(Action action = null, long delay = 500)
@@ -98,7 +100,19 @@ namespace Shared.Core.MVVM
             set => SetProperty(ref _margin, value);
         }
 
-        public ICommand Command { get; protected set; }
+        public bool IsSelected
+        {
+            get => _isSelected;
+            set => SetProperty(ref _isSelected, value);
+        }
+
+        public double Opacity
+        {
+            get => _opacity;
+            set => SetProperty(ref _opacity, value);
+        }
+
+        public ICommand Command { get; set; }
 
         public Action Action
         {
@@ -123,7 +137,10 @@ namespace Shared.Core.MVVM
 
     public class ViewViewModel<T> : ViewViewModel
     {
+        protected Color _tintColor = Color.Default;
         private T _model;
+        private Color _textColor = Color.Default;
+        private Color _unitColor = Color.Default;
 
         public ViewViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
@@ -133,6 +150,19 @@ namespace Shared.Core.MVVM
         {
             get => _model;
             set => SetProperty(ref _model, value);
+        }
+
+        public Color TextColor
+        {
+            get => _textColor;
+            set => SetProperty(ref _textColor, value);
+        }
+
+        /// <summary>The colour of the unit shown after a value (a price's currency...).</summary>
+        public Color UnitColor
+        {
+            get => _unitColor;
+            set => SetProperty(ref _unitColor, value);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using System.Windows.Input;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
@@ -5,15 +6,26 @@ using Shared.Core.Widget;
 namespace Shared.Core.MVVM
 {
     /// <summary>A page view model whose content waits for data: waiting, success, no result, error.</summary>
-    public class WaitViewViewModel : ViewModel
+    public partial class WaitViewViewModel : ViewModel
     {
         private WaitViewState _waitState = WaitViewState.None;
         private string _errorMessage;
+        private bool _isRefreshing;
 
         public WaitViewViewModel()
         {
             RetryErrorCommand = new DelegateCommand(RetryErrorExecute, 500);
+            RefreshCommand = new DelegateCommand(RefreshExecuteMethod);
         }
+
+        public bool IsRefreshing
+        {
+            get => _isRefreshing;
+            set => SetProperty(ref _isRefreshing, value);
+        }
+
+        /// <summary>Pull to refresh: runs RefreshRequest while IsRefreshing.</summary>
+        public ICommand RefreshCommand { get; protected set; }
 
         public WaitViewState WaitState
         {
@@ -58,6 +70,34 @@ namespace Shared.Core.MVVM
         public virtual void SetNotNetwork()
         {
             SetError(Strings.NotNetwork);
+        }
+
+        public void RefreshComplete()
+        {
+            IsRefreshing = false;
+        }
+
+        protected virtual Task RefreshRequest()
+        {
+            return Task.CompletedTask;
+        }
+
+        protected async void RefreshExecuteMethod()
+        {
+            await DoRefresh();
+        }
+
+        protected async Task DoRefresh()
+        {
+            IsRefreshing = true;
+            try
+            {
+                await RefreshRequest();
+            }
+            finally
+            {
+                IsRefreshing = false;
+            }
         }
 
         protected virtual void RetryErrorExecute()

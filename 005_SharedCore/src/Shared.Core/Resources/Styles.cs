@@ -15,6 +15,10 @@ namespace Shared.Core.Resources
 
         public static Style StDialogActiveButtonIos => Get(nameof(StDialogActiveButtonIos), LabelStyle(Colors.Primary, 17, FontAttributes.Bold));
 
+        public static Style StDialogAcceptButton => Get(nameof(StDialogAcceptButton), LabelStyle(Colors.Primary, 16, FontAttributes.Bold));
+
+        public static Style StDialogCancelButton => Get(nameof(StDialogCancelButton), LabelStyle(Color.Gray, 16, FontAttributes.None));
+
         private static Style LabelStyle(Color textColor, double fontSize, FontAttributes attributes)
         {
             return new Style(typeof(Label))

@@ -38,6 +38,16 @@ namespace Shared.Core.Utilities
             return this;
         }
 
+        /// <summary>Starts now, ticking to the given handler (null keeps OnTick as it is).</summary>
+        public CountDownTimer StartImmediate(Action<long> onTick)
+        {
+            if (onTick != null)
+            {
+                OnTick = onTick;
+            }
+            return StartImmediate();
+        }
+
         public virtual void Cancel()
         {
             lock (_lock)

@@ -6,6 +6,15 @@ namespace Shared.Core.Widget
     /// <summary>The app's entry: a plain Entry that platform renderers draw without an underline.</summary>
     public class JEntry : Entry
     {
+        public static readonly BindableProperty PaddingProperty =
+            BindableProperty.Create(nameof(Padding), typeof(Thickness), typeof(JEntry), default(Thickness));
+
+        /// <summary>The space between the entry's border and its text, which the renderers apply.</summary>
+        public Thickness Padding
+        {
+            get => (Thickness)GetValue(PaddingProperty);
+            set => SetValue(PaddingProperty, value);
+        }
     }
 
     /// <summary>An entry that reports a backspace pressed while it is empty (moving back through one-digit code boxes).</summary>
@@ -20,9 +29,6 @@ namespace Shared.Core.Widget
         public static readonly BindableProperty SelectionLengthProperty =
             BindableProperty.Create(nameof(SelectionLength), typeof(int), typeof(BackspaceListenerEntry), 0);
 
-        public static readonly BindableProperty PaddingProperty =
-            BindableProperty.Create(nameof(Padding), typeof(Thickness), typeof(BackspaceListenerEntry), default(Thickness));
-
         /// <summary>Set while the code itself changes the text, so that the text-changed handler lets it pass.</summary>
         public bool DisableTextChange { get; set; }
 
@@ -30,12 +36,6 @@ namespace Shared.Core.Widget
         {
             get => (int)GetValue(SelectionLengthProperty);
             set => SetValue(SelectionLengthProperty, value);
-        }
-
-        public Thickness Padding
-        {
-            get => (Thickness)GetValue(PaddingProperty);
-            set => SetValue(PaddingProperty, value);
         }
 
         public ICommand BackspaceCommand

@@ -4,6 +4,7 @@ namespace Shared.Connect.GateWay
     {
         Normal, 
         UpdateServer,
-        ExpireServer
+        ExpireServer,
+        Updating = UpdateServer
     }
 }

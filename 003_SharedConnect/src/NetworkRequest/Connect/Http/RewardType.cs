@@ -4,6 +4,8 @@ namespace Shared.Connect.Http
     {
         BonusPoint,
 
-        ExchangePointToMoney
+        ExchangePointToMoney,
+
+        Increase = BonusPoint
     }
 }

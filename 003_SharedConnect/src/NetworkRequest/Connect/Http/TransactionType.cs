@@ -8,6 +8,9 @@ namespace Shared.Connect.Http
         [Description("Nạp tiền")] Topup = 2,
         [Description("Đổi điểm")] Exchange = 3,
         [Description("Tặng tiền")] GiftMoney = 6,
-        [Description("Thêm tiền khuyến mại từ tặng tiền")] UpdateGiftMoney = 7
+        [Description("Thêm tiền khuyến mại từ tặng tiền")] UpdateGiftMoney = 7,
+        Debit = Paid,
+        Credit = Topup,
+        DebitPointConvert = Exchange
     }
 }

@@ -4,6 +4,8 @@ namespace Shared.Connect.ModelConfig
     {
         None,
         Web,
-        MbQrCode
+        MbQrCode,
+        VNPay,
+        MBBank
     }
 }

@@ -175,7 +175,7 @@ namespace Shared.Business.PartnerResource
             ResValue.Add(nameof(KeyValue.BookOtherPaymentMethodCard), Strings.BookOtherPaymentMethodCardG7);
             
             ResValue.Add(nameof(KeyValue.ReLoginFailOperatorCancelNotCarInfo), 
-                new AnyLanguage<string>
+                new Core.Language.AnyLanguage<string>
                 {
                     Vi = "Cảm ơn Quý Khách đã tín nhiệm DORMEVO Taxi ! Hiện tại DORMEVO taxi chưa có xe gần điểm để phục vụ Quý Khách. Xin lỗi vì sự bất tiện này, xin Quý Khách vui lòng đặt lại sau.",
                     En = "Thank you for trusting DORMEVO Taxi! Currently, DORMEVO Taxi does not have a car near the location to serve you. Sorry for the inconvenience, please book again later.",

@@ -5,7 +5,6 @@ using Syncfusion.ListView.XForms;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using ExtensionLibrary = Shared.Core.Model.ExtensionLibrary;
 
 namespace Shared.Business.PartnerComponents.JalbeTor
 {

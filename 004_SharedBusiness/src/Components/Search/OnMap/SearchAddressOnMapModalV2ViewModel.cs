@@ -16,7 +16,6 @@ using Shared.Connect.Http;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
-using Shared.Core.Extensions;
 using Shared.Core.JLocation;
 using Shared.Core.Log;
 using Shared.Core.MapUtils;
@@ -132,7 +131,7 @@ namespace Shared.Business.Components.Search.OnMap
                 ? Strings.ChoosePickupPoint
                 : Strings.ChooseDstPoint;
             var isFromAddress = Param.Source == SourceSearch.From;
-            if (Param.FavoriteSearch == FavoriteSearchType.NORMAL)
+            if (Param.FavoriteSearch == FavoriteSearch.None)
             {
                 if (isFromAddress)
                 {

@@ -3,7 +3,6 @@ using Shared.Business.Storage.Bo;
 using Shared.Business.Utilities;
 using Shared.Core.Dependency;
 using Shared.Core.MVVM;
-using Shared.Core.Resources.Styles;
 using Xamarin.Forms;
 
 namespace Shared.Business.PartnerComponents.RalreRio.Booking

@@ -17,7 +17,6 @@ using Shared.Core.MapUtils;
 namespace Shared.Business.PartnerComponents.RalreRio.Booking
 {
     using Core.Dependency;
-    using Model;
     using Core.Extender;
     using Core.Constant;
     using Core;

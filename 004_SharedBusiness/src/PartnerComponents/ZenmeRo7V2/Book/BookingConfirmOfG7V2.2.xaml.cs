@@ -2,7 +2,6 @@ using Shared.Business.Components.Home.Main;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
-using Xamarin.Forms.Shapes;
 using Xamarin.Forms.Xaml;
 using Shared.Business.Resources;
 using static Xamarin.CommunityToolkit.Markup.GridRowsColumns;

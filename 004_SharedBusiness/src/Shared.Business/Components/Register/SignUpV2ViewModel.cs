@@ -1,6 +1,6 @@
 namespace Shared.Business.Components.Register
 {
-    public class SignUpV2ViewModel : RegisterPageViewModel
+    public partial class SignUpV2ViewModel : RegisterPageViewModel
     {
         public SignUpV2ViewModel() : base()
         {

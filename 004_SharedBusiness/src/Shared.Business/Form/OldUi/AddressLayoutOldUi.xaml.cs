@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Input;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
-using Shared.Data.ManagerDbs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

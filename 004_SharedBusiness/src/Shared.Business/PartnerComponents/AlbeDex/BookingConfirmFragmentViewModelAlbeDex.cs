@@ -64,7 +64,7 @@ namespace Shared.Business.PartnerComponents.AlbeDex
 
         private async void CheckPriceAndSaleOffCode()
         {
-            var requestCheckPriceAndPromotion = BookingUtils.GetCheckPriceAndSaleOffCodeRequestV5(actionType: PromotionActionType.Apply, code: ConfirmBookingProperty.PromotionViewModel.Model?.Code);
+            var requestCheckPriceAndPromotion = BookingUtils.GetCheckPriceAndSaleOffCodeRequestV5(type: PromotionActionType.Apply, code: ConfirmBookingProperty.PromotionViewModel.Model?.Code);
 
             PriceAndSaleOffCodeParam param = new PriceAndSaleOffCodeParam
             {

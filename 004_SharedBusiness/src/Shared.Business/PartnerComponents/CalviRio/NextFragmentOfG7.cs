@@ -17,7 +17,7 @@ namespace Shared.Business.PartnerComponents.CalviRio.Book
 
     public override void ShowBookingFragment(BookingFragmentParam param)
     {
-      if (param.State == Constant.BookingFragmentByTrip.BookAgainFromHistory)
+      if (param.State == Storage.Constant.BookingFragmentByTrip.BookAgainFromHistory)
       {
         ShowConfirmFragment();
       }
@@ -57,7 +57,7 @@ namespace Shared.Business.PartnerComponents.CalviRio.Book
       activeBooked.ResetDstAddress2();
       activeBooked.ResetVehiclePrice();
       activeBooked.ResetPromotion();
-      ShowBookingFragment(new BookingFragmentParam(Constant.BookingFragmentByTrip.BackFormConfirm));
+      ShowBookingFragment(new BookingFragmentParam(Storage.Constant.BookingFragmentByTrip.BackFormConfirm));
       return true;
     }
   }

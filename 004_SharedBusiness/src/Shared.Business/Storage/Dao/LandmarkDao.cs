@@ -74,7 +74,7 @@ namespace Shared.Business.Storage.Dao
                 SubType = model.SubType,
                 LandmarkOption = model.LandmarkJson.DeserializeJson<LandmarkOption>() ?? new LandmarkOption
                 {
-                    GeoType = GeographicType.Normal
+                    GeoType = Connect.Http.Sync.Model.Geographics.GeographicType.Normal
                 },
                 CoordinatePolys = MapUtils.PolylineDecode(model.Polygone).ToList()
             };

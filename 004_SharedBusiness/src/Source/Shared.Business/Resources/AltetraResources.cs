@@ -14,7 +14,7 @@ namespace Shared.Business.PartnerResource
         public static void Init(ResourceDictionary resources, PartnerResourceOption option = null)
         {
             SessionStore.Option = option??new PartnerResourceOption();
-            SessionStore.Option.SystemType = Constant.SystemType.AlteTra;
+            SessionStore.Option.SystemType = Connect.Constant.SystemType.AlteTra;
             SessionStore.Option.InitStringByLanguage = InitStringByLanguage;
 
             ResValue.Add("AboutCopyright", "AlteTra");

@@ -2,7 +2,7 @@ using System;
 using Shared.Core.MVVM;
 using Shared.Business.Components.MemberCard;
 using Syncfusion.DataSource.Extensions;
-using PageMap = Shared.Core.Widget.PageMap;
+using PageMap = Shared.Business.PageMap;
 
 namespace Shared.Business.PartnerComponents.WeldeMex.Book
 {

@@ -119,6 +119,13 @@ namespace Shared.Core.Widget.datepicker
             IsOpen = true;
         }
 
+        /// <summary>Opens on the given date (today when it is none) and calls back with the selection [day, month, year].</summary>
+        public void Show(object date, Action<ObservableCollection<object>> onSelected)
+        {
+            Show(date is DateTime dateTime ? dateTime : DateTime.Now, selected => onSelected?.Invoke(
+                selected as ObservableCollection<object> ?? new ObservableCollection<object>((selected as IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>())));
+        }
+
         private void OnOkButtonClicked(object sender, SelectionChangedEventArgs e)
         {
             var selected = e.NewValue ?? SelectedItem;

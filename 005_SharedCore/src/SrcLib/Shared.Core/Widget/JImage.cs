@@ -4,7 +4,7 @@ using Xamarin.Forms;
 
 namespace Shared.Core.Widget
 {
-    public class JImage : Image, INotifyPropertyChanged
+    public partial class JImage : Image, INotifyPropertyChanged
     {
         public static readonly BindableProperty TintColorProperty = BindableProperty.Create(
             nameof(TintColor), typeof(Color),typeof(JImage),Color.Transparent,BindingMode.OneWay);

@@ -13,8 +13,6 @@ using Shared.Business;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Shared.Business.WebViewConfig;
-using Shared.Data.Model.Request;
-using Shared.Data.Router;
 using Xamarin.Essentials;
 using Xamarin.Forms.Xaml;
 

@@ -29,7 +29,7 @@ using Shared.Connect.Controller;
 
 namespace Shared.Business.Components.Home.BookConfirm
 {
-    public sealed class BookingConfirmProcess
+    public sealed partial class BookingConfirmProcess
     {
         private readonly IBookingConfirmProcess _process;
         private BookingPageViewModel BookingPageViewModel { get; set; }

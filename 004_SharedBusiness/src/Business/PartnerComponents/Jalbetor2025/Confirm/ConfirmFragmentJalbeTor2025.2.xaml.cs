@@ -22,7 +22,6 @@ using Shared.Core.MVVM;
 using Shared.Core.Dependency;
 using Shared.Core.Dialog;
 using Shared.Core.Resources;
-using SCS = Shared.Core.Constant.SizeConstant;
 using PMT = Shared.Business.PartnerComponents.JalbeTor.PaymentMethodTypeItem;
 
 

@@ -7,10 +7,8 @@ using Shared.Core.MVVM;
 using Shared.Business.Storage;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
-using Shared.Data.Table;
 using Syncfusion.DataSource.Extensions;
 using Xamarin.Forms;
-using Xamarin.Forms.Shapes;
 
 namespace Shared.Business.Components.Account
 {

@@ -327,7 +327,7 @@ namespace Shared.Business.Components.HighlightLocation
         
         private async void OnSelectedAddress(object obj)
         {
-            var arg = obj as ItemTappedEventArgs;
+            var arg = obj as Syncfusion.ListView.XForms.ItemTappedEventArgs;
             if (arg == null || arg.ItemType != ItemType.Record) return;
             var address = (BaAddress) arg.ItemData;
             if(address == null) return;
@@ -376,7 +376,7 @@ namespace Shared.Business.Components.HighlightLocation
         // UI chọn tìm kiếm
         private void ChangeToSearchByText()
         {
-            SearchTypeIcon = Core.Resources.FontAwesome.Search;
+            SearchTypeIcon = FontAwesome.Search;
             AutoCompleteVm.SearchText.Text = string.Empty;
             SearchTextEntry.Focus();
             IsVisibleSearchResult = true;

@@ -19,7 +19,7 @@ using Shared.Core.Utilities;
 // ReSharper disable once CheckNamespace
 namespace Shared.Business.Components.Home.Confirm
 {
-    public class ConfirmBookingFragmentProperty : BindableBase
+    public partial class ConfirmBookingFragmentProperty : BindableBase
     {
         private VehicleTypeModel _activeVehicleTypeModel;
         public LabelViewModel RouteNotification { get; set; }

@@ -6,7 +6,7 @@ using Xamarin.Forms;
 
 namespace Shared.Business.Components.Home.Main
 {
-    public class MainGrid : Grid
+    public partial class MainGrid : Grid
     {
         public int ControllerId { get; set; }
 

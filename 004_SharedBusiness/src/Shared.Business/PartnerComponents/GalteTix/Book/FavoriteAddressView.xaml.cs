@@ -55,7 +55,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.Book
             }).ToList();
         }
 
-        private void ListRouteTapCommand(object sender, ItemTappedEventArgs args)
+        private void ListRouteTapCommand(object sender, Syncfusion.ListView.XForms.ItemTappedEventArgs args)
         {
             if (args.ItemType != ItemType.Record || args.ItemData == null) return;
             var obj = args.ItemData?.CastObject<FavoriteAddressModel>();

@@ -23,7 +23,7 @@ namespace Shared.Business.Components.Home.Book.HowRoute
     {
         protected BookingFragmentViewModel ViewModel { get; }
         protected ActiveBookedStore ActiveBooked => SessionStore.ActiveBooked;
-        protected Reload.BookingProcess BookingProcess => ViewModel.BookingProcess;
+        protected BookingProcess BookingProcess => ViewModel.BookingProcess;
         public LabelLabelViewModel<string, string, View> BookingButton { get; set; }
 
         public BookingFragmentByRoute(BookingFragmentViewModel viewModel)

@@ -10,7 +10,7 @@ namespace Shared.Business.Components.Home.Book.HowSrcAddress
     {
         protected readonly BookingFragmentViewModel ViewModel;
         protected MapManager MapManager => ViewModel.MapManager;
-        protected Reload.BookingProcess BookingProcess => ViewModel.BookingProcess;
+        protected BookingProcess BookingProcess => ViewModel.BookingProcess;
         protected static Storage.ActiveBookedStore ActiveBooked => Storage.SessionStore.ActiveBooked;
 
         private Action<Position> EventLocationChanged { get; set; }

@@ -1,18 +1,12 @@
 using System;
 using Shared.Business.Resources;
 using Shared.Core.Widget;
-using Shared.Core.Common;
 using Shared.Connect;
-using Shared.Connect.Models;
 using Shared.Business.Components.Home.Main;
 using Xamarin.Essentials;
-using Shared.Core.Manager.Location;
-using Shared.Core.Constants;
 using Shared.Core.Resources;
-using Shared.Core.Manager;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Shared.Core.Helpers;
 using Shared.Business.Form;
 using Shared.Core.Converter;
 using CoreResources = Shared.Core.Resources;

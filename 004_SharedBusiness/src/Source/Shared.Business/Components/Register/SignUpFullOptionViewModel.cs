@@ -7,7 +7,6 @@ using Shared.Business.Utilities;
 using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Resources;
-using Shared.Core.Services;
 using Shared.Core.Utilities;
 using Shared.Core.Widget.datepicker;
 
@@ -90,7 +89,7 @@ namespace Shared.Business.Components.Register
 
         protected override bool IsInfoChange()
         {
-            var genderChange = base.IsInfoChange() && (Gender)Property.Gender.Value != User.Gender;
+            var genderChange = base.IsInfoChange() && (Connect.Controller.Account.Model.GenderType)Property.Gender.Value != User.Gender;
             var dateChange = Property.ConvertDateOfBirth() != User.DateOfBirth;
             return genderChange && dateChange;
         }

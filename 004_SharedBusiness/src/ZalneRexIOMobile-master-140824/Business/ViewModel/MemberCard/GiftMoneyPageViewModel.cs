@@ -186,13 +186,13 @@ namespace Shared.Business.Components.MemberCard
 		{
 			try
 			{
-				if (await Permissions.CheckStatusAsync<Permissions.ContactsRead>() == PermissionStatus.Granted)
+				if (await Xamarin.Essentials.Permissions.CheckStatusAsync<Xamarin.Essentials.Permissions.ContactsRead>() == PermissionStatus.Granted)
 				{
 					PickContactAsync();
 					return;
 				}
 
-				if (await Permissions.RequestAsync<Permissions.ContactsRead>() == PermissionStatus.Granted)
+				if (await Xamarin.Essentials.Permissions.RequestAsync<Xamarin.Essentials.Permissions.ContactsRead>() == PermissionStatus.Granted)
 				{
 					PickContactAsync();
 					return;

@@ -27,6 +27,8 @@ namespace Shared.Connect.Http.Sync.JsonModel
         /// <summary>
         /// 5: Bảng giá thương lượng
         /// </summary>
-        ContactWay = 5
+        ContactWay = 5,
+
+        Delivery = 6
     }
 }

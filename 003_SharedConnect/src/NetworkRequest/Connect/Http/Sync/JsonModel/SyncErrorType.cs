@@ -6,6 +6,14 @@ namespace Shared.Connect.Http.Sync
 
         SyncData,
 
-        Exception
+        Exception,
+
+        SyncAllData,
+
+        Locked,
+
+        NoData,
+
+        NotCallWorkFlow
     }
 }

@@ -187,7 +187,7 @@ namespace Shared.Business.Components.Home.Rating
 
         private void OnTapRatingSelected(object obj)
         {            
-            _rateSelected = (RatingModel)(obj as ItemTappedEventArgs).ItemData;
+            _rateSelected = (RatingModel)(obj as Syncfusion.ListView.XForms.ItemTappedEventArgs).ItemData;
         }
 
         #region Booking

@@ -1,20 +1,11 @@
 using Shared.Core.Widget;
 using Shared.Business.Components.Search;
 using Shared.Business.Resources;
-using Shared.Strings;
 using Shared.Core.Resources;
-using Shared.Core.BaseComponents;
-using Shared.Core.Base;
 using Syncfusion.ListView.XForms;
-using Shared.Data.Dto.PartnerLocation;
 using Shared.Core.Utilities;
 using Shared.Connect;
-using Shared.Connect.Base;
 using Newtonsoft.Json.Linq;
-using static Shared.Core.Widget.JPopup.JPopupOption;
-using Shared.Data.Entity.Base;
-using Shared.Core.Sqlite;
-using Microsoft.Extensions.Logging;
 using Shared.Core.Log;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -40,7 +31,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.SearchAddressPage
                 };
                 icon.SetBinding(Label.TextProperty, new Binding
                 {
-                    Path = nameof(AddressModel.Icon),
+                    Path = nameof(Components.HighlightLocation.AddressHistoryV2ViewModel.Icon),
                 });
 
                 //Name
@@ -56,7 +47,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.SearchAddressPage
                 };
                 name.SetBinding(Label.TextProperty, new Binding
                 {
-                    Path = nameof(AddressModel.Text),
+                    Path = nameof(Components.HighlightLocation.AddressHistoryV2ViewModel.Text),
                 });
 
                 //Address
@@ -71,7 +62,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.SearchAddressPage
                 };
                 address.SetBinding(Label.TextProperty, new Binding
                 {
-                    Path = nameof(AddressModel.AddressDisplay),
+                    Path = nameof(Components.HighlightLocation.AddressHistoryV2ViewModel.AddressDisplay),
                 });
 
                 return new Grid

@@ -24,7 +24,6 @@ using Shared.Connect.ApiCore;
 using Shared.Connect.Constant;
 using Shared.Connect.Controller;
 using Shared.Connect.Controller.ApiPromotion;
-using Shared.Connect.ViewModel;
 using Shared.Core.Binary;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
@@ -40,7 +39,7 @@ using Xamarin.Forms.GoogleMaps;
 using BookingFragmentViewModel = Shared.Business.Components.Home.Book.BookingFragmentViewModel;
 
 namespace Shared.Business.PartnerComponents.RalreRio.Booking {
-    public class BookingFragmentG7V3ViewModel : BookingFragmentViewModel, IBookingConfirmProcess {
+    public partial class BookingFragmentG7V3ViewModel : BookingFragmentViewModel, IBookingConfirmProcess {
         private readonly BookingConfirmOfG7V3RouteProcess _routeProcess;
         private readonly FavouriteAddressProcess _favouriteAddressProcess;
 
@@ -343,7 +342,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Booking {
                     Lat = position.Latitude.Float(),
                     Lng = position.Longitude.Float(),
                 };
-                CenterImageViewModel.ActiveBooked.SrcAddress = srcAddress;
+                Components.Home.Book.HowSrcAddress.CenterImageViewModel.ActiveBooked.SrcAddress = srcAddress;
                 ViewModel.UpdateLandmarkRouteVehicle(srcAddress.Lat, srcAddress.Lng);
             }
 

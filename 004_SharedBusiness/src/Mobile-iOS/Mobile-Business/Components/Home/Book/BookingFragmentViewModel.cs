@@ -8,7 +8,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Constant = Shared.Business.Storage.Constant;
 using ParameterStoreKey = Shared.Business.Storage.Constant.ParameterStoreKey;
-using BookType = Shared.Business.Booking.BookType;
 using Shared.Business.Components.Home.Book.HowRoute;
 using Shared.Business.Components.Home.Book.HowSrcAddress;
 using Shared.Business.Components.Home.Book.HowTheme;
@@ -28,7 +27,6 @@ using Xamarin.Essentials;
 using SessionStore = Shared.Business.Storage.SessionStore;
 using Shared.Business.Storage;
 using Shared.Business.Models.Extender;
-using Track = Shared.Business.Components.Milk.Track;
 
 namespace Shared.Business.Components.Home.Book {
     public class BookingFragmentViewModel : MainViewModel {
@@ -103,7 +101,7 @@ namespace Shared.Business.Components.Home.Book {
         }
 
         public void UpdateParam(BookingFragmentParam param) {
-            Param = param ?? new BookingFragmentParam(Constant.BookingFragmentByTrip.Start);
+            Param = param ?? new BookingFragmentParam(Storage.Constant.BookingFragmentByTrip.Start);
             InitBookingFragmentNavigate(Param);
         }
 

@@ -3,11 +3,9 @@ using System.Linq;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Shared.Core.Models;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
 using Shared.Core.Behavior;
-using Shared.Core.Templates;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Form;
 using Shared.Business.Resources;

@@ -62,7 +62,7 @@ namespace Shared.Business.Components.Home.Book
                         image: model.RouteOption?.ImageBanner,
                         phone: model.RouteOption?.PhoneNumber,
                         link: model.RouteOption?.LinkWeb,
-                        desc: model.RouteOption?.Content
+                        content: model.RouteOption?.Content
                     ));
                     return;
                 }

@@ -1,7 +1,6 @@
 using System;
 using Shared.Business.Components.Home.Main;
 using Shared.Connect.Constant;
-using Shared.Core.Connect;
 using Shared.Core.Utilities;
 using Xamarin.Forms.Xaml;
 using Shared.Business.Config;

@@ -2,16 +2,10 @@ using System;
 using FFImageLoading.Cache;
 using FFImageLoading.Forms;
 using Shared.Business.Components.Home.Main;
-using Shared.Connect.Api.PartnerConnect;
-using Shared.Connect.Api.PartnerConnect.Dashboard;
-using Shared.Connect.Api.PartnerConnect.Response;
-using Shared.Core.Application;
-using Shared.Core.ExtenstionMethod;
 using Shared.Core.Resources;
 using Syncfusion.XForms.Border;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Object = Realms.Object;
 
 namespace Shared.Business.PartnerComponents.SyveToV2.Booking
 {

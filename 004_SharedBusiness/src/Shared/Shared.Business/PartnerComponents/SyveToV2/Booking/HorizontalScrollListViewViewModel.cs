@@ -140,7 +140,7 @@ namespace Shared.Business.PartnerComponents.SyveToV2.Booking
 
             if (NextFragment != null)
             {
-                NextFragment.ShowBookingFragment(new BookingFragmentParam(Constant.BookingFragmentByTrip.BookAgainFromHistory));
+                NextFragment.ShowBookingFragment(new BookingFragmentParam(Storage.Constant.BookingFragmentByTrip.BookAgainFromHistory));
             }
             else
             {

@@ -157,7 +157,7 @@ namespace Shared.Business.PartnerComponents.CynoVan.Book
         private void ShowNotifyByFastBooking()
         {
             _fastAlert ??=
-                BookingFragmentConstant.IsFastBookingAlertTimer
+                Resources.Constants.BookingFragmentConstant.IsFastBookingAlertTimer
                     ? new BookingConfirmOfXtBookFastAlertByTimer(this)
                     : new BookingConfirmOfXtBookFastAlert(this);
             _fastAlert.ShowNotify();

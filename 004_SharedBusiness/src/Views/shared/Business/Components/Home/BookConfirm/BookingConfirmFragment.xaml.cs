@@ -37,7 +37,7 @@ namespace Shared.Business.Components.Home.BookConfirm
         }
     }
 
-    public class BookingConfirmFragmentViewModel : BookingFragmentViewModel, IBookingConfirmProcess
+    public partial class BookingConfirmFragmentViewModel : BookingFragmentViewModel, IBookingConfirmProcess
     {
         public ConfirmBookingFragmentProperty ConfirmBookingProperty { get; set; }
 

@@ -1,0 +1,11 @@
+using System;
+
+namespace Shared.Business.Components.Search
+{
+    public interface ISpeechToText
+    {
+        Action<CallbackStatus, string> Callback { get; set; }
+
+        void StartSpeechToText();
+    }
+}

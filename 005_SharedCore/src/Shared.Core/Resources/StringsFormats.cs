@@ -1,0 +1,10 @@
+using Shared.Core.Extender;
+
+namespace Shared.Core.Resources
+{
+    public partial class Strings
+    {
+        /// <summary>Fills a string resource's placeholders ({0}, {1}...).</summary>
+        public static string Formats(string format, params object[] args) => format.Formats(args);
+    }
+}
