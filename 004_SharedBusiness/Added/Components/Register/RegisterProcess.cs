@@ -1,6 +1,7 @@
 using System;
 using Shared.Business.Storage.Bo;
 using Shared.Connect.Controller.Account;
+using Shared.Connect.Http;
 
 namespace Shared.Business.Components.Register
 {
@@ -14,6 +15,16 @@ namespace Shared.Business.Components.Register
                 OnComplete = action,
                 IsWaiting = true
             });
+        }
+
+        public static void DoRegister(User newUser, Action<RegisterV5Response, string, User> action)
+        {
+            DoRegister(newUser, action, ActionCommandType.Update);
+        }
+
+        public static void UpdateUserInDatabase(User user)
+        {
+            UpdateUserInDatabase(user, ActionCommandType.Update);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Shared.Business.Components.General
     /// Android 12 có vấn đề về background hoạt động, chờ phát triển getFullScreenNotify được
     /// IOS   : không thể gọi hàm Vibration sau khi cho ứng dụng ngủ hoặc thoát với quyền của ngừi dùng vì vậy bắt buộc phải check trạng thái và bật tắt trước
     /// </summary>
-    public class MediaManager
+    public partial class MediaManager
     {
         private readonly Timer _timer; 
 

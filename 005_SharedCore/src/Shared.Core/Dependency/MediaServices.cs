@@ -106,8 +106,8 @@ namespace Shared.Core.Dependency
             callback?.Invoke(path);
         }
 
-        /// <summary>Captures the screen into an image file; without a platform screen there is nothing to capture and the callback gets null.</summary>
-        public virtual Task CaptureAndSaveAsync(string filename, Action<string> callback)
+        /// <summary>Captures the screen into an image file (in the album when given); without a platform screen there is nothing to capture and the callback gets null.</summary>
+        public virtual Task CaptureAndSaveAsync(string filename, Action<string> callback, string album = null)
         {
             callback?.Invoke(null);
             return Task.CompletedTask;

@@ -4,12 +4,22 @@ using Xamarin.Forms.GoogleMaps;
 
 namespace Shared.Business.Utilities
 {
-    public static class MapUtils
+    public static partial class MapUtils
     {
         /// <summary>Whether two points are the same place, within the given difference of degrees.</summary>
         public static bool IsBetweenLatLng(double lat1, double lng1, double lat2, double lng2, float delta = 0.0002F)
         {
             return Math.Abs(lat1 - lat2) < delta && Math.Abs(lng1 - lng2) < delta;
+        }
+
+        public static bool IsBetweenLatLng(double lat, double lng, Position position, float delta = 0.0002F)
+        {
+            return IsBetweenLatLng(lat, lng, position.Latitude, position.Longitude, delta);
+        }
+
+        public static bool IsBetweenLatLng(Position position1, Position position2, float delta = 0.0002F)
+        {
+            return IsBetweenLatLng(position1.Latitude, position1.Longitude, position2.Latitude, position2.Longitude, delta);
         }
 
         /// <summary>Decodes a Google encoded polyline.</summary>

@@ -27,6 +27,7 @@ namespace Shared.Business.Components.Branch.Delivery
     using Core.Extender;
     using Core.Log;
     using Core.Model;
+    using Core.Model.LatLong;
     using Core.MVVM;
     using Core.Resources;
     using Core.Utilities;

@@ -8,7 +8,6 @@ namespace Shared.Business.ZDeveloper.AppInformation
     using Shared.Core;
     using Shared.Core.Constant;
     using Shared.Core.Dependency;
-    using Shared.Core.DeviceDetector.Model;
     using Shared.Core.Extender;
     using Shared.Core.Log;
     using Shared.Core.Setting;
@@ -20,7 +19,6 @@ namespace Shared.Business.ZDeveloper.AppInformation
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
     using ZXing;
-    using MediaObject = Shared.Core.Utilities.MediaObject;
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ApplicationInfo : ContentPage

@@ -25,6 +25,7 @@ using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.Model;
+using Shared.Core.Model.LatLong;
 using Shared.Core.Utilities;
 using Shared.Core.Widget;
 using Xamarin.Essentials;
@@ -717,7 +718,7 @@ namespace Shared.Business.Components.Home.Main
                     },
                 };
 
-                await UnitDialog.Get()
+                await PairDialog.Get()
                     .SetTitle(string.Empty)
                     .SetAcceptLabel(Strings.BtnCancel2)
                     .SetButtonColor(Colors.RedMain)

@@ -288,7 +288,7 @@ namespace Shared.Business.Components.Branch.Delivery
             set => SetProperty(ref _isVisibleRequire, value);
         }
 
-        public JEntryRequireViewModel(bool isConfigRequire = true, Action action = null, long timeDelayForSecondTap = 500) : base(action, timeDelayForSecondTap)
+        public JEntryRequireViewModel(bool isConfigRequire = true, Action action = null, long delay = 500) : base(action, delay)
         {
             _isConfigRequire = isConfigRequire;
             IsVisibleRequire = isConfigRequire;

@@ -1,0 +1,1 @@
+global using LatLngFloat5Dot = Shared.Core.Model.LatLong.LatLngFloat5Dot;
