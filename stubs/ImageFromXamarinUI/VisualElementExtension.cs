@@ -1,8 +1,10 @@
-// Stand-in for ImageFromXamarinUI: without a platform renderer the view's content is not drawn; the capture is a PNG
-// of the view's size filled with the background colour.
+// Stand-in for ImageFromXamarinUI: nothing is rendered off a device, so a capture is a one-pixel PNG of the
+// background colour asked for; each capture is recorded for the host and tests.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -10,62 +12,67 @@ namespace ImageFromXamarinUI
 {
     public static class VisualElementExtension
     {
-        public static Task<Stream> CaptureImageAsync(this VisualElement view, Color backgroundColor = default)
-        {
-            var width = Math.Max(1, (int)Math.Round(view?.Width ?? 1));
-            var height = Math.Max(1, (int)Math.Round(view?.Height ?? 1));
-            return Task.FromResult<Stream>(new MemoryStream(Png(width, height, backgroundColor)));
-        }
+        private static readonly List<VisualElement> Captured = new List<VisualElement>();
 
-        private static byte[] Png(int width, int height, Color color)
+        public static IReadOnlyList<VisualElement> Captures => Captured;
+
+        public static Task<Stream> CaptureImageAsync(this VisualElement view, Color? backgroundColor = null)
         {
-            var pixel = new[] { Byte(color.R), Byte(color.G), Byte(color.B), Byte(color.A) };
-            var raw = new MemoryStream();
-            using (var zlib = new ZLibStream(raw, CompressionLevel.Fastest, true))
+            Captured.Add(view);
+            var color = backgroundColor ?? view?.BackgroundColor ?? Color.Transparent;
+            if (color.IsDefault)
             {
-                var row = new byte[1 + width * 4];
-                for (var x = 0; x < width; x++) Array.Copy(pixel, 0, row, 1 + x * 4, 4);
-                for (var y = 0; y < height; y++) zlib.Write(row, 0, row.Length);
+                color = Color.Transparent;
             }
-            var png = new MemoryStream();
-            png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
-            var header = new byte[13];
-            BigEndian(header, 0, width);
-            BigEndian(header, 4, height);
-            header[8] = 8;
-            header[9] = 6;
-            Chunk(png, "IHDR", header);
-            Chunk(png, "IDAT", raw.ToArray());
-            Chunk(png, "IEND", Array.Empty<byte>());
-            return png.ToArray();
-        }
 
-        private static byte Byte(double value) => (byte)Math.Round(Math.Min(Math.Max(value, 0), 1) * 255);
-
-        private static void BigEndian(byte[] buffer, int offset, int value)
-        {
-            buffer[offset] = (byte)(value >> 24);
-            buffer[offset + 1] = (byte)(value >> 16);
-            buffer[offset + 2] = (byte)(value >> 8);
-            buffer[offset + 3] = (byte)value;
-        }
-
-        private static void Chunk(Stream png, string type, byte[] data)
-        {
-            var head = new byte[8];
-            BigEndian(head, 0, data.Length);
-            for (var i = 0; i < 4; i++) head[4 + i] = (byte)type[i];
-            png.Write(head, 0, 8);
-            png.Write(data, 0, data.Length);
-            var crc = 0xFFFFFFFFu;
-            for (var i = 4; i < 8 + data.Length; i++)
+            var pixel = new byte[] { 0, ToByte(color.R), ToByte(color.G), ToByte(color.B), ToByte(color.A) };
+            var image = new MemoryStream();
+            image.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            WriteChunk(image, "IHDR", new byte[] { 0, 0, 0, 1, 0, 0, 0, 1, 8, 6, 0, 0, 0 });
+            using (var compressed = new MemoryStream())
             {
-                crc ^= i < 8 ? head[i] : data[i - 8];
-                for (var k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320u ^ (crc >> 1) : crc >> 1;
+                using (var zlib = new ZLibStream(compressed, CompressionLevel.Optimal, true))
+                {
+                    zlib.Write(pixel, 0, pixel.Length);
+                }
+
+                WriteChunk(image, "IDAT", compressed.ToArray());
             }
-            var tail = new byte[4];
-            BigEndian(tail, 0, (int)~crc);
-            png.Write(tail, 0, 4);
+
+            WriteChunk(image, "IEND", Array.Empty<byte>());
+            image.Position = 0;
+            return Task.FromResult<Stream>(image);
+        }
+
+        private static byte ToByte(double value) => (byte)Math.Round(Math.Max(0, Math.Min(1, value)) * 255);
+
+        private static void WriteChunk(Stream stream, string type, byte[] data)
+        {
+            var typeBytes = Encoding.ASCII.GetBytes(type);
+            WriteUInt32(stream, (uint)data.Length);
+            stream.Write(typeBytes, 0, 4);
+            stream.Write(data, 0, data.Length);
+            var crc = Crc(Crc(0xFFFFFFFF, typeBytes), data) ^ 0xFFFFFFFF;
+            WriteUInt32(stream, crc);
+        }
+
+        private static void WriteUInt32(Stream stream, uint value)
+        {
+            stream.Write(new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }, 0, 4);
+        }
+
+        private static uint Crc(uint crc, byte[] data)
+        {
+            foreach (var b in data)
+            {
+                crc ^= b;
+                for (var k = 0; k < 8; k++)
+                {
+                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+                }
+            }
+
+            return crc;
         }
     }
 }

@@ -6,6 +6,8 @@ namespace Xamarin.Forms
     public class Easing
     {
         public static readonly Easing Linear = new Easing();
+        public static readonly Easing SinIn = new Easing();
+        public static readonly Easing SinOut = new Easing();
     }
 
     public static class ViewExtensions

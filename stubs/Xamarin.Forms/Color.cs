@@ -11,6 +11,7 @@ namespace Xamarin.Forms
         public static readonly Color Default = new Color(-1, -1, -1, -1, true);
         public static readonly Color Accent = FromRgb(0x33, 0xB5, 0xE5);
         public static readonly Color Black = FromUint(0xFF000000);
+        public static readonly Color Blue = FromUint(0xFF0000FF);
         public static readonly Color Brown = FromUint(0xFFA52A2A);
         public static readonly Color CadetBlue = FromUint(0xFF5F9EA0);
         public static readonly Color Chocolate = FromUint(0xFFD2691E);

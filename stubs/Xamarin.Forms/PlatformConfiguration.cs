@@ -57,5 +57,21 @@ namespace Xamarin.Forms.PlatformConfiguration.iOSSpecific
             SetUseSafeArea(config.Element, value);
             return config;
         }
+
+        public static readonly BindableProperty ModalPresentationStyleProperty =
+            BindableProperty.Create("ModalPresentationStyle", typeof(UIModalPresentationStyle), typeof(Page), UIModalPresentationStyle.FullScreen);
+
+        public static UIModalPresentationStyle GetModalPresentationStyle(BindableObject element) => (UIModalPresentationStyle)element.GetValue(ModalPresentationStyleProperty);
+
+        public static void SetModalPresentationStyle(BindableObject element, UIModalPresentationStyle value) => element.SetValue(ModalPresentationStyleProperty, value);
+    }
+
+    public enum UIModalPresentationStyle
+    {
+        FullScreen,
+        FormSheet,
+        Automatic,
+        OverFullScreen,
+        PageSheet
     }
 }

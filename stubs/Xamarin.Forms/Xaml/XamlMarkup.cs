@@ -228,13 +228,16 @@ namespace Xamarin.Forms.Xaml
             }
             if (type == null)
                 throw Error($"Type {typeName} not found for x:Static", e);
-            const BindingFlags flags = BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy;
-            var field = type.GetField(name, flags);
-            if (field != null)
-                return field.GetValue(null);
-            var prop = type.GetProperty(name, flags);
-            if (prop != null)
-                return prop.GetValue(null);
+            const BindingFlags flags = BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly;
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                var prop = t.GetProperty(name, flags);
+                if (prop != null)
+                    return prop.GetValue(null);
+                var field = t.GetField(name, flags);
+                if (field != null)
+                    return field.GetValue(null);
+            }
             throw Error($"No static member {name} on {type.Name}", e);
         }
 

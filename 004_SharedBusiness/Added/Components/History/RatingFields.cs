@@ -1,3 +1,5 @@
+using Shared.Core.MVVM;
+using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 
 namespace Shared.Business.Components.History
@@ -10,5 +12,12 @@ namespace Shared.Business.Components.History
     public partial class RatingPopupModel
     {
         private Color _textColor;
+        private DelegateCommand<object> _stateChangedCommand;
+
+        public DelegateCommand<object> StateChangedCommand => _stateChangedCommand ??= new DelegateCommand<object>(value =>
+        {
+            if (value is SfRadioButton radio)
+                IsActive = radio.IsChecked;
+        });
     }
 }

@@ -5,5 +5,7 @@ namespace Shared.Business.Components.Promotion
     public partial class PromotionItemViewModel
     {
         public Color TextColorPromotion { get; set; }
+
+        public string PromotionName => Name;
     }
 }

@@ -32,6 +32,8 @@ namespace Shared.Business.PartnerComponents.GalteTix.Notify
 
         public string DateTimeStr => Model == null ? string.Empty : Utils.ConvertLongToFullDate(Model.CreatedTime);
 
+        public string DateDisplayStr => Model == null ? string.Empty : Utils.ConvertLongToDay(Model.CreatedTime);
+
         public bool IsRead
         {
             get => _isRead;

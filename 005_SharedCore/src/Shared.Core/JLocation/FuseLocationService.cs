@@ -90,11 +90,17 @@ namespace Shared.Core.JLocation
 
         public static void OpenLocationSettings() => NativeHelperService.Current.OpenAppSetting("location");
 
-        public static async Task<Location> GetLocationAsync()
+        /// <summary>The current position; null when none comes (within the timeout, when one is given).</summary>
+        public static async Task<Location> GetLocationAsync(TimeSpan? timeout = null)
         {
             try
             {
-                return await Current.ReadLocationAsync();
+                var read = Current.ReadLocationAsync();
+                if (timeout.HasValue && await Task.WhenAny(read, Task.Delay(timeout.Value)) != read)
+                {
+                    return null;
+                }
+                return await read;
             }
             catch (Exception e)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using Xamarin.Forms;
 
 namespace Shared.Core.MVVM
@@ -209,6 +210,7 @@ namespace Shared.Core.MVVM
     {
         private string _animation;
         private bool _isPlaying;
+        private ICommand _failureCommand;
 
         public LottieViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
@@ -225,5 +227,8 @@ namespace Shared.Core.MVVM
             get => _isPlaying;
             set => SetProperty(ref _isPlaying, value);
         }
+
+        /// <summary>Run when the animation cannot be loaded: the view is hidden rather than left empty.</summary>
+        public ICommand FailureCommand => _failureCommand ??= new DelegateCommand(() => IsVisible = false);
     }
 }

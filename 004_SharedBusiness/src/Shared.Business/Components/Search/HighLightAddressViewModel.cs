@@ -7,7 +7,6 @@ using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Shared.Connect.ApiCore;
 using Shared.Connect.Controller;
-using Shared.Core.Abstraction;
 using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Shared.Core.Resources;

@@ -6,6 +6,7 @@ using Shared.Core.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Resources;
 using Shared.Business.Config;
+using ImageFromXamarinUI;
 
 namespace Shared.Business.PartnerResource
 {

@@ -29,7 +29,7 @@ namespace Shared.Business.Components.Search.VietMap
         {
             try
             {
-                pageParams.Distance = pageParams.Source == AddressHistorySourceType.User ? type.Distance : type.ToDistance;
+                pageParams.Distance = pageParams.Source == SourceSearch.From ? type.Distance : type.ToDistance;
                 return await Request<VietMapSearchViewResponse>(data,type, pageParams);
             }
             catch (Exception ex)

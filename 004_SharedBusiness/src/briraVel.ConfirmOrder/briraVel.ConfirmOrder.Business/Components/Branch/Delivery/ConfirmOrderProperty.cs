@@ -319,7 +319,7 @@ namespace Shared.Business.Components.Branch.Delivery
      
     }
 
-    public class OrderVehicleType : VehicleType
+    public partial class OrderVehicleType : VehicleType
     {
         public VehicleWithPriceV3 VehicleWithPriceV3 { get; set; }
     }
