@@ -1,10 +1,14 @@
 // Host example: does the part of the Android head for FENRINEX on this machine (start, life cycle, main thread).
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using Shared.Business.Storage;
+using Shared.Business.Storage.Bo;
+using Shared.Business.Storage.Dao;
+using Shared.Data.RealmEntity;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -19,6 +23,9 @@ namespace FENRINEX.Host
 
         public event Action<Page> PageShown;
 
+        // A dialog of DisplayAlert; the host answers it with its cancel button.
+        public event Action<AlertArguments> AlertShown;
+
         // server: "<host>:<http port>:<tcp port>", the server stand-in on this machine.
         public App Start(string server)
         {
@@ -26,8 +33,15 @@ namespace FENRINEX.Host
             var http = $"http://{parts[0]}:{parts[1]}";
             Forms.Init();
             SynchronizationContext.SetSynchronizationContext(new MainThreadSynchronizationContext());
+            MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
+            {
+                AlertShown?.Invoke(alert);
+                alert.SetResult(false);
+            });
             App = new App();
             SessionStore.RegistryDomain(parts[0], int.Parse(parts[2]), http, http);
+            HostRealmDao.Insert(new HostRealm { Key = (int)HostRealmKey.GateWay1, HttpDomain = http });
+            HostRealmDao.Insert(new HostRealm { Key = (int)HostRealmKey.GateWay2, HttpDomain = http });
             App.PageAppearing += (sender, page) => PageShown?.Invoke(page);
             App.SendStart();
             RunPending();
@@ -55,7 +69,7 @@ namespace FENRINEX.Host
         public static string Describe(Page page)
         {
             var text = new StringBuilder($"[{page.GetType().Name}] {page.Title}");
-            foreach (var element in page.Descendants().OfType<VisualElement>().Where(IsShown))
+            foreach (var element in Descendants(page).OfType<VisualElement>().Where(IsShown))
             {
                 var value = element switch
                 {
@@ -68,6 +82,16 @@ namespace FENRINEX.Host
                     text.Append("\n  ").Append(element.GetType().Name).Append(": ").Append(value.Trim());
             }
             return text.ToString();
+        }
+
+        private static IEnumerable<Element> Descendants(Element element)
+        {
+            foreach (var child in element.LogicalChildren)
+            {
+                yield return child;
+                foreach (var descendant in Descendants(child))
+                    yield return descendant;
+            }
         }
 
         private static bool IsShown(VisualElement element)

@@ -11,6 +11,7 @@ namespace FENRINEX.Host
             var server = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("FENRINEX_SERVER") ?? "127.0.0.1:5080:5081";
             var host = new AppHost();
             host.PageShown += page => Console.WriteLine(AppHost.Describe(page));
+            host.AlertShown += alert => Console.WriteLine($"[Alert] {alert.Title}: {alert.Message} [{alert.Accept}] [{alert.Cancel}] -> {alert.Cancel}");
             host.Start(server);
             host.Run(CancellationToken.None);
         }

@@ -3,7 +3,6 @@ using Shared.Business.Form;
 using Xamarin.CommunityToolkit.ObjectModel;
 using FFImageLoading.Forms;
 using Shared.Business.Resources;
-using Shared.Core.Helper;
 using Shared.Core.Resources;
 using Shared.Core.Widget;
 using System;

@@ -24,7 +24,7 @@ namespace Shared.Business.Components.Account
     /// <summary>
     /// View model of account page
     /// </summary>
-    public class AccountPageV2ViewModel : ViewModel
+    public partial class AccountPageV2ViewModel : ViewModel
     {
         public DelegateCommand BonusPointDetailCommand { get; set; }
         public DelegateCommand TapMemberCardCommand { get; set; }

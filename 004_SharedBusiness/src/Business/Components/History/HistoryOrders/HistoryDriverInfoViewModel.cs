@@ -23,7 +23,7 @@ using Location = Xamarin.Essentials.Location;
 
 namespace Shared.Business.Components.History.HistoryOrders
 {
-    public class HistoryDriverInfoViewModel : Core.MVVM.ViewModel
+    public partial class HistoryDriverInfoViewModel : Core.MVVM.ViewModel
     {
         private TrackingLocationResponse _trackingLocationResponse;
         private HistoryDriverInfoTimer _timer;
@@ -161,7 +161,7 @@ namespace Shared.Business.Components.History.HistoryOrders
             LfPopupPage.Show(new HistoryOrderDetailPopup(new OrderDetailParam { TimeDuration = timeDuration, HistoryParserOrder = HistoryParserOrder }));
         }
 
-        public class HistoryDriverInfoProperty : BindableBase
+        public partial class HistoryDriverInfoProperty : BindableBase
         {
             private string _fromAddress;
             private string _toAddress;

@@ -115,7 +115,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Booking
         }
 	}
 
-    public class BookingFragmentG7V4ViewModel : BookingFragmentG7V3ViewModel
+    public partial class BookingFragmentG7V4ViewModel : BookingFragmentG7V3ViewModel
     {
         protected override void SetContent()
         {
