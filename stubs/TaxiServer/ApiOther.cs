@@ -67,7 +67,7 @@ namespace TaxiServer
                         PromoteModel = new { s.Code, PromoteType = s.Percent > 0 ? "Percent" : "Money", Banner = $"{HttpUrl}/img/promo{s.Id}.png" },
                         Money = s.Percent > 0 ? s.Percent : s.Money,
                         MaxMoney = s.MaxMoney,
-                        TimeEnd = new DateTimeOffset(s.To).ToUnixTimeMilliseconds(),
+                        TimeEnd = new DateTimeOffset(s.To).ToUnixTimeSeconds(),
                         IsUsed = account?.UsedSaleOffCodes.Contains(s.Code) == true,
                         LinmitTimeUse = 1,
                         TimeUsed = account?.UsedSaleOffCodes.Contains(s.Code) == true ? 1 : 0,

@@ -12,6 +12,9 @@ namespace Shared.Business
         protected BaseApp()
         {
             CoreStore.Current.MainThreadId = Environment.CurrentManagedThreadId;
+            Resources["RegularFont"] = "Roboto-Regular";
+            Resources["BoldFont"] = "Roboto-Bold";
+            Resources["ItalicFont"] = "Roboto-Italic";
             OnInitialized();
             PageMap.ToLoadScreen();
         }
