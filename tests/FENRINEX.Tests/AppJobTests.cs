@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using FENRINEX.Host;
 using Shared.Business.Components.LoadApp;
+using Shared.Business.Components.Register;
+using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
 using Shared.Business.PartnerComponents.WeldeMex.Register;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -19,24 +21,47 @@ namespace FENRINEX.Tests
             _fixture = fixture;
         }
 
+        private static T ViewModel<T>() where T : class => PlatformHost.VisiblePage?.BindingContext as T;
+
+        // Start on a fresh install, sign in by phone and one-time code, then start again signed in.
         [Fact]
-        public void StartSyncsWithTheServerAndAFreshInstallReachesSignIn()
+        public void StartSignInByCodeAndStartAgainSignedIn()
         {
             var server = _fixture.Server;
             var calls = new List<string>();
             server.Log = line => { lock (calls) calls.Add(line); };
+            const string phone = "0901234567";
+            server.State.GetOrAddAccount(phone).Name = "Lan";
             var shown = new List<Page>();
             var host = new AppHost();
             host.PageShown += shown.Add;
+            var address = $"127.0.0.1:{server.HttpPort}:{server.TcpPort}";
 
-            host.Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}");
+            host.Start(address);
             TestEnvironment.Until(() => PlatformHost.VisiblePage is SignInJalbeTorPage, "the sign-in page");
-
             Assert.Contains(shown, page => page is LoadScreenPage);
             lock (calls)
             {
+                Assert.Contains(calls, line => line.StartsWith("HTTP CustomerSyncDomainV2"));
                 Assert.Contains(calls, line => line.StartsWith("HTTP SyncDataV7"));
             }
+
+            var signIn = ViewModel<SignInPageViewModel>();
+            signIn.PhoneNumber.Text = phone;
+            signIn.DoSignInCommand.Execute(null);
+            TestEnvironment.Until(() => ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
+
+            var validate = ViewModel<ValidateSmsV2ViewModel>();
+            var code = server.LastCode(phone);
+            for (var i = 0; i < code.Length; i++)
+            {
+                validate.Entries[i].Text = code[i].ToString();
+            }
+            validate.VerifyByPhoneCommand.Execute(null);
+            TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
+
+            new AppHost().Start(address);
+            TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard on the second start");
         }
     }
 }
