@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Shared.Business.Storage;
+using Shared.Business.Utilities;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Data.RealmEntity;
@@ -38,6 +39,7 @@ namespace FENRINEX.Host
                 AlertShown?.Invoke(alert);
                 alert.SetResult(false);
             });
+            UiUtils.VersionUrl = http;
             App = new App();
             SessionStore.RegistryDomain(parts[0], int.Parse(parts[2]), http, http);
             HostRealmDao.Insert(new HostRealm { Key = (int)HostRealmKey.GateWay1, HttpDomain = http });

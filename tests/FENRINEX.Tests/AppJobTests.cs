@@ -43,6 +43,7 @@ namespace FENRINEX.Tests
             lock (calls)
             {
                 Assert.Contains(calls, line => line.StartsWith("HTTP CustomerSyncDomainV2"));
+                Assert.Contains(calls, line => line.StartsWith("HTTP VersionRalririxAppUpsert"));
                 Assert.Contains(calls, line => line.StartsWith("HTTP SyncDataV7"));
             }
 

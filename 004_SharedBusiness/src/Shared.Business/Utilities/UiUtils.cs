@@ -436,6 +436,8 @@ namespace Shared.Business.Utilities
                 });
         }
 
+        public static string VersionUrl { get; set; } = "http://versions.example/";
+
         public static async void SendVersionApp()
         {
             if (!Utils.IsDebug())
@@ -458,7 +460,7 @@ namespace Shared.Business.Utilities
             };
 
             await new VersionRalririxAppUpsertController()
-                .SetUrl("http://versions.example/")
+                .SetUrl(VersionUrl)
                 .OnSubscribe(versionRequest)
                 .OnError((i, response) => { })
                 .OnComplete(response => { });

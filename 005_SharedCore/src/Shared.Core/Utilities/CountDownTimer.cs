@@ -72,8 +72,8 @@ namespace Shared.Core.Utilities
         {
             lock (_lock)
             {
-                Cancel();
-                var generation = _generation;
+                _timer?.Dispose();
+                var generation = ++_generation;
                 _end = DateTime.UtcNow.AddMilliseconds(_millisInFuture);
                 _timer = new Timer(_ => Elapsed(generation), null, dueTime, _interval);
             }

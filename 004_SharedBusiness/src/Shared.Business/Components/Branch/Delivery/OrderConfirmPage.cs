@@ -27,7 +27,6 @@ namespace Shared.Business.Components.Branch.Delivery
     using Core.Extender;
     using Core.Log;
     using Core.Model;
-    using Core.Model.LatLong;
     using Core.MVVM;
     using Core.Resources;
     using Core.Utilities;

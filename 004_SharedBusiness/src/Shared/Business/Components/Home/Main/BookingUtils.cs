@@ -25,7 +25,6 @@ using Shared.Core.Constant;
 using Shared.Core.Dialog;
 using Shared.Core.Extender;
 using Shared.Core.Model;
-using Shared.Core.Model.LatLong;
 using Shared.Core.Utilities;
 using Shared.Core.Widget;
 using Xamarin.Essentials;
