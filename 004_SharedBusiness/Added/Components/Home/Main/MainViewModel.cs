@@ -8,11 +8,7 @@ namespace Shared.Business.Components.Home.Main
         public override void OnSizeChanged(double width, double height)
         {
             HeightView = height;
-            SizeChanged(width, height);
-        }
-
-        protected virtual void SizeChanged(double width, double height)
-        {
+            base.OnSizeChanged(width, height);
         }
     }
 }
