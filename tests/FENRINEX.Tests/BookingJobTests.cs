@@ -29,46 +29,6 @@ namespace FENRINEX.Tests
             _fixture = fixture;
         }
 
-        private static T ViewModel<T>() where T : class => PlatformHost.VisiblePage?.BindingContext as T;
-
-        private static BookingPageOfNewUiViewModel Booking()
-        {
-            var page = Application.Current.MainPage;
-            while (page is IPageContainer<Page> container && container.CurrentPage != null)
-            {
-                page = container.CurrentPage;
-            }
-            return page?.BindingContext as BookingPageOfNewUiViewModel;
-        }
-
-        private static IEnumerable<Element> Tree(Element element) =>
-            new[] { element }.Concat(element.LogicalChildren.SelectMany(Tree));
-
-        // Returns whether the session was signed in already.
-        private static bool StartSignedIn(TaxiServer.Server server)
-        {
-            new AppHost().Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}");
-            TestEnvironment.Until(() => PlatformHost.VisiblePage is SignInJalbeTorPage or HomeDashboardSfTabPageJalbeTor, "the first page");
-            if (PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor)
-            {
-                return true;
-            }
-            server.State.GetOrAddAccount(Phone).Name = "Minh";
-            var signIn = ViewModel<SignInPageViewModel>();
-            signIn.PhoneNumber.Text = Phone;
-            signIn.DoSignInCommand.Execute(null);
-            TestEnvironment.Until(() => ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
-            var validate = ViewModel<ValidateSmsV2ViewModel>();
-            var code = server.LastCode(Phone);
-            for (var i = 0; i < code.Length; i++)
-            {
-                validate.Entries[i].Text = code[i].ToString();
-            }
-            validate.VerifyByPhoneCommand.Execute(null);
-            TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
-            return false;
-        }
-
         [Fact]
         public void BookFromAHighlightAndWaitForTheCar()
         {
@@ -76,19 +36,19 @@ namespace FENRINEX.Tests
             var calls = new List<string>();
             server.Log = line => { lock (calls) calls.Add(line); };
             Geolocation.SetLocation(21.0245, 105.8570);
-            var wasSignedIn = StartSignedIn(server);
+            var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
 
-            var dashboard = Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
+            var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
             TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet.Count > 0, "the highlights");
             dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
-            TestEnvironment.Until(() => Booking()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking confirmation");
+            TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking confirmation");
             Assert.Equal("Hồ Hoàn Kiếm", SessionStore.ActiveBooked.DstAddress.Name);
             TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
 
-            var confirm = (BookingConfirmFragmentWeldeMexViewModel)Booking().ActiveFragmentViewModel;
+            var confirm = (BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel;
             confirm.Property.BookingButton.Command.Execute(null);
             TestEnvironment.Until(() => server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
-            TestEnvironment.Until(() => Booking().ActiveFragmentViewModel is WaitDriverFragmentViewModel, "the waiting view");
+            TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel is WaitDriverFragmentViewModel, "the waiting view");
             lock (calls)
             {
                 Assert.Contains(calls, line => line.StartsWith("TCP <- 1209"));
@@ -96,10 +56,10 @@ namespace FENRINEX.Tests
 
             server.Command("next");
             server.Command("next");
-            TestEnvironment.Until(() => Booking().StepContent is DriverInfoFragmentJalbeTor, "the driver on the tracking view");
+            TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().StepContent is DriverInfoFragmentJalbeTor, "the driver on the tracking view");
 
             // Leave the store as found: no trip running, and signed out if it was not signed in.
-            Booking().ViewCarTcpProcess.DisconnectAll();
+            TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ViewCarTcpProcess.DisconnectAll();
             server.Command("cancel");
             SessionStore.ActiveBooked.ResetWhenFinishBooking();
             BookedHistoryDao.DeleteAll();

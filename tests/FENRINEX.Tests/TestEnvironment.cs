@@ -1,4 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using FENRINEX.Host;
+using Shared.Business.Components.Register;
+using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
+using Shared.Business.PartnerComponents.WeldeMex.Register;
+using Xamarin.Forms;
 using System.IO;
 using System.Runtime.CompilerServices;
 using Shared.Connect;
@@ -39,6 +46,54 @@ namespace FENRINEX.Tests
         public static void Until(Func<bool> condition, string what)
         {
             Assert.True(MainThreadQueue.RunUntil(condition, TimeSpan.FromSeconds(10)), "timed out waiting for " + what);
+        }
+
+        /// <summary>
+        /// The view model of the page on top.
+        /// </summary>
+        public static T ViewModel<T>() where T : class => PlatformHost.VisiblePage?.BindingContext as T;
+
+        /// <summary>
+        /// The view model of the main page's current page (through navigation and tab containers).
+        /// </summary>
+        public static T CurrentPage<T>() where T : class
+        {
+            var page = Application.Current.MainPage;
+            while (page is IPageContainer<Page> container && container.CurrentPage != null)
+            {
+                page = container.CurrentPage;
+            }
+            return page?.BindingContext as T;
+        }
+
+        public static IEnumerable<Element> Tree(Element element) =>
+            new[] { element }.Concat(element.LogicalChildren.SelectMany(Tree));
+
+        /// <summary>
+        /// Starts the app on the server and signs in by one-time code when not signed in; answers whether it was signed in.
+        /// </summary>
+        public static bool StartSignedIn(TaxiServer.Server server, string phone)
+        {
+            new AppHost().Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}");
+            Until(() => PlatformHost.VisiblePage is SignInJalbeTorPage or HomeDashboardSfTabPageJalbeTor, "the first page");
+            if (PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor)
+            {
+                return true;
+            }
+            server.State.GetOrAddAccount(phone).Name = "Minh";
+            var signIn = ViewModel<SignInPageViewModel>();
+            signIn.PhoneNumber.Text = phone;
+            signIn.DoSignInCommand.Execute(null);
+            Until(() => ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
+            var validate = ViewModel<ValidateSmsV2ViewModel>();
+            var code = server.LastCode(phone);
+            for (var i = 0; i < code.Length; i++)
+            {
+                validate.Entries[i].Text = code[i].ToString();
+            }
+            validate.VerifyByPhoneCommand.Execute(null);
+            Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
+            return false;
         }
     }
 
