@@ -92,7 +92,7 @@ namespace TaxiServer
                 PromotionNewLst = State.SaleOffs.Select(s => new
                 {
                     PromotionNewId = s.Id, TitleVi = s.Title, TitleEn = s.Title, SapoVi = s.Description, SapoEn = s.Description,
-                    LinkVi = $"{HttpUrl}/promotion/{s.Id}", LinkEn = $"{HttpUrl}/promotion/{s.Id}", CreatedTime = new DateTimeOffset(s.From).ToUnixTimeMilliseconds(), Thumb = $"{HttpUrl}/img/promo{s.Id}.png"
+                    LinkVi = $"{HttpUrl}/promotion/{s.Id}", LinkEn = $"{HttpUrl}/promotion/{s.Id}", CreatedTime = new DateTimeOffset(s.From).ToUnixTimeSeconds(), Thumb = $"{HttpUrl}/img/promo{s.Id}.png"
                 }).ToList()
             });
             On("CustomerNewsV3", c =>
@@ -103,7 +103,7 @@ namespace TaxiServer
                     CustomerNews = State.News.OrderByDescending(n => n.Date).Skip((page - 1) * size).Take(size).Select(n => new
                     {
                         NewsID = n.Id, Title = n.Title, Title_EN = n.Title, Content = n.Content, Content_EN = n.Content, Thumb = $"{HttpUrl}/img/news{n.Id}.png",
-                        CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeMilliseconds(), ExternalLink = n.Link, IsMessageRead = false
+                        CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds(), ExternalLink = n.Link ?? $"{HttpUrl}/news/{n.Id}", ExternalLink_EN = n.Link ?? $"{HttpUrl}/news/{n.Id}", IsMessageRead = false
                     }).ToList()
                 };
             });
@@ -112,11 +112,11 @@ namespace TaxiServer
                 var since = c.Long("LastSyncTime");
                 return new
                 {
-                    NewsV3s = State.News.Where(n => n.IsPopup && new DateTimeOffset(n.Date).ToUnixTimeMilliseconds() > since).Select(n => new
+                    NewsV3s = State.News.Where(n => n.IsPopup && new DateTimeOffset(n.Date).ToUnixTimeSeconds() > since).Select(n => new
                     {
                         Password = n.Id.ToString(), Type = "Text", n.Title, n.Content, LinkWeb = n.Link, AllowedDisplayCount = 1,
-                        BeginTime = new DateTimeOffset(n.Date).ToUnixTimeMilliseconds(), EndTime = new DateTimeOffset(n.Date.AddDays(30)).ToUnixTimeMilliseconds(),
-                        CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeMilliseconds()
+                        BeginTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds(), EndTime = new DateTimeOffset(n.Date.AddDays(30)).ToUnixTimeSeconds(),
+                        CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds()
                     }).ToList(),
                     WorkTimeData = new { IsOffTime = false, FromTime = "00:00", ToTime = "23:59" },
                 };

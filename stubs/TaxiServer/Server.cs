@@ -196,7 +196,7 @@ namespace TaxiServer
             var bytes = Encoding.UTF8.GetBytes(answer ?? string.Empty);
             context.Response.StatusCode = status;
             context.Response.ContentType = "application/json; charset=utf-8";
-            context.Response.Headers["TimeNow"] = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString();
+            context.Response.Headers["TimeNow"] = DateTimeOffset.Now.ToUnixTimeSeconds().ToString();
             context.Response.ContentLength64 = bytes.Length;
             try
             {

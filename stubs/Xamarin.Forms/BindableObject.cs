@@ -94,10 +94,10 @@ namespace Xamarin.Forms
                 return;
             property.PropertyChanging?.Invoke(this, old, value);
             slot.Value = value;
-            OnPropertyChanged(property.PropertyName);
-            property.PropertyChanged?.Invoke(this, old, value);
             if (!fromBinding)
                 slot.Binding?.TargetChanged();
+            OnPropertyChanged(property.PropertyName);
+            property.PropertyChanged?.Invoke(this, old, value);
         }
 
         public void ClearValue(BindableProperty property)

@@ -31,6 +31,7 @@ namespace Shared.Business.Components.Home.Main.Fcm
 	{
 		public static void Start()
 		{
+			NotificationManager.Current.NotificationReceived -= NotificationReceived;
 			NotificationManager.Current.NotificationReceived += NotificationReceived;
 		}
 
