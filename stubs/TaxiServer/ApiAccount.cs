@@ -74,6 +74,7 @@ namespace TaxiServer
                 Setting("FEEDBACK_HOTLINE", State.Companies[0].Phone, "String"),
                 Setting("MODULE_BOOK_SCHEDULE", "true", "Bool"),
                 Setting("ENABLE_FEED_BACK_LATER", "true", "Bool"),
+                Setting("CAR_INFO", JsonConvert.SerializeObject(new { CancelReasonTheme = "List" }), "Json"),
                 Setting("AUTO_SEARCH_TYPE", SearchSetting(), "Json"),
                 Setting("HTTP_METHOD", JsonConvert.SerializeObject(new { OnlineHistory = "OnlineHistoryV4", CustLogin = "CustLoginV4", Register = "RegisterV5" }), "Json"),
             };
@@ -86,7 +87,7 @@ namespace TaxiServer
             {
                 CustSyncState = "BeingUpdated",
                 CompanyVersion = version,
-                Companies = Newer("CompanyVersion") ? State.Companies.Select(co => new { CId = co.Id, PId = 0, co.Name, BrandName = co.Name, co.Phone, co.Address, Lat = (float)co.Lat, Lng = (float)co.Lng, Logo = $"{HttpUrl}/img/company{co.Id}.png" }).ToList<object>() : null,
+                Companies = Newer("CompanyVersion") ? State.Companies.Select(co => new { CId = co.Id, PId = 0, co.Name, BrandName = co.Name, co.Phone, co.Address, Lat = (float)co.Lat, Lng = (float)co.Lng, Logo = $"{HttpUrl}/img/company{co.Id}.png", ExtendJson = JsonConvert.SerializeObject(new { GroupName = co.Name }) }).ToList<object>() : null,
                 VehicleTypeVersion = version,
                 VehicleTypes = Newer("VehicleTypeVersion") ? State.VehicleTypes.Select(v => new { Id = v.Id, v.Name, v.Seat, Icon = v.Id, IconCode = "car" + v.Seat, Desc = $"{v.Seat} chỗ, mở cửa {v.OpenPrice:N0}đ, {v.PricePerKm:N0}đ/km", Type = 0, Order = v.Id, IsShowPrice = true }).ToList<object>() : null,
                 LandmarkVersion = version,

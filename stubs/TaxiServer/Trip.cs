@@ -295,7 +295,9 @@ namespace TaxiServer
                 if (!IsOver)
                 {
                     Step = TripState.ClientCancelled;
-                    CancelReason = cancel?.Msg;
+                    CancelReason = string.IsNullOrEmpty(cancel?.Msg) && !string.IsNullOrEmpty(cancel?.PropertyExtension)
+                        ? JsonConvert.DeserializeObject<ClientCancelPropertyExtension>(cancel.PropertyExtension)?.ReasonDes
+                        : cancel?.Msg;
                     _server.Log($"trip {BookId}: cancelled by the customer {cancel?.Msg} {cancel?.PropertyExtension}");
                 }
             }

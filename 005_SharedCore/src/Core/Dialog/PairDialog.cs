@@ -18,6 +18,11 @@ namespace Shared.Core.Dialog
         private ButtonStyle _cancelStyle;
         private DefaultTheme _defaultTheme;
 
+        public PairDialog()
+        {
+            SetTheme(Theme);
+        }
+
         /// <summary>
         /// ファクトリ 毎回作ります
         /// </summary>
@@ -272,7 +277,8 @@ namespace Shared.Core.Dialog
 
             protected async void TapGestureRecognizer_OnCancel(object sender, EventArgs e)
             {
-                await Widget.LfPopupPage.DismissAsync();
+                if (Dialog.IsAcceptDismiss)
+                    await Widget.LfPopupPage.DismissAsync();
                 Dialog._cancelAction?.Invoke(Dialog);
             }
 
