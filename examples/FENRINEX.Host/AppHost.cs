@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Shared.Business.Storage;
+using Shared.Core.Dependency;
 using Shared.Business.Utilities;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
@@ -45,6 +46,7 @@ namespace FENRINEX.Host
             HostRealmDao.Insert(new HostRealm { Key = (int)HostRealmKey.GateWay1, HttpDomain = http });
             HostRealmDao.Insert(new HostRealm { Key = (int)HostRealmKey.GateWay2, HttpDomain = http });
             App.PageAppearing += (sender, page) => PageShown?.Invoke(page);
+            DependencyService.RegisterSingleton<NativeHelperService>(new HostNativeHelper(() => Start(server)));
             App.SendStart();
             RunPending();
             return App;
@@ -94,6 +96,16 @@ namespace FENRINEX.Host
                 foreach (var descendant in Descendants(child))
                     yield return descendant;
             }
+        }
+
+        // The Android head restarts its activity: the app starts anew on the same server.
+        private sealed class HostNativeHelper : NativeHelperService
+        {
+            private readonly Action _restart;
+
+            public HostNativeHelper(Action restart) => _restart = restart;
+
+            public override void RestartActivity() => Device.BeginInvokeOnMainThread(_restart);
         }
 
         private static bool IsShown(VisualElement element)

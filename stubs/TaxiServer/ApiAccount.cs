@@ -83,6 +83,8 @@ namespace TaxiServer
                 settings.Add(Setting("APP_THEME", JsonConvert.SerializeObject(new { style = AppTheme.Value, isBookNow = false }), "Json"));
             }
 
+            settings.AddRange(OperatorSettings());
+
             return new
             {
                 CustSyncState = "BeingUpdated",
@@ -103,8 +105,8 @@ namespace TaxiServer
                     ? State.VehicleTypes.Select(v => new { Id = v.Id, RouteId = 1, VehicleId = v.Id, Stt = v.Id, IsDefault = v.Id == 1, CompanyIds = string.Join(",", State.Companies.Select(co => co.Id)) })
                         .Concat(new[] { new { Id = 10, RouteId = 2, VehicleId = 1, Stt = 1, IsDefault = true, CompanyIds = State.Companies[0].Id.ToString() } }).ToList<object>()
                     : null,
-                ConfigCustVersion = version,
-                Configs = Newer("ConfigCustVersion") ? settings : null,
+                ConfigCustVersion = SettingsVersion(settings),
+                Configs = c.Int("ConfigCustVersion") != SettingsVersion(settings) ? settings : null,
                 FeedbackMenuVersion = version,
                 HighlightAddressVersion = version,
                 HighLights = Newer("HighlightAddressVersion") ? Highlights().ToList() : null,

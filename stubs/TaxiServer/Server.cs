@@ -53,6 +53,7 @@ namespace TaxiServer
         {
             RegisterStart();
             RegisterAccount();
+            RegisterAccount2();
             RegisterBooking();
             RegisterOther();
         }

@@ -16,14 +16,14 @@ namespace Shared.Business.Components.Support
         public FeedBackViewModel()
         {
             SendFeedbackCommand = new DelegateCommand(SendFeedbackExecute, 1000);
-            HotLineCommand = new DelegateCommand(() => Utils.CallPhone(ConfigParamStore.FeedbackHotline), 1000);
+            HotLineCommand = new DelegateCommand(() => Utils.CallPhone(ConfigParam.GetString(ConfigParam.FeedbackHotline)), 1000);
         }
 
         public DelegateCommand SendFeedbackCommand { get; }
 
         public DelegateCommand HotLineCommand { get; }
 
-        public bool IsVisibleHotLine => !string.IsNullOrWhiteSpace(ConfigParamStore.FeedbackHotline);
+        public bool IsVisibleHotLine => !string.IsNullOrWhiteSpace(ConfigParam.GetString(ConfigParam.FeedbackHotline));
 
         public string FeedBackTitle
         {

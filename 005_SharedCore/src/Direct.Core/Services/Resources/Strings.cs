@@ -1981,6 +1981,8 @@ namespace Shared.Core.Resources {
 
         public static String MBBankTitle => MultiLingualStrings.MBBankTitle;
 
+        public static String ZentaLorTitle => MultiLingualStrings.ResourceManager.GetString(nameof(ZentaLorTitle), MultiLingualStrings.Culture);
+
         public static String HistoryBonusPointEmpty => MultiLingualStrings.HistoryBonusPointEmpty;
 
         public static String Password => MultiLingualStrings.Password;

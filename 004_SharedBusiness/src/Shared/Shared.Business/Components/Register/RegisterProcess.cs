@@ -425,6 +425,11 @@ namespace Shared.Business.Components.Register
                     message = Strings.AccountAlreadyHaveRefId;
                     user = UpdateSessionUserV5(v5Request, response, isCheck);
                     break;
+                case RegisterCode.UpdateProfileSuccessfully:
+                case RegisterCode.UpdateAndVerifyProfileSuccessfully:
+                    message = Strings.UserUpdateProfileSucceed;
+                    user = UpdateSessionUserV5(v5Request, response, isCheck);
+                    break;
                 default:
                     message = ProcessFailState(response.Code, response.Time, response.Message);
                     break;
