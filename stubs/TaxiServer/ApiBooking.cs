@@ -73,10 +73,16 @@ namespace TaxiServer
             On("BookingScheduleCancel", c =>
             {
                 var account = State.FindAccount(c.Str("Mobile"));
+                var schedule = account?.Schedule;
+                if (schedule != null)
+                {
+                    account.Schedule = null;
+                }
+
                 return new
                 {
-                    Status = account == null ? "NotFound" : "Success",
-                    Message = account == null ? "Không tìm thấy lịch đặt xe" : "Đã hủy lịch đặt xe"
+                    Status = schedule == null ? "NotFound" : "Success",
+                    Message = schedule == null ? "Không tìm thấy lịch đặt xe" : "Đã hủy lịch đặt xe"
                 };
             });
         }

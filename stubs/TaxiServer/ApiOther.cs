@@ -119,6 +119,7 @@ namespace TaxiServer
                         CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds()
                     }).ToList(),
                     WorkTimeData = new { IsOffTime = false, FromTime = "00:00", ToTime = "23:59" },
+                    BookSchedule = ScheduleSync(c.Account?.Schedule),
                 };
             });
             On("GetHighlightLocation", c => new { MaxItem = Highlights().Count(), HighlightAddressList = Highlights().Select(h => JObject.FromObject(h)).Select(h => new

@@ -52,6 +52,8 @@ namespace TaxiServer
         public List<string> UsedSaleOffCodes { get; } = new List<string>();
 
         public DateTime Created { get; set; } = DateTime.Now;
+
+        public Schedule Schedule { get; set; }
     }
 
     public class FavouriteAddress

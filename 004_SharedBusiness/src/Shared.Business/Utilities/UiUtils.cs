@@ -385,6 +385,7 @@ namespace Shared.Business.Utilities
                         
                         BookScheduleDao.Insert(bookSchedule);
                         SessionStore.Current.BookSchedule = bookSchedule;
+                        MessagingCenter.Send(bookSchedule, "UpdateBookSchedule");
                     }
                     else
                     {

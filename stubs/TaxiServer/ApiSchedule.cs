@@ -1,0 +1,54 @@
+// Stand-in for the taxi back end: a scheduled booking of an account, as PopupNewsV3 carries it (BookScheduleSync).
+using System;
+
+namespace TaxiServer
+{
+    /// <summary>
+    /// A booking for a later time: its points, vehicle type and company, and the driver once one is assigned.
+    /// </summary>
+    public class Schedule
+    {
+        public string BookId { get; } = Guid.NewGuid().ToString();
+
+        public DateTime Start { get; set; }
+
+        public int CompanyId { get; set; }
+
+        public int VehicleTypeId { get; set; }
+
+        public (string Name, string Address, double Lat, double Lng) From { get; set; }
+
+        public (string Name, string Address, double Lat, double Lng) To { get; set; }
+
+        public string Note { get; set; }
+
+        public Driver Driver { get; set; }
+    }
+
+    public partial class Server
+    {
+        /// <summary>
+        /// BookScheduleSync of the schedule (null when none): its start in seconds, the price of its type over its distance.
+        /// </summary>
+        private object ScheduleSync(Schedule schedule)
+        {
+            if (schedule == null)
+            {
+                return null;
+            }
+
+            var type = State.VehicleType(schedule.VehicleTypeId);
+            var price = type.Price(State.Haversine(schedule.From.Lat, schedule.From.Lng, schedule.To.Lat, schedule.To.Lng));
+            return new
+            {
+                schedule.BookId, GetScheduleStatus = "Available", CompanyId = State.Company(schedule.CompanyId).Id, VehicleTypeId = type.Id,
+                ScheduleStartTime = new DateTimeOffset(schedule.Start).ToUnixTimeSeconds(), schedule.Note,
+                FromAddress = new { Lat = (float)schedule.From.Lat, Lng = (float)schedule.From.Lng, schedule.From.Address, schedule.From.Name },
+                ToAddress = new { Lat = (float)schedule.To.Lat, Lng = (float)schedule.To.Lng, schedule.To.Address, schedule.To.Name },
+                ToAddress2 = new { },
+                MinPrice = price, MaxPrice = price, MinPriceInit = price, MaxPriceInit = price,
+                VehiclePlate = schedule.Driver?.Plate, PrivateCode = schedule.Driver?.CarNo, DriverName = schedule.Driver?.Name, DriverMobile = schedule.Driver?.Phone,
+            };
+        }
+    }
+}

@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using FENRINEX.Host;
+using Newtonsoft.Json;
+using Rg.Plugins.Popup.Services;
+using Shared.Business.Components.Home.Confirm.BookSchedule;
+using Shared.Business.Components.Home.Main.Fcm;
+using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
+using Shared.Business.Storage;
+using Shared.Business.Storage.Dao;
+using Shared.Core.Dialog;
+using Shared.Core.FcmApns;
+using Shared.Core.Resources;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace FENRINEX.Tests
+{
+    // A booking the server holds for a later time, on the home tab: its detail, its cancel, and the pushes that change it.
+    [Collection(ServerCollection.Name)]
+    public class ScheduleJobTests
+    {
+        private const string Phone = "0905552468";
+        private readonly ServerFixture _fixture;
+
+        public ScheduleJobTests(ServerFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        [Fact]
+        public void ScheduleOnTheHomeTabOpensItsDetailAndCancels()
+        {
+            var server = _fixture.Server;
+            var schedule = Scheduled(server);
+            var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
+            try
+            {
+                var home = OpenAndLeaveTheBookingPage();
+                TestEnvironment.Until(() => AppHost.Describe(PlatformHost.VisiblePage).Contains(schedule.Start.ToString("dd/MM, HH:mm")), "the schedule on the home tab");
+                Assert.Equal(Strings.DriverInfoBookScheduleNotExist, home.BookSchedule.DriverInfo);
+
+                var detail = OpenDetail(home);
+                Assert.Equal(schedule.From.Address, detail.FromAddress);
+                Assert.Equal(schedule.To.Address, detail.ToAddress);
+                Assert.Equal(schedule.Start.ToString("HH:mm - dd/MM/yyyy"), detail.BookScheduleDate);
+                detail.BookScheduleCancelCommand.Execute(null);
+                Accept();
+                TestEnvironment.Until(() => Top()?.MessageText == "Đã hủy lịch đặt xe", "the server's answer");
+                Assert.Null(server.State.FindAccount(Phone).Schedule);
+                Accept();
+                TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor && !home.BookSchedule.IsVisible, "the home tab without the schedule");
+                Assert.Null(BookScheduleDao.GetActive());
+            }
+            finally
+            {
+                Leave(server, wasSignedIn);
+            }
+        }
+
+        // The server assigns a driver, then drops the schedule; each push reaches the detail and the home tab.
+        [Fact]
+        public void PushesAssignTheDriverAndCancelTheSchedule()
+        {
+            var server = _fixture.Server;
+            var schedule = Scheduled(server);
+            var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
+            try
+            {
+                var home = OpenAndLeaveTheBookingPage();
+                var detail = OpenDetail(home);
+                Assert.False(detail.IsHaveDriverInfo);
+
+                var driver = schedule.Driver = TaxiServer.Driver.All[0];
+                NotificationManager.Current.Receive(Push(NotificationType.DriverInfoBookSchedule, new { vehiclePlate = driver.Plate, privateCode = driver.CarNo, driverName = driver.Name, driverMobile = driver.Phone }), true);
+                TestEnvironment.Until(() => detail.IsHaveDriverInfo, "the driver on the detail");
+                Assert.Contains(driver.Name + " - " + driver.Phone, detail.DriverInfo);
+                Assert.Equal(string.Format(Strings.DriverInfoBookSchedule, driver.Name, driver.Phone), home.BookSchedule.DriverInfo);
+
+                server.State.FindAccount(Phone).Schedule = null;
+                NotificationManager.Current.Receive(Push(NotificationType.BookScheduleCancel, new { bookId = schedule.BookId }), true);
+                TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor && !home.BookSchedule.IsVisible, "the home tab without the schedule");
+                Assert.Null(BookScheduleDao.GetActive());
+            }
+            finally
+            {
+                Leave(server, wasSignedIn);
+            }
+        }
+
+        // A schedule the server no longer holds cannot be cancelled: the user is told, and it stays.
+        [Fact]
+        public void CancelOfAScheduleTheServerDroppedFails()
+        {
+            var server = _fixture.Server;
+            Scheduled(server);
+            var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
+            try
+            {
+                var detail = OpenDetail(OpenAndLeaveTheBookingPage());
+                server.State.FindAccount(Phone).Schedule = null;
+                detail.BookScheduleCancelCommand.Execute(null);
+                Accept();
+                TestEnvironment.Until(() => Top()?.MessageText == Strings.FeedbackFail, "the failure");
+                Accept();
+                Assert.IsType<BookScheduleDetail>(PlatformHost.VisiblePage);
+                Assert.NotNull(BookScheduleDao.GetActive());
+            }
+            finally
+            {
+                Leave(server, wasSignedIn);
+            }
+        }
+
+        private static TaxiServer.Schedule Scheduled(TaxiServer.Server server)
+        {
+            var schedule = new TaxiServer.Schedule
+            {
+                Start = DateTime.Today.AddDays(1).AddHours(7).AddMinutes(30), CompanyId = 1, VehicleTypeId = 1,
+                From = server.Places[1], To = server.Places[6], Note = "Mang nhiều hành lý",
+            };
+            server.State.GetOrAddAccount(Phone).Schedule = schedule;
+            return schedule;
+        }
+
+        // The booking page asks the server for its popup news (PopupNewsV3), which carry the schedule; then back home.
+        private static DashboardTabViewJalbeTorViewModel OpenAndLeaveTheBookingPage()
+        {
+            Geolocation.SetLocation(21.0245, 105.8570);
+            var home = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
+            TestEnvironment.Until(() => home.HighLightPlaces.DataSet.Count > 0, "the highlights");
+            home.HighLightPlaces.TapCommand.Execute(home.HighLightPlaces.DataSet.First());
+            TestEnvironment.Until(() => BookScheduleDao.GetActive() != null, "the schedule kept");
+            MainThreadQueue.RunUntil(() => false, TimeSpan.FromMilliseconds(300));
+            for (var i = 0; i < 5 && PlatformHost.VisiblePage is not HomeDashboardSfTabPageJalbeTor; i++)
+            {
+                PlatformHost.SendBackButtonPressed();
+                MainThreadQueue.RunUntil(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, TimeSpan.FromMilliseconds(300));
+            }
+            TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "back on the home tab");
+            return home;
+        }
+
+        // Taps the schedule on the home tab.
+        private static BookScheduleDetailViewModel OpenDetail(DashboardTabViewJalbeTorViewModel home)
+        {
+            TestEnvironment.Until(() => home.BookSchedule.IsVisible, "the schedule on the home tab");
+            var frame = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == home.BookSchedule.Command));
+            frame.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(frame);
+            TestEnvironment.Until(() => PlatformHost.VisiblePage is BookScheduleDetail, "the schedule's detail");
+            return (BookScheduleDetailViewModel)PlatformHost.VisiblePage.BindingContext;
+        }
+
+        private static Dictionary<string, string> Push(NotificationType type, object datas) => new Dictionary<string, string>
+        {
+            ["type"] = ((int)type).ToString(),
+            ["datas"] = JsonConvert.SerializeObject(datas),
+        };
+
+        private static AbstractPopup Top() => PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().LastOrDefault();
+
+        // Taps the accept label of the dialog on top.
+        private static void Accept()
+        {
+            TestEnvironment.Until(() => Top() != null, "a dialog");
+            var dialog = Top();
+            Element element = TestEnvironment.Tree(dialog).OfType<Label>().First(l => l.Text == dialog.AcceptLabel);
+            while (element is not View { GestureRecognizers.Count: > 0 })
+            {
+                element = element.Parent;
+            }
+            ((TapGestureRecognizer)((View)element).GestureRecognizers[0]).SendTapped((View)element);
+        }
+
+        private static void Leave(TaxiServer.Server server, bool wasSignedIn)
+        {
+            server.State.FindAccount(Phone).Schedule = null;
+            PopupNavigation.Instance.PopAllAsync(false);
+            BookScheduleDao.Delete();
+            SessionStore.Current.BookSchedule = null;
+            SessionStore.ActiveBooked.ResetWhenFinishBooking();
+            if (!wasSignedIn)
+            {
+                UserDao.DeleteAll();
+            }
+        }
+    }
+}
