@@ -155,10 +155,10 @@ namespace TaxiServer
             {
                 double lat = c.Dbl("lat"), lng = c.Dbl("lng");
                 var size = c.Int("size") > 0 ? c.Int("size") : 5;
-                var found = Search(c.Str("keys")).OrderBy(p => State.Haversine(lat, lng, p.Lat, p.Lng)).Take(size).ToList();
+                var found = Search(c, c.Str("keys")).OrderBy(p => State.Haversine(lat, lng, p.Lat, p.Lng)).Take(size).ToList();
                 return new Raw(new { errorcode = 0, state = true, Data = found.Select(SearchModel).ToList() });
             });
-            On("v1/internal/add2geo", c => new Raw(new { errorcode = 0, state = true, Data = Search(c.Str("keys")).Take(1).Select(SearchModel).ToList() }));
+            On("v1/internal/add2geo", c => new Raw(new { errorcode = 0, state = true, Data = Search(c, c.Str("keys")).Take(1).Select(SearchModel).ToList() }));
             On("FavoriteAddressCrud", FavouriteCrud);
             On("GetAllFavAddressV2", c => new { FavoriteAddresses = (c.Account?.Favourites ?? new List<FavouriteAddress>()).Select(f => Favourite(c.Account, f)).ToList() });
 
@@ -316,10 +316,10 @@ namespace TaxiServer
         private (string Name, string Address, double Lat, double Lng) Nearest(double lat, double lng) =>
             Places.OrderBy(p => State.Haversine(lat, lng, p.Lat, p.Lng)).First();
 
-        private IEnumerable<(string Name, string Address, double Lat, double Lng)> Search(string keys)
+        private IEnumerable<(string Name, string Address, double Lat, double Lng)> Search(Call c, string keys)
         {
             var words = Plain(keys).Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            var favourites = State.Accounts.Values.SelectMany(a => a.Favourites).Select(f => (f.Name, f.Address, f.Lat, f.Lng));
+            var favourites = (c.Account?.Favourites ?? new List<FavouriteAddress>()).Select(f => (f.Name, f.Address, f.Lat, f.Lng));
             return Places.Concat(favourites).Where(p => words.Length > 0 && words.All(w => Plain(p.Name + " " + p.Address).Contains(w)));
         }
 
@@ -400,7 +400,7 @@ namespace TaxiServer
             }
         }
 
-        private string SearchSetting() => JsonConvert.SerializeObject(new { type = "ValneFenV2", url = HttpUrl, keys = "local", size = 5, distance = 5000, toDistance = 50000, isSync = false });
+        private string SearchSetting() => JsonConvert.SerializeObject(new { type = "ValneFenV2", url = HttpUrl, keys = "local", size = 5, distance = 5000, toDistance = 50000, isSync = true });
     }
 
     /// <summary>

@@ -21,6 +21,7 @@ using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.TabView;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Shared.Business.Storage.Preference;
 using Xunit;
 
 namespace FENRINEX.Tests
@@ -98,6 +99,7 @@ namespace FENRINEX.Tests
             var detailModel = (PromotionDetailViewModel)detail.BindingContext;
             Assert.Equal(saleOff.Title, detailModel.TitlePromotion);
             Assert.True(detailModel.IsShowAction);
+            SharedCache.LastSyncTime = 0; // as on a first run: the booking page shows the popup news
             detailModel.ApplyPromotionCommand.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>() != null, "the booking page");
             TestEnvironment.Until(() => Logged(calls, "HTTP CheckPriceAndSaleOffCodeV6", $"\"SaleCode\":\"{saleOff.Code}\""), "the price checked with the code");

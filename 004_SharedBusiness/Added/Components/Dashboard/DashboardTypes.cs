@@ -13,6 +13,7 @@ namespace Shared.Business.Components.Dashboard
 
     public enum RouteActionType
     {
+        None,
         BookingCar,
         SelfDriving,
         BookingLimousine,
