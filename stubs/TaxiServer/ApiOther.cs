@@ -195,15 +195,15 @@ namespace TaxiServer
                     return new { Success = false, Msg = account == null ? "Không tìm thấy tài khoản" : "Số tiền không hợp lệ" };
                 }
 
-                account.Balance += amount;
                 var bill = "NAP" + State.NextId();
-                Log($"wallet {account.Phone}: +{amount} = {account.Balance} ({bill})");
-                return new { Success = true, BillNumber = bill, ImageLink = $"{HttpUrl}/qr/{bill}.png", Msg = $"Nạp {amount:N0}đ thành công. Số dư: {account.Balance:N0}đ" };
+                Charges[bill] = (account.Phone, amount);
+                Log($"wallet {account.Phone}: charge {bill} of {amount}, unpaid");
+                return new { Success = true, BillNumber = bill, ImageLink = $"{HttpUrl}/qr/{bill}.png", Msg = $"Quét mã QR để nạp {amount:N0}đ vào ví" };
             });
             On("GetRefCode", c =>
             {
                 var account = c.Account;
-                return new { Models = State.Accounts.Values.Where(a => account != null && a.ReferCode == account.RefId && !a.IsDeleted).Select(RefModel).ToList() };
+                return new { Models = State.Accounts.Values.Where(a => account != null && a.ReferCode == account.RefId && a.ReferCodeStatus == "Verifying" && !a.IsDeleted).Select(RefModel).ToList() };
             });
             On("UpdateRefCode", c =>
             {
@@ -219,7 +219,8 @@ namespace TaxiServer
                     other.ReferCode = null;
                 }
 
-                return new { CrudRefCodeStatus = "Success", Models = new List<object> { RefModel(other) } };
+                other.ReferCodeStatus = Enum.GetName(typeof(Shared.Connect.Controller.Account.Model.ReferCodeStatus), status);
+                return new { CrudRefCodeStatus = "Success", Models = State.Accounts.Values.Where(a => a.ReferCode == c.Account?.RefId && a.ReferCodeStatus == "Verifying" && !a.IsDeleted).Select(RefModel).ToList() };
             });
         }
 

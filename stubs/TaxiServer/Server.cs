@@ -56,6 +56,7 @@ namespace TaxiServer
             RegisterAccount2();
             RegisterBooking();
             RegisterOther();
+            RegisterWallet();
         }
 
         public Server Start(int httpPort, int tcpPort)

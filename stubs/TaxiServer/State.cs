@@ -39,6 +39,11 @@ namespace TaxiServer
         /// </summary>
         public string ReferCode { get; set; }
 
+        /// <summary>
+        /// ReferCodeStatus of that code by name, as its owner confirmed or rejected it.
+        /// </summary>
+        public string ReferCodeStatus { get; set; } = "Verifying";
+
         public bool IsValidated { get; set; }
 
         public bool IsDeleted { get; set; }
