@@ -75,8 +75,9 @@ namespace TaxiServer
                 Setting("MODULE_BOOK_SCHEDULE", "true", "Bool"),
                 Setting("ENABLE_FEED_BACK_LATER", "true", "Bool"),
                 Setting("CAR_INFO", JsonConvert.SerializeObject(new { CancelReasonTheme = "List" }), "Json"),
+                Setting("MODULE_REVIEW_TRACKING_LOG", "true", "Bool"),
                 Setting("AUTO_SEARCH_TYPE", SearchSetting(), "Json"),
-                Setting("HTTP_METHOD", JsonConvert.SerializeObject(new { OnlineHistory = "OnlineHistoryV4", CustLogin = "CustLoginV4", Register = "RegisterV5" }), "Json"),
+                Setting("HTTP_METHOD", JsonConvert.SerializeObject(new { OnlineHistory = "OnlineHistoryV3", CustLogin = "CustLoginV4", Register = "RegisterV5" }), "Json"),
             };
             if (AppTheme.HasValue)
             {

@@ -263,7 +263,6 @@ namespace TaxiServer
         private object HistoryItem(Trip t)
         {
             var company = State.Company(t.CompanyId);
-            var total = Math.Max(0, t.Price - t.Discount);
             return new
             {
                 BookCode = t.BookId,
@@ -283,10 +282,11 @@ namespace TaxiServer
                 Plate = t.Driver?.Plate,
                 CarNo = t.Driver?.CarNo,
                 PhoneNumber = t.Driver?.Phone,
-                TransportFee = t.IsDone ? total : 0,
+                TransportFee = t.IsDone ? t.Price : 0,
                 Discount = t.IsDone ? t.Discount : 0,
                 HavingGuestKm = (float)Math.Round(t.Distance, 2),
-                TotalSecond = t.IsDone && t.DoneTime.HasValue ? (int)(t.DoneTime.Value - t.Created).TotalSeconds : 0,
+                TrackingLog = t.IsDone && t.To != null ? Route(t.From.Lat, t.From.Lng, t.To.Lat, t.To.Lng) : null,
+                TotalSecond = t.IsDone && t.DoneTime.HasValue ? (int)(t.DoneTime.Value - t.Created).TotalMinutes : 0,
                 VehicleColor = t.Driver?.Color,
                 VehicleName = t.Driver?.Vehicle,
                 SeatNumber = t.VehicleType.Seat,
@@ -305,13 +305,13 @@ namespace TaxiServer
             var trip = State.CurrentTrip(account?.Phone, bookCode, true);
             if (trip == null || !trip.IsDone)
             {
-                return v3 ? new Fail("Không tìm thấy chuyến đi đã hoàn thành", 2) : new { Status = (byte)1 };
+                return v3 ? new Fail("Không tìm thấy chuyến đi đã hoàn thành", 2) : new { Status = (byte)0 };
             }
 
             trip.Stars = Math.Clamp(stars, 1, 5);
             trip.RatingNote = notes;
             Log($"trip {trip.BookId}: rated {trip.Stars}* {notes} [{string.Join(",", feedbackIds)}]");
-            return v3 ? new { BookingFeedback = feedbackIds } : new { Status = (byte)0 };
+            return v3 ? new { BookingFeedback = feedbackIds } : new { Status = (byte)1 };
         }
 
         private (string Name, string Address, double Lat, double Lng) Nearest(double lat, double lng) =>

@@ -68,7 +68,7 @@ namespace TaxiServer
 
         public string Phone { get; }
 
-        public DateTime Created { get; } = DateTime.Now;
+        public DateTime Created { get; set; } = DateTime.Now;
 
         public DateTime? DoneTime { get; private set; }
 
