@@ -313,6 +313,7 @@ namespace FENRINEX.Tests
 
         private static string Decode(ZXingBarcodeImageView view)
         {
+            Until(() => view.Matrix != null, "the QR code");
             var matrix = view.Matrix;
             var pixels = new byte[matrix.Width * matrix.Height];
             for (var y = 0; y < matrix.Height; y++)

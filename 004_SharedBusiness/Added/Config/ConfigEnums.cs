@@ -67,6 +67,7 @@ namespace Shared.Business.Config
 
     public enum CancelReasonThemeEnum
     {
+        Default,
         Input,
         List
     }
