@@ -294,10 +294,10 @@ namespace TaxiServer
             {
                 if (!IsOver)
                 {
-                    Step = TripState.ClientCancelled;
                     CancelReason = string.IsNullOrEmpty(cancel?.Msg) && !string.IsNullOrEmpty(cancel?.PropertyExtension)
                         ? JsonConvert.DeserializeObject<ClientCancelPropertyExtension>(cancel.PropertyExtension)?.ReasonDes
                         : cancel?.Msg;
+                    Step = TripState.ClientCancelled;
                     _server.Log($"trip {BookId}: cancelled by the customer {cancel?.Msg} {cancel?.PropertyExtension}");
                 }
             }
