@@ -345,14 +345,5 @@ namespace FENRINEX.Tests
                 UserDao.DeleteAll();
             }
         }
-
-        // Taps the accept button of the dialog on top.
-        private static void Accept()
-        {
-            Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is AbstractPopup, "the dialog");
-            var dialog = (AbstractPopup)PopupNavigation.Instance.PopupStack.Last();
-            var button = Tree(dialog).OfType<View>().First(v => (v as Button)?.Text == dialog.AcceptLabel || (v as Label)?.Text == dialog.AcceptLabel);
-            button.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(button);
-        }
     }
 }

@@ -42,13 +42,7 @@ namespace FENRINEX.Tests
             fixture.Server.Log = line => { lock (_calls) _calls.Add(line); };
         }
 
-        private bool Called(string method)
-        {
-            lock (_calls)
-            {
-                return _calls.Any(line => line.StartsWith("HTTP " + method + " "));
-            }
-        }
+        private bool Called(string method) => TestEnvironment.Logged(_calls, "HTTP " + method + " ");
 
         // An unknown phone at sign-in leads to the sign-up page; the account is made on the server and the user reaches the dashboard.
         [Fact]

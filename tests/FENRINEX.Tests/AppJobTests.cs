@@ -21,8 +21,6 @@ namespace FENRINEX.Tests
             _fixture = fixture;
         }
 
-        private static T ViewModel<T>() where T : class => PlatformHost.VisiblePage?.BindingContext as T;
-
         // Start on a fresh install, sign in by phone and one-time code, then start again signed in.
         [Fact]
         public void StartSignInByCodeAndStartAgainSignedIn()
@@ -47,12 +45,12 @@ namespace FENRINEX.Tests
                 Assert.Contains(calls, line => line.StartsWith("HTTP SyncDataV7"));
             }
 
-            var signIn = ViewModel<SignInPageViewModel>();
+            var signIn = TestEnvironment.ViewModel<SignInPageViewModel>();
             signIn.PhoneNumber.Text = phone;
             signIn.DoSignInCommand.Execute(null);
-            TestEnvironment.Until(() => ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
+            TestEnvironment.Until(() => TestEnvironment.ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
 
-            var validate = ViewModel<ValidateSmsV2ViewModel>();
+            var validate = TestEnvironment.ViewModel<ValidateSmsV2ViewModel>();
             var code = server.LastCode(phone);
             for (var i = 0; i < code.Length; i++)
             {

@@ -45,21 +45,6 @@ namespace FENRINEX.Tests
             ((TapGestureRecognizer)header.GestureRecognizers[0]).SendTapped(header);
         }
 
-        // Tap the view whose gesture runs the command.
-        private static void Tap(Element root, ICommand command)
-        {
-            var view = TestEnvironment.Tree(root).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command));
-            view.GestureRecognizers.OfType<TapGestureRecognizer>().First(g => g.Command == command).SendTapped(view);
-        }
-
-        private static bool Logged(List<string> calls, string start, string part)
-        {
-            lock (calls)
-            {
-                return calls.Any(line => line.StartsWith(start) && line.Contains(part));
-            }
-        }
-
         private static T Find<T>() where T : Element => TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<T>().FirstOrDefault();
 
         [Fact]
@@ -102,7 +87,7 @@ namespace FENRINEX.Tests
             SharedCache.LastSyncTime = 0; // as on a first run: the booking page shows the popup news
             detailModel.ApplyPromotionCommand.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>() != null, "the booking page");
-            TestEnvironment.Until(() => Logged(calls, "HTTP CheckPriceAndSaleOffCodeV6", $"\"SaleCode\":\"{saleOff.Code}\""), "the price checked with the code");
+            TestEnvironment.Until(() => TestEnvironment.Logged(calls, "HTTP CheckPriceAndSaleOffCodeV6", $"\"SaleCode\":\"{saleOff.Code}\""), "the price checked with the code");
 
             // The popup news the booking page asks for (PopupNewsV3), closed by its cancel label.
             TestEnvironment.Until(() => PlatformHost.VisiblePage is PopupPage { Content: NewsPopupV2 }, "the popup news");
@@ -127,7 +112,7 @@ namespace FENRINEX.Tests
             TapTab(3);
             TestEnvironment.Until(() => Find<AboutMeJALBETORTabView>() != null, "the account tab");
             var account = Find<AboutMeJALBETORTabView>();
-            Tap(account, ((AboutMeTabViewModel)account.BindingContext).NotificationPageCommand);
+            TestEnvironment.Tap(account, ((AboutMeTabViewModel)account.BindingContext).NotificationPageCommand);
             TestEnvironment.Until(() => PlatformHost.VisiblePage is NotifyJALBETORPage, "the notifications page");
             var notifications = TestEnvironment.ViewModel<NotifyTabViewJalbeTorViewModel>();
             TestEnvironment.Until(() => notifications.DataSet?.Count == server.State.News.Count, "the notifications");
@@ -154,7 +139,7 @@ namespace FENRINEX.Tests
             var server = _fixture.Server;
             var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
             var saleOff = server.State.SaleOffs[1];
-            NotificationManager.Current.Receive(Push(NotificationType.Promotion, new { title = saleOff.Title, promotionCode = saleOff.Code }), false);
+            NotificationManager.Current.Receive(TestEnvironment.Push(NotificationType.Promotion, new { title = saleOff.Title, promotionCode = saleOff.Code }), false);
             TestEnvironment.Until(() => PlatformHost.VisiblePage is PromotionDetail, "the promotion detail");
             var detail = (PromotionDetailViewModel)PlatformHost.VisiblePage.BindingContext;
             Assert.Equal(saleOff.Title, detail.TitlePromotion);
@@ -163,7 +148,7 @@ namespace FENRINEX.Tests
             TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "back on the dashboard");
 
             var link = $"{server.HttpUrl}/news/1";
-            NotificationManager.Current.Receive(Push(NotificationType.Notification, new { title = "Thông báo", linkNotify = link }), false);
+            NotificationManager.Current.Receive(TestEnvironment.Push(NotificationType.Notification, new { title = "Thông báo", linkNotify = link }), false);
             TestEnvironment.Until(() => PlatformHost.VisiblePage is WebViewPage, "the notification's web page");
             Assert.Equal(link, ((UrlWebViewSource)TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<WebView>().Single().Source).Url);
             Assert.Equal(1, Application.Current.MainPage.Navigation.NavigationStack.Count(p => p is WebViewPage));
@@ -181,7 +166,7 @@ namespace FENRINEX.Tests
             var server = _fixture.Server;
             var link = $"{server.HttpUrl}/news/2";
             var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
-            CoreStore.Current.NotificationEventArgs = new NotificationEventArgs(Push(NotificationType.News, new { title = "Tin mới", linkNotify = link }), false);
+            CoreStore.Current.NotificationEventArgs = new NotificationEventArgs(TestEnvironment.Push(NotificationType.News, new { title = "Tin mới", linkNotify = link }), false);
             new AppHost().Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}");
             TestEnvironment.Until(() => PlatformHost.VisiblePage is WebViewPage, "the news page");
             Assert.Equal(link, ((UrlWebViewSource)TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<WebView>().Single().Source).Url);
@@ -193,10 +178,5 @@ namespace FENRINEX.Tests
             }
         }
 
-        private static Dictionary<string, string> Push(NotificationType type, object datas) => new Dictionary<string, string>
-        {
-            ["type"] = ((int)type).ToString(),
-            ["datas"] = JsonConvert.SerializeObject(datas),
-        };
     }
 }

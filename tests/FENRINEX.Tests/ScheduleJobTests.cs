@@ -48,10 +48,10 @@ namespace FENRINEX.Tests
                 Assert.Equal(schedule.To.Address, detail.ToAddress);
                 Assert.Equal(schedule.Start.ToString("HH:mm - dd/MM/yyyy"), detail.BookScheduleDate);
                 detail.BookScheduleCancelCommand.Execute(null);
-                Accept();
+                TestEnvironment.Accept();
                 TestEnvironment.Until(() => Top()?.MessageText == "Đã hủy lịch đặt xe", "the server's answer");
                 Assert.Null(server.State.FindAccount(Phone).Schedule);
-                Accept();
+                TestEnvironment.Accept();
                 TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor && !home.BookSchedule.IsVisible, "the home tab without the schedule");
                 Assert.Null(BookScheduleDao.GetActive());
             }
@@ -75,13 +75,13 @@ namespace FENRINEX.Tests
                 Assert.False(detail.IsHaveDriverInfo);
 
                 var driver = schedule.Driver = TaxiServer.Driver.All[0];
-                NotificationManager.Current.Receive(Push(NotificationType.DriverInfoBookSchedule, new { vehiclePlate = driver.Plate, privateCode = driver.CarNo, driverName = driver.Name, driverMobile = driver.Phone }), true);
+                NotificationManager.Current.Receive(TestEnvironment.Push(NotificationType.DriverInfoBookSchedule, new { vehiclePlate = driver.Plate, privateCode = driver.CarNo, driverName = driver.Name, driverMobile = driver.Phone }), true);
                 TestEnvironment.Until(() => detail.IsHaveDriverInfo, "the driver on the detail");
                 Assert.Contains(driver.Name + " - " + driver.Phone, detail.DriverInfo);
                 Assert.Equal(string.Format(Strings.DriverInfoBookSchedule, driver.Name, driver.Phone), home.BookSchedule.DriverInfo);
 
                 server.State.FindAccount(Phone).Schedule = null;
-                NotificationManager.Current.Receive(Push(NotificationType.BookScheduleCancel, new { bookId = schedule.BookId }), true);
+                NotificationManager.Current.Receive(TestEnvironment.Push(NotificationType.BookScheduleCancel, new { bookId = schedule.BookId }), true);
                 TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor && !home.BookSchedule.IsVisible, "the home tab without the schedule");
                 Assert.Null(BookScheduleDao.GetActive());
             }
@@ -103,9 +103,9 @@ namespace FENRINEX.Tests
                 var detail = OpenDetail(OpenAndLeaveTheBookingPage());
                 server.State.FindAccount(Phone).Schedule = null;
                 detail.BookScheduleCancelCommand.Execute(null);
-                Accept();
+                TestEnvironment.Accept();
                 TestEnvironment.Until(() => Top()?.MessageText == Strings.FeedbackFail, "the failure");
-                Accept();
+                TestEnvironment.Accept();
                 Assert.IsType<BookScheduleDetail>(PlatformHost.VisiblePage);
                 Assert.NotNull(BookScheduleDao.GetActive());
             }
@@ -154,26 +154,7 @@ namespace FENRINEX.Tests
             return (BookScheduleDetailViewModel)PlatformHost.VisiblePage.BindingContext;
         }
 
-        private static Dictionary<string, string> Push(NotificationType type, object datas) => new Dictionary<string, string>
-        {
-            ["type"] = ((int)type).ToString(),
-            ["datas"] = JsonConvert.SerializeObject(datas),
-        };
-
         private static AbstractPopup Top() => PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().LastOrDefault();
-
-        // Taps the accept label of the dialog on top.
-        private static void Accept()
-        {
-            TestEnvironment.Until(() => Top() != null, "a dialog");
-            var dialog = Top();
-            Element element = TestEnvironment.Tree(dialog).OfType<Label>().First(l => l.Text == dialog.AcceptLabel);
-            while (element is not View { GestureRecognizers.Count: > 0 })
-            {
-                element = element.Parent;
-            }
-            ((TapGestureRecognizer)((View)element).GestureRecognizers[0]).SendTapped((View)element);
-        }
 
         private static void Leave(TaxiServer.Server server, bool wasSignedIn)
         {

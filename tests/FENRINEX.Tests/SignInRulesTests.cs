@@ -35,13 +35,7 @@ namespace FENRINEX.Tests
 
         private static string Address(TaxiServer.Server server) => $"127.0.0.1:{server.HttpPort}:{server.TcpPort}";
 
-        private static bool Called(List<string> calls, string method)
-        {
-            lock (calls)
-            {
-                return calls.Any(line => line.StartsWith("HTTP " + method));
-            }
-        }
+        private static bool Called(List<string> calls, string method) => Logged(calls, "HTTP " + method);
 
         private static void EnterCode(ValidateSmsV2ViewModel validate, string code)
         {

@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Input;
+using Newtonsoft.Json;
+using Rg.Plugins.Popup.Services;
+using Shared.Business.Components.Home.Main.Fcm;
+using Shared.Core.Dialog;
 using FENRINEX.Host;
 using Shared.Business.Components.Register;
 using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
@@ -68,6 +73,50 @@ namespace FENRINEX.Tests
 
         public static IEnumerable<Element> Tree(Element element) =>
             new[] { element }.Concat(element.LogicalChildren.SelectMany(Tree));
+
+        /// <summary>
+        /// A push's data as the push service hands it in (keys <c>type</c> and <c>datas</c>).
+        /// </summary>
+        public static Dictionary<string, string> Push(NotificationType type, object datas) => new Dictionary<string, string>
+        {
+            ["type"] = ((int)type).ToString(),
+            ["datas"] = JsonConvert.SerializeObject(datas),
+        };
+
+        /// <summary>
+        /// Whether a line of the server's log starts so and holds the part.
+        /// </summary>
+        public static bool Logged(List<string> calls, string start, string part = "")
+        {
+            lock (calls)
+            {
+                return calls.Any(line => line.StartsWith(start) && line.Contains(part));
+            }
+        }
+
+        /// <summary>
+        /// Taps the view whose gesture runs the command.
+        /// </summary>
+        public static void Tap(Element root, ICommand command)
+        {
+            var view = Tree(root).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command));
+            view.GestureRecognizers.OfType<TapGestureRecognizer>().First(g => g.Command == command).SendTapped(view);
+        }
+
+        /// <summary>
+        /// Taps the accept button or label of the dialog on top.
+        /// </summary>
+        public static void Accept()
+        {
+            Until(() => PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Any(), "a dialog");
+            var dialog = PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Last();
+            Element element = Tree(dialog).OfType<View>().First(v => (v as Button)?.Text == dialog.AcceptLabel || (v as Label)?.Text == dialog.AcceptLabel);
+            while (element is not View { GestureRecognizers.Count: > 0 })
+            {
+                element = element.Parent;
+            }
+            ((View)element).GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped((View)element);
+        }
 
         /// <summary>
         /// Starts the app on the server and signs in by one-time code when not signed in; answers whether it was signed in.

@@ -50,17 +50,17 @@ namespace FENRINEX.Tests
             var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
             try
             {
-                NotificationManager.Current.Receive(Push(NotificationType.RefCodeConfirm, new { }), false);
+                NotificationManager.Current.Receive(TestEnvironment.Push(NotificationType.RefCodeConfirm, new { }), false);
                 TestEnvironment.Until(() => PlatformHost.VisiblePage is ConfirmRefPage, "the referral page");
                 var confirm = TestEnvironment.ViewModel<ConfirmRefPageViewModel>();
                 TestEnvironment.Until(() => confirm.DataSet?.Count == 1, "the friend to confirm");
                 Assert.Equal(("Lan", FriendPhone, friend.ReferCode), (confirm.DataSet[0].Name, confirm.DataSet[0].PhoneNumber, confirm.DataSet[0].ReferenceCode));
 
-                Tap(PlatformHost.VisiblePage, confirm.AcceptCommand);
+                TestEnvironment.Tap(PlatformHost.VisiblePage, confirm.AcceptCommand);
                 TestEnvironment.Until(() => friend.ReferCodeStatus == "Invited", "the answer on the server");
                 TestEnvironment.Until(() => confirm.DataSet?.Count is null or 0, "the list emptied");
 
-                NotificationManager.Current.Receive(Push(NotificationType.RefCodeConfirmed, new { }), false);
+                NotificationManager.Current.Receive(TestEnvironment.Push(NotificationType.RefCodeConfirmed, new { }), false);
                 TestEnvironment.Until(() => PlatformHost.VisiblePage is AccountEditPage, "the account edit page");
             }
             finally
@@ -86,7 +86,7 @@ namespace FENRINEX.Tests
             try
             {
                 trip.Done();
-                NotificationManager.Current.Receive(Push(NotificationType.DoneTrip, new { bookId = trip.BookId }), false);
+                NotificationManager.Current.Receive(TestEnvironment.Push(NotificationType.DoneTrip, new { bookId = trip.BookId }), false);
                 TestEnvironment.Until(() => PlatformHost.VisiblePage is NotificationDetailPage, "the trip's detail");
                 var detail = TestEnvironment.ViewModel<NotificationDetailViewModel>();
                 TestEnvironment.Until(() => detail.History != null, "the trip");
@@ -111,7 +111,7 @@ namespace FENRINEX.Tests
             try
             {
                 other.Done();
-                NotificationManager.Current.Receive(Push(NotificationType.DoneTrip, new { bookId = "FN1" }), false);
+                NotificationManager.Current.Receive(TestEnvironment.Push(NotificationType.DoneTrip, new { bookId = "FN1" }), false);
                 TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is AbstractPopup { MessageText: var text } && text == Strings.NotificationDetailOldBooking, "the old booking dialog");
                 Assert.IsType<HomeDashboardSfTabPageJalbeTor>(PlatformHost.VisiblePage);
             }
@@ -145,7 +145,7 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is WalletNotEnoughPopup, "the low balance popup");
                 Assert.DoesNotContain(server.State.Trips.Values, t => t.Phone == Phone && !t.IsOver);
                 var popup = PopupNavigation.Instance.PopupStack.Last();
-                Tap(popup, ((WalletNotEnoughViewModel)popup.BindingContext).AcceptCommand);
+                TestEnvironment.Tap(popup, ((WalletNotEnoughViewModel)popup.BindingContext).AcceptCommand);
                 TestEnvironment.Until(() => PlatformHost.VisiblePage is WalletRechargePage, "the top-up page");
 
                 var recharge = TestEnvironment.ViewModel<WalletRechargePageViewModel>();
@@ -163,19 +163,6 @@ namespace FENRINEX.Tests
                 Leave(wasSignedIn);
             }
         }
-
-        // Taps the view whose gesture runs the command.
-        private static void Tap(Element root, ICommand command)
-        {
-            var view = TestEnvironment.Tree(root).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command));
-            view.GestureRecognizers.OfType<TapGestureRecognizer>().First(g => g.Command == command).SendTapped(view);
-        }
-
-        private static Dictionary<string, string> Push(NotificationType type, object datas) => new Dictionary<string, string>
-        {
-            ["type"] = ((int)type).ToString(),
-            ["datas"] = JsonConvert.SerializeObject(datas),
-        };
 
         private static void Leave(bool wasSignedIn)
         {
