@@ -1,4 +1,3 @@
-using System.Windows.Input;
 using Shared.Core.Resources;
 using Xamarin.Forms;
 
@@ -9,13 +8,7 @@ namespace Shared.Business.Form
     {
         public static Label Text(string path, double size = 0, bool bold = false, string format = null)
         {
-            var label = new Label
-            {
-                FontSize = size > 0 ? size : FontDimen.Medium,
-                FontAttributes = bold ? FontAttributes.Bold : FontAttributes.None,
-                TextColor = Shared.Business.Resources.Colors.TextColorDark,
-                VerticalOptions = LayoutOptions.Center
-            };
+            var label = Fixed(null, size, bold);
             label.SetBinding(Label.TextProperty, new Binding(path, stringFormat: format));
             return label;
         }
@@ -35,19 +28,7 @@ namespace Shared.Business.Form
         /// <summary>A line "title: value" with both texts bound.</summary>
         public static Grid Row(string titlePath, string textPath, string visiblePath = null, string commandPath = null)
         {
-            var grid = new Grid { Padding = new Thickness(16, 6), ColumnSpacing = 8 };
-            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
-            grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            grid.Children.Add(Text(titlePath));
-            var value = Text(textPath, bold: true);
-            value.HorizontalTextAlignment = TextAlignment.End;
-            Grid.SetColumn(value, 1);
-            grid.Children.Add(value);
-            if (visiblePath != null)
-            {
-                grid.SetBinding(VisualElement.IsVisibleProperty, visiblePath);
-            }
-
+            var grid = Line(Text(titlePath), textPath, visiblePath);
             if (commandPath != null)
             {
                 Tap(grid, commandPath);
@@ -59,10 +40,15 @@ namespace Shared.Business.Form
         /// <summary>A line with a fixed title and a bound value.</summary>
         public static Grid Field(string title, string textPath, string visiblePath = null)
         {
+            return Line(Fixed(title), textPath, visiblePath);
+        }
+
+        private static Grid Line(Label title, string textPath, string visiblePath)
+        {
             var grid = new Grid { Padding = new Thickness(16, 6), ColumnSpacing = 8 };
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
             grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            grid.Children.Add(Fixed(title));
+            grid.Children.Add(title);
             var value = Text(textPath, bold: true);
             value.HorizontalTextAlignment = TextAlignment.End;
             Grid.SetColumn(value, 1);
@@ -112,15 +98,10 @@ namespace Shared.Business.Form
             return entry;
         }
 
-        public static T Tap<T>(T view, string commandPath, string parameterPath = null) where T : View
+        public static T Tap<T>(T view, string commandPath) where T : View
         {
             var tap = new TapGestureRecognizer();
             tap.SetBinding(TapGestureRecognizer.CommandProperty, commandPath);
-            if (parameterPath != null)
-            {
-                tap.SetBinding(TapGestureRecognizer.CommandParameterProperty, parameterPath);
-            }
-
             view.GestureRecognizers.Add(tap);
             return view;
         }
@@ -134,12 +115,6 @@ namespace Shared.Business.Form
             return view;
         }
 
-        public static T Tap<T>(T view, ICommand command) where T : View
-        {
-            view.GestureRecognizers.Add(new TapGestureRecognizer { Command = command });
-            return view;
-        }
-
         public static StackLayout Stack(params View[] children)
         {
             var stack = new StackLayout { Spacing = 0 };
@@ -149,6 +124,26 @@ namespace Shared.Business.Form
             }
 
             return stack;
+        }
+
+        /// <summary>A favourite address of the booking views' list: its icon and type name.</summary>
+        public static View FavouriteAddressCell()
+        {
+            return new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness(8, 0), Children = { Text("Icon"), Text("AddressTypeName") } };
+        }
+
+        /// <summary>The footer of the favourite addresses: add one.</summary>
+        public static View AddAddressCell()
+        {
+            return new StackLayout { Padding = new Thickness(8, 0), Children = { Fixed("+ " + Shared.Business.Resources.Strings.SearchAddAddress) } };
+        }
+
+        /// <summary>A route of the booking views: its banner and name.</summary>
+        public static View RouteCell()
+        {
+            var banner = new Image { Aspect = Aspect.AspectFill, HeightRequest = 120 };
+            banner.SetBinding(Image.SourceProperty, "Banner");
+            return Stack(banner, Text("RouteName", bold: true));
         }
 
         /// <summary>A vertical list of the items at <paramref name="itemsPath"/>, each built by <paramref name="template"/>.</summary>

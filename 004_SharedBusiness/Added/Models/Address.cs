@@ -14,7 +14,7 @@ namespace Shared.Business.Models
 
         public Position Position => new Position(Lat, Lng);
 
-        public bool IsOrigin() => Lat.Equals(0f) || Lng.Equals(0f);
+        public bool IsOrigin() => Shared.Core.Utilities.Utils.IsOrigin(Lat, Lng);
     }
 
     public class BaAddress : Address, ICloneable

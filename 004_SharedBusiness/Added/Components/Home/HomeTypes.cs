@@ -98,8 +98,7 @@ namespace Shared.Business.Components.Home.Trips
     public enum TabItemViewActionType
     {
         Reload,
-        Update,
-        Appear
+        Update
     }
 }
 

@@ -1,3 +1,4 @@
+using Shared.Core.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms.GoogleMaps;
 
@@ -7,18 +8,18 @@ namespace Shared.Business.Models.Extender
     {
         public static bool IsOrigin(this Position position)
         {
-            return position.Latitude.Equals(0d) || position.Longitude.Equals(0d);
+            return Utils.IsOrigin(position.Latitude, position.Longitude);
         }
 
         public static bool IsOrigin(this Location location)
         {
-            return location == null || location.Latitude.Equals(0d) || location.Longitude.Equals(0d);
+            return location == null || Utils.IsOrigin(location.Latitude, location.Longitude);
         }
 
         /// <summary>Distance in metres.</summary>
         public static double CalculateDistance(this Position from, Position to)
         {
-            return Location.CalculateDistance(from.Latitude, from.Longitude, to.Latitude, to.Longitude, DistanceUnits.Kilometers) * 1000;
+            return Utils.CalculateDistance(from.Latitude, from.Longitude, to.Latitude, to.Longitude) * 1000;
         }
 
         /// <summary>Copies the fix of the source into the target.</summary>

@@ -4,7 +4,7 @@ namespace Shared.Business.Models.Extender
     {
         public static bool IsNull(this VehicleInfo info) => info == null || string.IsNullOrWhiteSpace(info.VehicleNo) && string.IsNullOrWhiteSpace(info.VehiclePlate);
 
-        public static bool IsOriginLocation(this VehicleInfo info) => info == null || info.CurrentLocation.Latitude.Equals(0d) || info.CurrentLocation.Longitude.Equals(0d);
+        public static bool IsOriginLocation(this VehicleInfo info) => info == null || info.CurrentLocation.IsOrigin();
 
         public static void AddBookedVehicle(this VehicleInfo info, string vehiclePlate)
         {

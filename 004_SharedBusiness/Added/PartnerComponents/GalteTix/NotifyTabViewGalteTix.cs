@@ -22,15 +22,9 @@ namespace Shared.Business.PartnerComponents.GalteTix.Notify
 
         public string Title => LanguageManager.GetDefaultStrings(Model?.TitleVi, Model?.TitleEn);
 
-        public string SecondTitle => LanguageManager.GetDefaultStrings(Model?.SecondTitleVi, Model?.SecondTitleEn);
-
         public string Content => LanguageManager.GetDefaultStrings(Model?.ContentVi, Model?.ContentEn);
 
-        public string Thumb => Model?.Thumb;
-
         public string ExternalLink => LanguageManager.GetDefaultStrings(Model?.ExternalLink, Model?.ExternalLinkEN);
-
-        public string DateTimeStr => Model == null ? string.Empty : Utils.ConvertLongToFullDate(Model.CreatedTime);
 
         public string DateDisplayStr => Model == null ? string.Empty : Utils.ConvertLongToDay(Model.CreatedTime);
 
@@ -53,23 +47,12 @@ namespace Shared.Business.PartnerComponents.GalteTix.Notify
 
     public class NotifyTabViewGalteTixViewModel : WaitListViewViewModel<ArticleViewModelGaltetix>
     {
-        private int _tabIndex;
-
         public NotifyTabViewGalteTixViewModel()
         {
             TabProcess = new LeftTabProcess(this);
-            TabTappedCommand = new DelegateCommand<object>(TabTappedExecute, 500);
         }
 
-        public LeftTabProcess TabProcess { get; private set; }
-
-        public DelegateCommand<object> TabTappedCommand { get; }
-
-        public int TabIndex
-        {
-            get => _tabIndex;
-            set => SetProperty(ref _tabIndex, value);
-        }
+        public LeftTabProcess TabProcess { get; }
 
         public override void OnCreateView()
         {
@@ -83,23 +66,12 @@ namespace Shared.Business.PartnerComponents.GalteTix.Notify
         }
 
         protected override Task RefreshRequest() => TabProcess.GetListNotifies();
-
-        private void TabTappedExecute(object index)
-        {
-            var tab = index is int i ? i : int.TryParse(index?.ToString(), out var parsed) ? parsed : 0;
-            if (tab == TabIndex && DataSet?.Count > 0) return;
-            TabIndex = tab;
-            DataSet = null;
-            TabProcess = tab == 0 ? new LeftTabProcess(this) : new CenterTabProcess(this);
-            TabProcess.RefreshRequest();
-        }
     }
 
     public class NotifyTabViewGalteTix : Grid
     {
         public NotifyTabViewGalteTix(bool isVisibleHeader)
         {
-            IsVisibleHeader = isVisibleHeader;
             BindingContext = new NotifyTabViewGalteTixViewModel();
             var list = new ListView
             {
@@ -114,8 +86,6 @@ namespace Shared.Business.PartnerComponents.GalteTix.Notify
             list.ItemTapped += (sender, args) => ViewModel.ItemTappedCommand?.Execute(args.Item);
             Children.Add(list);
         }
-
-        public bool IsVisibleHeader { get; }
 
         public NotifyTabViewGalteTixViewModel ViewModel => (NotifyTabViewGalteTixViewModel)BindingContext;
     }

@@ -1,5 +1,4 @@
 using Shared.Business.Components.Home.Book;
-using Shared.Business.Resources;
 using Shared.Core.Extender;
 using Xamarin.Forms;
 using static Shared.Business.Form.ViewBuild;
@@ -22,21 +21,17 @@ namespace Shared.Business.PartnerComponents.SyveToV2.Booking
 
         private object LoadFavouriteAddressTemplate()
         {
-            var icon = Text("Icon");
-            var name = Text("AddressTypeName");
-            return new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness(8, 0), Children = { icon, name } };
+            return FavouriteAddressCell();
         }
 
         private object LoadFavouriteAddressFooterTemplate()
         {
-            return new StackLayout { Padding = new Thickness(8, 0), Children = { Fixed("+ " + Strings.SearchAddAddress) } };
+            return AddAddressCell();
         }
 
         private object LoadRouteTemplate()
         {
-            var banner = new Image { Aspect = Aspect.AspectFill, HeightRequest = 120 };
-            banner.SetBinding(Image.SourceProperty, "Banner");
-            return Stack(banner, Text("RouteName", bold: true));
+            return RouteCell();
         }
 
         private object LoadRecommendSlideTemplate()

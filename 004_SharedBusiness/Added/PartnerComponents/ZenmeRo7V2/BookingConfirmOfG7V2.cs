@@ -1,4 +1,3 @@
-using Shared.Business.Resources;
 using Xamarin.Forms;
 using static Shared.Business.Form.ViewBuild;
 
@@ -17,7 +16,7 @@ namespace Shared.Business.PartnerComponents.ZenmeRo7V2.Book
 
             public object LoadDataTemplate()
             {
-                return new StackLayout { Orientation = StackOrientation.Horizontal, Padding = new Thickness(8, 0), Children = { Text("Icon"), Text("AddressTypeName") } };
+                return FavouriteAddressCell();
             }
         }
 
@@ -29,7 +28,7 @@ namespace Shared.Business.PartnerComponents.ZenmeRo7V2.Book
 
             public object LoadDataTemplate()
             {
-                return new StackLayout { Padding = new Thickness(8, 0), Children = { Fixed("+ " + Strings.SearchAddAddress) } };
+                return AddAddressCell();
             }
         }
 
@@ -41,9 +40,7 @@ namespace Shared.Business.PartnerComponents.ZenmeRo7V2.Book
 
             public object LoadDataTemplate()
             {
-                var banner = new Image { Aspect = Aspect.AspectFill, HeightRequest = 120 };
-                banner.SetBinding(Image.SourceProperty, "Banner");
-                return Stack(banner, Text("RouteName", bold: true));
+                return RouteCell();
             }
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Shared.Core;
 using Shared.Core.Interface;
 using Shared.Business.Utilities;
@@ -36,16 +35,6 @@ namespace Shared.Business
         {
             CoreStore.Current.IsStopped = false;
             (PageUtils.GetTopPage() as IAppLifeCycle)?.OnResume();
-        }
-
-        public void OnActivityResult(int requestCode, int resultCode, Dictionary<string, object> data = null)
-        {
-            (PageUtils.GetTopPage() as IActivityResultAndroid)?.OnActivityResult(requestCode, resultCode, data);
-        }
-
-        public void OnPermissionsResult(int requestCode, string[] permissions, int[] grantResults)
-        {
-            (PageUtils.GetTopPage() as IPermissionsResultAndroid)?.OnPermissionsResult(requestCode, permissions, grantResults);
         }
     }
 }

@@ -28,6 +28,16 @@ namespace Shared.Business.PartnerComponents.RalreRio.Booking
             };
         }
 
+        /// <summary>A favourite-address cell's card: as wide as the list's item size.</summary>
+        private static SfBorder FavouriteCard(BookingFragmentG7V3 root)
+        {
+            var border = Card(12);
+            border.Margin = new Thickness(0, 0, 8, 0);
+            border.Padding = new Thickness(6, 4, 4, 4);
+            border.SetBinding(VisualElement.WidthRequestProperty, new Binding("BindingContext.FavouriteAddressVm.ItemSize", source: root));
+            return border;
+        }
+
         private sealed class ve
         {
             internal BookingFragmentG7V3 root;
@@ -35,10 +45,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Booking
 
             internal object LoadDataTemplate()
             {
-                var border = Card(12);
-                border.Margin = new Thickness(0, 0, 8, 0);
-                border.Padding = new Thickness(6, 4, 4, 4);
-                border.SetBinding(VisualElement.WidthRequestProperty, new Binding("BindingContext.FavouriteAddressVm.ItemSize", source: root));
+                var border = FavouriteCard(root);
                 var icon = new JIcon { FontFamily = FontFamilyCore.FontAwesome5Solid, Color = Colors.Primary, FontSize = 16, VerticalTextAlignment = TextAlignment.Center };
                 icon.SetBinding(Label.TextProperty, "Icon");
                 var name = new Label { FontAttributes = FontAttributes.Bold, FontSize = FontDimen.Medium, TextColor = Color.Black, MaxLines = 1, LineBreakMode = LineBreakMode.TailTruncation };
@@ -64,10 +71,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Booking
 
             internal object LoadDataTemplate()
             {
-                var border = Card(12);
-                border.Margin = new Thickness(0, 0, 8, 0);
-                border.Padding = new Thickness(6, 4, 4, 4);
-                border.SetBinding(VisualElement.WidthRequestProperty, new Binding("BindingContext.FavouriteAddressVm.ItemSize", source: root));
+                var border = FavouriteCard(root);
                 var tap = new TapGestureRecognizer();
                 tap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.SelfProperty.FavoriteLocationCommand", source: root));
                 border.GestureRecognizers.Add(tap);

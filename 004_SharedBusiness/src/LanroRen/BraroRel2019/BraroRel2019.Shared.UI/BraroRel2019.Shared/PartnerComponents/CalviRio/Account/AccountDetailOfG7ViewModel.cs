@@ -2,6 +2,7 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.Storage;
 using Shared.Business.Utilities;
 using Shared.Core.Dependency;
+using Shared.Core.Extender;
 using Shared.Core.MVVM;
 using Syncfusion.DataSource.Extensions;
 using Xamarin.Essentials;
