@@ -12,7 +12,6 @@ namespace Xamarin.Forms
 
         readonly List<Page> modalStack = new List<Page>();
         Page mainPage;
-        ResourceDictionary resources;
         bool running;
 
         public Application()
@@ -64,28 +63,9 @@ namespace Xamarin.Forms
 
         public ResourceDictionary Resources
         {
-            get
-            {
-                if (resources == null)
-                {
-                    resources = new ResourceDictionary();
-                    resources.ValuesChanged += (s, e) => RefreshResources();
-                }
-                return resources;
-            }
-            set
-            {
-                if (resources == value)
-                    return;
-                resources = value;
-                if (value != null)
-                    value.ValuesChanged += (s, e) => RefreshResources();
-                OnPropertyChanged();
-                RefreshResources();
-            }
+            get => GetOrCreateResources();
+            set => SetResources(value);
         }
-
-        internal override ResourceDictionary OwnResources => resources;
 
         protected virtual void OnStart()
         {
@@ -104,17 +84,6 @@ namespace Xamarin.Forms
             running = true;
             OnStart();
             TopPage?.SendAppearing();
-        }
-
-        public void SendSleep()
-        {
-            OnSleep();
-        }
-
-        public void SendResume()
-        {
-            running = true;
-            OnResume();
         }
 
         internal Page TopPage => modalStack.Count > 0 ? modalStack[modalStack.Count - 1] : mainPage;

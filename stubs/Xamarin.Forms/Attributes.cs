@@ -54,14 +54,12 @@ namespace Xamarin.Forms
 
     public abstract class Effect
     {
-        public string ResolveId { get; internal set; }
     }
 
     public class RoutingEffect : Effect
     {
         protected RoutingEffect(string effectId)
         {
-            ResolveId = effectId;
         }
     }
 }

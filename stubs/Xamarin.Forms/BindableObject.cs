@@ -33,8 +33,6 @@ namespace Xamarin.Forms
             set => SetValue(BindingContextProperty, value);
         }
 
-        internal object InheritedContext => inheritedContext;
-
         Slot GetSlot(BindableProperty property, bool create)
         {
             if (!slots.TryGetValue(property, out var slot) && create)
@@ -106,8 +104,6 @@ namespace Xamarin.Forms
                 throw new InvalidOperationException($"The BindableProperty \"{property.PropertyName}\" is readonly.");
             ClearValueCore(property);
         }
-
-        public void ClearValue(BindablePropertyKey propertyKey) => ClearValueCore(propertyKey.BindableProperty);
 
         void ClearValueCore(BindableProperty property)
         {

@@ -23,11 +23,9 @@ namespace Xamarin.Forms
         public delegate object CoerceValueDelegate(BindableObject bindable, object value);
         public delegate object CreateDefaultValueDelegate(BindableObject bindable);
 
-        public static readonly object UnsetValue = new object();
-
         BindableProperty(string propertyName, Type returnType, Type declaringType, object defaultValue, BindingMode defaultBindingMode,
             ValidateValueDelegate validateValue, BindingPropertyChangedDelegate propertyChanged, BindingPropertyChangingDelegate propertyChanging,
-            CoerceValueDelegate coerceValue, CreateDefaultValueDelegate defaultValueCreator, bool isReadOnly, bool isAttached)
+            CoerceValueDelegate coerceValue, CreateDefaultValueDelegate defaultValueCreator, bool isReadOnly)
         {
             PropertyName = propertyName;
             ReturnType = returnType;
@@ -44,7 +42,6 @@ namespace Xamarin.Forms
             CoerceValue = coerceValue;
             DefaultValueCreator = defaultValueCreator;
             IsReadOnly = isReadOnly;
-            IsAttached = isAttached;
         }
 
         public string PropertyName { get; }
@@ -53,7 +50,6 @@ namespace Xamarin.Forms
         public object DefaultValue { get; }
         public BindingMode DefaultBindingMode { get; }
         public bool IsReadOnly { get; }
-        internal bool IsAttached { get; }
         internal ValidateValueDelegate ValidateValue { get; }
         internal BindingPropertyChangedDelegate PropertyChanged { get; }
         internal BindingPropertyChangingDelegate PropertyChanging { get; }
@@ -66,17 +62,15 @@ namespace Xamarin.Forms
             CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null)
         {
             return new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue,
-                propertyChanged, propertyChanging, coerceValue, defaultValueCreator, false, false);
+                propertyChanged, propertyChanging, coerceValue, defaultValueCreator, false);
         }
 
         public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object defaultValue,
             BindingMode defaultBindingMode = BindingMode.OneWay, ValidateValueDelegate validateValue = null,
             BindingPropertyChangedDelegate propertyChanged = null, BindingPropertyChangingDelegate propertyChanging = null,
-            CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null)
-        {
-            return new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue,
-                propertyChanged, propertyChanging, coerceValue, defaultValueCreator, false, true);
-        }
+            CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null) =>
+            Create(propertyName, returnType, declaringType, defaultValue, defaultBindingMode, validateValue, propertyChanged, propertyChanging,
+                coerceValue, defaultValueCreator);
 
         public static BindablePropertyKey CreateReadOnly(string propertyName, Type returnType, Type declaringType, object defaultValue,
             BindingMode defaultBindingMode = BindingMode.OneWayToSource, ValidateValueDelegate validateValue = null,
@@ -84,7 +78,7 @@ namespace Xamarin.Forms
             CoerceValueDelegate coerceValue = null, CreateDefaultValueDelegate defaultValueCreator = null)
         {
             return new BindablePropertyKey(new BindableProperty(propertyName, returnType, declaringType, defaultValue, defaultBindingMode,
-                validateValue, propertyChanged, propertyChanging, coerceValue, defaultValueCreator, true, false));
+                validateValue, propertyChanged, propertyChanging, coerceValue, defaultValueCreator, true));
         }
 
         internal bool TryConvert(ref object value)
@@ -124,9 +118,7 @@ namespace Xamarin.Forms
                 }
                 if (value is string s)
                 {
-                    var attr = target.GetCustomAttribute<TypeConverterAttribute>();
-                    if (attr?.ConverterTypeName != null && Type.GetType(attr.ConverterTypeName) is Type ct
-                        && Activator.CreateInstance(ct) is TypeConverter converter)
+                    if (Xaml.XamlTypes.TypeConverterOf(target) is TypeConverter converter)
                     {
                         result = converter.ConvertFromInvariantString(s);
                         return true;

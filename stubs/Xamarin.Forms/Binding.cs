@@ -76,7 +76,6 @@ namespace Xamarin.Forms
         {
             public string Name;
             public object[] Index;
-            public bool IsSelf;
             public object Owner;
         }
 

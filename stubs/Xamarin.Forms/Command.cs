@@ -39,8 +39,6 @@ namespace Xamarin.Forms
         public bool CanExecute(object parameter) => canExecute == null || canExecute(parameter);
 
         public void Execute(object parameter) => execute(parameter);
-
-        public void ChangeCanExecute() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 
     public sealed class Command<T> : Command

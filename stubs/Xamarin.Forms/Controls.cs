@@ -19,17 +19,13 @@ namespace Xamarin.Forms
         }
     }
 
-    public class Button : View
+    public class Button : FontView
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(Button), null);
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(Button), null,
             propertyChanged: (b, o, n) => ((Button)b).OnCommandChanged((ICommand)o, (ICommand)n));
         public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(Button), null,
             propertyChanged: (b, o, n) => ((Button)b).RefreshIsEnabledProperty());
-        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(Button), Color.Default);
-        public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(nameof(FontSize), typeof(double), typeof(Button), 14d);
-        public static readonly BindableProperty FontFamilyProperty = BindableProperty.Create(nameof(FontFamily), typeof(string), typeof(Button), null);
-        public static readonly BindableProperty FontAttributesProperty = BindableProperty.Create(nameof(FontAttributes), typeof(FontAttributes), typeof(Button), FontAttributes.None);
         public static readonly BindableProperty CornerRadiusProperty = BindableProperty.Create(nameof(CornerRadius), typeof(int), typeof(Button), -1);
         public static readonly BindableProperty BorderColorProperty = BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(Button), Color.Default);
         public static readonly BindableProperty BorderWidthProperty = BindableProperty.Create(nameof(BorderWidth), typeof(double), typeof(Button), -1d);
@@ -55,30 +51,6 @@ namespace Xamarin.Forms
         {
             get => GetValue(CommandParameterProperty);
             set => SetValue(CommandParameterProperty, value);
-        }
-
-        public Color TextColor
-        {
-            get => (Color)GetValue(TextColorProperty);
-            set => SetValue(TextColorProperty, value);
-        }
-
-        public double FontSize
-        {
-            get => (double)GetValue(FontSizeProperty);
-            set => SetValue(FontSizeProperty, value);
-        }
-
-        public string FontFamily
-        {
-            get => (string)GetValue(FontFamilyProperty);
-            set => SetValue(FontFamilyProperty, value);
-        }
-
-        public FontAttributes FontAttributes
-        {
-            get => (FontAttributes)GetValue(FontAttributesProperty);
-            set => SetValue(FontAttributesProperty, value);
         }
 
         public int CornerRadius
@@ -123,15 +95,6 @@ namespace Xamarin.Forms
             CommandHelper.Watch(this, oldCommand, newCommand, OnCanExecuteChanged);
 
         void OnCanExecuteChanged(object sender, EventArgs e) => RefreshIsEnabledProperty();
-
-        public void SendClicked()
-        {
-            if (!IsEnabled)
-                return;
-            if (Command != null && Command.CanExecute(CommandParameter))
-                Command.Execute(CommandParameter);
-            Clicked?.Invoke(this, EventArgs.Empty);
-        }
     }
 
     public class Image : View
@@ -324,7 +287,6 @@ namespace Xamarin.Forms
         public static readonly BindableProperty DragCompletedCommandProperty = BindableProperty.Create(nameof(DragCompletedCommand), typeof(ICommand), typeof(Slider), null);
 
         public event EventHandler<ValueChangedEventArgs> ValueChanged;
-        public event EventHandler DragCompleted;
 
         public Color MinimumTrackColor
         {
@@ -348,13 +310,6 @@ namespace Xamarin.Forms
         {
             get => (ICommand)GetValue(DragCompletedCommandProperty);
             set => SetValue(DragCompletedCommandProperty, value);
-        }
-
-        public void SendDragCompleted()
-        {
-            DragCompleted?.Invoke(this, EventArgs.Empty);
-            if (DragCompletedCommand != null && DragCompletedCommand.CanExecute(null))
-                DragCompletedCommand.Execute(null);
         }
 
         public double Minimum

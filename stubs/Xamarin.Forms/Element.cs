@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms
@@ -68,6 +69,26 @@ namespace Xamarin.Forms
                 child.Parent = null;
         }
 
+        // A collection whose items are this element's logical children (gesture recognizers, toolbar items).
+        internal ObservableCollection<T> LogicalChildCollection<T>()
+        {
+            var items = new ObservableCollection<T>();
+            items.CollectionChanged += (s, e) =>
+            {
+                if (e.OldItems != null)
+                {
+                    foreach (var item in e.OldItems.OfType<Element>())
+                        RemoveLogicalChild(item);
+                }
+                if (e.NewItems != null)
+                {
+                    foreach (var item in e.NewItems.OfType<Element>())
+                        AddLogicalChild(item);
+                }
+            };
+            return items;
+        }
+
         protected override void OnBindingContextChanged()
         {
             foreach (var child in logicalChildren.ToArray())
@@ -102,7 +123,31 @@ namespace Xamarin.Forms
                 SetValueFromResource(property, value);
         }
 
-        internal virtual ResourceDictionary OwnResources => null;
+        ResourceDictionary resources;
+
+        internal ResourceDictionary OwnResources => resources;
+
+        // Behind the Resources property of Application and VisualElement.
+        internal ResourceDictionary GetOrCreateResources()
+        {
+            if (resources == null)
+            {
+                resources = new ResourceDictionary();
+                resources.ValuesChanged += (s, e) => RefreshResources();
+            }
+            return resources;
+        }
+
+        internal void SetResources(ResourceDictionary value)
+        {
+            if (resources == value)
+                return;
+            resources = value;
+            if (value != null)
+                value.ValuesChanged += (s, e) => RefreshResources();
+            OnPropertyChanged("Resources");
+            RefreshResources();
+        }
 
         internal bool TryGetResource(string key, out object value)
         {
@@ -138,7 +183,6 @@ namespace Xamarin.Forms
     {
         object FindByName(string name);
         void RegisterName(string name, object scopedElement);
-        void UnregisterName(string name);
     }
 
     public static class NameScopeExtensions
@@ -168,8 +212,6 @@ namespace Xamarin.Forms.Internals
                 throw new ArgumentException($"An element with the name \"{name}\" already exists in this NameScope");
             names[name] = scopedElement;
         }
-
-        public void UnregisterName(string name) => names.Remove(name);
 
         public static INameScope GetNameScope(BindableObject bindable) => (INameScope)bindable.GetValue(NameScopeProperty);
 

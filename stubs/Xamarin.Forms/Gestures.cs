@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.Forms: gesture recognizers; hosts and tests send the gestures.
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Windows.Input;
 
 namespace Xamarin.Forms
@@ -18,21 +17,7 @@ namespace Xamarin.Forms
     {
         public GestureElement()
         {
-            var recognizers = new ObservableCollection<IGestureRecognizer>();
-            recognizers.CollectionChanged += (s, e) =>
-            {
-                if (e.OldItems != null)
-                {
-                    foreach (var r in e.OldItems)
-                        RemoveLogicalChild(r as Element);
-                }
-                if (e.NewItems != null)
-                {
-                    foreach (var r in e.NewItems)
-                        AddLogicalChild(r as Element);
-                }
-            };
-            GestureRecognizers = recognizers;
+            GestureRecognizers = LogicalChildCollection<IGestureRecognizer>();
         }
 
         public IList<IGestureRecognizer> GestureRecognizers { get; }
@@ -107,14 +92,6 @@ namespace Xamarin.Forms
         {
             get => (SwipeDirection)GetValue(DirectionProperty);
             set => SetValue(DirectionProperty, value);
-        }
-
-        public void SendSwiped(View sender, SwipeDirection direction)
-        {
-            if ((Direction & direction) == 0)
-                return;
-            if (Command != null && Command.CanExecute(CommandParameter))
-                Command.Execute(CommandParameter);
         }
     }
 }

@@ -42,10 +42,7 @@ namespace Xamarin.Forms
                 if (e.OldItems != null)
                 {
                     foreach (T child in e.OldItems)
-                    {
                         RemoveLogicalChild(child);
-                        OnRemoved(child);
-                    }
                 }
                 if (e.NewItems != null)
                 {
@@ -53,7 +50,6 @@ namespace Xamarin.Forms
                     {
                         child.Parent?.RemoveLogicalChildFromContainer(child);
                         AddLogicalChild(child);
-                        OnAdded(child);
                     }
                 }
                 if (e.Action == NotifyCollectionChangedAction.Reset)
@@ -65,14 +61,6 @@ namespace Xamarin.Forms
         }
 
         public virtual IList<T> Children => children;
-
-        protected virtual void OnAdded(T view)
-        {
-        }
-
-        protected virtual void OnRemoved(T view)
-        {
-        }
     }
 
     public enum StackOrientation
@@ -125,9 +113,6 @@ namespace Xamarin.Forms
 
         public double Value { get; }
         public GridUnitType GridUnitType { get; }
-        public bool IsAbsolute => GridUnitType == GridUnitType.Absolute;
-        public bool IsAuto => GridUnitType == GridUnitType.Auto;
-        public bool IsStar => GridUnitType == GridUnitType.Star;
 
         public static implicit operator GridLength(double absoluteValue) => new GridLength(absoluteValue);
 
@@ -225,7 +210,6 @@ namespace Xamarin.Forms
 
         public static int GetRow(BindableObject bindable) => (int)bindable.GetValue(RowProperty);
         public static void SetRow(BindableObject bindable, int value) => bindable.SetValue(RowProperty, value);
-        public static int GetRowSpan(BindableObject bindable) => (int)bindable.GetValue(RowSpanProperty);
         public static void SetRowSpan(BindableObject bindable, int value) => bindable.SetValue(RowSpanProperty, value);
         public static int GetColumn(BindableObject bindable) => (int)bindable.GetValue(ColumnProperty);
         public static void SetColumn(BindableObject bindable, int value) => bindable.SetValue(ColumnProperty, value);
@@ -288,10 +272,6 @@ namespace Xamarin.Forms
         public static readonly BindableProperty LayoutFlagsProperty = BindableProperty.CreateAttached("LayoutFlags", typeof(AbsoluteLayoutFlags), typeof(AbsoluteLayout), AbsoluteLayoutFlags.None);
         public static readonly BindableProperty LayoutBoundsProperty = BindableProperty.CreateAttached("LayoutBounds", typeof(Rectangle), typeof(AbsoluteLayout), new Rectangle(0, 0, -1, -1));
 
-        public static AbsoluteLayoutFlags GetLayoutFlags(BindableObject bindable) => (AbsoluteLayoutFlags)bindable.GetValue(LayoutFlagsProperty);
-        public static void SetLayoutFlags(BindableObject bindable, AbsoluteLayoutFlags flags) => bindable.SetValue(LayoutFlagsProperty, flags);
-        public static Rectangle GetLayoutBounds(BindableObject bindable) => (Rectangle)bindable.GetValue(LayoutBoundsProperty);
-        public static void SetLayoutBounds(BindableObject bindable, Rectangle bounds) => bindable.SetValue(LayoutBoundsProperty, bounds);
     }
 
     public enum ScrollOrientation

@@ -12,9 +12,7 @@ namespace Xamarin.Forms
     {
         public event EventHandler Tapped;
 
-        protected virtual void OnTapped() => Tapped?.Invoke(this, EventArgs.Empty);
-
-        internal void SendTapped() => OnTapped();
+        internal void SendTapped() => Tapped?.Invoke(this, EventArgs.Empty);
     }
 
     [ContentProperty(nameof(View))]

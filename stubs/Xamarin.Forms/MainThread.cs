@@ -21,24 +21,6 @@ namespace Xamarin.Forms.Internals
         static TimeSpan now;
         static int mainThreadId = -1;
 
-        public static TimeSpan Now
-        {
-            get
-            {
-                lock (Gate)
-                    return now;
-            }
-        }
-
-        public static int Count
-        {
-            get
-            {
-                lock (Gate)
-                    return Items.Count;
-            }
-        }
-
         public static bool IsMainThread => mainThreadId == -1 || Thread.CurrentThread.ManagedThreadId == mainThreadId;
 
         public static void SetMainThread() => mainThreadId = Thread.CurrentThread.ManagedThreadId;
@@ -158,15 +140,6 @@ namespace Xamarin.Forms.Internals
                 if (Items.Count > 0 && Next().Due <= now)
                     return true;
                 return Monitor.Wait(Gate, timeout);
-            }
-        }
-
-        public static void Reset()
-        {
-            lock (Gate)
-            {
-                Items.Clear();
-                now = TimeSpan.Zero;
             }
         }
     }

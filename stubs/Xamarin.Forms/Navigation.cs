@@ -63,9 +63,6 @@ namespace Xamarin.Forms
 
         public static bool GetHasNavigationBar(BindableObject page) => (bool)page.GetValue(HasNavigationBarProperty);
         public static void SetHasNavigationBar(BindableObject page, bool value) => page.SetValue(HasNavigationBarProperty, value);
-        public static bool GetHasBackButton(Page page) => (bool)page.GetValue(HasBackButtonProperty);
-        public static void SetHasBackButton(Page page, bool value) => page.SetValue(HasBackButtonProperty, value);
-        public static string GetBackButtonTitle(BindableObject page) => (string)page.GetValue(BackButtonTitleProperty);
         public static void SetBackButtonTitle(BindableObject page, string value) => page.SetValue(BackButtonTitleProperty, value);
         public Task PushAsync(Page page) => PushAsync(page, true);
 

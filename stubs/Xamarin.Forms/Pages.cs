@@ -1,7 +1,6 @@
 // Stand-in for Xamarin.Forms: pages, their appearing/disappearing life cycle and dialogs.
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms.Internals;
@@ -23,21 +22,7 @@ namespace Xamarin.Forms
 
         public Page()
         {
-            var items = new ObservableCollection<ToolbarItem>();
-            items.CollectionChanged += (s, e) =>
-            {
-                if (e.NewItems != null)
-                {
-                    foreach (Element item in e.NewItems)
-                        AddLogicalChild(item);
-                }
-                if (e.OldItems != null)
-                {
-                    foreach (Element item in e.OldItems)
-                        RemoveLogicalChild(item);
-                }
-            };
-            ToolbarItems = items;
+            ToolbarItems = LogicalChildCollection<ToolbarItem>();
         }
 
         public event EventHandler Appearing;
@@ -199,13 +184,6 @@ namespace Xamarin.Forms
         {
             get => (ImageSource)GetValue(IconImageSourceProperty);
             set => SetValue(IconImageSourceProperty, value);
-        }
-
-        public void Activate()
-        {
-            if (Command != null && Command.CanExecute(CommandParameter))
-                Command.Execute(CommandParameter);
-            Clicked?.Invoke(this, EventArgs.Empty);
         }
     }
 }

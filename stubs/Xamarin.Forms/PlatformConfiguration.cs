@@ -48,8 +48,6 @@ namespace Xamarin.Forms.PlatformConfiguration.iOSSpecific
     {
         public static readonly BindableProperty UseSafeAreaProperty = BindableProperty.Create("UseSafeArea", typeof(bool), typeof(Page), false);
 
-        public static bool GetUseSafeArea(BindableObject element) => (bool)element.GetValue(UseSafeAreaProperty);
-
         public static void SetUseSafeArea(BindableObject element, bool value) => element.SetValue(UseSafeAreaProperty, value);
 
         public static IPlatformElementConfiguration<iOS, FormsElement> SetUseSafeArea(this IPlatformElementConfiguration<iOS, FormsElement> config, bool value)
@@ -60,10 +58,6 @@ namespace Xamarin.Forms.PlatformConfiguration.iOSSpecific
 
         public static readonly BindableProperty ModalPresentationStyleProperty =
             BindableProperty.Create("ModalPresentationStyle", typeof(UIModalPresentationStyle), typeof(Page), UIModalPresentationStyle.FullScreen);
-
-        public static UIModalPresentationStyle GetModalPresentationStyle(BindableObject element) => (UIModalPresentationStyle)element.GetValue(ModalPresentationStyleProperty);
-
-        public static void SetModalPresentationStyle(BindableObject element, UIModalPresentationStyle value) => element.SetValue(ModalPresentationStyleProperty, value);
     }
 
     public enum UIModalPresentationStyle

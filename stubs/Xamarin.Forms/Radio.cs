@@ -89,7 +89,6 @@ namespace Xamarin.Forms
             });
 
         public static string GetGroupName(BindableObject b) => (string)b.GetValue(GroupNameProperty);
-        public static void SetGroupName(BindableObject b, string value) => b.SetValue(GroupNameProperty, value);
         public static object GetSelectedValue(BindableObject b) => b.GetValue(SelectedValueProperty);
         public static void SetSelectedValue(BindableObject b, object value) => b.SetValue(SelectedValueProperty, value);
 

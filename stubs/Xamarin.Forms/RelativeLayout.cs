@@ -13,17 +13,12 @@ namespace Xamarin.Forms
         Constant
     }
 
+    // Kept on the views as given: nothing is measured, so nothing evaluates them.
     public sealed class Constraint
     {
-        Func<RelativeLayout, double> measure;
+        public static Constraint RelativeToParent(Func<RelativeLayout, double> measure) => new Constraint();
 
-        public static Constraint Constant(double size) => new Constraint { measure = p => size };
-
-        public static Constraint RelativeToParent(Func<RelativeLayout, double> measure) => new Constraint { measure = measure };
-
-        public static Constraint RelativeToView(View view, Func<RelativeLayout, View, double> measure) => new Constraint { measure = p => measure(p, view) };
-
-        internal double Compute(RelativeLayout parent) => measure(parent);
+        public static Constraint RelativeToView(View view, Func<RelativeLayout, View, double> measure) => new Constraint();
     }
 
     public class ConstraintExpression : IMarkupExtension<Constraint>
@@ -36,34 +31,7 @@ namespace Xamarin.Forms
 
         object IMarkupExtension.ProvideValue(IServiceProvider serviceProvider) => ProvideValue(serviceProvider);
 
-        public Constraint ProvideValue(IServiceProvider serviceProvider)
-        {
-            switch (Type)
-            {
-                case ConstraintType.RelativeToParent:
-                    return Constraint.RelativeToParent(p => Read(p) * Factor + Constant);
-                case ConstraintType.RelativeToView:
-                    var references = serviceProvider?.GetService(typeof(IReferenceProvider)) as IReferenceProvider;
-                    var view = references?.FindByName(ElementName) as View;
-                    return Constraint.RelativeToParent(p => Read(view ?? (VisualElement)p.FindByName(ElementName)) * Factor + Constant);
-                default:
-                    return Constraint.Constant(Constant);
-            }
-        }
-
-        double Read(VisualElement element)
-        {
-            if (element == null)
-                return 0;
-            switch (Property)
-            {
-                case "X": return element.X;
-                case "Y": return element.Y;
-                case "Width": return element.Width;
-                case "Height": return element.Height;
-                default: return 0;
-            }
-        }
+        public Constraint ProvideValue(IServiceProvider serviceProvider) => new Constraint();
     }
 
     public class RelativeLayout : Layout<View>
@@ -98,13 +66,9 @@ namespace Xamarin.Forms
             }
         }
 
-        public static Constraint GetXConstraint(BindableObject b) => (Constraint)b.GetValue(XConstraintProperty);
         public static void SetXConstraint(BindableObject b, Constraint value) => b.SetValue(XConstraintProperty, value);
-        public static Constraint GetYConstraint(BindableObject b) => (Constraint)b.GetValue(YConstraintProperty);
         public static void SetYConstraint(BindableObject b, Constraint value) => b.SetValue(YConstraintProperty, value);
-        public static Constraint GetWidthConstraint(BindableObject b) => (Constraint)b.GetValue(WidthConstraintProperty);
         public static void SetWidthConstraint(BindableObject b, Constraint value) => b.SetValue(WidthConstraintProperty, value);
-        public static Constraint GetHeightConstraint(BindableObject b) => (Constraint)b.GetValue(HeightConstraintProperty);
         public static void SetHeightConstraint(BindableObject b, Constraint value) => b.SetValue(HeightConstraintProperty, value);
     }
 }

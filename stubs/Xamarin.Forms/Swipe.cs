@@ -1,19 +1,15 @@
-// Stand-in for Xamarin.Forms: SwipeView and its items; the host or a test invokes an item.
+// Stand-in for Xamarin.Forms: SwipeView and its items; their commands are kept, nothing swipes.
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 
 namespace Xamarin.Forms
 {
-    public interface ISwipeItem
-    {
-    }
-
     public class SwipeItems : ObservableCollection<Element>
     {
     }
 
-    public class SwipeItemView : ContentView, ISwipeItem
+    public class SwipeItemView : ContentView
     {
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(SwipeItemView), null);
         public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(SwipeItemView), null);
@@ -28,12 +24,6 @@ namespace Xamarin.Forms
         {
             get => GetValue(CommandParameterProperty);
             set => SetValue(CommandParameterProperty, value);
-        }
-
-        public void OnInvoked()
-        {
-            if (Command != null && Command.CanExecute(CommandParameter))
-                Command.Execute(CommandParameter);
         }
     }
 

@@ -14,37 +14,14 @@ namespace Xamarin.Forms
             BindableProperty.Create(name, typeof(TValue), typeof(TOwner), defaultValue, mode, propertyChanged: changed);
     }
 
-    [ContentProperty(nameof(Text))]
-    public class Label : View
+    // The colour and font of a view's text, shared by Label, Button and InputView (real Xamarin.Forms shares them through
+    // FontElement and TextElement).
+    public abstract class FontView : View
     {
-        public static readonly BindableProperty TextProperty = TextProps.Create<Label, string>(nameof(Text));
-        public static readonly BindableProperty FormattedTextProperty = TextProps.Create<Label, FormattedString>(nameof(FormattedText), null, BindingMode.OneWay,
-            (b, o, n) => ((Element)b).ReplaceChild((Element)o, (Element)n));
-        public static readonly BindableProperty TextColorProperty = TextProps.Create<Label, Color>(nameof(TextColor), Color.Default);
-        public static readonly BindableProperty FontSizeProperty = TextProps.Create<Label, double>(nameof(FontSize), 14d);
-        public static readonly BindableProperty FontFamilyProperty = TextProps.Create<Label, string>(nameof(FontFamily));
-        public static readonly BindableProperty FontAttributesProperty = TextProps.Create<Label, FontAttributes>(nameof(FontAttributes));
-        public static readonly BindableProperty HorizontalTextAlignmentProperty = TextProps.Create<Label, TextAlignment>(nameof(HorizontalTextAlignment));
-        public static readonly BindableProperty VerticalTextAlignmentProperty = TextProps.Create<Label, TextAlignment>(nameof(VerticalTextAlignment));
-        public static readonly BindableProperty LineBreakModeProperty = TextProps.Create<Label, LineBreakMode>(nameof(LineBreakMode), LineBreakMode.WordWrap);
-        public static readonly BindableProperty MaxLinesProperty = TextProps.Create<Label, int>(nameof(MaxLines), -1);
-        public static readonly BindableProperty TextDecorationsProperty = TextProps.Create<Label, TextDecorations>(nameof(TextDecorations));
-        public static readonly BindableProperty TextTypeProperty = TextProps.Create<Label, TextType>(nameof(TextType));
-        public static readonly BindableProperty LineHeightProperty = TextProps.Create<Label, double>(nameof(LineHeight), -1d);
-        public static readonly BindableProperty PaddingProperty = TextProps.Create<Label, Thickness>(nameof(Padding));
-        public static readonly BindableProperty TextTransformProperty = TextProps.Create<Label, TextTransform>(nameof(TextTransform), TextTransform.Default);
-
-        public string Text
-        {
-            get => (string)GetValue(TextProperty);
-            set => SetValue(TextProperty, value);
-        }
-
-        public FormattedString FormattedText
-        {
-            get => (FormattedString)GetValue(FormattedTextProperty);
-            set => SetValue(FormattedTextProperty, value);
-        }
+        public static readonly BindableProperty TextColorProperty = TextProps.Create<FontView, Color>(nameof(TextColor), Color.Default);
+        public static readonly BindableProperty FontSizeProperty = TextProps.Create<FontView, double>(nameof(FontSize), 14d);
+        public static readonly BindableProperty FontFamilyProperty = TextProps.Create<FontView, string>(nameof(FontFamily));
+        public static readonly BindableProperty FontAttributesProperty = TextProps.Create<FontView, FontAttributes>(nameof(FontAttributes));
 
         public Color TextColor
         {
@@ -68,6 +45,35 @@ namespace Xamarin.Forms
         {
             get => (FontAttributes)GetValue(FontAttributesProperty);
             set => SetValue(FontAttributesProperty, value);
+        }
+    }
+
+    [ContentProperty(nameof(Text))]
+    public class Label : FontView
+    {
+        public static readonly BindableProperty TextProperty = TextProps.Create<Label, string>(nameof(Text));
+        public static readonly BindableProperty FormattedTextProperty = TextProps.Create<Label, FormattedString>(nameof(FormattedText), null, BindingMode.OneWay,
+            (b, o, n) => ((Element)b).ReplaceChild((Element)o, (Element)n));
+        public static readonly BindableProperty HorizontalTextAlignmentProperty = TextProps.Create<Label, TextAlignment>(nameof(HorizontalTextAlignment));
+        public static readonly BindableProperty VerticalTextAlignmentProperty = TextProps.Create<Label, TextAlignment>(nameof(VerticalTextAlignment));
+        public static readonly BindableProperty LineBreakModeProperty = TextProps.Create<Label, LineBreakMode>(nameof(LineBreakMode), LineBreakMode.WordWrap);
+        public static readonly BindableProperty MaxLinesProperty = TextProps.Create<Label, int>(nameof(MaxLines), -1);
+        public static readonly BindableProperty TextDecorationsProperty = TextProps.Create<Label, TextDecorations>(nameof(TextDecorations));
+        public static readonly BindableProperty TextTypeProperty = TextProps.Create<Label, TextType>(nameof(TextType));
+        public static readonly BindableProperty LineHeightProperty = TextProps.Create<Label, double>(nameof(LineHeight), -1d);
+        public static readonly BindableProperty PaddingProperty = TextProps.Create<Label, Thickness>(nameof(Padding));
+        public static readonly BindableProperty TextTransformProperty = TextProps.Create<Label, TextTransform>(nameof(TextTransform), TextTransform.Default);
+
+        public string Text
+        {
+            get => (string)GetValue(TextProperty);
+            set => SetValue(TextProperty, value);
+        }
+
+        public FormattedString FormattedText
+        {
+            get => (FormattedString)GetValue(FormattedTextProperty);
+            set => SetValue(FormattedTextProperty, value);
         }
 
         public TextAlignment HorizontalTextAlignment
@@ -243,7 +249,7 @@ namespace Xamarin.Forms
         public string NewTextValue { get; }
     }
 
-    public class InputView : View
+    public class InputView : FontView
     {
         public static readonly BindableProperty TextProperty = BindableProperty.Create(nameof(Text), typeof(string), typeof(InputView), null, BindingMode.TwoWay,
             propertyChanged: (b, o, n) => ((InputView)b).TextChanged?.Invoke(b, new TextChangedEventArgs((string)o, (string)n)));
@@ -252,10 +258,6 @@ namespace Xamarin.Forms
         public static readonly BindableProperty IsReadOnlyProperty = BindableProperty.Create(nameof(IsReadOnly), typeof(bool), typeof(InputView), false);
         public static readonly BindableProperty PlaceholderProperty = BindableProperty.Create(nameof(Placeholder), typeof(string), typeof(InputView), null);
         public static readonly BindableProperty PlaceholderColorProperty = BindableProperty.Create(nameof(PlaceholderColor), typeof(Color), typeof(InputView), Color.Default);
-        public static readonly BindableProperty TextColorProperty = BindableProperty.Create(nameof(TextColor), typeof(Color), typeof(InputView), Color.Default);
-        public static readonly BindableProperty FontSizeProperty = BindableProperty.Create(nameof(FontSize), typeof(double), typeof(InputView), 14d);
-        public static readonly BindableProperty FontFamilyProperty = BindableProperty.Create(nameof(FontFamily), typeof(string), typeof(InputView), null);
-        public static readonly BindableProperty FontAttributesProperty = BindableProperty.Create(nameof(FontAttributes), typeof(FontAttributes), typeof(InputView), FontAttributes.None);
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
@@ -294,31 +296,6 @@ namespace Xamarin.Forms
             get => (Color)GetValue(PlaceholderColorProperty);
             set => SetValue(PlaceholderColorProperty, value);
         }
-
-        public Color TextColor
-        {
-            get => (Color)GetValue(TextColorProperty);
-            set => SetValue(TextColorProperty, value);
-        }
-
-        public double FontSize
-        {
-            get => (double)GetValue(FontSizeProperty);
-            set => SetValue(FontSizeProperty, value);
-        }
-
-        public string FontFamily
-        {
-            get => (string)GetValue(FontFamilyProperty);
-            set => SetValue(FontFamilyProperty, value);
-        }
-
-        public FontAttributes FontAttributes
-        {
-            get => (FontAttributes)GetValue(FontAttributesProperty);
-            set => SetValue(FontAttributesProperty, value);
-        }
-
     }
 
     public class Entry : InputView
@@ -381,26 +358,11 @@ namespace Xamarin.Forms
             get => (int)GetValue(CursorPositionProperty);
             set => SetValue(CursorPositionProperty, value);
         }
-
-        public void SendCompleted()
-        {
-            if (!IsEnabled)
-                return;
-            Completed?.Invoke(this, EventArgs.Empty);
-            if (ReturnCommand != null && ReturnCommand.CanExecute(null))
-                ReturnCommand.Execute(null);
-        }
     }
 
     public class Editor : InputView
     {
 
         public event EventHandler Completed;
-
-        public void SendCompleted()
-        {
-            if (IsEnabled)
-                Completed?.Invoke(this, EventArgs.Empty);
-        }
     }
 }

@@ -51,7 +51,6 @@ namespace Xamarin.Forms
         static readonly BindablePropertyKey IsFocusedPropertyKey = BindableProperty.CreateReadOnly(nameof(IsFocused), typeof(bool), typeof(VisualElement), false);
         public static readonly BindableProperty IsFocusedProperty = IsFocusedPropertyKey.BindableProperty;
 
-        ResourceDictionary resources;
         ObservableCollection<TriggerBase> triggers;
         ObservableCollection<Behavior> behaviors;
         bool implicitStyleApplied;
@@ -172,28 +171,9 @@ namespace Xamarin.Forms
 
         public ResourceDictionary Resources
         {
-            get
-            {
-                if (resources == null)
-                {
-                    resources = new ResourceDictionary();
-                    resources.ValuesChanged += (s, e) => RefreshResources();
-                }
-                return resources;
-            }
-            set
-            {
-                if (resources == value)
-                    return;
-                resources = value;
-                if (value != null)
-                    value.ValuesChanged += (s, e) => RefreshResources();
-                OnPropertyChanged();
-                RefreshResources();
-            }
+            get => GetOrCreateResources();
+            set => SetResources(value);
         }
-
-        internal override ResourceDictionary OwnResources => resources;
 
         public IList<TriggerBase> Triggers
         {
@@ -302,21 +282,7 @@ namespace Xamarin.Forms
 
         public View()
         {
-            var recognizers = new ObservableCollection<IGestureRecognizer>();
-            recognizers.CollectionChanged += (s, e) =>
-            {
-                if (e.OldItems != null)
-                {
-                    foreach (var r in e.OldItems.OfType<Element>())
-                        RemoveLogicalChild(r);
-                }
-                if (e.NewItems != null)
-                {
-                    foreach (var r in e.NewItems.OfType<Element>())
-                        AddLogicalChild(r);
-                }
-            };
-            GestureRecognizers = recognizers;
+            GestureRecognizers = LogicalChildCollection<IGestureRecognizer>();
         }
 
         public Thickness Margin
@@ -342,13 +308,6 @@ namespace Xamarin.Forms
 
     public abstract class Behavior : BindableObject
     {
-        protected Behavior(Type associatedType)
-        {
-            AssociatedType = associatedType;
-        }
-
-        protected Type AssociatedType { get; }
-
         internal void AttachTo(BindableObject bindable) => OnAttachedTo(bindable);
 
         internal void DetachFrom(BindableObject bindable) => OnDetachingFrom(bindable);
@@ -364,10 +323,6 @@ namespace Xamarin.Forms
 
     public abstract class Behavior<T> : Behavior where T : BindableObject
     {
-        protected Behavior() : base(typeof(T))
-        {
-        }
-
         protected override void OnAttachedTo(BindableObject bindable)
         {
             base.OnAttachedTo(bindable);

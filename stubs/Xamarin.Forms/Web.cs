@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms: WebView keeps its source and raises the navigation events that the host sends.
+// Stand-in for Xamarin.Forms: WebView keeps its source; its navigation events are there for the pages' handlers.
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms.Internals;
@@ -90,17 +90,9 @@ namespace Xamarin.Forms
             set => SetValue(SourceProperty, value);
         }
 
-        public void Eval(string script) => EvalRequested?.Invoke(this, new EvalRequested(script));
-
         public void GoBack() => GoBackRequested?.Invoke(this, EventArgs.Empty);
 
-        public void GoForward() => GoForwardRequested?.Invoke(this, EventArgs.Empty);
-
         public void Reload() => ReloadRequested?.Invoke(this, EventArgs.Empty);
-
-        public void SendNavigating(WebNavigatingEventArgs args) => Navigating?.Invoke(this, args);
-
-        public void SendNavigated(WebNavigatedEventArgs args) => Navigated?.Invoke(this, args);
     }
 }
 
@@ -108,11 +100,5 @@ namespace Xamarin.Forms.Internals
 {
     public class EvalRequested : EventArgs
     {
-        public EvalRequested(string script)
-        {
-            Script = script;
-        }
-
-        public string Script { get; }
     }
 }

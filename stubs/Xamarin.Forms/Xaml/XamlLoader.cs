@@ -191,7 +191,7 @@ namespace Xamarin.Forms.Xaml
                         return Reference(Attr(e, "Name"), e);
                     case "Array":
                         var itemTypeName = Attr(e, "Type");
-                        var itemType = (IsMarkup(itemTypeName) ? EvaluateMarkup(itemTypeName, null, null, e) as Type : XamlTypes.ResolveQualified(itemTypeName, e)) ?? typeof(object);
+                        var itemType = (IsMarkup(itemTypeName) ? EvaluateMarkup(itemTypeName, null, e) as Type : XamlTypes.ResolveQualified(itemTypeName, e)) ?? typeof(object);
                         var items = Children(e).Select(c => Convert(CreateObject(c), itemType, null, c)).ToArray();
                         var array = Array.CreateInstance(itemType, items.Length);
                         Array.Copy(items, array, items.Length);
@@ -224,7 +224,7 @@ namespace Xamarin.Forms.Xaml
                 stack.RemoveAt(stack.Count - 1);
             }
             if (obj is IMarkupExtension me)
-                return me.ProvideValue(new XamlServiceProvider(this, stack.LastOrDefault(), null, e));
+                return me.ProvideValue(null);
             return obj;
         }
 
@@ -264,7 +264,7 @@ namespace Xamarin.Forms.Xaml
             {
                 var attr = holder.Attribute(attribute);
                 if (attr != null)
-                    return IsMarkup(attr.Value) ? EvaluateMarkup(attr.Value, null, null, holder) : Convert(attr.Value, type, null, holder);
+                    return IsMarkup(attr.Value) ? EvaluateMarkup(attr.Value, null, holder) : Convert(attr.Value, type, null, holder);
                 var prop = Children(holder).FirstOrDefault(c => c.Name.LocalName.EndsWith("." + attribute, StringComparison.Ordinal));
                 if (prop == null && attribute == "Value" && !holder.HasAttributes)
                     prop = holder;
@@ -329,7 +329,7 @@ namespace Xamarin.Forms.Xaml
                 var attrs = ps.Select(p => e.Attributes().FirstOrDefault(a => a.Name.NamespaceName == "" && string.Equals(a.Name.LocalName, p.Name, StringComparison.OrdinalIgnoreCase))).ToArray();
                 if (attrs.Any(a => a == null))
                     continue;
-                var values = ps.Select((p, i) => Convert(IsMarkup(attrs[i].Value) ? EvaluateMarkup(attrs[i].Value, null, null, e) : attrs[i].Value, p.ParameterType, null, e)).ToArray();
+                var values = ps.Select((p, i) => Convert(IsMarkup(attrs[i].Value) ? EvaluateMarkup(attrs[i].Value, null, e) : attrs[i].Value, p.ParameterType, null, e)).ToArray();
                 foreach (var a in attrs)
                     consumed.Add(a.Name);
                 return ctor.Invoke(values);
@@ -416,7 +416,7 @@ namespace Xamarin.Forms.Xaml
                 object result;
                 try
                 {
-                    result = EvaluateMarkup(value, obj, member, e);
+                    result = EvaluateMarkup(value, member, e);
                 }
                 catch (PendingReferenceException)
                 {

@@ -93,18 +93,18 @@ namespace Xamarin.Forms.Xaml
             return sb.ToString().Trim();
         }
 
-        object EvaluateMarkup(string value, object target, MemberRef member, XElement e)
+        object EvaluateMarkup(string value, MemberRef member, XElement e)
         {
             var i = 0;
             var m = Parse(value, ref i, e);
-            return Evaluate(m, target, member, e);
+            return Evaluate(m, member, e);
         }
 
-        object Arg(object raw, XElement e) => raw is Markup m ? Evaluate(m, null, null, e) : raw;
+        object Arg(object raw, XElement e) => raw is Markup m ? Evaluate(m, null, e) : raw;
 
         string StringArg(Markup m, string name, XElement e, bool positional = true) => Arg(m.Get(name, positional), e)?.ToString();
 
-        object Evaluate(Markup m, object target, MemberRef member, XElement e)
+        object Evaluate(Markup m, MemberRef member, XElement e)
         {
             var colon = m.TypeName.IndexOf(':');
             var prefix = colon < 0 ? "" : m.TypeName.Substring(0, colon);
@@ -147,7 +147,7 @@ namespace Xamarin.Forms.Xaml
                 var prop = FindMember(obj, type, propName, e) ?? throw Error($"No property {propName} on {type.Name}", e);
                 SetMember(obj, prop, Arg(a.Value, e), e);
             }
-            return obj is IMarkupExtension me ? me.ProvideValue(new XamlServiceProvider(this, target, (object)member?.Property ?? member?.Clr, e)) : obj;
+            return obj is IMarkupExtension me ? me.ProvideValue(null) : obj;
         }
 
         Binding CreateBinding(Markup m, XElement e)
@@ -239,33 +239,6 @@ namespace Xamarin.Forms.Xaml
                     return field.GetValue(null);
             }
             throw Error($"No static member {name} on {type.Name}", e);
-        }
-
-        sealed class XamlServiceProvider : IServiceProvider, IProvideValueTarget, IXamlTypeResolver, IRootObjectProvider, IReferenceProvider
-        {
-            readonly XamlBuilder builder;
-            readonly XElement scope;
-
-            public XamlServiceProvider(XamlBuilder builder, object target, object property, XElement scope)
-            {
-                this.builder = builder;
-                this.scope = scope;
-                TargetObject = target;
-                TargetProperty = property;
-            }
-
-            public object TargetObject { get; }
-            public object TargetProperty { get; }
-            public object RootObject => builder.root;
-
-            public object GetService(Type serviceType) => serviceType.IsInstanceOfType(this) ? this : null;
-
-            public Type Resolve(string qualifiedTypeName, IServiceProvider serviceProvider = null) =>
-                XamlTypes.ResolveQualified(qualifiedTypeName, scope) ?? throw Error($"Type {qualifiedTypeName} not found", scope);
-
-            public bool TryResolve(string qualifiedTypeName, out Type type) => (type = XamlTypes.ResolveQualified(qualifiedTypeName, scope)) != null;
-
-            public object FindByName(string name) => builder.FindName(name);
         }
     }
 }

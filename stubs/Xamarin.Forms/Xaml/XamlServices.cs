@@ -15,28 +15,6 @@ namespace Xamarin.Forms.Xaml
         new T ProvideValue(IServiceProvider serviceProvider);
     }
 
-    public interface IProvideValueTarget
-    {
-        object TargetObject { get; }
-        object TargetProperty { get; }
-    }
-
-    public interface IXamlTypeResolver
-    {
-        Type Resolve(string qualifiedTypeName, IServiceProvider serviceProvider = null);
-        bool TryResolve(string qualifiedTypeName, out Type type);
-    }
-
-    public interface IRootObjectProvider
-    {
-        object RootObject { get; }
-    }
-
-    public interface IReferenceProvider
-    {
-        object FindByName(string name);
-    }
-
     [Flags]
     public enum XamlCompilationOptions
     {
@@ -86,9 +64,6 @@ namespace Xamarin.Forms.Xaml
         public XamlParseException(string message, IXmlLineInfo xmlInfo = null, Exception innerException = null)
             : base(xmlInfo != null && xmlInfo.HasLineInfo() ? $"Position {xmlInfo.LineNumber}:{xmlInfo.LinePosition}. {message}" : message, innerException)
         {
-            XmlInfo = xmlInfo;
         }
-
-        public IXmlLineInfo XmlInfo { get; }
     }
 }
