@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Shared.Core.Binary;
 
 namespace Shared.Connect.SerializeByte
 {
@@ -23,8 +24,7 @@ namespace Shared.Connect.SerializeByte
 
         public static byte[] Int32ToByte(int value) => new[] { (byte)value, (byte)(value >> 8), (byte)(value >> 16), (byte)(value >> 24) };
 
-        public static int GetInt32(byte[] bytes, int index) =>
-            bytes[index] | (bytes[index + 1] << 8) | (bytes[index + 2] << 16) | (bytes[index + 3] << 24);
+        public static int GetInt32(byte[] bytes, int index) => BinaryHelper.GetInt(bytes, index);
 
         public static byte[] Int64ToByte(long value) => BitConverter.GetBytes(BitConverter.IsLittleEndian ? value : System.Buffers.Binary.BinaryPrimitives.ReverseEndianness(value));
 
@@ -39,7 +39,7 @@ namespace Shared.Connect.SerializeByte
             return value;
         }
 
-        public static float GetFloat(byte[] bytes, int index) => BitConverter.Int32BitsToSingle(GetInt32(bytes, index));
+        public static float GetFloat(byte[] bytes, int index) => BinaryHelper.GetFloat(bytes, index);
 
         public static double GetDouble(byte[] bytes, int index) => BitConverter.Int64BitsToDouble(GetLong(bytes, index));
     }

@@ -16,11 +16,6 @@ namespace Shared.Core.Binary
             return BinaryPrimitives.ReadSingleLittleEndian(bytes.AsSpan(index));
         }
 
-        public static void PutInt(byte[] bytes, int value, int index)
-        {
-            BinaryPrimitives.WriteInt32LittleEndian(bytes.AsSpan(index), value);
-        }
-
         public static int GetInt(byte[] bytes, int index)
         {
             return BinaryPrimitives.ReadInt32LittleEndian(bytes.AsSpan(index));

@@ -76,9 +76,8 @@ namespace Shared.Core.Converter
     }
 
     /// <summary>Shows a view only when its text is there (the text is not empty).</summary>
-    public class StringEmptyConverter : OneWayConverter
+    public class StringEmptyConverter : StringNotEmptyConverter
     {
-        public override object Convert(object value, Type targetType, object parameter, CultureInfo culture) => HasText(value);
     }
 
     public class NotEmptyConverter : OneWayConverter
@@ -97,9 +96,8 @@ namespace Shared.Core.Converter
         public override object Convert(object value, Type targetType, object parameter, CultureInfo culture) => ToNumber(value) > 0;
     }
 
-    public class BadgeViewVisibleConverter : OneWayConverter
+    public class BadgeViewVisibleConverter : VisiblePositiveNumberConverter
     {
-        public override object Convert(object value, Type targetType, object parameter, CultureInfo culture) => ToNumber(value) > 0;
     }
 
     /// <summary>A row or column shown (the parameter's height, else Auto) or hidden (0).</summary>

@@ -159,8 +159,6 @@ namespace Shared.Core.Dependency
 
         public string Source { get; private set; }
 
-        public int? SystemSoundId { get; private set; }
-
         public bool IsPlaying { get; private set; }
 
         public bool Loop { get; set; }
@@ -176,8 +174,13 @@ namespace Shared.Core.Dependency
 
         public void Stop() => IsPlaying = false;
 
-        public void PlaySystemSound(int soundId) => SystemSoundId = soundId;
+        /// <summary>A system sound has no player here: nothing to play or stop.</summary>
+        public void PlaySystemSound(int soundId)
+        {
+        }
 
-        public void StopSystemSound() => SystemSoundId = null;
+        public void StopSystemSound()
+        {
+        }
     }
 }

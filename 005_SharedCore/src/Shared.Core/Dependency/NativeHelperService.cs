@@ -22,11 +22,6 @@ namespace Shared.Core.Dependency
 
         public static int TargetSdkVersion => Current.GetTargetSdkVersion();
 
-        /// <summary>The last system screen that the app asked to open (settings, store, browser...).</summary>
-        public string LastOpened { get; protected set; }
-
-        public bool IsStopped { get; protected set; }
-
         protected virtual int GetBuildSdkVersion() => 0;
 
         protected virtual int GetTargetSdkVersion() => 0;
@@ -37,7 +32,9 @@ namespace Shared.Core.Dependency
 
         public static void OpenAppStore() => Current.OpenAppStore(AppInfo.PackageName);
 
-        public static void OpenAppChrome() => Current.Open("chrome");
+        public static void OpenAppChrome()
+        {
+        }
 
         public virtual Thickness GetSafeAreaInset() => new Thickness(0);
 
@@ -45,13 +42,21 @@ namespace Shared.Core.Dependency
         {
         }
 
-        public virtual void OpenAppSetting(string setting = "") => Open("settings:" + setting);
+        public virtual void OpenAppSetting(string setting = "")
+        {
+        }
 
-        public virtual void OpenWifiSettings(int requestCode) => Open("wifi");
+        public virtual void OpenWifiSettings(int requestCode)
+        {
+        }
 
-        public virtual void OpenRoamingSetting(int requestCode, object data) => Open("roaming");
+        public virtual void OpenRoamingSetting(int requestCode, object data)
+        {
+        }
 
-        public virtual void OpenAppStore(string packageName) => Open("store:" + packageName);
+        public virtual void OpenAppStore(string packageName)
+        {
+        }
 
         public virtual void SetStatusBarColor(Color color)
         {
@@ -101,17 +106,13 @@ namespace Shared.Core.Dependency
 
         public virtual void FinishActivity() => Stop();
 
-        public virtual void RestartActivity() => Open("restart");
+        public virtual void RestartActivity()
+        {
+        }
 
         protected virtual void Stop()
         {
-            IsStopped = true;
             CoreStore.Current.IsStopped = true;
-        }
-
-        protected void Open(string what)
-        {
-            LastOpened = what;
         }
     }
 }

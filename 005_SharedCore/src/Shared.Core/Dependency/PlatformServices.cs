@@ -14,18 +14,16 @@ namespace Shared.Core.Dependency
         void UnregisterSmsUserConsentApi();
     }
 
-    /// <summary>The default retriever: a phone without the consent API gives no message; a host or test may hand one over with Receive.</summary>
+    /// <summary>The default retriever: a phone without the consent API gives no message.</summary>
     public class SmsRetriever : IListenToSmsRetriever
     {
-        private Action<bool, string> _onMessage;
+        public void RegisterSmsUserConsentApi(Action<bool, string> onMessage)
+        {
+        }
 
-        public bool IsListening => _onMessage != null;
-
-        public void RegisterSmsUserConsentApi(Action<bool, string> onMessage) => _onMessage = onMessage;
-
-        public void UnregisterSmsUserConsentApi() => _onMessage = null;
-
-        public void Receive(string message) => _onMessage?.Invoke(!string.IsNullOrEmpty(message), message);
+        public void UnregisterSmsUserConsentApi()
+        {
+        }
     }
 
     public interface IVibrator

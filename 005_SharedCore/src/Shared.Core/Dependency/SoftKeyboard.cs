@@ -11,19 +11,11 @@ namespace Shared.Core.Dependency
         void Registry(Action<bool> onSoftKeyboard);
     }
 
-    /// <summary>The default keyboard watcher: a desktop has no on-screen keyboard; a host or test may report one with Notify.</summary>
+    /// <summary>The default keyboard watcher: a desktop has no on-screen keyboard, so it never reports one.</summary>
     public class SoftKeyboard : ISoftKeyboard
     {
-        private Action<bool> _onSoftKeyboard;
-
-        public bool IsVisible { get; private set; }
-
-        public void Registry(Action<bool> onSoftKeyboard) => _onSoftKeyboard = onSoftKeyboard;
-
-        public void Notify(bool isVisible)
+        public void Registry(Action<bool> onSoftKeyboard)
         {
-            IsVisible = isVisible;
-            _onSoftKeyboard?.Invoke(isVisible);
         }
     }
 }

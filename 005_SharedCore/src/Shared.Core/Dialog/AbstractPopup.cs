@@ -97,7 +97,7 @@ namespace Shared.Core.Dialog
         /// <summary>The texts of the messages, one a line.</summary>
         public string MessageText => string.Join(Environment.NewLine, Message?.Select(m => m.Message) ?? Enumerable.Empty<string>());
 
-        protected void SetMessageModel(string message)
+        protected internal void SetMessageModel(string message)
         {
             Message = new List<PopupMessageModel> { new PopupMessageModel { Message = message } };
         }
@@ -202,23 +202,20 @@ namespace Shared.Core.Dialog
 
         public Label CreateAcceptButton(string text, TapGestureRecognizer tap)
         {
-            var label = new Label
-            {
-                Text = text,
-                Style = AcceptStyle ?? Styles.DialogAcceptLabel,
-                HorizontalTextAlignment = TextAlignment.End,
-                Margin = new Thickness(8, 12)
-            };
-            label.GestureRecognizers.Add(tap);
-            return label;
+            return CreateLabelButton(text, AcceptStyle ?? Styles.DialogAcceptLabel, tap);
         }
 
         protected static Label CreateCancelButton(string text, TapGestureRecognizer tap)
         {
+            return CreateLabelButton(text, Styles.DialogCancelLabelIos, tap);
+        }
+
+        private static Label CreateLabelButton(string text, Style style, TapGestureRecognizer tap)
+        {
             var label = new Label
             {
                 Text = text,
-                Style = Styles.DialogCancelLabelIos,
+                Style = style,
                 HorizontalTextAlignment = TextAlignment.End,
                 Margin = new Thickness(8, 12)
             };
@@ -228,16 +225,16 @@ namespace Shared.Core.Dialog
 
         protected static View CreateAcceptButtonV2(string text, EventHandler tapped)
         {
-            var button = new FillButton { Text = text };
-            var tap = new TapGestureRecognizer();
-            tap.Tapped += new ClickHandler(tapped).Click;
-            button.GestureRecognizers.Add(tap);
-            return button;
+            return AddTap(new FillButton { Text = text }, tapped);
         }
 
         protected static View CreateCancelButtonV2(string text, EventHandler tapped)
         {
-            var button = new OutLineButton { Text = text };
+            return AddTap(new OutLineButton { Text = text }, tapped);
+        }
+
+        private static View AddTap(View button, EventHandler tapped)
+        {
             var tap = new TapGestureRecognizer();
             tap.Tapped += new ClickHandler(tapped).Click;
             button.GestureRecognizers.Add(tap);
@@ -246,18 +243,16 @@ namespace Shared.Core.Dialog
 
         protected static StackLayout CreateStackLayoutAndroid(List<View> views)
         {
-            var layout = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.End, Padding = new Thickness(8, 0, 8, 8) };
-            foreach (var view in views)
-            {
-                layout.Children.Add(view);
-            }
-
-            return layout;
+            return AddChildren(new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.End, Padding = new Thickness(8, 0, 8, 8) }, views);
         }
 
         protected static StackLayout CreateStackLayoutIos(List<View> views)
         {
-            var layout = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Fill, Spacing = 0 };
+            return AddChildren(new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.Fill, Spacing = 0 }, views);
+        }
+
+        private static StackLayout AddChildren(StackLayout layout, List<View> views)
+        {
             foreach (var view in views)
             {
                 layout.Children.Add(view);

@@ -17,18 +17,6 @@ namespace Shared.Core.Dialog
             return new BottomDialog();
         }
 
-        public BottomDialog SetTitle(string title)
-        {
-            Title = title;
-            return this;
-        }
-
-        public BottomDialog SetCloseWhenBackgroundIsClicked(bool close)
-        {
-            CloseWhenBackgroundIsClicked = close;
-            return this;
-        }
-
         public override Task ShowView(View view)
         {
             return base.ShowView(new StackLayout { Spacing = 0, Children = { CreateContent(), view } });

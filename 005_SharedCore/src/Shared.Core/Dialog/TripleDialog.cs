@@ -18,18 +18,6 @@ namespace Shared.Core.Dialog
 
         public static TripleDialog Get() => new TripleDialog();
 
-        public TripleDialog SetTitle(string title)
-        {
-            Title = title;
-            return this;
-        }
-
-        public TripleDialog SetMessage(string message)
-        {
-            SetMessageModel(message);
-            return this;
-        }
-
         public TripleDialog SetHorizontal(bool horizontal)
         {
             _horizontal = horizontal;
@@ -39,18 +27,6 @@ namespace Shared.Core.Dialog
         public TripleDialog SetAndroidOs(bool androidOs)
         {
             _androidOs = androidOs;
-            return this;
-        }
-
-        public TripleDialog SetCloseWhenBackgroundIsClicked(bool close)
-        {
-            CloseWhenBackgroundIsClicked = close;
-            return this;
-        }
-
-        public TripleDialog SetCloseWhenActionIsClicked(bool close)
-        {
-            IsAcceptDismiss = close;
             return this;
         }
 
@@ -75,24 +51,6 @@ namespace Shared.Core.Dialog
         public TripleDialog SetCancelAction(Action<AbstractPopup> action)
         {
             _cancelAction = action;
-            return this;
-        }
-
-        public TripleDialog SetAcceptLabel(string label)
-        {
-            AcceptLabel = label;
-            return this;
-        }
-
-        public TripleDialog SetAcceptStyle(Style style)
-        {
-            AcceptStyle = style;
-            return this;
-        }
-
-        public TripleDialog SetAcceptAction(Action<AbstractPopup> action)
-        {
-            AcceptAction = action;
             return this;
         }
 
@@ -151,7 +109,7 @@ namespace Shared.Core.Dialog
         /// <summary>True when the phone is online; otherwise shows the dialog and answers false.</summary>
         public static async Task<bool> Enable()
         {
-            if (Xamarin.Essentials.Connectivity.NetworkAccess == Xamarin.Essentials.NetworkAccess.Internet)
+            if (Utilities.Utils.IsNetConnected())
             {
                 return true;
             }
@@ -160,8 +118,51 @@ namespace Shared.Core.Dialog
         }
     }
 
+    /// <summary>The builder setters that dialogs share (TripleDialog, BottomDialog); PairDialog and UnitDialog have their own.</summary>
     public static class PopupExtender
     {
+        public static T SetTitle<T>(this T popup, string title) where T : AbstractPopup
+        {
+            popup.Title = title;
+            return popup;
+        }
+
+        public static T SetMessage<T>(this T popup, string message) where T : AbstractPopup
+        {
+            popup.SetMessageModel(message);
+            return popup;
+        }
+
+        public static T SetCloseWhenBackgroundIsClicked<T>(this T popup, bool close) where T : AbstractPopup
+        {
+            popup.CloseWhenBackgroundIsClicked = close;
+            return popup;
+        }
+
+        public static T SetCloseWhenActionIsClicked<T>(this T popup, bool close) where T : AbstractPopup
+        {
+            popup.IsAcceptDismiss = close;
+            return popup;
+        }
+
+        public static T SetAcceptLabel<T>(this T popup, string label) where T : AbstractPopup
+        {
+            popup.AcceptLabel = label;
+            return popup;
+        }
+
+        public static T SetAcceptStyle<T>(this T popup, Style style) where T : AbstractPopup
+        {
+            popup.AcceptStyle = style;
+            return popup;
+        }
+
+        public static T SetAcceptAction<T>(this T popup, Action<AbstractPopup> action) where T : AbstractPopup
+        {
+            popup.AcceptAction = action;
+            return popup;
+        }
+
         /// <summary>An action run when the popup goes away, whichever way it is closed.</summary>
         public static T SetDisappearing<T>(this T popup, Action<AbstractPopup> action) where T : AbstractPopup
         {

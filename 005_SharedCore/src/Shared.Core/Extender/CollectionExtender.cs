@@ -29,22 +29,12 @@ namespace Shared.Core.Extender
             return dictionary != null && key != null && dictionary.TryGetValue(key, out var value) ? value : default;
         }
 
-        public static TValue TryGet<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key)
-        {
-            return TryGet((IDictionary<TKey, TValue>)dictionary, key);
-        }
-
         public static void Set<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
         {
             dictionary[key] = value;
         }
 
         public static void Put<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
-        {
-            dictionary[key] = value;
-        }
-
-        public static void Put<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key, TValue value)
         {
             dictionary[key] = value;
         }

@@ -30,7 +30,7 @@ namespace Shared.Core.Extender
 
         public static T As<T>(this object value)
         {
-            return value is T t ? t : default;
+            return value.CastObject<T>();
         }
 
         public static TAttribute GetEnumAttribute<TAttribute>(this Enum value) where TAttribute : Attribute

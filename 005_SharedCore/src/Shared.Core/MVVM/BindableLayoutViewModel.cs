@@ -51,12 +51,6 @@ namespace Shared.Core.MVVM
         {
             ItemTapped?.Invoke(item);
         }
-
-        public void SetItems(IEnumerable<T> items)
-        {
-            ItemsSource = new ObservableCollection<T>(items ?? Enumerable.Empty<T>());
-            IsVisible = ItemsSource.Count > 0;
-        }
     }
 
     public class BindableLayoutViewViewModel<T> : BindableLayoutViewModel<T>

@@ -46,11 +46,6 @@ namespace Shared.Core.MVVM
             _execute(Cast(parameter));
         }
 
-        public void RaiseCanExecuteChanged()
-        {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
-
         private static T Cast(object parameter)
         {
             return parameter is T t ? t : default;

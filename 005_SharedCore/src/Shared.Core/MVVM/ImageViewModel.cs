@@ -7,7 +7,6 @@ namespace Shared.Core.MVVM
     public class ImageViewModel<TModel> : ViewViewModel<TModel>
     {
         private ImageSource _source;
-        private Color _tintColor = Color.Default;
         private Aspect _aspect = Aspect.AspectFit;
 
         public ImageViewModel(Action action = null, long animationTimeInMilisecond = 500) : base(action, animationTimeInMilisecond)

@@ -18,8 +18,6 @@ namespace Shared.Core.MVVM
 
         public bool IsAppear { get; set; }
 
-        public bool IsCreated { get; private set; }
-
         public string Title
         {
             get => _title;
@@ -34,7 +32,6 @@ namespace Shared.Core.MVVM
 
         public virtual void OnCreateView()
         {
-            IsCreated = true;
         }
 
         public virtual void OnAppearView()

@@ -17,7 +17,7 @@ namespace Shared.Core.Widget
         }
     }
 
-    /// <summary>An entry that reports a backspace pressed while it is empty (moving back through one-digit code boxes).</summary>
+    /// <summary>An entry whose platform renderer runs BackspaceCommand on a backspace pressed while it is empty (moving back through one-digit code boxes).</summary>
     public class BackspaceListenerEntry : JEntry
     {
         public static readonly BindableProperty BackspaceCommandProperty =
@@ -48,20 +48,6 @@ namespace Shared.Core.Widget
         {
             get => GetValue(BackspaceCommandParameterProperty);
             set => SetValue(BackspaceCommandParameterProperty, value);
-        }
-
-        /// <summary>Called by the platform (or a test) when the user presses backspace.</summary>
-        public void OnBackspacePressed()
-        {
-            if (!string.IsNullOrEmpty(Text))
-            {
-                Text = Text.Substring(0, Text.Length - 1);
-                return;
-            }
-            if (BackspaceCommand?.CanExecute(BackspaceCommandParameter) == true)
-            {
-                BackspaceCommand.Execute(BackspaceCommandParameter);
-            }
         }
     }
 }

@@ -28,18 +28,6 @@ namespace Shared.Core.MVVM.View
         public static readonly BindableProperty CommandProperty =
             BindableProperty.CreateAttached("Command", typeof(ICommand), typeof(ViewExtendStyle), null, propertyChanged: OnCommandChanged);
 
-        public static double GetCornerRadius(BindableObject view) => (double)view.GetValue(CornerRadiusProperty);
-
-        public static void SetCornerRadius(BindableObject view, double value) => view.SetValue(CornerRadiusProperty, value);
-
-        public static bool GetSetShadow(BindableObject view) => (bool)view.GetValue(SetShadowProperty);
-
-        public static void SetSetShadow(BindableObject view, bool value) => view.SetValue(SetShadowProperty, value);
-
-        public static ICommand GetCommand(BindableObject view) => (ICommand)view.GetValue(CommandProperty);
-
-        public static void SetCommand(BindableObject view, ICommand value) => view.SetValue(CommandProperty, value);
-
         private static void OnCommandChanged(BindableObject bindable, object oldValue, object newValue)
         {
             if (!(bindable is Xamarin.Forms.View view))
