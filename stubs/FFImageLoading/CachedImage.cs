@@ -20,9 +20,6 @@ namespace FFImageLoading.Forms
 
         public class ErrorEventArgs : EventArgs
         {
-            public ErrorEventArgs(Exception exception) => Exception = exception;
-
-            public Exception Exception { get; }
         }
 
         public class FinishEventArgs : EventArgs
@@ -75,12 +72,6 @@ namespace FFImageLoading.Forms
             BindableProperty.Create(nameof(FinishCommand), typeof(ICommand), typeof(CachedImage), null);
 
         private CancellationTokenSource _loading;
-
-        public event EventHandler<CachedImageEvents.SuccessEventArgs> Success;
-
-        public event EventHandler<CachedImageEvents.ErrorEventArgs> Error;
-
-        public event EventHandler<CachedImageEvents.FinishEventArgs> Finish;
 
         public ImageSource Source
         {
@@ -158,14 +149,12 @@ namespace FFImageLoading.Forms
             }
             var cts = _loading = new CancellationTokenSource();
             ImageInformation info = null;
-            Exception error = null;
             try
             {
                 info = await ImageService.LoadAsync(source, CacheType, cts.Token);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                error = ex;
             }
             if (cts.IsCancellationRequested)
             {
@@ -173,21 +162,15 @@ namespace FFImageLoading.Forms
             }
             Device.BeginInvokeOnMainThread(() =>
             {
-                if (error == null)
+                if (info != null)
                 {
-                    var args = new CachedImageEvents.SuccessEventArgs(info);
-                    Success?.Invoke(this, args);
-                    Execute(SuccessCommand, args);
+                    Execute(SuccessCommand, new CachedImageEvents.SuccessEventArgs(info));
                 }
                 else
                 {
-                    var args = new CachedImageEvents.ErrorEventArgs(error);
-                    Error?.Invoke(this, args);
-                    Execute(ErrorCommand, args);
+                    Execute(ErrorCommand, new CachedImageEvents.ErrorEventArgs());
                 }
-                var finish = new CachedImageEvents.FinishEventArgs();
-                Finish?.Invoke(this, finish);
-                Execute(FinishCommand, finish);
+                Execute(FinishCommand, new CachedImageEvents.FinishEventArgs());
             });
         }
 
@@ -205,6 +188,5 @@ namespace FFImageLoading.Transformations
 {
     public class CircleTransformation : ITransformation
     {
-        public string Key => "CircleTransformation";
     }
 }

@@ -33,14 +33,10 @@ namespace FFImageLoading.Work
 {
     public class ImageInformation
     {
-        public string Path { get; set; }
-        public string CacheKey { get; set; }
-        public int Size { get; set; }
     }
 
     public interface ITransformation
     {
-        string Key { get; }
     }
 }
 
@@ -78,19 +74,15 @@ namespace FFImageLoading
                             service._memory[key] = bytes;
                         }
                     }
-                    return new ImageInformation { Path = key, CacheKey = key, Size = bytes.Length };
+                    break;
                 case StreamImageSource stream:
                     using (var s = await stream.Stream(token).ConfigureAwait(false))
-                    using (var copy = new MemoryStream())
                     {
-                        await s.CopyToAsync(copy, token).ConfigureAwait(false);
-                        return new ImageInformation { Path = "Stream", CacheKey = "Stream", Size = (int)copy.Length };
+                        await s.CopyToAsync(Stream.Null, token).ConfigureAwait(false);
                     }
-                case FileImageSource file:
-                    return new ImageInformation { Path = file.File, CacheKey = file.File };
-                default:
-                    return new ImageInformation { Path = source.ToString(), CacheKey = source.ToString() };
+                    break;
             }
+            return new ImageInformation();
         }
     }
 }

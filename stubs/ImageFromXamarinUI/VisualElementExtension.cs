@@ -1,7 +1,6 @@
 // Stand-in for ImageFromXamarinUI: nothing is rendered off a device, so a capture is a one-pixel PNG of the
-// background colour asked for; each capture is recorded for the host and tests.
+// background colour asked for.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
@@ -12,13 +11,8 @@ namespace ImageFromXamarinUI
 {
     public static class VisualElementExtension
     {
-        private static readonly List<VisualElement> Captured = new List<VisualElement>();
-
-        public static IReadOnlyList<VisualElement> Captures => Captured;
-
         public static Task<Stream> CaptureImageAsync(this VisualElement view, Color? backgroundColor = null)
         {
-            Captured.Add(view);
             var color = backgroundColor ?? view?.BackgroundColor ?? Color.Transparent;
             if (color.IsDefault)
             {

@@ -29,8 +29,6 @@ namespace Lottie.Forms
         public static readonly BindableProperty CommandProperty =
             BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(AnimationView), null);
 
-        public event EventHandler Clicked;
-
         public event EventHandler<Exception> OnFailure;
 
         public object Animation
@@ -61,15 +59,6 @@ namespace Lottie.Forms
         {
             get => (ICommand)GetValue(CommandProperty);
             set => SetValue(CommandProperty, value);
-        }
-
-        public void InvokeClick()
-        {
-            Clicked?.Invoke(this, EventArgs.Empty);
-            if (Command != null && Command.CanExecute(null))
-            {
-                Command.Execute(null);
-            }
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for MagicGradients: a view that holds its gradients; nothing is drawn.
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Xamarin.Forms;
 
@@ -7,7 +6,6 @@ namespace MagicGradients
 {
     public interface IGradientSource
     {
-        IEnumerable<Gradient> GetGradients();
     }
 
     public class GradientStop : BindableObject
@@ -26,8 +24,6 @@ namespace MagicGradients
     public abstract class Gradient : BindableObject, IGradientSource
     {
         public ObservableCollection<GradientStop> Stops { get; set; } = new ObservableCollection<GradientStop>();
-
-        public IEnumerable<Gradient> GetGradients() => new[] { this };
     }
 
     public class LinearGradient : Gradient

@@ -13,8 +13,6 @@ namespace Realms
     {
         public bool AllMembers;
 
-        public bool Conditional;
-
         public PreserveAttribute()
         {
         }
@@ -22,7 +20,6 @@ namespace Realms
         public PreserveAttribute(bool allMembers, bool conditional)
         {
             AllMembers = allMembers;
-            Conditional = conditional;
         }
     }
 

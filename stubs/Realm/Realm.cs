@@ -71,15 +71,6 @@ namespace Realms
             return Store.BeginWrite(this);
         }
 
-        public void Write(Action action)
-        {
-            using (var transaction = BeginWrite())
-            {
-                action();
-                transaction.Commit();
-            }
-        }
-
         public void Dispose()
         {
             var store = _store;

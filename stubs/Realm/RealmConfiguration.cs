@@ -9,25 +9,8 @@ namespace Realms
     {
         private const string DefaultRealmName = "default.realm";
 
-        public RealmConfiguration(string optionalPath = null)
-        {
-            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-                Assembly.GetEntryAssembly()?.GetName().Name ?? "Realm");
-            if (string.IsNullOrEmpty(optionalPath))
-            {
-                DatabasePath = Path.Combine(folder, DefaultRealmName);
-            }
-            else if (optionalPath.EndsWith("/") || optionalPath.EndsWith("\\"))
-            {
-                DatabasePath = Path.Combine(Path.Combine(folder, optionalPath), DefaultRealmName);
-            }
-            else
-            {
-                DatabasePath = Path.Combine(folder, optionalPath);
-            }
-        }
-
-        public string DatabasePath { get; }
+        public string DatabasePath { get; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+            Assembly.GetEntryAssembly()?.GetName().Name ?? "Realm", DefaultRealmName);
 
         public ulong SchemaVersion { get; set; }
     }

@@ -44,7 +44,7 @@ namespace Rg.Plugins.Popup.Services
                 }
             }
 
-            public async Task PushAsync(PopupPage page, bool animate = true)
+            public Task PushAsync(PopupPage page, bool animate = true) => AsTask(() =>
             {
                 if (page == null)
                 {
@@ -60,11 +60,7 @@ namespace Rg.Plugins.Popup.Services
                 }
                 page.Parent = Application.Current;
                 page.SendAppearing();
-                if (animate && page.Animation != null)
-                {
-                    await page.Animation.Appearing(page.Content, page);
-                }
-            }
+            });
 
             public Task PopAsync(bool animate = true)
             {
@@ -95,7 +91,7 @@ namespace Rg.Plugins.Popup.Services
                 }
             }
 
-            public async Task RemovePageAsync(PopupPage page, bool animate = true)
+            public Task RemovePageAsync(PopupPage page, bool animate = true) => AsTask(() =>
             {
                 if (page == null)
                 {
@@ -108,12 +104,22 @@ namespace Rg.Plugins.Popup.Services
                         throw new InvalidOperationException("The page has not been pushed yet or has been removed already");
                     }
                 }
-                if (animate && page.Animation != null)
-                {
-                    await page.Animation.Disappearing(page.Content, page);
-                }
                 page.SendDisappearing();
                 page.Parent = null;
+            });
+
+            /// <summary>Nothing is animated, so a push or removal is done at once; its failure comes back in the task, as from the real async method.</summary>
+            private static Task AsTask(Action change)
+            {
+                try
+                {
+                    change();
+                    return Task.CompletedTask;
+                }
+                catch (Exception ex)
+                {
+                    return Task.FromException(ex);
+                }
             }
         }
     }

@@ -1,7 +1,5 @@
 // Stand-in for Rg.Plugins.Popup: a page shown over the current page.
-using System;
 using Rg.Plugins.Popup.Contracts;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 
 namespace Rg.Plugins.Popup.Pages
@@ -14,8 +12,6 @@ namespace Rg.Plugins.Popup.Pages
         public static readonly BindableProperty AnimationProperty =
             BindableProperty.Create(nameof(Animation), typeof(IPopupAnimation), typeof(PopupPage), null);
 
-        public event EventHandler BackgroundClicked;
-
         public bool CloseWhenBackgroundIsClicked
         {
             get => (bool)GetValue(CloseWhenBackgroundIsClickedProperty);
@@ -26,17 +22,6 @@ namespace Rg.Plugins.Popup.Pages
         {
             get => (IPopupAnimation)GetValue(AnimationProperty);
             set => SetValue(AnimationProperty, value);
-        }
-
-        protected virtual bool OnBackgroundClicked() => CloseWhenBackgroundIsClicked;
-
-        public void SendBackgroundClick()
-        {
-            BackgroundClicked?.Invoke(this, EventArgs.Empty);
-            if (OnBackgroundClicked())
-            {
-                PopupNavigation.Instance.RemovePageAsync(this);
-            }
         }
     }
 }

@@ -38,7 +38,6 @@ namespace TaxiServer
                 UseBackupServer = false,
             };
             On("CustomerSyncDomainV2", Domain);
-            On("CustomerSyncDomain", Domain);
             On("VersionRalririxAppUpsert", c =>
             {
                 Log($"app version {c.Str("VersionCode")} ({c.Int("Version")}), lib {c.Str("VersionLib")}");
@@ -163,16 +162,7 @@ namespace TaxiServer
             });
             On("Delete2", c => new { Status = (byte)(DeleteAccount(c, c.Str("PhoneNumber"), c.Str("Password")) ? 1 : 0), Message = (byte)0 });
             On("RemoveAccount", c => new { Status = DeleteAccount(c, c.Str("PhoneNumber"), c.Str("Password")) });
-            On("UpdateDeviceToken", c =>
-            {
-                var account = c.Account;
-                if (account != null)
-                {
-                    account.DeviceToken = c.Str("TokenKey");
-                }
-
-                return new { Status = account != null };
-            });
+            On("UpdateDeviceToken", c => new { Status = c.Account != null });
         }
 
         /// <summary>
@@ -222,10 +212,10 @@ namespace TaxiServer
 
             if (v2)
             {
-                return new { Code = ok ? (object)"ResultOk" : 2, account?.Email, account?.Name, AvartarLink = account?.Avatar };
+                return new { Code = ok ? (object)"ResultOk" : 2, account?.Email, account?.Name };
             }
 
-            return new { Status = (byte)(ok ? 0 : 2), account?.Email, account?.Name, Avartar = account?.Avatar };
+            return new { Status = (byte)(ok ? 0 : 2), account?.Email, account?.Name };
         }
 
         /// <summary>

@@ -23,8 +23,6 @@ namespace TaxiServer
 
         public DateTime Expire { get; set; } = DateTime.Today.AddYears(2);
 
-        public bool IsLocked { get; set; }
-
         /// <summary>
         /// CardPaidMethod by name: Prepaid, Postpaid, Credit or Save (a card topped up by bank transfer).
         /// </summary>
@@ -120,7 +118,6 @@ namespace TaxiServer
 
         private static int CardStatus(MemberCard card) =>
             card == null ? Enums.Value("CardPaymentStatus", "CardNotExist")
-            : card.IsLocked ? Enums.Value("CardPaymentStatus", "CardLock")
             : card.Expire < DateTime.Today ? Enums.Value("CardPaymentStatus", "CardInvalidDate")
             : Enums.Value("CardPaymentStatus", "Success");
 

@@ -103,7 +103,7 @@ namespace TaxiServer
                     CustomerNews = State.News.OrderByDescending(n => n.Date).Skip((page - 1) * size).Take(size).Select(n => new
                     {
                         NewsID = n.Id, Title = n.Title, Title_EN = n.Title, Content = n.Content, Content_EN = n.Content, Thumb = $"{HttpUrl}/img/news{n.Id}.png",
-                        CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds(), ExternalLink = n.Link ?? $"{HttpUrl}/news/{n.Id}", ExternalLink_EN = n.Link ?? $"{HttpUrl}/news/{n.Id}", IsMessageRead = false
+                        CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds(), ExternalLink = $"{HttpUrl}/news/{n.Id}", ExternalLink_EN = $"{HttpUrl}/news/{n.Id}", IsMessageRead = false
                     }).ToList()
                 };
             });
@@ -114,7 +114,7 @@ namespace TaxiServer
                 {
                     NewsV3s = State.News.Where(n => n.IsPopup && new DateTimeOffset(n.Date).ToUnixTimeSeconds() > since).Select(n => new
                     {
-                        Password = n.Id.ToString(), Type = "Text", n.Title, n.Content, LinkWeb = n.Link, AllowedDisplayCount = 1,
+                        Password = n.Id.ToString(), Type = "Text", n.Title, n.Content, AllowedDisplayCount = 1,
                         BeginTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds(), EndTime = new DateTimeOffset(n.Date.AddDays(30)).ToUnixTimeSeconds(),
                         CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds()
                     }).ToList(),
@@ -309,7 +309,6 @@ namespace TaxiServer
             }
 
             trip.Stars = Math.Clamp(stars, 1, 5);
-            trip.RatingNote = notes;
             Log($"trip {trip.BookId}: rated {trip.Stars}* {notes} [{string.Join(",", feedbackIds)}]");
             return v3 ? new { BookingFeedback = feedbackIds } : new { Status = (byte)1 };
         }

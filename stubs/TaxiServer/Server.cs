@@ -47,8 +47,6 @@ namespace TaxiServer
         /// </summary>
         public Action<string> Log { get; set; } = Console.WriteLine;
 
-        public IEnumerable<string> Methods => _methods.Keys;
-
         public Server()
         {
             RegisterStart();

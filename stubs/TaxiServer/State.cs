@@ -23,8 +23,6 @@ namespace TaxiServer
 
         public long DateOfBirth { get; set; }
 
-        public string Avatar { get; set; }
-
         /// <summary>
         /// Password the app chose at validation; the TCP login checks it.
         /// </summary>
@@ -49,8 +47,6 @@ namespace TaxiServer
         public bool IsDeleted { get; set; }
 
         public long Balance { get; set; }
-
-        public string DeviceToken { get; set; }
 
         public List<FavouriteAddress> Favourites { get; } = new List<FavouriteAddress>();
 
@@ -106,10 +102,6 @@ namespace TaxiServer
         public string Title { get; set; }
 
         public string Content { get; set; }
-
-        public string Image { get; set; }
-
-        public string Link { get; set; }
 
         public DateTime Date { get; set; }
 
@@ -293,16 +285,9 @@ namespace TaxiServer
         }
 
         /// <summary>
-        /// Great-circle distance in kilometres.
+        /// Great-circle distance in kilometres (the app's own SphericalUtil, which answers metres).
         /// </summary>
-        public static double Haversine(double lat1, double lng1, double lat2, double lng2)
-        {
-            const double r = 6371.0;
-            double Rad(double d) => d * Math.PI / 180;
-            var dLat = Rad(lat2 - lat1);
-            var dLng = Rad(lng2 - lng1);
-            var a = Math.Sin(dLat / 2) * Math.Sin(dLat / 2) + Math.Cos(Rad(lat1)) * Math.Cos(Rad(lat2)) * Math.Sin(dLng / 2) * Math.Sin(dLng / 2);
-            return 2 * r * Math.Asin(Math.Min(1, Math.Sqrt(a)));
-        }
+        public static double Haversine(double lat1, double lng1, double lat2, double lng2) =>
+            Shared.Core.MapUtils.SphericalUtil.ComputeDistanceBetween(lat1, lng1, lat2, lng2) / 1000;
     }
 }

@@ -343,11 +343,6 @@ namespace TaxiServer
                     state.CurrentTrip(Phone, null)?.DriverMissed();
                     Send(new AckDriverMissedMessage2154 { Status = true });
                     break;
-                case AckCommandInfoMessage2155 command:
-                    var current = state.CurrentTrip(Phone, command.BookId);
-                    current?.ClientCancel(null);
-                    Send(new AckCommandInfoMessage2155 { BookId = current?.BookId ?? command.BookId, Code = 0 });
-                    break;
                 default:
                     break;
             }

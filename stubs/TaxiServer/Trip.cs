@@ -105,8 +105,6 @@ namespace TaxiServer
 
         public int Stars { get; set; }
 
-        public string RatingNote { get; set; }
-
         public string CancelReason { get; set; }
 
         public bool IsOver => Step >= TripState.Done;
@@ -294,11 +292,11 @@ namespace TaxiServer
             {
                 if (!IsOver)
                 {
-                    CancelReason = string.IsNullOrEmpty(cancel?.Msg) && !string.IsNullOrEmpty(cancel?.PropertyExtension)
+                    CancelReason = string.IsNullOrEmpty(cancel.Msg) && !string.IsNullOrEmpty(cancel.PropertyExtension)
                         ? JsonConvert.DeserializeObject<ClientCancelPropertyExtension>(cancel.PropertyExtension)?.ReasonDes
-                        : cancel?.Msg;
+                        : cancel.Msg;
                     Step = TripState.ClientCancelled;
-                    _server.Log($"trip {BookId}: cancelled by the customer {cancel?.Msg} {cancel?.PropertyExtension}");
+                    _server.Log($"trip {BookId}: cancelled by the customer {cancel.Msg} {cancel.PropertyExtension}");
                 }
             }
         }

@@ -22,8 +22,6 @@ namespace Xamarin.CommunityToolkit.ObjectModel
 
         public bool CanExecute(object parameter) => true;
 
-        public Task ExecuteAsync() => execute();
-
-        public async void Execute(object parameter) => await ExecuteAsync();
+        public async void Execute(object parameter) => await execute();
     }
 }

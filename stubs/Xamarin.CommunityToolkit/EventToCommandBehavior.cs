@@ -19,12 +19,6 @@ namespace Xamarin.CommunityToolkit.Behaviors
         public static readonly BindableProperty CommandProperty =
             BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(EventToCommandBehavior), null);
 
-        public static readonly BindableProperty CommandParameterProperty =
-            BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(EventToCommandBehavior), null);
-
-        public static readonly BindableProperty EventArgsConverterProperty =
-            BindableProperty.Create(nameof(EventArgsConverter), typeof(IValueConverter), typeof(EventToCommandBehavior), null);
-
         private static readonly MethodInfo HandlerMethod =
             typeof(EventToCommandBehavior).GetMethod(nameof(OnTriggerHandled), BindingFlags.Instance | BindingFlags.NonPublic);
 
@@ -42,18 +36,6 @@ namespace Xamarin.CommunityToolkit.Behaviors
         {
             get => (ICommand)GetValue(CommandProperty);
             set => SetValue(CommandProperty, value);
-        }
-
-        public object CommandParameter
-        {
-            get => GetValue(CommandParameterProperty);
-            set => SetValue(CommandParameterProperty, value);
-        }
-
-        public IValueConverter EventArgsConverter
-        {
-            get => (IValueConverter)GetValue(EventArgsConverterProperty);
-            set => SetValue(EventArgsConverterProperty, value);
         }
 
         protected override void OnAttachedTo(VisualElement bindable)
@@ -100,13 +82,10 @@ namespace Xamarin.CommunityToolkit.Behaviors
 
         private void OnTriggerHandled(object sender = null, object eventArgs = null)
         {
-            var parameter = CommandParameter
-                            ?? EventArgsConverter?.Convert(eventArgs, typeof(object), null, null)
-                            ?? eventArgs;
             var command = Command;
-            if (command?.CanExecute(parameter) ?? false)
+            if (command?.CanExecute(eventArgs) ?? false)
             {
-                command.Execute(parameter);
+                command.Execute(eventArgs);
             }
         }
     }

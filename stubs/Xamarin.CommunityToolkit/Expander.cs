@@ -1,5 +1,4 @@
 // Stand-in for Xamarin.CommunityToolkit: a header that shows or hides its content when tapped.
-using System;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -35,8 +34,6 @@ namespace Xamarin.CommunityToolkit.UI.Views
             _headerTap.Tapped += (s, e) => OnHeaderTapped();
             Children.Add(_holder);
         }
-
-        public event EventHandler Tapped;
 
         public View Header
         {
@@ -87,7 +84,6 @@ namespace Xamarin.CommunityToolkit.UI.Views
         private void OnHeaderTapped()
         {
             IsExpanded = !IsExpanded;
-            Tapped?.Invoke(this, EventArgs.Empty);
             if (Command?.CanExecute(CommandParameter) ?? false)
             {
                 Command.Execute(CommandParameter);

@@ -15,11 +15,7 @@ namespace Xamarin.CommunityToolkit.Effects
         {
         }
 
-        public static Color GetColor(BindableObject bindable) => (Color)bindable.GetValue(ColorProperty);
-
         public static void SetColor(BindableObject bindable, Color value) => bindable.SetValue(ColorProperty, value);
-
-        public static double GetRadius(BindableObject bindable) => (double)bindable.GetValue(RadiusProperty);
 
         public static void SetRadius(BindableObject bindable, double value) => bindable.SetValue(RadiusProperty, value);
     }

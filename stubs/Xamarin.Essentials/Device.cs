@@ -23,25 +23,15 @@ namespace Xamarin.Essentials
         public static string BuildString => Math.Max(Version.Revision, 0).ToString();
     }
 
-    public readonly struct DevicePlatform : IEquatable<DevicePlatform>
+    public readonly struct DevicePlatform
     {
         private readonly string _name;
 
         private DevicePlatform(string name) => _name = name;
 
-        public static DevicePlatform Android { get; } = new DevicePlatform("Android");
-        public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
-        public static DevicePlatform UWP { get; } = new DevicePlatform("UWP");
-        public static DevicePlatform Unknown { get; } = new DevicePlatform("Unknown");
-
         public static DevicePlatform Create(string name) => new DevicePlatform(name);
 
-        public bool Equals(DevicePlatform other) => string.Equals(_name, other._name, StringComparison.Ordinal);
-        public override bool Equals(object obj) => obj is DevicePlatform p && Equals(p);
-        public override int GetHashCode() => _name?.GetHashCode() ?? 0;
         public override string ToString() => _name ?? string.Empty;
-        public static bool operator ==(DevicePlatform left, DevicePlatform right) => left.Equals(right);
-        public static bool operator !=(DevicePlatform left, DevicePlatform right) => !left.Equals(right);
     }
 
     public readonly struct DeviceIdiom : IEquatable<DeviceIdiom>
@@ -116,32 +106,23 @@ namespace Xamarin.Essentials
         public static DeviceType DeviceType => File.Exists("/.dockerenv") || Dmi("product_name").Contains("Virtual") ? DeviceType.Virtual : DeviceType.Physical;
     }
 
-    public enum DisplayOrientation
-    {
-        Unknown,
-        Portrait,
-        Landscape
-    }
-
     public readonly struct DisplayInfo
     {
-        public DisplayInfo(double width, double height, double density, DisplayOrientation orientation)
+        public DisplayInfo(double width, double height, double density)
         {
             Width = width;
             Height = height;
             Density = density;
-            Orientation = orientation;
         }
 
         public double Width { get; }
         public double Height { get; }
         public double Density { get; }
-        public DisplayOrientation Orientation { get; }
     }
 
     public static class DeviceDisplay
     {
-        public static DisplayInfo MainDisplayInfo { get; } = new DisplayInfo(1080, 1920, 3, DisplayOrientation.Portrait);
+        public static DisplayInfo MainDisplayInfo { get; } = new DisplayInfo(1080, 1920, 3);
     }
 
     public static class VersionTracking
@@ -179,10 +160,6 @@ namespace Xamarin.Essentials
         {
             var index = list.IndexOf(current);
             return index > 0 ? list[index - 1] : null;
-        }
-
-        public static void Track()
-        {
         }
 
         public static bool IsFirstLaunchEver { get; }

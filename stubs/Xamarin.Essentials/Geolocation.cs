@@ -1,6 +1,5 @@
 // Stand-in for Xamarin.Essentials: locations, the device position and the maps app.
 using System;
-using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Xamarin.Essentials
@@ -25,18 +24,6 @@ namespace Xamarin.Essentials
             Latitude = latitude;
             Longitude = longitude;
             Timestamp = DateTimeOffset.UtcNow;
-        }
-
-        public Location(double latitude, double longitude, DateTimeOffset timestamp)
-        {
-            Latitude = latitude;
-            Longitude = longitude;
-            Timestamp = timestamp;
-        }
-
-        public Location(double latitude, double longitude, double altitude) : this(latitude, longitude)
-        {
-            Altitude = altitude;
         }
 
         public Location(Location point)
@@ -76,8 +63,6 @@ namespace Xamarin.Essentials
         public static double CalculateDistance(Location locationStart, Location locationEnd, DistanceUnits units) =>
             CalculateDistance(locationStart.Latitude, locationStart.Longitude, locationEnd.Latitude, locationEnd.Longitude, units);
 
-        public double CalculateDistance(Location locationEnd, DistanceUnits units) => CalculateDistance(this, locationEnd, units);
-
         public override string ToString() =>
             $"Latitude: {Latitude}, Longitude: {Longitude}, Altitude: {Altitude}, Accuracy: {Accuracy}, Speed: {Speed}, Course: {Course}, Timestamp: {Timestamp}";
     }
@@ -86,9 +71,7 @@ namespace Xamarin.Essentials
     {
         private static Location _location;
 
-        public static void SetLocation(Location location) => _location = location == null ? null : new Location(location);
-
-        public static void SetLocation(double latitude, double longitude) => SetLocation(new Location(latitude, longitude));
+        public static void SetLocation(double latitude, double longitude) => _location = new Location(latitude, longitude);
 
         public static Task<Location> GetLastKnownLocationAsync() =>
             Task.FromResult(_location == null ? null : new Location(_location));
@@ -114,26 +97,6 @@ namespace Xamarin.Essentials
 
     public static class Map
     {
-        private static readonly List<(Location Location, MapLaunchOptions Options)> Opened = new List<(Location, MapLaunchOptions)>();
-
-        public static IReadOnlyList<(Location Location, MapLaunchOptions Options)> Requests
-        {
-            get
-            {
-                lock (Opened)
-                {
-                    return Opened.ToArray();
-                }
-            }
-        }
-
-        public static Task OpenAsync(Location location, MapLaunchOptions options)
-        {
-            lock (Opened)
-            {
-                Opened.Add((location, options));
-            }
-            return Task.CompletedTask;
-        }
+        public static Task OpenAsync(Location location, MapLaunchOptions options) => Task.CompletedTask;
     }
 }

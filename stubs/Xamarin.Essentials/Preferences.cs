@@ -88,17 +88,6 @@ namespace Xamarin.Essentials
 
         public static void Remove(string key, string sharedName) => Write(key, null, sharedName);
 
-        public static void Clear() => Clear(null);
-
-        public static void Clear(string sharedName)
-        {
-            lock (Sync)
-            {
-                Shared(sharedName).Clear();
-                Save();
-            }
-        }
-
         private static readonly IFormatProvider Inv = System.Globalization.CultureInfo.InvariantCulture;
 
         public static string Get(string key, string defaultValue) => Get(key, defaultValue, null);

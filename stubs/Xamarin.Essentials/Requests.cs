@@ -1,4 +1,5 @@
-// Stand-in for Xamarin.Essentials: what the app asks of other apps is recorded for the host and tests.
+// Stand-in for Xamarin.Essentials: what the app asks of other apps succeeds at once; the numbers dialled are recorded for
+// the host and tests.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,37 +9,6 @@ namespace Xamarin.Essentials
 {
     public class FeatureNotSupportedException : NotSupportedException
     {
-        public FeatureNotSupportedException()
-        {
-        }
-
-        public FeatureNotSupportedException(string message) : base(message)
-        {
-        }
-    }
-
-    internal sealed class RequestLog<T>
-    {
-        private readonly List<T> _items = new List<T>();
-
-        public IReadOnlyList<T> Items
-        {
-            get
-            {
-                lock (_items)
-                {
-                    return _items.ToArray();
-                }
-            }
-        }
-
-        public void Add(T item)
-        {
-            lock (_items)
-            {
-                _items.Add(item);
-            }
-        }
     }
 
     public enum BrowserLaunchMode
@@ -64,32 +34,32 @@ namespace Xamarin.Essentials
 
     public static class Browser
     {
-        private static readonly RequestLog<Uri> Log = new RequestLog<Uri>();
+        public static Task OpenAsync(string uri, BrowserLaunchOptions options) => OpenAsync(new Uri(uri));
 
-        public static IReadOnlyList<Uri> Requests => Log.Items;
-
-        public static Task OpenAsync(string uri) => OpenAsync(new Uri(uri), new BrowserLaunchOptions());
-
-        public static Task OpenAsync(string uri, BrowserLaunchMode launchMode) => OpenAsync(new Uri(uri), new BrowserLaunchOptions { LaunchMode = launchMode });
-
-        public static Task OpenAsync(string uri, BrowserLaunchOptions options) => OpenAsync(new Uri(uri), options);
-
-        public static Task OpenAsync(Uri uri) => OpenAsync(uri, new BrowserLaunchOptions());
-
-        public static Task OpenAsync(Uri uri, BrowserLaunchMode launchMode) => OpenAsync(uri, new BrowserLaunchOptions { LaunchMode = launchMode });
-
-        public static Task<bool> OpenAsync(Uri uri, BrowserLaunchOptions options)
+        public static Task OpenAsync(Uri uri)
         {
-            Log.Add(uri ?? throw new ArgumentNullException(nameof(uri)));
-            return Task.FromResult(true);
+            if (uri == null)
+            {
+                throw new ArgumentNullException(nameof(uri));
+            }
+            return Task.CompletedTask;
         }
     }
 
     public static class PhoneDialer
     {
-        private static readonly RequestLog<string> Log = new RequestLog<string>();
+        private static readonly List<string> Dialled = new List<string>();
 
-        public static IReadOnlyList<string> Requests => Log.Items;
+        public static IReadOnlyList<string> Requests
+        {
+            get
+            {
+                lock (Dialled)
+                {
+                    return Dialled.ToArray();
+                }
+            }
+        }
 
         public static void Open(string number)
         {
@@ -97,24 +67,15 @@ namespace Xamarin.Essentials
             {
                 throw new ArgumentNullException(nameof(number));
             }
-            Log.Add(number);
+            lock (Dialled)
+            {
+                Dialled.Add(number);
+            }
         }
     }
 
     public class ShareTextRequest
     {
-        public ShareTextRequest()
-        {
-        }
-
-        public ShareTextRequest(string text) => Text = text;
-
-        public ShareTextRequest(string text, string title)
-        {
-            Text = text;
-            Title = title;
-        }
-
         public string Title { get; set; }
         public string Subject { get; set; }
         public string Text { get; set; }
@@ -123,104 +84,39 @@ namespace Xamarin.Essentials
 
     public static class Share
     {
-        private static readonly RequestLog<ShareTextRequest> Log = new RequestLog<ShareTextRequest>();
-
-        public static IReadOnlyList<ShareTextRequest> Requests => Log.Items;
-
-        public static Task RequestAsync(string text) => RequestAsync(new ShareTextRequest(text));
-
-        public static Task RequestAsync(string text, string title) => RequestAsync(new ShareTextRequest(text, title));
-
         public static Task RequestAsync(ShareTextRequest request)
         {
-            Log.Add(request ?? throw new ArgumentNullException(nameof(request)));
+            if (request == null)
+            {
+                throw new ArgumentNullException(nameof(request));
+            }
             return Task.CompletedTask;
         }
     }
 
     public static class Clipboard
     {
-        private static string _text;
-
-        public static bool HasText => !string.IsNullOrEmpty(_text);
-
-        public static Task SetTextAsync(string text)
-        {
-            _text = text;
-            return Task.CompletedTask;
-        }
-
-        public static Task<string> GetTextAsync() => Task.FromResult(_text);
+        public static Task SetTextAsync(string text) => Task.CompletedTask;
     }
 
     public class ContactPhone
     {
-        public ContactPhone(string phoneNumber) => PhoneNumber = phoneNumber;
-
         public string PhoneNumber { get; }
-
-        public override string ToString() => PhoneNumber;
     }
 
-    public class ContactEmail
-    {
-        public ContactEmail(string emailAddress) => EmailAddress = emailAddress;
-
-        public string EmailAddress { get; }
-
-        public override string ToString() => EmailAddress;
-    }
-
+    /// <summary>A picked contact; no contact book is reached here, so none is ever picked.</summary>
     public class Contact
     {
-        public Contact(string id, string namePrefix, string givenName, string middleName, string familyName, string nameSuffix,
-            IEnumerable<ContactPhone> phones, IEnumerable<ContactEmail> emails, string displayName = null)
-        {
-            Id = id;
-            NamePrefix = namePrefix;
-            GivenName = givenName;
-            MiddleName = middleName;
-            FamilyName = familyName;
-            NameSuffix = nameSuffix;
-            Phones = new List<ContactPhone>(phones ?? Array.Empty<ContactPhone>());
-            Emails = new List<ContactEmail>(emails ?? Array.Empty<ContactEmail>());
-            DisplayName = string.IsNullOrWhiteSpace(displayName)
-                ? string.Join(" ", new[] { namePrefix, givenName, middleName, familyName, nameSuffix }).Trim()
-                : displayName;
-        }
-
-        public string Id { get; }
         public string DisplayName { get; }
-        public string NamePrefix { get; }
         public string GivenName { get; }
         public string MiddleName { get; }
         public string FamilyName { get; }
-        public string NameSuffix { get; }
         public List<ContactPhone> Phones { get; }
-        public List<ContactEmail> Emails { get; }
-
-        public override string ToString() => DisplayName;
     }
 
     public static class Contacts
     {
-        private static readonly Queue<Contact> Picks = new Queue<Contact>();
-
-        public static void EnqueuePick(Contact contact)
-        {
-            lock (Picks)
-            {
-                Picks.Enqueue(contact);
-            }
-        }
-
-        public static Task<Contact> PickContactAsync()
-        {
-            lock (Picks)
-            {
-                return Task.FromResult(Picks.Count > 0 ? Picks.Dequeue() : null);
-            }
-        }
+        public static Task<Contact> PickContactAsync() => Task.FromResult<Contact>(null);
     }
 
     public enum PermissionStatus

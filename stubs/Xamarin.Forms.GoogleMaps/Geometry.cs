@@ -50,8 +50,6 @@ namespace Xamarin.Forms.GoogleMaps
         public Position Center =>
             new Position((SouthWest.Latitude + NorthEast.Latitude) / 2, (SouthWest.Longitude + NorthEast.Longitude) / 2);
 
-        internal double LatitudeDegrees => NorthEast.Latitude - SouthWest.Latitude;
-
         internal double LongitudeDegrees => NorthEast.Longitude - SouthWest.Longitude;
 
         public static Bounds FromPositions(IEnumerable<Position> positions)
@@ -75,12 +73,11 @@ namespace Xamarin.Forms.GoogleMaps
 
     public sealed class CameraPosition
     {
-        public CameraPosition(Position target, double zoom, double bearing = 0, double tilt = 0)
+        public CameraPosition(Position target, double zoom, double bearing = 0)
         {
             Target = target;
             Zoom = zoom;
             Bearing = bearing;
-            Tilt = tilt;
         }
 
         public Position Target { get; }
@@ -88,8 +85,6 @@ namespace Xamarin.Forms.GoogleMaps
         public double Zoom { get; }
 
         public double Bearing { get; }
-
-        public double Tilt { get; }
 
         public override string ToString() =>
             string.Format(CultureInfo.InvariantCulture, "{0} zoom {1} bearing {2}", Target, Zoom, Bearing);

@@ -1,5 +1,5 @@
 // Stand-in for Xamarin.Forms.GoogleMaps: the map view keeps its pins, shapes and camera; the host or a test
-// plays the user through SendPinClicked and SendCameraIdled.
+// plays the user through SendCameraIdled.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -34,12 +34,6 @@ namespace Xamarin.Forms.GoogleMaps
         public Pin Pin { get; }
 
         public bool Handled { get; set; }
-    }
-
-    public enum AnimationStatus
-    {
-        Canceled,
-        Finished
     }
 
     public class Map : View
@@ -119,10 +113,10 @@ namespace Xamarin.Forms.GoogleMaps
             ApplyCamera(cameraUpdate);
         }
 
-        public Task<AnimationStatus> AnimateCamera(CameraUpdate cameraUpdate, TimeSpan? duration = null)
+        public Task AnimateCamera(CameraUpdate cameraUpdate, TimeSpan? duration = null)
         {
             ApplyCamera(cameraUpdate);
-            return Task.FromResult(AnimationStatus.Finished);
+            return Task.CompletedTask;
         }
 
         /// <summary>The user dragged the map until it rests on <paramref name="position"/>.</summary>
@@ -131,19 +125,6 @@ namespace Xamarin.Forms.GoogleMaps
             _cameraMoved = true;
             CameraPosition = position ?? throw new ArgumentNullException(nameof(position));
             CameraIdled?.Invoke(this, new CameraIdledEventArgs(position));
-        }
-
-        /// <summary>The user tapped <paramref name="pin"/>; returns whether a handler handled it.</summary>
-        public bool SendPinClicked(Pin pin)
-        {
-            var args = new PinClickedEventArgs(pin);
-            PinClicked?.Invoke(this, args);
-            if (!args.Handled)
-            {
-                SelectedPin = pin;
-            }
-
-            return args.Handled;
         }
 
         private void ApplyCamera(CameraUpdate cameraUpdate)
@@ -165,13 +146,12 @@ namespace Xamarin.Forms.GoogleMaps
         {
             if (update.CameraPosition != null) return update.CameraPosition;
             var bearing = CameraPosition?.Bearing ?? 0;
-            var tilt = CameraPosition?.Tilt ?? 0;
             if (update.Position.HasValue)
             {
-                return new CameraPosition(update.Position.Value, update.Zoom ?? CameraPosition?.Zoom ?? 0, bearing, tilt);
+                return new CameraPosition(update.Position.Value, update.Zoom ?? CameraPosition?.Zoom ?? 0, bearing);
             }
 
-            return new CameraPosition(update.Bounds.Center, ZoomToFit(update.Bounds, update.Padding), bearing, tilt);
+            return new CameraPosition(update.Bounds.Center, ZoomToFit(update.Bounds, update.Padding), bearing);
         }
 
         private double ZoomToFit(Bounds bounds, int padding)

@@ -22,39 +22,21 @@ namespace Xamarin.Forms.GoogleMaps
         None
     }
 
-    public enum BitmapDescriptorType
-    {
-        Default,
-        Stream,
-        View
-    }
-
+    /// <summary>A pin's icon; nothing is drawn, so it keeps nothing of what it was made from.</summary>
     public sealed class BitmapDescriptor
     {
-        internal BitmapDescriptor(BitmapDescriptorType type)
+        internal BitmapDescriptor()
         {
-            Type = type;
         }
-
-        public BitmapDescriptorType Type { get; }
-
-        public Color Color { get; internal set; }
-
-        public Stream Stream { get; internal set; }
-
-        public View View { get; internal set; }
     }
 
     public static class BitmapDescriptorFactory
     {
-        public static BitmapDescriptor DefaultMarker(Color color) =>
-            new BitmapDescriptor(BitmapDescriptorType.Default) { Color = color };
+        public static BitmapDescriptor DefaultMarker(Color color) => new BitmapDescriptor();
 
-        public static BitmapDescriptor FromStream(Stream stream) =>
-            new BitmapDescriptor(BitmapDescriptorType.Stream) { Stream = stream };
+        public static BitmapDescriptor FromStream(Stream stream) => new BitmapDescriptor();
 
-        public static BitmapDescriptor FromView(View view) =>
-            new BitmapDescriptor(BitmapDescriptorType.View) { View = view };
+        public static BitmapDescriptor FromView(View view) => new BitmapDescriptor();
     }
 
     public class Pin
@@ -93,6 +75,5 @@ namespace Xamarin.Forms.GoogleMaps
 
     public class Polygon
     {
-        public IList<Position> Positions { get; } = new ObservableCollection<Position>();
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for ZXing.Net.Mobile.Forms: the barcode image view encodes with ZXing.Net; the scanner view reports results that the host raises.
+// Stand-in for ZXing.Net.Mobile.Forms: the barcode image view encodes with ZXing.Net; the scanner view keeps its settings and result command; nothing scans.
 using System.Windows.Input;
 using Xamarin.Forms;
 using ZXing.Common;
@@ -59,9 +59,6 @@ namespace ZXing.Net.Mobile.Forms
         public static readonly BindableProperty IsTorchOnProperty =
             BindableProperty.Create(nameof(IsTorchOn), typeof(bool), typeof(ZXingScannerView), false);
 
-        public static readonly BindableProperty ResultProperty =
-            BindableProperty.Create(nameof(Result), typeof(Result), typeof(ZXingScannerView), null);
-
         public static readonly BindableProperty ScanResultCommandProperty =
             BindableProperty.Create(nameof(ScanResultCommand), typeof(ICommand), typeof(ZXingScannerView), null);
 
@@ -83,30 +80,10 @@ namespace ZXing.Net.Mobile.Forms
             set => SetValue(IsTorchOnProperty, value);
         }
 
-        public Result Result
-        {
-            get => (Result)GetValue(ResultProperty);
-            set => SetValue(ResultProperty, value);
-        }
-
         public ICommand ScanResultCommand
         {
             get => (ICommand)GetValue(ScanResultCommandProperty);
             set => SetValue(ScanResultCommandProperty, value);
-        }
-
-        public bool RaiseScanResult(Result result)
-        {
-            if (!IsScanning || !IsAnalyzing)
-            {
-                return false;
-            }
-            Result = result;
-            if (ScanResultCommand != null && ScanResultCommand.CanExecute(result))
-            {
-                ScanResultCommand.Execute(result);
-            }
-            return true;
         }
     }
 }

@@ -8,19 +8,11 @@ namespace Syncfusion.XForms.Buttons
 {
     public class StateChangedEventArgs : EventArgs
     {
-        public StateChangedEventArgs(bool? isChecked)
-        {
-            IsChecked = isChecked;
-        }
-
-        public bool? IsChecked { get; }
     }
 
     public class SfRadioGroupKey
     {
         internal List<WeakReference<SfRadioButton>> Buttons { get; } = new List<WeakReference<SfRadioButton>>();
-
-        public SfRadioButton CheckedItem { get; internal set; }
     }
 
     public class SfRadioButton : View
@@ -63,12 +55,11 @@ namespace Syncfusion.XForms.Buttons
         private void OnCheckedChanged(bool isChecked)
         {
             if (isChecked && GroupKey != null) Uncheck(GroupKey);
-            StateChanged?.Invoke(this, new StateChangedEventArgs(isChecked));
+            StateChanged?.Invoke(this, new StateChangedEventArgs());
         }
 
         private void Uncheck(SfRadioGroupKey key)
         {
-            key.CheckedItem = this;
             foreach (var reference in key.Buttons.ToArray())
             {
                 if (reference.TryGetTarget(out var other) && other != this && other.IsChecked) other.IsChecked = false;

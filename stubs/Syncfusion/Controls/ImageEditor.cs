@@ -1,5 +1,5 @@
-// Stand-in for Syncfusion.SfImageEditor.XForms: toolbar items and saving of the edited image (the source, unchanged);
-// the host or a test presses a toolbar item with SendToolbarItemSelected.
+// Stand-in for Syncfusion.SfImageEditor.XForms: toolbar items and the editor's events; nothing is drawn, so no toolbar
+// item is pressed and nothing is saved.
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
@@ -36,8 +36,6 @@ namespace Syncfusion.SfImageEditor.XForms
         }
 
         public ToolbarItem ToolbarItem { get; }
-
-        public bool Cancel { get; set; }
     }
 
     public class ImageSavingEventArgs : EventArgs
@@ -48,8 +46,6 @@ namespace Syncfusion.SfImageEditor.XForms
         }
 
         public Stream Stream { get; }
-
-        public bool Cancel { get; set; }
     }
 
     public class ImageSavedEventArgs : EventArgs
@@ -78,13 +74,6 @@ namespace Syncfusion.SfImageEditor.XForms
             new HeaderToolbarItem { Name = "Redo", Text = "Redo" },
             new HeaderToolbarItem { Name = "Save", Text = "Save" }
         };
-
-        internal bool RaiseSelected(ToolbarItem item)
-        {
-            var args = new ToolbarItemSelectedEventArgs(item);
-            ToolbarItemSelected?.Invoke(this, args);
-            return !args.Cancel;
-        }
     }
 
     public class SfImageEditor : View
@@ -117,23 +106,5 @@ namespace Syncfusion.SfImageEditor.XForms
         public double MaximumZoomLevel { get => (double)GetValue(MaximumZoomLevelProperty); set => SetValue(MaximumZoomLevelProperty, value); }
 
         public PanningMode PanningMode { get => (PanningMode)GetValue(PanningModeProperty); set => SetValue(PanningModeProperty, value); }
-
-        /// <summary>The user presses <paramref name="item"/>: raises ToolbarItemSelected, then saves for the "Save" item.</summary>
-        public void SendToolbarItemSelected(ToolbarItem item)
-        {
-            if (ToolbarSettings.RaiseSelected(item) && item.Name == "Save") Save();
-        }
-
-        public void Save()
-        {
-            var file = (Source as FileImageSource)?.File;
-            var bytes = file != null && File.Exists(file) ? File.ReadAllBytes(file) : Array.Empty<byte>();
-            var args = new ImageSavingEventArgs(new MemoryStream(bytes, false));
-            ImageSaving?.Invoke(this, args);
-            if (args.Cancel) return;
-            var location = Path.Combine(Path.GetTempPath(), $"ImageEditor_{DateTime.Now.Ticks}{Path.GetExtension(file ?? ".jpg")}");
-            File.WriteAllBytes(location, bytes);
-            ImageSaved?.Invoke(this, new ImageSavedEventArgs(location));
-        }
     }
 }

@@ -7,12 +7,6 @@ namespace Syncfusion.SfNavigationDrawer.XForms
 {
     public class ToggledEventArgs : EventArgs
     {
-        public ToggledEventArgs(bool isOpen)
-        {
-            IsOpen = isOpen;
-        }
-
-        public bool IsOpen { get; }
     }
 
     public class SfNavigationDrawer : ContentView
@@ -67,7 +61,7 @@ namespace Syncfusion.SfNavigationDrawer.XForms
         private void OnIsOpenChanged(bool isOpen)
         {
             _drawer.IsVisible = isOpen;
-            Toggled?.Invoke(this, new ToggledEventArgs(isOpen));
+            Toggled?.Invoke(this, new ToggledEventArgs());
         }
 
         private void Arrange()

@@ -1,5 +1,5 @@
 // Stand-in for Syncfusion.SfPicker.XForms: columns of items with a selected item per column and the dialog state;
-// the host or a test sets SelectedItem and confirms with SendOkButtonClicked.
+// SelectedItem raises SelectionChanged; nothing here presses the dialog's OK or Cancel button.
 using System;
 using Xamarin.Forms;
 
@@ -102,19 +102,5 @@ namespace Syncfusion.SfPicker.XForms
         public Color CancelButtonTextColor { get => (Color)GetValue(CancelButtonTextColorProperty); set => SetValue(CancelButtonTextColorProperty, value); }
 
         public Color OKButtonTextColor { get => (Color)GetValue(OKButtonTextColorProperty); set => SetValue(OKButtonTextColorProperty, value); }
-
-        /// <summary>The user presses OK in the picker dialog: raises OkButtonClicked and closes it.</summary>
-        public void SendOkButtonClicked()
-        {
-            OkButtonClicked?.Invoke(this, new SelectionChangedEventArgs(null, SelectedItem));
-            IsOpen = false;
-        }
-
-        /// <summary>The user presses Cancel in the picker dialog: raises CancelButtonClicked and closes it.</summary>
-        public void SendCancelButtonClicked()
-        {
-            CancelButtonClicked?.Invoke(this, new SelectionChangedEventArgs(null, SelectedItem));
-            IsOpen = false;
-        }
     }
 }

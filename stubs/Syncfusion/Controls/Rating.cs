@@ -15,12 +15,6 @@ namespace Syncfusion.SfRating.XForms
 
     public class ValueEventArgs : EventArgs
     {
-        public ValueEventArgs(double value)
-        {
-            Value = value;
-        }
-
-        public double Value { get; }
     }
 
     public class SfRatingSettings : BindableObject
@@ -64,7 +58,7 @@ namespace Syncfusion.SfRating.XForms
         public static readonly BindableProperty ValueProperty = BindableProperty.Create(nameof(Value), typeof(double),
             typeof(SfRating), 0d, BindingMode.TwoWay,
             coerceValue: (b, v) => ((SfRating)b).Coerce((double)v),
-            propertyChanged: (b, o, n) => ((SfRating)b).ValueChanged?.Invoke(b, new ValueEventArgs((double)n)));
+            propertyChanged: (b, o, n) => ((SfRating)b).ValueChanged?.Invoke(b, new ValueEventArgs()));
 
         public static readonly BindableProperty ItemCountProperty =
             BindableProperty.Create(nameof(ItemCount), typeof(int), typeof(SfRating), 5);

@@ -40,14 +40,6 @@ namespace Syncfusion.XForms.TabView
 
     public class TabItemTappedEventArgs : EventArgs
     {
-        public TabItemTappedEventArgs(SfTabItem tabItem)
-        {
-            TabItem = tabItem;
-        }
-
-        public SfTabItem TabItem { get; }
-
-        public bool Cancel { get; set; }
     }
 
     public class SelectionIndicatorSettings : BindableObject
@@ -174,12 +166,11 @@ namespace Syncfusion.XForms.TabView
             set => SetValue(SelectionIndicatorSettingsProperty, value);
         }
 
-        /// <summary>The user taps the header of tab <paramref name="index"/>: raises TabItemTapped, then selects it unless cancelled.</summary>
+        /// <summary>The user taps the header of tab <paramref name="index"/>: raises TabItemTapped, then selects it.</summary>
         public void SendTabItemTapped(int index)
         {
-            var args = new TabItemTappedEventArgs(Items[index]);
-            TabItemTapped?.Invoke(this, args);
-            if (!args.Cancel) SelectedIndex = index;
+            TabItemTapped?.Invoke(this, new TabItemTappedEventArgs());
+            SelectedIndex = index;
         }
 
         private void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => SyncItems();

@@ -48,9 +48,6 @@ namespace Syncfusion.XForms.TextInputLayout
         public static readonly BindableProperty HelperTextProperty =
             BindableProperty.Create(nameof(HelperText), typeof(string), typeof(SfTextInputLayout), string.Empty);
 
-        public static readonly BindableProperty ErrorTextProperty =
-            BindableProperty.Create(nameof(ErrorText), typeof(string), typeof(SfTextInputLayout), string.Empty);
-
         public static readonly BindableProperty HasErrorProperty =
             BindableProperty.Create(nameof(HasError), typeof(bool), typeof(SfTextInputLayout), false);
 
@@ -109,8 +106,6 @@ namespace Syncfusion.XForms.TextInputLayout
         public string Hint { get => (string)GetValue(HintProperty); set => SetValue(HintProperty, value); }
 
         public string HelperText { get => (string)GetValue(HelperTextProperty); set => SetValue(HelperTextProperty, value); }
-
-        public string ErrorText { get => (string)GetValue(ErrorTextProperty); set => SetValue(ErrorTextProperty, value); }
 
         public bool HasError { get => (bool)GetValue(HasErrorProperty); set => SetValue(HasErrorProperty, value); }
 

@@ -32,10 +32,6 @@ namespace Syncfusion.DataSource
 
         public List<object> Items { get; } = new List<object>();
 
-        public List<GroupResult> SubGroups { get; } = new List<GroupResult>();
-
-        public int Count => Items.Count;
-
         public override string ToString() => Key?.ToString() ?? string.Empty;
     }
 
@@ -65,8 +61,6 @@ namespace Syncfusion.DataSource
             }
         }
 
-        public IReadOnlyList<GroupResult> Groups { get; private set; } = new List<GroupResult>();
-
         /// <summary>Group headers (<see cref="GroupResult"/>) followed by their records, in display order.</summary>
         public IReadOnlyList<object> DisplayItems { get; private set; } = new List<object>();
 
@@ -79,29 +73,31 @@ namespace Syncfusion.DataSource
             }
 
             var display = new List<object>();
-            var groups = GroupDescriptors.Count == 0 ? new List<GroupResult>() : Group(records, 0);
-            if (groups.Count == 0)
+            if (GroupDescriptors.Count == 0)
             {
                 display.AddRange(records);
             }
             else
             {
-                Flatten(groups, display);
+                foreach (var group in Group(records, GroupDescriptors[0]))
+                {
+                    display.Add(group);
+                    display.AddRange(group.Items);
+                }
             }
 
-            Groups = groups;
             DisplayItems = display;
             DisplayItemsChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private void OnSourceChanged(object sender, NotifyCollectionChangedEventArgs e) => Refresh();
 
-        private List<GroupResult> Group(List<object> records, int level)
+        /// <summary>The records grouped by the key of <paramref name="descriptor"/>, groups in the order of their first record (the app groups by one descriptor).</summary>
+        private static List<GroupResult> Group(List<object> records, GroupDescriptor descriptor)
         {
             var groups = new List<GroupResult>();
             var byKey = new Dictionary<object, GroupResult>();
             GroupResult nullGroup = null;
-            var descriptor = GroupDescriptors[level];
             foreach (var record in records)
             {
                 var key = descriptor.GetKey(record);
@@ -120,28 +116,7 @@ namespace Syncfusion.DataSource
                 group.Items.Add(record);
             }
 
-            if (level + 1 < GroupDescriptors.Count)
-            {
-                foreach (var group in groups) group.SubGroups.AddRange(Group(group.Items, level + 1));
-            }
-
             return groups;
-        }
-
-        private static void Flatten(List<GroupResult> groups, List<object> display)
-        {
-            foreach (var group in groups)
-            {
-                display.Add(group);
-                if (group.SubGroups.Count > 0)
-                {
-                    Flatten(group.SubGroups, display);
-                }
-                else
-                {
-                    display.AddRange(group.Items);
-                }
-            }
         }
     }
 

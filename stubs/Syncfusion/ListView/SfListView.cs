@@ -3,8 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Linq;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -66,15 +64,9 @@ namespace Syncfusion.ListView.XForms
         public object ItemData { get; }
 
         public ItemType ItemType { get; }
-
-        public bool Handled { get; set; }
     }
 
     public abstract class LayoutBase : BindableObject
-    {
-    }
-
-    public class LinearLayout : LayoutBase
     {
     }
 
@@ -118,12 +110,6 @@ namespace Syncfusion.ListView.XForms
         public static readonly BindableProperty LayoutManagerProperty =
             BindableProperty.Create(nameof(LayoutManager), typeof(LayoutBase), typeof(SfListView), null);
 
-        public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem),
-            typeof(object), typeof(SfListView), null, BindingMode.TwoWay);
-
-        public static readonly BindableProperty SelectedItemsProperty = BindableProperty.Create(nameof(SelectedItems),
-            typeof(ObservableCollection<object>), typeof(SfListView), null, defaultValueCreator: b => new ObservableCollection<object>());
-
         public static readonly BindableProperty SelectionModeProperty =
             BindableProperty.Create(nameof(SelectionMode), typeof(SelectionMode), typeof(SfListView), SelectionMode.Single);
 
@@ -135,9 +121,6 @@ namespace Syncfusion.ListView.XForms
 
         public static readonly BindableProperty TapCommandProperty =
             BindableProperty.Create(nameof(TapCommand), typeof(ICommand), typeof(SfListView), null);
-
-        public static readonly BindableProperty TapCommandParameterProperty =
-            BindableProperty.Create(nameof(TapCommandParameter), typeof(object), typeof(SfListView), null);
 
         public static readonly BindableProperty LoadMoreCommandProperty =
             BindableProperty.Create(nameof(LoadMoreCommand), typeof(ICommand), typeof(SfListView), null);
@@ -242,18 +225,6 @@ namespace Syncfusion.ListView.XForms
             set => SetValue(LayoutManagerProperty, value);
         }
 
-        public object SelectedItem
-        {
-            get => GetValue(SelectedItemProperty);
-            set => SetValue(SelectedItemProperty, value);
-        }
-
-        public ObservableCollection<object> SelectedItems
-        {
-            get => (ObservableCollection<object>)GetValue(SelectedItemsProperty);
-            set => SetValue(SelectedItemsProperty, value);
-        }
-
         public SelectionMode SelectionMode
         {
             get => (SelectionMode)GetValue(SelectionModeProperty);
@@ -276,12 +247,6 @@ namespace Syncfusion.ListView.XForms
         {
             get => (ICommand)GetValue(TapCommandProperty);
             set => SetValue(TapCommandProperty, value);
-        }
-
-        public object TapCommandParameter
-        {
-            get => GetValue(TapCommandParameterProperty);
-            set => SetValue(TapCommandParameterProperty, value);
         }
 
         public ICommand LoadMoreCommand
@@ -368,12 +333,6 @@ namespace Syncfusion.ListView.XForms
             set => SetValue(IsScrollingEnabledProperty, value);
         }
 
-        /// <summary>The views created for the displayed records and group headers, in display order.</summary>
-        public IReadOnlyList<View> ItemViews => _itemViews;
-
-        /// <summary>The records and group headers (<see cref="Syncfusion.DataSource.GroupResult"/>) shown, in display order.</summary>
-        public IReadOnlyList<object> DisplayItems => _itemData;
-
         public View GetItemView(object itemData)
         {
             var index = _itemData.IndexOf(itemData);
@@ -382,61 +341,21 @@ namespace Syncfusion.ListView.XForms
 
         /// <summary>
         /// The user taps <paramref name="itemData"/> (a record, or a GroupResult header): raises ItemTapped, runs
-        /// TapCommand with the event arguments (or TapCommandParameter), then updates the selection.
+        /// TapCommand with the event arguments.
         /// </summary>
         public void SendItemTapped(object itemData)
         {
             var itemType = itemData is Syncfusion.DataSource.GroupResult ? ItemType.GroupHeader : ItemType.Record;
             var args = new ItemTappedEventArgs(itemData, itemType);
             ItemTapped?.Invoke(this, args);
-            if (args.Handled) return;
-            var parameter = IsSet(TapCommandParameterProperty) ? TapCommandParameter : args;
             var command = TapCommand;
-            if (command != null && command.CanExecute(parameter))
+            if (command != null && command.CanExecute(args))
             {
-                command.Execute(parameter);
-            }
-
-            if (itemType == ItemType.Record && SelectionGesture == TouchGesture.Tap)
-            {
-                Select(itemData);
+                command.Execute(args);
             }
         }
 
         public void SendItemTapped(int index) => SendItemTapped(_itemData[index]);
-
-        /// <summary>The user reaches the end of the list: runs LoadMoreCommand.</summary>
-        public void SendLoadMore()
-        {
-            var parameter = LoadMoreCommandParameter;
-            var command = LoadMoreCommand;
-            if (command != null && command.CanExecute(parameter))
-            {
-                command.Execute(parameter);
-            }
-        }
-
-        private void Select(object item)
-        {
-            switch (SelectionMode)
-            {
-                case SelectionMode.Single:
-                    SelectedItems.Clear();
-                    SelectedItems.Add(item);
-                    SelectedItem = item;
-                    break;
-                case SelectionMode.SingleDeselect:
-                    var deselect = Equals(SelectedItem, item);
-                    SelectedItems.Clear();
-                    if (!deselect) SelectedItems.Add(item);
-                    SelectedItem = deselect ? null : item;
-                    break;
-                case SelectionMode.Multiple:
-                    if (!SelectedItems.Remove(item)) SelectedItems.Add(item);
-                    SelectedItem = SelectedItems.LastOrDefault();
-                    break;
-            }
-        }
 
         private DataSource.DataSource CreateDataSource()
         {
