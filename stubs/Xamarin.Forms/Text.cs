@@ -360,8 +360,21 @@ namespace Xamarin.Forms
         }
     }
 
+    public enum EditorAutoSizeOption
+    {
+        Disabled,
+        TextChanges
+    }
+
     public class Editor : InputView
     {
+        public static readonly BindableProperty AutoSizeProperty = BindableProperty.Create(nameof(AutoSize), typeof(EditorAutoSizeOption), typeof(Editor), EditorAutoSizeOption.Disabled);
+
+        public EditorAutoSizeOption AutoSize
+        {
+            get => (EditorAutoSizeOption)GetValue(AutoSizeProperty);
+            set => SetValue(AutoSizeProperty, value);
+        }
 
         public event EventHandler Completed;
     }

@@ -315,17 +315,22 @@ namespace FENRINEX.Tests
         {
             Until(() => view.Matrix != null, "the QR code");
             var matrix = view.Matrix;
-            var pixels = new byte[matrix.Width * matrix.Height];
-            for (var y = 0; y < matrix.Height; y++)
+            var margin = matrix.Width / 8;
+            int width = matrix.Width + 2 * margin, height = matrix.Height + 2 * margin;
+            var pixels = new byte[width * height];
+            for (var y = 0; y < height; y++)
             {
-                for (var x = 0; x < matrix.Width; x++)
+                for (var x = 0; x < width; x++)
                 {
-                    pixels[y * matrix.Width + x] = matrix[x, y] ? (byte)0 : (byte)255;
+                    var inside = x >= margin && y >= margin && x < margin + matrix.Width && y < margin + matrix.Height;
+                    pixels[y * width + x] = inside && matrix[x - margin, y - margin] ? (byte)0 : (byte)255;
                 }
             }
 
-            var source = new RGBLuminanceSource(pixels, matrix.Width, matrix.Height, RGBLuminanceSource.BitmapFormat.Gray8);
-            return new QRCodeReader().decode(new BinaryBitmap(new HybridBinarizer(source))).Text;
+            // The view may draw the code without its quiet zone: read it as a bare code on a white margin.
+            var source = new RGBLuminanceSource(pixels, width, height, RGBLuminanceSource.BitmapFormat.Gray8);
+            var hints = new Dictionary<DecodeHintType, object> { [DecodeHintType.PURE_BARCODE] = true };
+            return new QRCodeReader().decode(new BinaryBitmap(new HybridBinarizer(source)), hints).Text;
         }
 
         private static AboutMeTabViewModel OpenAccountTab()
