@@ -117,7 +117,7 @@ namespace TaxiServer
                     MoneySale = sale,
                     PercentSale = codeOk ? saleOff?.Percent ?? 0 : 0,
                     ValueSale = sale,
-                    SuggestSaleCode = State.SaleOffs.FirstOrDefault(s => s.To >= DateTime.Now)?.Code,
+                    SuggestSaleCode = State.SaleOffs.FirstOrDefault(s => s.To >= DateTime.Now && account?.UsedSaleOffCodes.Contains(s.Code) != true)?.Code,
                     PromoteFormat = Math.Max(0, Enums.Value("PromoteType", saleOff?.Percent > 0 ? "Percent" : "Money")),
                     PriceType = (byte)(hasTo ? 1 : 0),
                     Description = $"{v.Name}: {km:0.0} km",

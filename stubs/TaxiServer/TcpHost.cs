@@ -314,11 +314,6 @@ namespace TaxiServer
                     }
 
                     var trip = state.NewTrip(_server, Phone, init);
-                    if (trip.SaleOffCode != null)
-                    {
-                        state.FindAccount(Phone)?.UsedSaleOffCodes.Add(trip.SaleOffCode);
-                    }
-
                     trip.Attach(this);
                     Send(new AckInitBookMessage2102
                     {

@@ -361,6 +361,11 @@ namespace TaxiServer
         {
             Step = TripState.Done;
             DoneTime = DateTime.Now;
+            if (SaleOffCode != null)
+            {
+                _server.State.FindAccount(Phone)?.UsedSaleOffCodes.Add(SaleOffCode);
+            }
+
             Send(new DoneInfoMessage2110 { BookId = BookId, DoneInfo = DoneInfo() });
         }
 

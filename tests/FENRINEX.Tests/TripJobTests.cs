@@ -10,6 +10,7 @@ using Shared.Business.PartnerComponents.WeldeMex.Book.ViewCar;
 using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
 using Shared.Business.PartnerComponents.WeldeMex.Rating;
 using Shared.Business.Storage;
+using Shared.Business.Storage.Constant;
 using Shared.Business.Storage.Dao;
 using Shared.Core.Dialog;
 using Shared.Core.Resources;
@@ -84,10 +85,11 @@ namespace FENRINEX.Tests
         public void CancelTheTripWithAReason()
         {
             var server = _fixture.Server;
-            var wasSignedIn = Book(server);
+            var wasSignedIn = Book(server, server.State.SaleOffs[1].Code);
             try
             {
                 var trip = RunningTrip(server);
+                Assert.Equal(server.State.SaleOffs[1].Code, trip.SaleOffCode);
                 server.Command("next");
                 server.Command("next");
                 TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().StepContent is DriverInfoFragmentJalbeTor, "the driver on the tracking view");
@@ -105,6 +107,12 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking view again");
                 Assert.Equal(Strings.BookedTaxiCancelSuccess, Toast.LastMessage);
                 Assert.IsType<BookingPageOfNewUi>(Application.Current.MainPage.Navigation.NavigationStack.Last());
+
+                // A cancelled trip does not use its code up: booking again carries it.
+                TestEnvironment.Until(() => !PopupNavigation.Instance.PopupStack.Any(), "the price checked again");
+                ((BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel).Property.BookingButton.Command.Execute(null);
+                TestEnvironment.Until(() => RunningTrip(server) != null, "the booking again");
+                Assert.Equal(trip.SaleOffCode, RunningTrip(server).SaleOffCode);
             }
             finally
             {
@@ -186,7 +194,7 @@ namespace FENRINEX.Tests
         /// <summary>
         /// Signs in when needed and books from a highlight of the home tab, as BookingJobTests does; answers whether it was signed in.
         /// </summary>
-        private static bool Book(TaxiServer.Server server)
+        private static bool Book(TaxiServer.Server server, string code = null)
         {
             Geolocation.SetLocation(21.0245, 105.8570);
             var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
@@ -195,6 +203,10 @@ namespace FENRINEX.Tests
             dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking confirmation");
             TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
+            if (code != null)
+            {
+                SessionStore.ActiveBooked.PromotionStore = new PromotionStore { Code = code };
+            }
             ((BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel).Property.BookingButton.Command.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel is WaitDriverFragmentViewModel, "the waiting view");
             TestEnvironment.Until(() => server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
