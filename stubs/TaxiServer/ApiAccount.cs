@@ -243,6 +243,13 @@ namespace TaxiServer
                 return new { Code = "AccountExisted", Message = "Tài khoản đã tồn tại", existing.RefId, Time = Now() };
             }
 
+            // "Resend otp" of the code page: a phone waiting for its code gets a new one, SigIn when signing in, else NotDuplicateValidate.
+            if (existing != null && !isEdit && c.Int("ActionCommandType") != Enums.Value("ActionCommandType", "Http") && State.LastCode(phone) != null)
+            {
+                State.NewCode(this, phone);
+                return new { Code = existing.IsValidated ? "SigIn" : "NotDuplicateValidate", Message = "Mã xác thực đã được gửi lại.", existing.RefId, Time = Now() };
+            }
+
             var account = existing ?? State.GetOrAddAccount(phone);
             account.Name = c.Str("Name") ?? account.Name;
             account.Email = c.Str("Email") ?? account.Email;

@@ -48,7 +48,7 @@ namespace FENRINEX.Tests
 
         // A phone the rules refuse never reaches the server; a pasted 84 number becomes 0...; a wrong code keeps the
         // user on the code page; once the wait (the server's ACCOUNT waitSmsTime) is over the page offers to resend,
-        // and the resent code signs in.
+        // the resend restarts the count-down with a new code, and the resent code signs in.
         [Fact]
         public void SignInRefusesABadPhoneAndAWrongCodeAndResendsTheCode()
         {
@@ -95,8 +95,11 @@ namespace FENRINEX.Tests
                 Assert.Same(validate, ViewModel<ValidateSmsV2ViewModel>());
 
                 Until(() => validate.IsRetrySms && !validate.ShowTimer, "the offer to resend");
+                lock (calls) calls.Clear();
                 validate.OnResendCodeV2Command.Execute(null);
-                Until(() => Called(calls, "RegisterV5") && Toast.LastMessage == Strings.UserRegisterMessageOne, "the code sent again");
+                Until(() => Called(calls, "RegisterV5") && validate.ShowTimer, "the count-down again");
+                Assert.False(validate.IsRetrySms);
+                Assert.True(Logged(calls, "*** one-time code for " + phone));
                 EnterCode(validate, server.LastCode(phone));
                 Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
                 Assert.Equal(phone, SessionStore.User.Phone);
