@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using FENRINEX.Host;
 using Newtonsoft.Json;
 using Plugin.StoreReview;
 using Rg.Plugins.Popup.Services;
@@ -156,12 +157,12 @@ namespace FENRINEX.Tests
             SignOutUnless(wasSignedIn);
         }
 
-        // The about page shows its store link as a QR code; the language list switches the strings the app shows.
+        // The about page shows its store link as a QR code; the language list (English offered by the server's LANGUAGE
+        // setting) restarts the app in the language chosen: the about text, the tabs' titles and the account menu follow it.
         [Fact]
         public void AboutPageAndLanguage()
         {
             var server = _fixture.Server;
-            server.Settings["LANGUAGE"] = (JsonConvert.SerializeObject(new { isEn = true }), "Json");
             var wasSignedIn = StartSignedIn(server, Phone);
 
             var about = OpenAbout();
@@ -172,13 +173,14 @@ namespace FENRINEX.Tests
             var found = LanguageManager.Active.LocaleLanguage.Number;
             var other = found == LanguageNumber.Vn ? LanguageNumber.En : LanguageNumber.Vn;
             SwitchLanguage(other);
+            AssertTexts(other);
             Assert.StartsWith(other == LanguageNumber.Vn ? "JalbeTor là một ứng dụng" : "JalbeTor is a smart", OpenAbout().SharingItemList[0]);
             PlatformHost.SendBackButtonPressed();
 
             SwitchLanguage(found);
+            AssertTexts(found);
             Assert.Equal(text, OpenAbout().SharingItemList[0]);
             PlatformHost.SendBackButtonPressed();
-            server.Settings.TryRemove("LANGUAGE", out _);
             SignOutUnless(wasSignedIn);
         }
 
@@ -309,6 +311,15 @@ namespace FENRINEX.Tests
             list.ItemTappedCommand.Execute(list.DataSet.Single(l => l.Model.LocaleLanguage.Number == language));
             Accept();
             Until(() => Application.Current != app && PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the app started again");
+        }
+
+        // The dashboard's tab titles and the account tab's menu in the language (MultiLingualStrings.vi.resx, else the neutral texts).
+        private static void AssertTexts(LanguageNumber language)
+        {
+            var vi = language == LanguageNumber.Vn;
+            Assert.Equal(vi, AppHost.Describe(PlatformHost.VisiblePage).Contains("Label: Trang chủ"));
+            OpenAccountTab();
+            Assert.Contains("Label: " + (vi ? "Ngôn ngữ" : "Language"), AppHost.Describe(PlatformHost.VisiblePage));
         }
 
         private static string Decode(ZXingBarcodeImageView view)
