@@ -1,4 +1,4 @@
-// Stand-in for the taxi back end: a scheduled booking of an account, as PopupNewsV3 carries it (BookScheduleSync).
+// Stand-in for the taxi back end: a scheduled booking of an account, as BookingSchedule makes it and PopupNewsV3 carries it (BookScheduleSync).
 using System;
 
 namespace TaxiServer
@@ -27,6 +27,37 @@ namespace TaxiServer
 
     public partial class Server
     {
+        /// <summary>
+        /// BookingSchedule: the account's booking for a later time, one at a time (Existed while it holds one).
+        /// </summary>
+        private void RegisterSchedule()
+        {
+            (string Name, string Address, double Lat, double Lng) Point(Call c, string name) =>
+                (c.Str(name + ".Name"), c.Str(name + ".FormattedAddress"), c.Dbl(name + ".Lat"), c.Dbl(name + ".Lng"));
+            On("BookingSchedule", c =>
+            {
+                var account = State.FindAccount(c.Str("Mobile"));
+                var start = DateTimeOffset.FromUnixTimeSeconds(c.Long("CatchedTime")).LocalDateTime;
+                if (account == null || start <= DateTime.Now)
+                {
+                    return new { Status = "Fail" };
+                }
+
+                if (account.Schedule != null)
+                {
+                    return new { Status = "Existed" };
+                }
+
+                account.Schedule = new Schedule
+                {
+                    Start = start, CompanyId = c.Int("CompanyId"), VehicleTypeId = c.Int("CarType"),
+                    From = Point(c, "FromAddress"), To = Point(c, "ToAddress"), Note = c.Str("Comment"),
+                };
+                Log($"schedule {account.Schedule.BookId}: {account.Phone} at {start:dd/MM HH:mm}");
+                return new { Status = "Success" };
+            });
+        }
+
         /// <summary>
         /// BookScheduleSync of the schedule (null when none): its start in seconds, the price of its type over its distance.
         /// </summary>

@@ -55,6 +55,7 @@ namespace TaxiServer
             RegisterBooking();
             RegisterOther();
             RegisterWallet();
+            RegisterSchedule();
         }
 
         public Server Start(int httpPort, int tcpPort)

@@ -31,14 +31,16 @@ namespace FENRINEX.Tests
             _fixture = fixture;
         }
 
+        // Booked for later in the app, the schedule is kept on the server and comes back to the home tab after a restart.
         [Fact]
         public void ScheduleOnTheHomeTabOpensItsDetailAndCancels()
         {
             var server = _fixture.Server;
-            var schedule = Scheduled(server);
             var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
             try
             {
+                var schedule = BookForLater(server);
+                TestEnvironment.StartSignedIn(server, Phone);
                 var home = OpenAndLeaveTheBookingPage();
                 TestEnvironment.Until(() => AppHost.Describe(PlatformHost.VisiblePage).Contains(schedule.Start.ToString("dd/MM, HH:mm")), "the schedule on the home tab");
                 Assert.Equal(Strings.DriverInfoBookScheduleNotExist, home.BookSchedule.DriverInfo);
@@ -113,6 +115,23 @@ namespace FENRINEX.Tests
             {
                 Leave(server, wasSignedIn);
             }
+        }
+
+        // Books for later from the booking page as the themes that offer it do (BookScheduleViewModel.RegisterBookingSchedule).
+        private static TaxiServer.Schedule BookForLater(TaxiServer.Server server)
+        {
+            Geolocation.SetLocation(21.0245, 105.8570);
+            var home = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
+            TestEnvironment.Until(() => home.HighLightPlaces.DataSet.Count > 0, "the highlights");
+            home.HighLightPlaces.TapCommand.Execute(home.HighLightPlaces.DataSet.First(h => h.Name == "Ga Hà Nội"));
+            TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null && SessionStore.ActiveBooked.DstAddress?.Name == "Ga Hà Nội", "the booking page");
+            var start = DateTime.Today.AddDays(1).AddHours(7).AddMinutes(30);
+            var booked = BookScheduleViewModel.RegisterBookingSchedule(start);
+            TestEnvironment.Until(() => booked.IsCompleted, "the schedule booked");
+            Assert.True(booked.Result);
+            var schedule = server.State.FindAccount(Phone).Schedule;
+            Assert.Equal((start, "Ga Hà Nội", SessionStore.ActiveBooked.SrcAddress.FormattedAddress), (schedule.Start, schedule.To.Name, schedule.From.Address));
+            return schedule;
         }
 
         private static TaxiServer.Schedule Scheduled(TaxiServer.Server server)
