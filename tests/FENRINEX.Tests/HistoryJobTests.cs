@@ -197,6 +197,7 @@ namespace FENRINEX.Tests
         {
             Geolocation.SetLocation(21.0245, 105.8570);
             _wasSignedIn = TestEnvironment.StartSignedIn(_server, Phone);
+            _server.State.FindAccount(Phone).UsedSaleOffCodes.Clear(); // a done trip uses the code up: each is the user's first with it
             var trip = _server.State.NewTrip(_server, SessionStore.User.Phone, new InitBookMessage1209 { FromAddress = Theatre, ToAddress = to, CarType = 1, Promotion = "CUOITUAN" });
             trip.Created = DateTime.Now.AddMinutes(-25);
             if (done)
