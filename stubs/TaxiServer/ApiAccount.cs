@@ -83,6 +83,7 @@ namespace TaxiServer
                 settings.Add(Setting("APP_THEME", JsonConvert.SerializeObject(new { style = AppTheme.Value, isBookNow = false }), "Json"));
             }
 
+            settings.Add(OrderSetting());
             settings.AddRange(OperatorSettings());
 
             return new
@@ -99,11 +100,11 @@ namespace TaxiServer
                 {
                     new { Id = 1, Code = "TAXI", Name = "Taxi", LandmarkId = 1, Stt = 1, CompanyId = State.Companies[0].Id, Type = "Normal" },
                     new { Id = 2, Code = "TUYENDATHO", Name = "Đặt hộ", LandmarkId = 1, Stt = 2, CompanyId = State.Companies[0].Id, Type = "Normal" },
-                } : null,
+                }.Concat(DeliveryRoutes()).ToList() : null,
                 LandmarkRouteVehicleTypeVersion = version,
                 RouteVehicles = Newer("LandmarkRouteVehicleTypeVersion")
                     ? State.VehicleTypes.Select(v => new { Id = v.Id, RouteId = 1, VehicleId = v.Id, Stt = v.Id, IsDefault = v.Id == 1, CompanyIds = string.Join(",", State.Companies.Select(co => co.Id)) })
-                        .Concat(new[] { new { Id = 10, RouteId = 2, VehicleId = 1, Stt = 1, IsDefault = true, CompanyIds = State.Companies[0].Id.ToString() } }).ToList<object>()
+                        .Concat(new[] { new { Id = 10, RouteId = 2, VehicleId = 1, Stt = 1, IsDefault = true, CompanyIds = State.Companies[0].Id.ToString() } }).Concat(DeliveryRouteVehicles()).ToList<object>()
                     : null,
                 ConfigCustVersion = SettingsVersion(settings),
                 Configs = c.Int("ConfigCustVersion") != SettingsVersion(settings) ? settings : null,

@@ -55,6 +55,7 @@ namespace TaxiServer
             RegisterBooking();
             RegisterOther();
             RegisterWallet();
+            RegisterDelivery();
         }
 
         public Server Start(int httpPort, int tcpPort)
@@ -116,6 +117,12 @@ namespace TaxiServer
             if (word == "trips")
             {
                 return string.Join(Environment.NewLine, State.Trips.Values.Select(t => $"{t.BookId} {t.Phone} {t.Step}"));
+            }
+
+            var delivery = DeliveryCommand(word);
+            if (delivery != null)
+            {
+                return delivery;
             }
 
             var trip = State.Trips.Values.Where(t => !t.IsOver).OrderByDescending(t => t.Created).FirstOrDefault();

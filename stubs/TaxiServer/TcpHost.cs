@@ -320,6 +320,7 @@ namespace TaxiServer
                     }
 
                     trip.Attach(this);
+                    _server.OrderBooked(trip, init);
                     Send(new AckInitBookMessage2102
                     {
                         InitBookStatus = true,

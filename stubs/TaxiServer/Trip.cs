@@ -346,6 +346,7 @@ namespace TaxiServer
             _startLng = From.Lng;
             _move = 0;
             Send(new CatcherUserMessage2107 { BookId = BookId });
+            _server.OrderPickedUp(this);
         }
 
         private void MoveTowards(float lat, float lng)

@@ -1,0 +1,153 @@
+using System.Collections.Generic;
+using System.Linq;
+using FENRINEX.Host;
+using Shared.Business.Components.Branch.Delivery;
+using Shared.Business.Components.Branch.DeliveryMulti;
+using Shared.Business.Components.Dashboard;
+using Shared.Business.Components.Home.Book;
+using Shared.Business.Components.Home.Main;
+using Shared.Business.Components.Register;
+using Shared.Business.Components.Search;
+using PageMap = Shared.Business.PageMap;
+using Shared.Core.Dialog;
+using Shared.Core.Resources;
+using Syncfusion.ListView.XForms;
+using Shared.Business.Storage;
+using Shared.Business.Storage.Dao;
+using Shared.Connect.Controller.OrderTrip;
+using Xamarin.Essentials;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace FENRINEX.Tests
+{
+    // Delivery under the dashboard theme: the delivery route, two orders in the cart, booked as a multi-trip and followed to done.
+    [Collection(ServerCollection.Name)]
+    public class DeliveryJobTests
+    {
+        private const string Phone = "0907333444";
+
+        [Fact]
+        public void OrdersBookedAsAMultiTripAndFollowedToDone()
+        {
+            var calls = new List<string>();
+            var server = new TaxiServer.Server { AppTheme = 2, StepDelay = 200, AutoPlay = false, Log = line => { lock (calls) calls.Add(line); } }.Start(TaxiServer.Server.FreePort(), 0);
+            try
+            {
+                Geolocation.SetLocation(21.0245, 105.8570);
+                new AppHost().Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}");
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<SignInPageViewModel>() != null, "the sign-in page");
+                server.State.GetOrAddAccount(Phone).Name = "Minh";
+                var signIn = TestEnvironment.ViewModel<SignInPageViewModel>();
+                signIn.PhoneNumber.Text = Phone;
+                signIn.DoSignInCommand.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
+                var validate = TestEnvironment.ViewModel<ValidateSmsV2ViewModel>();
+                var code = server.LastCode(Phone);
+                for (var i = 0; i < code.Length; i++)
+                {
+                    validate.Entries[i].Text = code[i].ToString();
+                }
+                validate.VerifyByPhoneCommand.Execute(null);
+                TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardTabPage, "the dashboard");
+
+                var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewViewModel>().First();
+                TestEnvironment.Until(() => dashboard.RoutesList.DataSet?.Count > 0, "the routes");
+                dashboard.RoutesList.TapCommand.Execute(dashboard.RoutesList.DataSet.First(r => r.Model.RouteCode == "GIAOHANG"));
+                TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageViewModel>()?.ActiveFragmentViewModel is BookingFragmentViewModel, "the booking page");
+                var booking = (BookingFragmentViewModel)TestEnvironment.CurrentPage<BookingPageViewModel>().ActiveFragmentViewModel;
+                Assert.True(RouteUtils.IsDelivery);
+                Assert.Equal(Strings.DeliveryButton, booking.Property.BookingButton.Text);
+
+                booking.Property.DstAddressVm.Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<SearchAddressPageViewModel>() != null, "the search page");
+                var search = TestEnvironment.ViewModel<SearchAddressPageViewModel>();
+                search.AutoCompleteVm.SearchText.Text = "ga ha noi";
+                search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
+                TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
+                search.ItemTapCommand.Execute(new ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], ItemType.Record));
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderConfirmPageViewModel>()?.Property.ServiceType.GetActive()?.Value != null, "the order form and its price");
+                var form = TestEnvironment.ViewModel<OrderConfirmPageViewModel>();
+                form.Property.RecvPhone.Text = string.Empty;
+                form.AddCardButton.Command.Execute(null);
+                TestEnvironment.Until(() => Toast.LastMessage == Strings.DeliveryValidPhone, "the refusal of an order without the receiver's phone");
+                Assert.Equal(0, ScheduleOrderDao.Count(Phone));
+                form.Property.RecvPhone.Text = "0912345678";
+                Pause();
+                form.AddCardButton.Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() != null, "the cart");
+
+                var cart = TestEnvironment.ViewModel<OrderListViewModel>();
+                cart.Property.AddCardButton.Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderConfirmPageViewModel>() != null, "the second order form");
+                form = TestEnvironment.ViewModel<OrderConfirmPageViewModel>();
+                TestEnvironment.Until(() => form.Property.ServiceType.GetActive()?.Value != null, "the second order's price");
+                form.Property.RecvFullName.Text = "Trần Văn Nam";
+                form.Property.RecvPhone.Text = "0987654321";
+                form.AddCardButton.Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart && cart.DataSet.Count == 2, "both orders in the cart");
+                Assert.Equal(new[] { "Trần Văn Nam", "Lê Thị Hoa" }, cart.DataSet.Select(item => item.ScheduleOrder.OrderTrip.RecvFullName));
+                Assert.Equal(2, ScheduleOrderDao.Count(Phone));
+
+                foreach (var item in cart.DataSet.ToList())
+                {
+                    cart.SelectedOneCommand.Execute(item);
+                }
+                Assert.Equal(2, cart.Property.AcceptButton.Text);
+                cart.Property.AcceptButton.Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListConfirmViewModel>()?.DataSet?.Count == 2, "the confirmation of both orders");
+                TestEnvironment.ViewModel<OrderListConfirmViewModel>().AcceptButton.Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart && TestEnvironment.Logged(calls, "multi-trip "), "the multi-trip on the server");
+                Assert.Equal(2, server.Orders.Count);
+                Assert.All(cart.DataSet, item => Assert.Equal(OrderGroupStatus.System, item.ScheduleOrder.OrderTrip.GroupStatus));
+
+                // The driver takes the orders; the list, shown again, asks their status.
+                server.Command("next");
+                Look(cart, cart.DataSet[0]);
+                TestEnvironment.Until(() => cart.DataSet.All(item => item.DriverName != null), "the driver of the orders");
+                Assert.All(cart.DataSet, item => Assert.Equal(OrderStatus.BookedTaxi, item.ScheduleOrder.OrderTrip.Status));
+
+                // The first order's goods handed over to the driver.
+                cart.ItemTappedExecute(cart.DataSet[0]);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderDetailPageViewModel>()?.AcceptButton.Text == Strings.OrderDriverInfoBtn, "the order waiting for its goods");
+                var polls = Polls(calls);
+                TestEnvironment.ViewModel<OrderDetailPageViewModel>().AcceptButton.Command.Execute(null);
+                TestEnvironment.Until(() => server.Orders.Values.Count(o => o.Status == OrderStatus.AcceptedDeliveryGoods) == 1 && Polls(calls) > polls, "the goods handed over, the list shown again");
+                Pause();
+
+                // Both delivered: the list takes them off and counts them done.
+                server.Command("done");
+                Look(cart, cart.DataSet[1]);
+                TestEnvironment.Until(() => cart.DataSource.Count == 0 && cart.TabCompleteViewModel.Text == 2, "the orders done");
+                Assert.Equal(0, ScheduleOrderDao.Count(Phone));
+                Assert.True(TestEnvironment.Logged(calls, "order DH", "Giao hàng thành công"));
+            }
+            finally
+            {
+                server.Stop();
+                SessionStore.ActiveBooked.ResetWhenFinishBooking();
+                UserDao.DeleteAll();
+            }
+        }
+
+        // Opens an order's detail and comes back to the list, which asks the orders' status again as it shows.
+        private static void Look(OrderListViewModel cart, OrderListItem item)
+        {
+            cart.ItemTappedExecute(item);
+            TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderDetailPageViewModel>() != null, "the order's detail");
+            PageMap.Back();
+            TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart, "the list again");
+        }
+
+        private static int Polls(List<string> calls)
+        {
+            lock (calls)
+            {
+                return calls.Count(line => line.StartsWith("HTTP GetMultiTripStatus"));
+            }
+        }
+
+        // A second tap on a button within its double-tap guard (500 ms) is ignored: a user reads the screen first.
+        private static void Pause() => MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromMilliseconds(600));
+    }
+}
