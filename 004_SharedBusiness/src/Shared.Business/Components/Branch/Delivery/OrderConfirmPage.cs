@@ -473,7 +473,7 @@ namespace Shared.Business.Components.Branch.Delivery
                     IsAccept = true,
                     UpdateStateAction = (orderStatus, scheduleOrder) =>
                     {
-                        if (orderStatus == OrderStatus.Processed)
+                        if (orderStatus == OrderStatus.ReceiveOrder)
                         {
                             Param.BookNow?.Invoke(scheduleOrder);
                         }
