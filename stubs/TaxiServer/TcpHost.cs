@@ -326,7 +326,8 @@ namespace TaxiServer
                         InitBookStatus = true,
                         BookId = trip.BookId,
                         TimeOutSeconds = (short)Math.Max(30, _server.StepDelay * 20 / 1000),
-                        BillCode = trip.BillCode
+                        BillCode = trip.BillCode,
+                        ShippingMark = init.IsOrderTrip ? "DH" + trip.BookId.Substring(2) : null
                     });
                     trip.Begin();
                     break;

@@ -6,7 +6,6 @@ using Shared.Business.Components.Branch.DeliveryMulti;
 using Shared.Business.Components.Dashboard;
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
-using Shared.Business.Components.Register;
 using Shared.Business.Components.Search;
 using PageMap = Shared.Business.PageMap;
 using Shared.Core.Dialog;
@@ -21,53 +20,21 @@ using Xunit;
 
 namespace FENRINEX.Tests
 {
-    // Delivery under the dashboard theme: the delivery route, two orders in the cart, booked as a multi-trip and followed to done.
+    // Delivery under the dashboard theme (APP_THEME 2), whose home lists the routes: the delivery route, then orders.
     [Collection(ServerCollection.Name)]
     public class DeliveryJobTests
     {
         private const string Phone = "0907333444";
 
+        private readonly List<string> _calls = new List<string>();
+
         [Fact]
         public void OrdersBookedAsAMultiTripAndFollowedToDone()
         {
-            var calls = new List<string>();
-            var server = new TaxiServer.Server { AppTheme = 2, StepDelay = 200, AutoPlay = false, Log = line => { lock (calls) calls.Add(line); } }.Start(TaxiServer.Server.FreePort(), 0);
+            var server = Start(true);
             try
             {
-                Geolocation.SetLocation(21.0245, 105.8570);
-                new AppHost().Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}");
-                TestEnvironment.Until(() => TestEnvironment.ViewModel<SignInPageViewModel>() != null, "the sign-in page");
-                server.State.GetOrAddAccount(Phone).Name = "Minh";
-                var signIn = TestEnvironment.ViewModel<SignInPageViewModel>();
-                signIn.PhoneNumber.Text = Phone;
-                signIn.DoSignInCommand.Execute(null);
-                TestEnvironment.Until(() => TestEnvironment.ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
-                var validate = TestEnvironment.ViewModel<ValidateSmsV2ViewModel>();
-                var code = server.LastCode(Phone);
-                for (var i = 0; i < code.Length; i++)
-                {
-                    validate.Entries[i].Text = code[i].ToString();
-                }
-                validate.VerifyByPhoneCommand.Execute(null);
-                TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardTabPage, "the dashboard");
-
-                var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewViewModel>().First();
-                TestEnvironment.Until(() => dashboard.RoutesList.DataSet?.Count > 0, "the routes");
-                dashboard.RoutesList.TapCommand.Execute(dashboard.RoutesList.DataSet.First(r => r.Model.RouteCode == "GIAOHANG"));
-                TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageViewModel>()?.ActiveFragmentViewModel is BookingFragmentViewModel, "the booking page");
-                var booking = (BookingFragmentViewModel)TestEnvironment.CurrentPage<BookingPageViewModel>().ActiveFragmentViewModel;
-                Assert.True(RouteUtils.IsDelivery);
-                Assert.Equal(Strings.DeliveryButton, booking.Property.BookingButton.Text);
-
-                booking.Property.DstAddressVm.Command.Execute(null);
-                TestEnvironment.Until(() => TestEnvironment.ViewModel<SearchAddressPageViewModel>() != null, "the search page");
-                var search = TestEnvironment.ViewModel<SearchAddressPageViewModel>();
-                search.AutoCompleteVm.SearchText.Text = "ga ha noi";
-                search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
-                TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
-                search.ItemTapCommand.Execute(new ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], ItemType.Record));
-                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderConfirmPageViewModel>()?.Property.ServiceType.GetActive()?.Value != null, "the order form and its price");
-                var form = TestEnvironment.ViewModel<OrderConfirmPageViewModel>();
+                var form = OpenOrderForm(server);
                 form.Property.RecvPhone.Text = string.Empty;
                 form.AddCardButton.Command.Execute(null);
                 TestEnvironment.Until(() => Toast.LastMessage == Strings.DeliveryValidPhone, "the refusal of an order without the receiver's phone");
@@ -97,7 +64,7 @@ namespace FENRINEX.Tests
                 cart.Property.AcceptButton.Command.Execute(null);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListConfirmViewModel>()?.DataSet?.Count == 2, "the confirmation of both orders");
                 TestEnvironment.ViewModel<OrderListConfirmViewModel>().AcceptButton.Command.Execute(null);
-                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart && TestEnvironment.Logged(calls, "multi-trip "), "the multi-trip on the server");
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart && TestEnvironment.Logged(_calls, "multi-trip "), "the multi-trip on the server");
                 Assert.Equal(2, server.Orders.Count);
                 Assert.All(cart.DataSet, item => Assert.Equal(OrderGroupStatus.System, item.ScheduleOrder.OrderTrip.GroupStatus));
 
@@ -110,9 +77,9 @@ namespace FENRINEX.Tests
                 // The first order's goods handed over to the driver.
                 cart.ItemTappedExecute(cart.DataSet[0]);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderDetailPageViewModel>()?.AcceptButton.Text == Strings.OrderDriverInfoBtn, "the order waiting for its goods");
-                var polls = Polls(calls);
+                var polls = Polls();
                 TestEnvironment.ViewModel<OrderDetailPageViewModel>().AcceptButton.Command.Execute(null);
-                TestEnvironment.Until(() => server.Orders.Values.Count(o => o.Status == OrderStatus.AcceptedDeliveryGoods) == 1 && Polls(calls) > polls, "the goods handed over, the list shown again");
+                TestEnvironment.Until(() => server.Orders.Values.Count(o => o.Status == OrderStatus.AcceptedDeliveryGoods) == 1 && Polls() > polls, "the goods handed over, the list shown again");
                 Pause();
 
                 // Both delivered: the list takes them off and counts them done.
@@ -120,14 +87,69 @@ namespace FENRINEX.Tests
                 Look(cart, cart.DataSet[1]);
                 TestEnvironment.Until(() => cart.DataSource.Count == 0 && cart.TabCompleteViewModel.Text == 2, "the orders done");
                 Assert.Equal(0, ScheduleOrderDao.Count(Phone));
-                Assert.True(TestEnvironment.Logged(calls, "order DH", "Giao hàng thành công"));
+                Assert.True(TestEnvironment.Logged(_calls, "order DH", "Giao hàng thành công"));
             }
             finally
             {
-                server.Stop();
-                SessionStore.ActiveBooked.ResetWhenFinishBooking();
-                UserDao.DeleteAll();
+                Leave(server);
             }
+        }
+
+        // One order booked now, without the cart (ORDER_CONFIG single): a trip over TCP; at the pick-up the server tells the
+        // sender's payment (2118), which the app answers (1218).
+        [Fact]
+        public void SingleOrderBookedNowIsPaidBySender()
+        {
+            var server = Start(false);
+            try
+            {
+                OpenOrderForm(server).AcceptCommand.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderDetailPageViewModel>()?.AcceptButton.IsVisible == true, "the order to confirm");
+                TestEnvironment.ViewModel<OrderDetailPageViewModel>().AcceptButton.Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.Logged(_calls, "trip FN", "order to Lê Thị Hoa"), "the order's trip on the server");
+                server.Command("pickup");
+                TestEnvironment.Until(() => TestEnvironment.Logged(_calls, "TCP <- 1218"), "the answer to the sender's payment");
+                Assert.True(TestEnvironment.Logged(_calls, "TCP -> 2118", "\"SenderPayment\":"));
+            }
+            finally
+            {
+                TestEnvironment.CurrentPage<BookingPageViewModel>()?.ViewCarTcpProcess?.DisconnectAll();
+                Leave(server);
+            }
+        }
+
+        private TaxiServer.Server Start(bool multiOrder) =>
+            new TaxiServer.Server { AppTheme = 2, MultiOrder = multiOrder, StepDelay = 200, AutoPlay = false, Log = line => { lock (_calls) _calls.Add(line); } }.Start(TaxiServer.Server.FreePort(), 0);
+
+        // From the program's start under the dashboard theme: the delivery route, a destination, the order form with its price.
+        private static OrderConfirmPageViewModel OpenOrderForm(TaxiServer.Server server)
+        {
+            Geolocation.SetLocation(21.0245, 105.8570);
+            TestEnvironment.StartSignedIn(server, Phone);
+            var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewViewModel>().First();
+            TestEnvironment.Until(() => dashboard.RoutesList.DataSet?.Count > 0, "the routes");
+            dashboard.RoutesList.TapCommand.Execute(dashboard.RoutesList.DataSet.First(r => r.Model.RouteCode == "GIAOHANG"));
+            TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageViewModel>()?.ActiveFragmentViewModel is BookingFragmentViewModel, "the booking page");
+            var booking = (BookingFragmentViewModel)TestEnvironment.CurrentPage<BookingPageViewModel>().ActiveFragmentViewModel;
+            Assert.True(RouteUtils.IsDelivery);
+            Assert.Equal(Strings.DeliveryButton, booking.Property.BookingButton.Text);
+
+            booking.Property.DstAddressVm.Command.Execute(null);
+            TestEnvironment.Until(() => TestEnvironment.ViewModel<SearchAddressPageViewModel>() != null, "the search page");
+            var search = TestEnvironment.ViewModel<SearchAddressPageViewModel>();
+            search.AutoCompleteVm.SearchText.Text = "ga ha noi";
+            search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
+            TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
+            search.ItemTapCommand.Execute(new ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], ItemType.Record));
+            TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderConfirmPageViewModel>()?.Property.ServiceType.GetActive()?.Value != null, "the order form and its price");
+            return TestEnvironment.ViewModel<OrderConfirmPageViewModel>();
+        }
+
+        private static void Leave(TaxiServer.Server server)
+        {
+            server.Stop();
+            SessionStore.ActiveBooked.ResetWhenFinishBooking();
+            UserDao.DeleteAll();
         }
 
         // Opens an order's detail and comes back to the list, which asks the orders' status again as it shows.
@@ -139,11 +161,11 @@ namespace FENRINEX.Tests
             TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart, "the list again");
         }
 
-        private static int Polls(List<string> calls)
+        private int Polls()
         {
-            lock (calls)
+            lock (_calls)
             {
-                return calls.Count(line => line.StartsWith("HTTP GetMultiTripStatus"));
+                return _calls.Count(line => line.StartsWith("HTTP GetMultiTripStatus"));
             }
         }
 

@@ -124,8 +124,8 @@ namespace FENRINEX.Tests
         public static bool StartSignedIn(TaxiServer.Server server, string phone)
         {
             new AppHost().Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}");
-            Until(() => PlatformHost.VisiblePage is SignInJalbeTorPage or HomeDashboardSfTabPageJalbeTor, "the first page");
-            if (PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor)
+            Until(() => ViewModel<SignInPageViewModel>() != null || IsHome(), "the first page");
+            if (IsHome())
             {
                 return true;
             }
@@ -141,9 +141,12 @@ namespace FENRINEX.Tests
                 validate.Entries[i].Text = code[i].ToString();
             }
             validate.VerifyByPhoneCommand.Execute(null);
-            Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
+            Until(IsHome, "the dashboard");
             return false;
         }
+
+        // The home of the WeldeMex theme, or of the dashboard theme (APP_THEME 2).
+        private static bool IsHome() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor or Shared.Business.Components.Dashboard.HomeDashboardTabPage;
     }
 
     /// <summary>
