@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -42,6 +41,8 @@ namespace TaxiServer
             ? State.VehicleTypes.Select(v => new { Id = 20 + v.Id, RouteId = 3, VehicleId = v.Id, Stt = v.Id, IsDefault = v.Id == 1, CompanyIds = State.Companies[0].Id.ToString() })
             : Array.Empty<object>();
 
+        public bool IsRunning => _http?.IsListening == true;
+
         private object OrderSetting() => Setting("ORDER_CONFIG", JsonConvert.SerializeObject(new { isMultiOrder = MultiOrder, weight = 1 }), "Json");
 
         private void RegisterDelivery()
@@ -67,7 +68,7 @@ namespace TaxiServer
                     return new Fail(account == null ? "Không tìm thấy tài khoản" : "Không có đơn hàng");
                 }
 
-                var multiTrip = new MultiTrip(this, "MT" + State.NextId(), account.Phone);
+                var multiTrip = new MultiTrip(this, "MT" + State.NextId());
                 foreach (var trip in trips.OfType<JObject>())
                 {
                     var order = new Order
@@ -221,16 +222,13 @@ namespace TaxiServer
         private readonly Server _server;
         private readonly object _lock = new object();
 
-        public MultiTrip(Server server, string id, string phone)
+        public MultiTrip(Server server, string id)
         {
             _server = server;
             Id = id;
-            Phone = phone;
         }
 
         public string Id { get; }
-
-        public string Phone { get; }
 
         public DateTime Created { get; } = DateTime.Now;
 
@@ -248,7 +246,7 @@ namespace TaxiServer
         {
             Task.Run(async () =>
             {
-                while (!IsOver)
+                while (!IsOver && _server.IsRunning)
                 {
                     await Task.Delay(_server.StepDelay);
                     if (_server.AutoPlay)
