@@ -56,6 +56,7 @@ namespace TaxiServer
             RegisterOther();
             RegisterWallet();
             RegisterSchedule();
+            RegisterDelivery();
         }
 
         public Server Start(int httpPort, int tcpPort)
@@ -117,6 +118,12 @@ namespace TaxiServer
             if (word == "trips")
             {
                 return string.Join(Environment.NewLine, State.Trips.Values.Select(t => $"{t.BookId} {t.Phone} {t.Step}"));
+            }
+
+            var delivery = DeliveryCommand(word);
+            if (delivery != null)
+            {
+                return delivery;
             }
 
             var trip = State.Trips.Values.Where(t => !t.IsOver).OrderByDescending(t => t.Created).FirstOrDefault();

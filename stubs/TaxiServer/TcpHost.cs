@@ -315,12 +315,14 @@ namespace TaxiServer
 
                     var trip = state.NewTrip(_server, Phone, init);
                     trip.Attach(this);
+                    _server.OrderBooked(trip, init);
                     Send(new AckInitBookMessage2102
                     {
                         InitBookStatus = true,
                         BookId = trip.BookId,
                         TimeOutSeconds = (short)Math.Max(30, _server.StepDelay * 20 / 1000),
-                        BillCode = trip.BillCode
+                        BillCode = trip.BillCode,
+                        ShippingMark = init.IsOrderTrip ? "DH" + trip.BookId.Substring(2) : null
                     });
                     trip.Begin();
                     break;
