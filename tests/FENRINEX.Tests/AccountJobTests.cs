@@ -55,7 +55,8 @@ namespace FENRINEX.Tests
             var wasSignedIn = StartSignedIn(server, Phone);
             var phone = SessionStore.User.Phone;
 
-            OpenAccountTab().AccountInfoTapCommand.Execute(null);
+            var tab = OpenAccountTab();
+            tab.AccountInfoTapCommand.Execute(null);
             Until(() => ViewModel<AccountDetailV2ViewModel>() != null, "the account page");
             var detail = ViewModel<AccountDetailV2ViewModel>();
             Assert.Equal(phone, detail.Property.PhoneNumber.Text);
@@ -70,6 +71,8 @@ namespace FENRINEX.Tests
             Until(() => server.State.FindAccount(phone).Name == "Trần Minh", "the change on the server");
             Until(() => ViewModel<AccountDetailV2ViewModel>() == detail && detail.Property.Name.Text == "Trần Minh", "the change on the account page");
             Assert.Equal("minh@example.vn", server.State.FindAccount(phone).Email);
+            Assert.Contains("Trần Minh", tab.UserName);
+            Assert.Equal("Trần Minh", Tree(Application.Current.MainPage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First().FullName);
 
             detail.LogoutBtn.Command.Execute(null);
             Accept();

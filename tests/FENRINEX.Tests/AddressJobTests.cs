@@ -61,7 +61,13 @@ namespace FENRINEX.Tests
 
             var signUp = TestEnvironment.ViewModel<SignUpJalbeTorViewModel>();
             Assert.Equal(phone, signUp.Property.PhoneNumber.Text);
+            signUp.DoRegisterV2Command.Execute(null);
+            TestEnvironment.Until(() => TestEnvironment.ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
+            // Back to the form: a name typed now is a change, registered again.
+            PlatformHost.SendBackButtonPressed();
+            TestEnvironment.Until(() => PlatformHost.VisiblePage is SignUpJalbeTorPage, "the sign-up page again");
             signUp.Property.Name.Text = "Hoa";
+            MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromMilliseconds(500)); // the button takes a tap each half second
             signUp.DoRegisterV2Command.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
             Assert.Equal("Hoa", server.State.FindAccount(phone)?.Name);

@@ -55,6 +55,10 @@ namespace FENRINEX.Tests
             var trip = Trip(Station, done: true);
             var history = OpenActivityTab();
             var item = history.DataSet.First(i => i.HistoryParserOrder.BookCode == trip.BookId);
+            for (Element e = ListOf(history); e != null; e = e.Parent)
+            {
+                Assert.True(e is not VisualElement { IsVisible: false }, e + " hides the trips");
+            }
 
             var shown = Texts(ListOf(history).GetItemView(item));
             Assert.Contains(Theatre.FormattedAddress, shown);

@@ -15,6 +15,7 @@ namespace Shared.Business.PartnerComponents.WeldeMex.Dashboard
         public DashboardTabViewJalbeTorViewModel()
         {
             DashboardBonusTapCommand = new DelegateCommand<DashboardBonusModel>(DashboardBonusTapItem, 2000);
+            MessagingCenter.Subscribe<Components.Account.AccountEditViewModel, Storage.Bo.User>(this, "AccountUserInfo", (sender, value) => UpdateFullName());
         }
 
         public DelegateCommand<DashboardBonusModel> DashboardBonusTapCommand { get; }

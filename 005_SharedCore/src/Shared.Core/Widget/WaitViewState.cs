@@ -9,7 +9,6 @@ namespace Shared.Core.Widget
         Error,
         NetworkError,
         Normal,
-        Visible,
         Hide,
         Loading,
         LoadingSkeleton,
@@ -24,6 +23,7 @@ namespace Shared.Core.Widget
         Progress,
         SubmitCompleted,
         Done,
-        INFO
+        INFO,
+        Visible = Success
     }
 }

@@ -89,9 +89,9 @@ namespace Shared.Business.Components.Register
 
         protected override bool IsInfoChange()
         {
-            var genderChange = base.IsInfoChange() && (Connect.Controller.Account.Model.GenderType)Property.Gender.Value != User.Gender;
+            var genderChange = base.IsInfoChange() || (Connect.Controller.Account.Model.GenderType)Property.Gender.Value != User.Gender;
             var dateChange = Property.ConvertDateOfBirth() != User.DateOfBirth;
-            return genderChange && dateChange;
+            return genderChange || dateChange;
         }
     }
 }

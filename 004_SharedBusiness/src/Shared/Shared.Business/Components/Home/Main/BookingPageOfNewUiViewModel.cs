@@ -62,6 +62,9 @@ namespace Shared.Business.Components.Home.Main
             Xamarin.Forms.MessagingCenter.Subscribe<Account.AccountDetailViewModel, User>(this, "AccountUserInfo", (sender, value) => {
                 UpdateFullName();
             });
+            Xamarin.Forms.MessagingCenter.Subscribe<Account.AccountEditViewModel, User>(this, "AccountUserInfo", (sender, value) => {
+                UpdateFullName();
+            });
             DrawerHeaderHeight = PaddingForDrawer.Top + 120;
             Logger.Debug("PaddingForDrawer.Top ==" + PaddingForDrawer.Top);
         }

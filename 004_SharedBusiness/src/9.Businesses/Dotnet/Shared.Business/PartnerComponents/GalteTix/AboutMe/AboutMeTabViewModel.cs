@@ -98,6 +98,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
 
             this.UpdateFullName();
             MessagingCenter.Subscribe<AccountDetailViewModel, User>(this, "AccountUserInfo", (sender, value) => { this.UpdateFullName(); });
+            MessagingCenter.Subscribe<AccountEditViewModel, User>(this, "AccountUserInfo", (sender, value) => { this.UpdateFullName(); });
         }
 
         private async void ZoomQrPopupExecute()
