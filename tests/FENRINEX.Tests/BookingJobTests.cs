@@ -49,6 +49,8 @@ namespace FENRINEX.Tests
             confirm.Property.BookingButton.Command.Execute(null);
             TestEnvironment.Until(() => server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel is WaitDriverFragmentViewModel, "the waiting view");
+            var waiting = (WaitDriverFragmentViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel;
+            Assert.Equal(Shared.Business.Utilities.UiUtils.GetDisplayAddress(SessionStore.ActiveBooked.SrcAddress), waiting.FromAddress);
             lock (calls)
             {
                 Assert.Contains(calls, line => line.StartsWith("TCP <- 1209"));
