@@ -151,8 +151,16 @@ namespace FENRINEX.Tests
                 Assert.Equal("Đường Thanh Niên, Quảng An, Tây Hồ, Hà Nội", Home(account).Address);
                 TestEnvironment.Until(() => Called("CheckPriceAndSaleOffCodeV6") && PlatformHost.VisiblePage is BookingPageOfNewUi, "the booking confirmation");
 
+                search = OpenSearch(confirm.Property.DstAddressVm);
+                search.WorkAddressHistory.AddCommand.Execute(null);
+                Type(search, "ga ha noi");
+                search.ItemTapCommand.Execute(new ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], ItemType.Record));
+                TestEnvironment.Until(() => Favourite(account, AddressTypeV2.Office) != null, "the work address on the server");
+                TestEnvironment.Until(() => PlatformHost.VisiblePage is BookingPageOfNewUi, "the booking confirmation");
+
                 search = OpenSearch(confirm.Property.SrcAddressVm);
                 TestEnvironment.Until(() => search.HomeAddressHistory.Model?.ServerId == Home(account).Id.ToString(), "the home address listed from the server");
+                TestEnvironment.Until(() => search.WorkAddressHistory.AddressDisplay == Favourite(account, AddressTypeV2.Office).Address, "the work address listed from the server");
                 search.HomeAddressHistory.AddCommand.Execute(null);
                 TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress.Lat == 21.0553f, "the home address as the pick-up");
                 Assert.Equal("Đường Thanh Niên, Quảng An, Tây Hồ, Hà Nội", confirm.Property.SrcAddressVm.Text);
@@ -163,11 +171,13 @@ namespace FENRINEX.Tests
             }
         }
 
-        private static TaxiServer.FavouriteAddress Home(TaxiServer.Account account)
+        private static TaxiServer.FavouriteAddress Home(TaxiServer.Account account) => Favourite(account, AddressTypeV2.Home);
+
+        private static TaxiServer.FavouriteAddress Favourite(TaxiServer.Account account, AddressTypeV2 type)
         {
             lock (account.Favourites)
             {
-                return account.Favourites.FirstOrDefault(f => f.Type == (int)AddressTypeV2.Home);
+                return account.Favourites.FirstOrDefault(f => f.Type == (int)type);
             }
         }
 

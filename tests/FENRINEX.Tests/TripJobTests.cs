@@ -105,6 +105,7 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking view again");
                 Assert.Equal(Strings.BookedTaxiCancelSuccess, Toast.LastMessage);
                 Assert.IsType<BookingPageOfNewUi>(Application.Current.MainPage.Navigation.NavigationStack.Last());
+                BackToDashboard();
             }
             finally
             {
@@ -143,11 +144,25 @@ namespace FENRINEX.Tests
                 }
                 Assert.Contains(Strings.ThankYouTitle, AppHost.Describe(PopupNavigation.Instance.PopupStack.OfType<NotifyPagePopup>().Single()));
                 Assert.IsType<BookingConfirmFragmentWeldeMexViewModel>(TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel);
+                BackToDashboard();
+                var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
+                MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromSeconds(2)); // the highlights take a tap each two seconds
+                dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
+                TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "a new booking");
             }
             finally
             {
                 Leave(server, wasSignedIn);
             }
+        }
+
+        /// <summary>
+        /// The booking page, left after a trip, goes back to the dashboard under its back button (a dialog on it closes first).
+        /// </summary>
+        private static void BackToDashboard()
+        {
+            Assert.NotEqual("\uf0c9", TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().Header.IconNameMenu);
+            TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor || PlatformHost.SendBackButtonPressed() && false, "the dashboard again");
         }
 
         private static TaxiServer.Trip RunningTrip(TaxiServer.Server server) =>

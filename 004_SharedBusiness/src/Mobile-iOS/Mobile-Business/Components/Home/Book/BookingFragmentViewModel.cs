@@ -117,7 +117,7 @@ namespace Shared.Business.Components.Home.Book {
             BookingPageViewModel.ViewCarTcpProcess = null;
 
             BookingProcess = CreateBookingProcess();
-            BookingByTheme = AppThemeConfigUtils.IsDashboard
+            BookingByTheme = AppThemeConfigUtils.IsDashboard || AppThemeConfigUtils.IsWeldeMex
                 ? new BookingFragmentByThemeOfDashBoard(this)
                 : new BookingFragmentByTheme(this);
             BookingByTheme.SetHeaderView();
