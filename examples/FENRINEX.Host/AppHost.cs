@@ -2,15 +2,18 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Shared.Business.Storage;
 using Shared.Core.Dependency;
 using Shared.Business.Utilities;
 using Shared.Business.Storage.Bo;
 using Shared.Business.Storage.Dao;
 using Shared.Data.RealmEntity;
+using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -28,6 +31,12 @@ namespace FENRINEX.Host
         // A dialog of DisplayAlert; the host answers it with its cancel button.
         public event Action<AlertArguments> AlertShown;
 
+        // The device's position, "<lat>,<lng>", as its location service gives it.
+        public string Position { get; set; }
+
+        // A photo file, handed to the app when it asks the device's gallery for one.
+        public string Photo { get; set; }
+
         // server: "<host>:<http port>:<tcp port>", the server stand-in on this machine.
         public App Start(string server)
         {
@@ -40,6 +49,15 @@ namespace FENRINEX.Host
                 AlertShown?.Invoke(alert);
                 alert.SetResult(false);
             });
+            if (Position != null)
+            {
+                var position = Position.Split(',');
+                Geolocation.SetLocation(double.Parse(position[0], CultureInfo.InvariantCulture), double.Parse(position[1], CultureInfo.InvariantCulture));
+            }
+            if (Photo != null)
+            {
+                MultiMedia.PickPhoto = () => Task.FromResult(Photo);
+            }
             UiUtils.VersionUrl = http;
             App = new App();
             SessionStore.RegistryDomain(parts[0], int.Parse(parts[2]), http, http);

@@ -8,12 +8,23 @@ namespace FENRINEX.Host
     {
         public static void Main(string[] args)
         {
-            var server = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("FENRINEX_SERVER") ?? "127.0.0.1:5080:5081";
-            var host = new AppHost();
+            var server = args.Length > 0 && !args[0].StartsWith("--") ? args[0] : Environment.GetEnvironmentVariable("FENRINEX_SERVER") ?? "127.0.0.1:5080:5081";
+            var host = new AppHost
+            {
+                Position = Option(args, "--position", "FENRINEX_POSITION"),
+                Photo = Option(args, "--photo", "FENRINEX_PHOTO"),
+            };
             host.PageShown += page => Console.WriteLine(AppHost.Describe(page));
             host.AlertShown += alert => Console.WriteLine($"[Alert] {alert.Title}: {alert.Message} [{alert.Accept}] [{alert.Cancel}] -> {alert.Cancel}");
             host.Start(server);
             host.Run(CancellationToken.None);
+        }
+
+        // "--name value" on the command line, else the environment variable.
+        private static string Option(string[] args, string name, string variable)
+        {
+            var i = Array.IndexOf(args, name);
+            return i >= 0 && i + 1 < args.Length ? args[i + 1] : Environment.GetEnvironmentVariable(variable);
         }
     }
 }

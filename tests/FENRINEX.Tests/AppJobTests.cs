@@ -1,9 +1,11 @@
 using System.Collections.Generic;
+using System.Linq;
 using FENRINEX.Host;
 using Shared.Business.Components.LoadApp;
 using Shared.Business.Components.Register;
 using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
 using Shared.Business.PartnerComponents.WeldeMex.Register;
+using Shared.Business.Storage;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -31,7 +33,8 @@ namespace FENRINEX.Tests
             const string phone = "0901234567";
             server.State.GetOrAddAccount(phone).Name = "Lan";
             var shown = new List<Page>();
-            var host = new AppHost();
+            Xamarin.Essentials.Geolocation.SetLocation(0, 0); // no position until the host gives one
+            var host = new AppHost { Position = "21.0245,105.8570" }; // as --position or FENRINEX_POSITION gives it
             host.PageShown += shown.Add;
             var address = $"127.0.0.1:{server.HttpPort}:{server.TcpPort}";
 
@@ -58,6 +61,12 @@ namespace FENRINEX.Tests
             }
             validate.VerifyByPhoneCommand.Execute(null);
             TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
+            // A highlight books from the device's position.
+            var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
+            TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet.Count > 0, "the highlights");
+            dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First());
+            TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null && SessionStore.ActiveBooked.SrcAddress.Lat == 21.0245f, "the pick-up at the device's position");
+            SessionStore.ActiveBooked.ResetWhenFinishBooking();
 
             new AppHost().Start(address);
             TestEnvironment.Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard on the second start");
