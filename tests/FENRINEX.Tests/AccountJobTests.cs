@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using FENRINEX.Host;
 using Newtonsoft.Json;
 using Plugin.StoreReview;
 using Rg.Plugins.Popup.Services;
@@ -54,6 +56,9 @@ namespace FENRINEX.Tests
             server.Log = line => { lock (calls) calls.Add(line); };
             var wasSignedIn = StartSignedIn(server, Phone);
             var phone = SessionStore.User.Phone;
+            var photo = Path.Combine(Path.GetTempPath(), "avatar.jpg");
+            new AppHost { Photo = photo }.Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}"); // as --photo or FENRINEX_PHOTO gives it
+            Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
 
             var tab = OpenAccountTab();
             tab.AccountInfoTapCommand.Execute(null);
@@ -65,6 +70,11 @@ namespace FENRINEX.Tests
             detail.DoEditInfoCommand.Execute(null);
             Until(() => ViewModel<AccountEditViewModel>() != null, "the edit page");
             var edit = ViewModel<AccountEditViewModel>();
+            edit.SelectAvatarImageCommand.Execute(null);
+            Until(() => PlatformHost.VisiblePage is EditImagePage, "the photo from the gallery to edit");
+            Assert.Equal(photo, ((FileImageSource)Tree(PlatformHost.VisiblePage).OfType<Syncfusion.SfImageEditor.XForms.SfImageEditor>().Single().Source).File);
+            PlatformHost.SendBackButtonPressed();
+            Until(() => ViewModel<AccountEditViewModel>() == edit, "the edit page again");
             edit.Property.Name.Text = "Trần Minh";
             edit.Property.Email.Text = "minh@example.vn";
             edit.DoEditInfoCommand.Execute(null);
