@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using FENRINEX.Host;
 using Newtonsoft.Json;
@@ -55,8 +56,12 @@ namespace FENRINEX.Tests
             server.Log = line => { lock (calls) calls.Add(line); };
             var wasSignedIn = StartSignedIn(server, Phone);
             var phone = SessionStore.User.Phone;
+            var photo = Path.Combine(Path.GetTempPath(), "avatar.jpg");
+            new AppHost { Photo = photo }.Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}"); // as --photo or FENRINEX_PHOTO gives it
+            Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
 
-            OpenAccountTab().AccountInfoTapCommand.Execute(null);
+            var tab = OpenAccountTab();
+            tab.AccountInfoTapCommand.Execute(null);
             Until(() => ViewModel<AccountDetailV2ViewModel>() != null, "the account page");
             var detail = ViewModel<AccountDetailV2ViewModel>();
             Assert.Equal(phone, detail.Property.PhoneNumber.Text);
@@ -65,12 +70,19 @@ namespace FENRINEX.Tests
             detail.DoEditInfoCommand.Execute(null);
             Until(() => ViewModel<AccountEditViewModel>() != null, "the edit page");
             var edit = ViewModel<AccountEditViewModel>();
+            edit.SelectAvatarImageCommand.Execute(null);
+            Until(() => PlatformHost.VisiblePage is EditImagePage, "the photo from the gallery to edit");
+            Assert.Equal(photo, ((FileImageSource)Tree(PlatformHost.VisiblePage).OfType<Syncfusion.SfImageEditor.XForms.SfImageEditor>().Single().Source).File);
+            PlatformHost.SendBackButtonPressed();
+            Until(() => ViewModel<AccountEditViewModel>() == edit, "the edit page again");
             edit.Property.Name.Text = "Trần Minh";
             edit.Property.Email.Text = "minh@example.vn";
             edit.DoEditInfoCommand.Execute(null);
             Until(() => server.State.FindAccount(phone).Name == "Trần Minh", "the change on the server");
             Until(() => ViewModel<AccountDetailV2ViewModel>() == detail && detail.Property.Name.Text == "Trần Minh", "the change on the account page");
             Assert.Equal("minh@example.vn", server.State.FindAccount(phone).Email);
+            Assert.Contains("Trần Minh", tab.UserName);
+            Assert.Equal("Trần Minh", Tree(Application.Current.MainPage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First().FullName);
 
             detail.LogoutBtn.Command.Execute(null);
             Accept();
