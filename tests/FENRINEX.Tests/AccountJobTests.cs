@@ -57,6 +57,7 @@ namespace FENRINEX.Tests
             var wasSignedIn = StartSignedIn(server, Phone);
             var phone = SessionStore.User.Phone;
             var photo = Path.Combine(Path.GetTempPath(), "avatar.jpg");
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0xD9 });
             new AppHost { Photo = photo }.Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}"); // as --photo or FENRINEX_PHOTO gives it
             Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
 
@@ -72,8 +73,9 @@ namespace FENRINEX.Tests
             var edit = ViewModel<AccountEditViewModel>();
             edit.SelectAvatarImageCommand.Execute(null);
             Until(() => PlatformHost.VisiblePage is EditImagePage, "the photo from the gallery to edit");
-            Assert.Equal(photo, ((FileImageSource)Tree(PlatformHost.VisiblePage).OfType<Syncfusion.SfImageEditor.XForms.SfImageEditor>().Single().Source).File);
-            PlatformHost.SendBackButtonPressed();
+            var editor = Tree(PlatformHost.VisiblePage).OfType<Syncfusion.SfImageEditor.XForms.SfImageEditor>().Single();
+            Assert.Equal(photo, ((FileImageSource)editor.Source).File);
+            editor.Tap(editor.ToolbarSettings.ToolbarItems.Single(item => item.Name == "Save"));
             Until(() => ViewModel<AccountEditViewModel>() == edit, "the edit page again");
             edit.Property.Name.Text = "Trần Minh";
             edit.Property.Email.Text = "minh@example.vn";
@@ -81,6 +83,7 @@ namespace FENRINEX.Tests
             Until(() => server.State.FindAccount(phone).Name == "Trần Minh", "the change on the server");
             Until(() => ViewModel<AccountDetailV2ViewModel>() == detail && detail.Property.Name.Text == "Trần Minh", "the change on the account page");
             Assert.Equal("minh@example.vn", server.State.FindAccount(phone).Email);
+            Assert.Equal("/9j/2Q==", SessionStore.User.ProfileImageBase64);
             Assert.Contains("Trần Minh", tab.UserName);
             Assert.Equal("Trần Minh", Tree(Application.Current.MainPage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First().FullName);
 

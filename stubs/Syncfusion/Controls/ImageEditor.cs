@@ -1,5 +1,5 @@
-// Stand-in for Syncfusion.SfImageEditor.XForms: toolbar items and the editor's events; nothing is drawn, so no toolbar
-// item is pressed and nothing is saved.
+// Stand-in for Syncfusion.SfImageEditor.XForms: toolbar items and the editor's events; nothing is drawn, and the
+// Save item saves the source file unedited.
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
@@ -65,6 +65,8 @@ namespace Syncfusion.SfImageEditor.XForms
 
         public event EventHandler<ToolbarItemSelectedEventArgs> ToolbarItemSelected;
 
+        internal void Select(ToolbarItem item) => ToolbarItemSelected?.Invoke(this, new ToolbarItemSelectedEventArgs(item));
+
         public bool IsVisible { get => (bool)GetValue(IsVisibleProperty); set => SetValue(IsVisibleProperty, value); }
 
         public ObservableCollection<ToolbarItem> ToolbarItems { get; } = new ObservableCollection<ToolbarItem>
@@ -106,5 +108,24 @@ namespace Syncfusion.SfImageEditor.XForms
         public double MaximumZoomLevel { get => (double)GetValue(MaximumZoomLevelProperty); set => SetValue(MaximumZoomLevelProperty, value); }
 
         public PanningMode PanningMode { get => (PanningMode)GetValue(PanningModeProperty); set => SetValue(PanningModeProperty, value); }
+
+        /// <summary>
+        /// A tap on a toolbar item, as on the phone; Save writes the image (the source file, nothing is edited here)
+        /// beside it and raises ImageSaving with its bytes, then ImageSaved with where it went.
+        /// </summary>
+        public void Tap(ToolbarItem item)
+        {
+            ToolbarSettings.Select(item);
+            if (item.Name != "Save" || !(Source is FileImageSource file))
+            {
+                return;
+            }
+
+            var bytes = File.ReadAllBytes(file.File);
+            ImageSaving?.Invoke(this, new ImageSavingEventArgs(new MemoryStream(bytes)));
+            var location = Path.Combine(Path.GetDirectoryName(file.File), "edited_" + Path.GetFileName(file.File));
+            File.WriteAllBytes(location, bytes);
+            ImageSaved?.Invoke(this, new ImageSavedEventArgs(location));
+        }
     }
 }
