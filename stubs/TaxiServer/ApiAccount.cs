@@ -84,6 +84,7 @@ namespace TaxiServer
             }
 
             settings.AddRange(OperatorSettings());
+            settings.AddRange(MenuSettings());
 
             return new
             {

@@ -1,4 +1,4 @@
-// Stand-in for the taxi back end: console entry. Usage: TaxiServer <httpPort> <tcpPort> [--fast] [--manual] [--theme N]
+// Stand-in for the taxi back end: console entry. Usage: TaxiServer <httpPort> <tcpPort> [--fast] [--manual] [--theme N] [--no-menu]
 using System;
 using System.Linq;
 
@@ -11,7 +11,7 @@ namespace TaxiServer
             var ports = args.Where((a, i) => !a.StartsWith("--") && (i == 0 || args[i - 1] != "--theme")).Select(a => int.TryParse(a, out var p) ? p : -1).ToArray();
             if (ports.Length < 2 || ports.Any(p => p < 0 || p > 65535))
             {
-                Console.Error.WriteLine("usage: TaxiServer <httpPort> <tcpPort> [--fast] [--manual] [--theme <APP_THEME style flags>]   (env TAXISERVER_STEP_MS sets the trip's step delay)");
+                Console.Error.WriteLine("usage: TaxiServer <httpPort> <tcpPort> [--fast] [--manual] [--theme <APP_THEME style flags>] [--no-menu]   (env TAXISERVER_STEP_MS sets the trip's step delay)");
                 return 2;
             }
 
@@ -27,6 +27,7 @@ namespace TaxiServer
             }
 
             server.AutoPlay = !args.Contains("--manual");
+            server.MenuItems = !args.Contains("--no-menu");
             var theme = Array.IndexOf(args, "--theme");
             if (theme >= 0 && theme + 1 < args.Length && int.TryParse(args[theme + 1], out var style))
             {

@@ -55,6 +55,7 @@ namespace TaxiServer
             RegisterBooking();
             RegisterOther();
             RegisterWallet();
+            RegisterRoutes();
         }
 
         public Server Start(int httpPort, int tcpPort)
