@@ -56,6 +56,7 @@ namespace TaxiServer
             RegisterOther();
             RegisterWallet();
             RegisterRoutes();
+            RegisterCard();
         }
 
         public Server Start(int httpPort, int tcpPort)

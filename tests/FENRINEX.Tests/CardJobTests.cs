@@ -1,0 +1,115 @@
+using System.Linq;
+using Newtonsoft.Json;
+using Shared.Business.Components.Account;
+using Shared.Business.Components.Home.Main;
+using Shared.Business.Components.MemberCard;
+using Shared.Business.Components.MemberCard.PinCode;
+using Shared.Connect.Controller.Card;
+using Rg.Plugins.Popup.Services;
+using Shared.Core.Dialog;
+using Shared.Core.Resources;
+using Xamarin.Forms.Internals;
+using Xunit;
+using static FENRINEX.Tests.TestEnvironment;
+
+namespace FENRINEX.Tests
+{
+    // The member card under NewUi (theme 1), opened from the account page of the booking home.
+    [Collection(ServerCollection.Name)]
+    public class CardJobTests
+    {
+        private const string Phone = "0907000002";
+        private readonly ServerFixture _fixture;
+
+        public CardJobTests(ServerFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        // The card with its balance and history; the PIN changed, once refused for a confirmation that differs.
+        [Fact]
+        public void MemberCardBalanceHistoryAndPin()
+        {
+            var server = _fixture.Server;
+            var card = server.IssueCard(Phone);
+            server.Post(card, 150000, TransactionTypeApp.ADD_TO_WALLET, "Nạp tại quầy");
+            var memberCard = OpenMemberCard(server);
+            try
+            {
+                Assert.Equal(card.Serial, memberCard.Serial);
+                Press(memberCard.CardTotalMoney.Command);
+                Until(() => memberCard.CardTotalMoney.IsVisible, "the balance");
+                Assert.Equal(Shared.Core.Utilities.Utils.FormatVndMoney(150000d), memberCard.CardTotalMoney.Text);
+
+                Tap(memberCard, Strings.MemberCardHistory);
+                Until(() => CurrentPage<PaymentHistoryPageViewModel>()?.DataSet?.Count > 0, "the card history");
+                Assert.Equal("Nạp tại quầy", CurrentPage<PaymentHistoryPageViewModel>().DataSet.Single().Note);
+                Back<MemberCardViewModel>();
+
+                Tap(memberCard, Strings.ChangePinTitle);
+                Until(() => CurrentPage<ChangePinPageV3ViewModel>() != null, "the PIN page");
+                var pin = CurrentPage<ChangePinPageV3ViewModel>();
+                pin.EntryText.Text = "2468";
+                pin.ConfirmEntryText.Text = "2469";
+                Press(pin.AcceptButton.Command);
+                Assert.Equal(Strings.PinDoesNotMatch, pin.AlertVm.Text);
+                Assert.Equal("0000", server.Ledger(card).Pin);
+                pin.ConfirmEntryText.Text = "2468";
+                Press(pin.AcceptButton.Command);
+                Until(() => server.Ledger(card).Pin == "2468", "the PIN changed");
+                Dialog<UnitDialog>();
+                Until(() => CurrentPage<MemberCardViewModel>() != null, "the card again");
+                Assert.Equal("2468", server.Ledger(card).Pin);
+            }
+            finally
+            {
+                Leave(server);
+            }
+        }
+
+        /// <summary>
+        /// Starts under NewUi with the account page (not the support items) behind the header, signs in and opens the member card.
+        /// </summary>
+        internal static MemberCardViewModel OpenMemberCard(TaxiServer.Server server, string phone = Phone)
+        {
+            var account = OpenAccountPage(server, phone);
+            account.TapMemberCardCommand.Execute(null);
+            Until(() => CurrentPage<MemberCardViewModel>()?.Serial != null, "the member card");
+            return CurrentPage<MemberCardViewModel>();
+        }
+
+        internal static AccountPageViewModel OpenAccountPage(TaxiServer.Server server, string phone)
+        {
+            server.Settings["MENU"] = (JsonConvert.SerializeObject(new { IsSupportInMenu = false }), "Json");
+            MenuJobTests.StartNewUi(server, phone).Header.AccountInfoTapCommand.Execute(null);
+            Until(() => CurrentPage<AccountPageViewModel>() != null, "the account page");
+            return CurrentPage<AccountPageViewModel>();
+        }
+
+        internal static void Leave(TaxiServer.Server server)
+        {
+            server.Settings.TryRemove("MENU", out _);
+            Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null || PlatformHost.SendBackButtonPressed() && false, "the home again");
+            MenuJobTests.Leave(server);
+        }
+
+        internal static void Tap(MemberCardViewModel card, string item) => Press(card.ItemTappedCommand, card.DataSet.Single(i => i.DrawerName == item));
+
+        // A tap after the half second that a command waits between two taps.
+        internal static void Press(System.Windows.Input.ICommand command, object parameter = null)
+        {
+            MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromMilliseconds(600));
+            command.Execute(parameter);
+        }
+
+        // Taps the accept label of the dialog of that kind, once it is on top.
+        internal static void Dialog<T>()
+        {
+            Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is T, typeof(T).Name);
+            Accept();
+        }
+
+        internal static void Back<T>() where T : class =>
+            Until(() => CurrentPage<T>() != null || PlatformHost.SendBackButtonPressed() && false, typeof(T).Name);
+    }
+}
