@@ -67,6 +67,42 @@ namespace FENRINEX.Tests
             }
         }
 
+        // A gift from this card to a second account's card moves the amount on the server.
+        [Fact]
+        public void GiftToSecondAccountMovesTheAmount()
+        {
+            var server = _fixture.Server;
+            const string friend = "0907000003";
+            server.State.GetOrAddAccount(friend).Name = "Lan";
+            var to = server.IssueCard(friend);
+            var from = server.IssueCard(Phone);
+            server.Post(from, 200000 - from.Money, TransactionTypeApp.ADD_TO_WALLET, "Nạp tại quầy");
+            var toMoney = to.Money;
+            var memberCard = OpenMemberCard(server);
+            try
+            {
+                Tap(memberCard, Strings.GiftMoney);
+                Until(() => CurrentPage<GiftMoneyPageViewModel>() != null, "the gift page");
+                var gift = CurrentPage<GiftMoneyPageViewModel>();
+                gift.ReceiverPhoneLabel.Text = friend;
+                Press(gift.ValidateReceiverCommand);
+                Until(() => gift.Serial == to.Serial, "the receiver's card");
+                Assert.Equal("Lan", gift.ReceiverName);
+                gift.InputMoneyLabel.Text = "50000";
+                gift.InputMoneyLabel.TextChangeCommand.Execute(null);
+                Press(gift.GiftMoneyCommand);
+                Dialog<PairDialog>();
+                Dialog<UnitDialog>();
+                Until(() => CurrentPage<MemberCardViewModel>() != null, "the card again");
+                Assert.Equal((150000, toMoney + 50000), (from.Money, to.Money));
+                Assert.Equal(TransactionTypeApp.RECEIVE_GIFT_MONEY, server.Ledger(to).History[0].Type);
+            }
+            finally
+            {
+                Leave(server);
+            }
+        }
+
         /// <summary>
         /// Starts under NewUi with the account page (not the support items) behind the header, signs in and opens the member card.
         /// </summary>
