@@ -58,6 +58,11 @@ namespace TaxiServer
         /// </summary>
         private readonly ConcurrentDictionary<string, (string Code, string Name, string Email)> _cardCodes = new ConcurrentDictionary<string, (string, string, string)>();
 
+        /// <summary>
+        /// The one-time code sent for the phone's card registration, null when none waits.
+        /// </summary>
+        public string CardCode(string phone) => _cardCodes.TryGetValue(State.NormalizePhone(phone), out var pending) ? pending.Code : null;
+
         public CardLedger Ledger(MemberCard card) => Ledgers.GetOrAdd(card.Serial, _ => new CardLedger());
 
         /// <summary>
@@ -145,7 +150,7 @@ namespace TaxiServer
             On("ValidateCardByOtp", c =>
             {
                 var phone = State.NormalizePhone(c.Str("PhoneNumber"));
-                if (!_cardCodes.TryGetValue(phone, out var pending) || pending.Code != c.Str("Otp")?.Trim() || !_cardCodes.TryRemove(phone, out _))
+                if (!_cardCodes.TryGetValue(phone, out var pending) || pending.Code != c.Str("OTP")?.Trim() || !_cardCodes.TryRemove(phone, out _))
                 {
                     return new { Status = false };
                 }

@@ -3,7 +3,9 @@ using Newtonsoft.Json;
 using Shared.Business.Components.Account;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.MemberCard;
+using Shared.Business.Components.MemberCard.AssociateCard;
 using Shared.Business.Components.MemberCard.PinCode;
+using System.Collections.Generic;
 using Shared.Connect.Controller.Card;
 using Rg.Plugins.Popup.Services;
 using Shared.Core.Dialog;
@@ -96,6 +98,40 @@ namespace FENRINEX.Tests
                 Until(() => CurrentPage<MemberCardViewModel>() != null, "the card again");
                 Assert.Equal((150000, toMoney + 50000), (from.Money, to.Money));
                 Assert.Equal(TransactionTypeApp.RECEIVE_GIFT_MONEY, server.Ledger(to).History[0].Type);
+            }
+            finally
+            {
+                Leave(server);
+            }
+        }
+
+        // Without a card, the app offers to register one; the card is made once its one-time code is typed.
+        [Fact]
+        public void CardRegisteredWithItsOneTimeCode()
+        {
+            var server = _fixture.Server;
+            const string phone = "0907000004";
+            var account = OpenAccountPage(server, phone);
+            try
+            {
+                account.TapMemberCardCommand.Execute(null);
+                Dialog<PairDialog>();
+                Until(() => CurrentPage<CreateMemberCardViewModel>() != null, "the card registration");
+                var form = CurrentPage<CreateMemberCardViewModel>().Property;
+                form.MemberName.Text = "Hà";
+                form.GenderType.SelectedItem = form.GenderType.DataSource.First();
+                CurrentPage<CreateMemberCardViewModel>().AcceptCommand.Execute(null);
+                ValidateOtpCardViewModel otp = null;
+                Until(() => (otp = PopupNavigation.Instance.PopupStack.SelectMany(Tree).Select(e => e.BindingContext).OfType<ValidateOtpCardViewModel>().FirstOrDefault()) != null, "the code view");
+                Assert.Null(server.Cards.GetValueOrDefault(phone));
+                otp.OtpEntry.Text = server.CardCode(phone);
+                otp.ConfirmCommand.Execute(null);
+                Dialog<UnitDialog>();
+                Until(() => server.Cards.ContainsKey(phone), "the card made");
+                Assert.Equal("Hà", server.State.FindAccount(phone).Name);
+                Until(() => CurrentPage<AccountPageViewModel>() != null, "the account page again");
+                Press(account.TapMemberCardCommand);
+                Until(() => CurrentPage<MemberCardViewModel>()?.Serial == server.Cards[phone].Serial, "the new card");
             }
             finally
             {
