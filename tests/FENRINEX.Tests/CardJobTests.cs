@@ -139,6 +139,37 @@ namespace FENRINEX.Tests
             }
         }
 
+        // Points of the card become money on it; the account page shows the points left.
+        [Fact]
+        public void PointsExchangedForMoney()
+        {
+            var server = _fixture.Server;
+            const string phone = "0907000005";
+            server.State.GetOrAddAccount(phone);
+            var card = server.IssueCard(phone);
+            card.BonusPoint = 700;
+            var money = card.Money;
+            var account = OpenAccountPage(server, phone);
+            try
+            {
+                Until(() => account.BonusPoints == 700, "the points");
+                account.ExchangePointCommand.Execute(null);
+                Until(() => CurrentPage<PointToMoneyViewModel>()?.PointToMoneyList?.Count > 0, "the exchange page");
+                var exchange = CurrentPage<PointToMoneyViewModel>();
+                Assert.Equal(700, exchange.CurrentPoint);
+                exchange.TapExchangePointToMoneyCommand.Execute(exchange.PointToMoneyList.Single(i => i.Point == 500));
+                Assert.Equal(5000, exchange.ResultExchange);
+                exchange.ConfirmPointToMoneyCommand.Execute(null);
+                Until(() => CurrentPage<AccountPageViewModel>() != null, "the account page again");
+                Assert.Equal((200, money + 5000), (card.BonusPoint, card.Money));
+                Assert.Equal(200, account.BonusPoints);
+            }
+            finally
+            {
+                Leave(server);
+            }
+        }
+
         /// <summary>
         /// Starts under NewUi with the account page (not the support items) behind the header, signs in and opens the member card.
         /// </summary>
