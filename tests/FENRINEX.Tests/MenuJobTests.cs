@@ -6,7 +6,9 @@ using Shared.Business.Components.FixedRoute;
 using Shared.Business.Components.FixedTruck;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Register;
+using Newtonsoft.Json;
 using Shared.Business.Storage.Dao;
+using Shared.Business.Storage.Preference;
 using Shared.Core.Resources;
 using Rg.Plugins.Popup.Pages;
 using Shared.Business.Form;
@@ -51,6 +53,26 @@ namespace FENRINEX.Tests
             }
         }
 
+        // With the overview setting on, the overview (GetOverview) shows once after sign-in.
+        [Fact]
+        public void OverviewAfterSignIn()
+        {
+            var server = _fixture.Server;
+            server.Settings["ACCOUNT"] = (JsonConvert.SerializeObject(new { isOverView = true }), "Json");
+            SharedCache.IsShowOverView = true;
+            try
+            {
+                StartNewUi(server, "0907000006", () => CurrentPage<OverviewPageViewModel>()?.DataSet?.Count > 0);
+                Assert.Equal("Đặt xe trong vài giây", CurrentPage<OverviewPageViewModel>().DataSet[0].Model.Title);
+                Assert.False(SharedCache.IsShowOverView);
+            }
+            finally
+            {
+                server.Settings.TryRemove("ACCOUNT", out _);
+                Leave(server);
+            }
+        }
+
         // Taps the menu item and answers the rows of the list page it opens, then goes back.
         private static List<TModel> OpenFromMenu<TViewModel, TModel>(BookingPageOfNewUiViewModel home, string name) where TViewModel : Shared.Core.MVVM.SearchWaitListViewViewModel<TModel> where TModel : Shared.Core.Interface.ITextSearched
         {
@@ -66,7 +88,7 @@ namespace FENRINEX.Tests
         /// <summary>
         /// Starts the app under NewUi (theme 1), signed in; answers the booking home's view model.
         /// </summary>
-        internal static BookingPageOfNewUiViewModel StartNewUi(TaxiServer.Server server, string phone)
+        internal static BookingPageOfNewUiViewModel StartNewUi(TaxiServer.Server server, string phone, System.Func<bool> signedIn = null)
         {
             var calls = new List<string>();
             server.Log = line => { lock (calls) calls.Add(line); };
@@ -86,6 +108,11 @@ namespace FENRINEX.Tests
                     validate.Entries[i].Text = code[i].ToString();
                 }
                 validate.VerifyByPhoneCommand.Execute(null);
+                if (signedIn != null)
+                {
+                    Until(signedIn, "the page after sign-in");
+                    return null;
+                }
             }
             Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null, "the booking home");
             Until(() => Logged(calls, "HTTP PopupNewsV3"), "the news popup");
