@@ -9,6 +9,8 @@ namespace FENRINEX.Host
         public static void Main(string[] args)
         {
             var server = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("FENRINEX_SERVER") ?? "127.0.0.1:5080:5081";
+            // The image the camera sees when the app scans a QR code (a trip's code to pay it by card).
+            ZXing.Net.Mobile.Forms.ZXingScannerView.ImageFile = args.Length > 1 ? args[1] : Environment.GetEnvironmentVariable("FENRINEX_QR_IMAGE");
             var host = new AppHost();
             host.PageShown += page => Console.WriteLine(AppHost.Describe(page));
             host.AlertShown += alert => Console.WriteLine($"[Alert] {alert.Title}: {alert.Message} [{alert.Accept}] [{alert.Cancel}] -> {alert.Cancel}");

@@ -1,4 +1,5 @@
-// Stand-in for ZXing.Net.Mobile.Forms: the barcode image view encodes with ZXing.Net; the scanner view keeps its settings and result command; nothing scans.
+// Stand-in for ZXing.Net.Mobile.Forms: the barcode image view encodes with ZXing.Net; the scanner view, once shown scanning, reads the
+// code from the image file the host gives (ImageFile) as the camera would, decoded by ZXing.Net, and hands it to its result command.
 using System.Windows.Input;
 using Xamarin.Forms;
 using ZXing.Common;
@@ -84,6 +85,41 @@ namespace ZXing.Net.Mobile.Forms
         {
             get => (ICommand)GetValue(ScanResultCommandProperty);
             set => SetValue(ScanResultCommandProperty, value);
+        }
+
+        /// <summary>
+        /// The image (PNG, JPEG, ...) that the camera sees; null when it sees no code.
+        /// </summary>
+        public static string ImageFile { get; set; }
+
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent != null && IsScanning && IsAnalyzing && System.IO.File.Exists(ImageFile))
+            {
+                Device.BeginInvokeOnMainThread(Scan);
+            }
+        }
+
+        private void Scan()
+        {
+            using var bitmap = SkiaSharp.SKBitmap.Decode(ImageFile);
+            var pixels = new byte[bitmap.Width * bitmap.Height];
+            for (var y = 0; y < bitmap.Height; y++)
+            {
+                for (var x = 0; x < bitmap.Width; x++)
+                {
+                    var c = bitmap.GetPixel(x, y);
+                    pixels[y * bitmap.Width + x] = (byte)((c.Red * 299 + c.Green * 587 + c.Blue * 114) / 1000);
+                }
+            }
+
+            var source = new RGBLuminanceSource(pixels, bitmap.Width, bitmap.Height, RGBLuminanceSource.BitmapFormat.Gray8);
+            var result = new MultiFormatReader().decode(new BinaryBitmap(new HybridBinarizer(source)));
+            if (result != null && ScanResultCommand?.CanExecute(result) == true)
+            {
+                ScanResultCommand.Execute(result);
+            }
         }
     }
 }

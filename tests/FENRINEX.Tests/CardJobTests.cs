@@ -4,7 +4,11 @@ using Shared.Business.Components.Account;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.MemberCard;
 using Shared.Business.Components.MemberCard.AssociateCard;
+using Shared.Business.Components.MemberCard.Payment;
 using Shared.Business.Components.MemberCard.PinCode;
+using System.IO;
+using SkiaSharp;
+using ZXing.Net.Mobile.Forms;
 using System.Collections.Generic;
 using Shared.Connect.Controller.Card;
 using Rg.Plugins.Popup.Services;
@@ -168,6 +172,61 @@ namespace FENRINEX.Tests
             {
                 Leave(server);
             }
+        }
+
+        // The driver's QR code of a trip, seen by the camera, is paid from the card.
+        [Fact]
+        public void TripPaidByScanningItsQrCode()
+        {
+            var server = _fixture.Server;
+            const string phone = "0907000007";
+            server.State.GetOrAddAccount(phone);
+            var card = server.IssueCard(phone);
+            server.Post(card, 300000, TransactionTypeApp.ADD_TO_WALLET, "Nạp tại quầy");
+            var trip = server.State.NewTrip(server, phone, new Shared.Connect.Tcp.Writer.InitBookMessage1209
+            {
+                FromAddress = new Shared.Connect.Tcp.Writer.InitBookAddress { Lat = 21.0245f, Lng = 105.8570f },
+                ToAddress = new Shared.Connect.Tcp.Writer.InitBookAddress { Lat = 21.0287f, Lng = 105.8523f },
+            });
+            var fare = trip.Price - trip.Discount;
+            ZXingScannerView.ImageFile = QrImage(JsonConvert.SerializeObject(new { BookId = trip.BookId, TotalMoney = fare, IsStaxi = true, TripTime = 1700000000 }));
+            var memberCard = OpenMemberCard(server, phone);
+            try
+            {
+                Tap(memberCard, Strings.CardScanQrCode);
+                AppCardMainGridViewModel pay = null;
+                Until(() => (pay = Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<AppCardMainGridViewModel>().FirstOrDefault()) != null, "the payment page");
+                pay.Property.ConfirmButtonCommand.Execute(null);
+                Dialog<UnitDialog>();
+                Until(() => CurrentPage<MemberCardViewModel>() != null, "the card again");
+                Assert.Equal((300000 - fare, fare), (card.Money, server.TripPayments[trip.BookId]));
+            }
+            finally
+            {
+                ZXingScannerView.ImageFile = null;
+                File.Delete(Path.Combine(Path.GetTempPath(), "fenrinex-trip-qr.png"));
+                Leave(server);
+            }
+        }
+
+        // A PNG of the QR code, as a phone's camera would see the driver's screen.
+        private static string QrImage(string text)
+        {
+            var matrix = new ZXing.BarcodeWriterGeneric { Format = ZXing.BarcodeFormat.QR_CODE, Options = new ZXing.Common.EncodingOptions { Width = 240, Height = 240, Margin = 4 } }.Encode(text);
+            using var bitmap = new SKBitmap(matrix.Width, matrix.Height);
+            for (var y = 0; y < matrix.Height; y++)
+            {
+                for (var x = 0; x < matrix.Width; x++)
+                {
+                    bitmap.SetPixel(x, y, matrix[x, y] ? SKColors.Black : SKColors.White);
+                }
+            }
+            var file = Path.Combine(Path.GetTempPath(), "fenrinex-trip-qr.png");
+            using (var stream = File.Create(file))
+            {
+                bitmap.Encode(stream, SKEncodedImageFormat.Png, 100);
+            }
+            return file;
         }
 
         /// <summary>

@@ -5,3 +5,12 @@ namespace Shared.Business.Resources
     {
     }
 }
+
+namespace Shared.Business.Resources
+{
+    // The light icon that the QR scanner names for its flashlight.
+    public static class FontAwesome5ProLightIcon
+    {
+        public const string BoltLight = "\uF0E7";
+    }
+}
