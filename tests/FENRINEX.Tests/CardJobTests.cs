@@ -143,6 +143,31 @@ namespace FENRINEX.Tests
             }
         }
 
+        // A card the operator issued for the phone is linked to the app, then opens as the member card.
+        [Fact]
+        public void CardIssuedByOperatorLinkedToTheApp()
+        {
+            var server = _fixture.Server;
+            const string phone = "0907000008";
+            server.State.GetOrAddAccount(phone);
+            var card = server.IssueCard(phone);
+            server.Ledger(card).Linked = false;
+            var account = OpenAccountPage(server, phone);
+            try
+            {
+                account.TapMemberCardCommand.Execute(null);
+                Dialog<PairDialog>();
+                Until(() => CurrentPage<AssociateMemberCardViewModel>()?.Property.MemberName.Text?.Length > 0, "the card to link");
+                CurrentPage<AssociateMemberCardViewModel>().AcceptCommand.Execute(null);
+                Until(() => CurrentPage<MemberCardViewModel>()?.Serial == card.Serial, "the linked card");
+                Assert.True(server.Ledger(card).Linked);
+            }
+            finally
+            {
+                Leave(server);
+            }
+        }
+
         // Points of the card become money on it; the account page shows the points left.
         [Fact]
         public void PointsExchangedForMoney()
