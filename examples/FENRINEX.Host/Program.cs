@@ -14,6 +14,8 @@ namespace FENRINEX.Host
                 Position = Option(args, "--position", "FENRINEX_POSITION"),
                 Photo = Option(args, "--photo", "FENRINEX_PHOTO"),
             };
+            // The image the camera sees when the app scans a QR code (a trip's code to pay it by card).
+            ZXing.Net.Mobile.Forms.ZXingScannerView.ImageFile = Option(args, "--qr-image", "FENRINEX_QR_IMAGE");
             host.PageShown += page => Console.WriteLine(AppHost.Describe(page));
             host.AlertShown += alert => Console.WriteLine($"[Alert] {alert.Title}: {alert.Message} [{alert.Accept}] [{alert.Cancel}] -> {alert.Cancel}");
             host.Start(server);

@@ -86,6 +86,7 @@ namespace TaxiServer
 
             settings.Add(OrderSetting());
             settings.AddRange(OperatorSettings());
+            settings.AddRange(MenuSettings());
 
             return new
             {

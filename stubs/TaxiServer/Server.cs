@@ -57,6 +57,8 @@ namespace TaxiServer
             RegisterWallet();
             RegisterSchedule();
             RegisterDelivery();
+            RegisterRoutes();
+            RegisterCard();
         }
 
         public Server Start(int httpPort, int tcpPort)
