@@ -52,6 +52,11 @@ namespace Xamarin.Forms
         public virtual object ConvertFromInvariantString(string value) => throw new NotImplementedException();
     }
 
+    // The XAML loader reads a value of a property so marked as the name of a view of the page (x:Reference).
+    public sealed class ReferenceTypeConverter : TypeConverter
+    {
+    }
+
     public abstract class Effect
     {
     }

@@ -196,6 +196,7 @@ namespace Xamarin.Forms
             set => SetValue(LoopProperty, value);
         }
 
+        [TypeConverter(typeof(ReferenceTypeConverter))]
         public IndicatorView IndicatorView
         {
             get => (IndicatorView)GetValue(IndicatorViewProperty);

@@ -411,12 +411,13 @@ namespace Xamarin.Forms.Xaml
                 return;
             }
             var member = ResolveMember(obj, name, attr.Name.NamespaceName, e) ?? throw Error($"No property, bindable property or event {name} on {obj.GetType().Name}", attr);
-            if (IsMarkup(value))
+            var isReference = !IsMarkup(value) && XamlTypes.TypeConverterOf(member.Clr) is ReferenceTypeConverter;
+            if (IsMarkup(value) || isReference)
             {
                 object result;
                 try
                 {
-                    result = EvaluateMarkup(value, member, e);
+                    result = isReference ? Reference(value, e) : EvaluateMarkup(value, member, e);
                 }
                 catch (PendingReferenceException)
                 {

@@ -32,6 +32,8 @@ namespace Xamarin.Forms.Xaml
         {
             i++;
             var m = new Markup();
+            while (i < s.Length && char.IsWhiteSpace(s[i]))
+                i++;
             var start = i;
             while (i < s.Length && !char.IsWhiteSpace(s[i]) && s[i] != '}' && s[i] != ',')
                 i++;

@@ -113,7 +113,7 @@ namespace Shared.Core.Behavior
             _handler = null;
         }
 
-        private void OnEvent(object sender, EventArgs eventArgs)
+        private void OnEvent(object sender, object eventArgs)
         {
             var parameter = CommandParameter ?? (Converter != null ? Converter.Convert(eventArgs, typeof(object), null, null) : null);
             if (Command?.CanExecute(parameter) == true)
