@@ -1,6 +1,7 @@
 // Stand-in for Syncfusion.SfPicker.XForms: columns of items with a selected item per column and the dialog state;
-// SelectedItem raises SelectionChanged; nothing here presses the dialog's OK or Cancel button.
+// SelectedItem raises SelectionChanged; nothing here presses the dialog's OK or Cancel button (the OK button runs OkCommand).
 using System;
+using System.Windows.Input;
 using Xamarin.Forms;
 
 namespace Syncfusion.SfPicker.XForms
@@ -69,11 +70,16 @@ namespace Syncfusion.SfPicker.XForms
         public static readonly BindableProperty OKButtonTextColorProperty =
             BindableProperty.Create(nameof(OKButtonTextColor), typeof(Color), typeof(SfPicker), Color.Default);
 
+        public static readonly BindableProperty OkCommandProperty =
+            BindableProperty.Create(nameof(OkCommand), typeof(ICommand), typeof(SfPicker), null);
+
         public event EventHandler<SelectionChangedEventArgs> SelectionChanged;
 
         public event EventHandler<SelectionChangedEventArgs> OkButtonClicked;
 
         public event EventHandler<SelectionChangedEventArgs> CancelButtonClicked;
+
+        public ICommand OkCommand { get => (ICommand)GetValue(OkCommandProperty); set => SetValue(OkCommandProperty, value); }
 
         public object ItemsSource { get => GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
 
