@@ -120,12 +120,14 @@ namespace FENRINEX.Tests
 
         /// <summary>
         /// Starts the app on the server and signs in by one-time code when not signed in; answers whether it was signed in.
+        /// A theme other than WeldeMex names its home page.
         /// </summary>
-        public static bool StartSignedIn(TaxiServer.Server server, string phone)
+        public static bool StartSignedIn(TaxiServer.Server server, string phone, Func<bool> isHome = null)
         {
+            isHome ??= () => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor;
             new AppHost().Start($"127.0.0.1:{server.HttpPort}:{server.TcpPort}");
-            Until(() => PlatformHost.VisiblePage is SignInJalbeTorPage or HomeDashboardSfTabPageJalbeTor, "the first page");
-            if (PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor)
+            Until(() => ViewModel<SignInPageViewModel>() != null || isHome(), "the first page");
+            if (isHome())
             {
                 return true;
             }
@@ -141,7 +143,7 @@ namespace FENRINEX.Tests
                 validate.Entries[i].Text = code[i].ToString();
             }
             validate.VerifyByPhoneCommand.Execute(null);
-            Until(() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the dashboard");
+            Until(isHome, "the dashboard");
             return false;
         }
     }

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using System.Linq;
+using FENRINEX.Host;
+using Rg.Plugins.Popup.Services;
+using Shared.Business.Components.Dashboard;
+using Shared.Business.Components.Home.Book;
+using Shared.Business.Components.Home.Confirm;
+using Shared.Business.Components.Home.Main;
+using Shared.Business.Components.Home.ViewCar;
+using Shared.Business.Components.Search;
+using Shared.Business.Form;
+using Shared.Business.PartnerComponents.CynoVan;
+using Shared.Business.Resources;
+using Shared.Business.Storage;
+using Shared.Business.Storage.Dao;
+using Shared.Core.Widget;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace FENRINEX.Tests
+{
+    // The other themes, chosen by the server's APP_THEME setting: their homes, the confirm fragment's price and the scheduled booking.
+    [Collection(ServerCollection.Name)]
+    public class ThemeJobTests
+    {
+        private const string Phone = "0907333444";
+        private readonly ServerFixture _fixture;
+        private int? _theme;
+
+        public ThemeJobTests(ServerFixture fixture)
+        {
+            _fixture = fixture;
+        }
+
+        // Dashboard (2): the home tab's highlight, the route, the priced confirmation, then the driver on the tracking view.
+        [Fact]
+        public void DashboardThemeBooksAHighlightToTheDriver()
+        {
+            var wasSignedIn = Start(2, () => PlatformHost.VisiblePage is HomeDashboardTabPage, out var calls);
+            try
+            {
+                var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewViewModel>().First();
+                TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet?.Count > 0, "the highlights");
+                dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
+                TestEnvironment.Until(() => Page() != null && TestEnvironment.Tree(Page()).OfType<BookingButtonView>().Any(), "the booking fragment");
+                TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
+                TestEnvironment.Tree(Page()).OfType<BookingButtonView>().First().Command.Execute(null);
+
+                var confirm = Priced();
+                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookingCarCommand).Command.Execute(null);
+                TestEnvironment.Until(() => _fixture.Server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
+                TestEnvironment.Until(() => Page().BindingContext is BookingPageViewModel { ActiveFragmentViewModel: WaitDriverFragmentViewModel }, "the waiting view");
+                _fixture.Server.Command("next");
+                _fixture.Server.Command("next");
+                TestEnvironment.Until(() => ((BookingPageViewModel)Page().BindingContext).StepContent is DriverInfoFragment, "the driver on the tracking view");
+                ((BookingPageViewModel)Page().BindingContext).ViewCarTcpProcess.DisconnectAll();
+                _fixture.Server.Command("cancel");
+            }
+            finally
+            {
+                Leave(wasSignedIn);
+            }
+        }
+
+        // CynoVan (64): a destination searched from the booking page, the priced confirmation; the schedule button opens the
+        // date picker, its OK button sets the time, and booking sends the scheduled booking.
+        [Fact]
+        public void CynoVanThemeSchedulesABooking()
+        {
+            var wasSignedIn = Start(64, () => TestEnvironment.CurrentPage<BookingPageOfXtViewModel>() != null, out var calls);
+            try
+            {
+                TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
+                TestEnvironment.Until(() => TestEnvironment.Tree(Page()).OfType<ToAddressLayout>().Any(), "the destination field");
+                MainThreadQueue.RunUntil(() => PopupNavigation.Instance.PopupStack.Any(), System.TimeSpan.FromSeconds(2));
+                NewsPopupV2.Dismiss();
+                TestEnvironment.Until(() => !PopupNavigation.Instance.PopupStack.Any(), "the news closed");
+                TestEnvironment.Tree(Page()).OfType<ToAddressLayout>().First().Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<SearchAddressPageViewModel>() != null, "the search page");
+                var search = TestEnvironment.ViewModel<SearchAddressPageViewModel>();
+                search.AutoCompleteVm.SearchText.Text = "ga ha noi";
+                search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
+                TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
+                search.ItemTapCommand.Execute(new Syncfusion.ListView.XForms.ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], Syncfusion.ListView.XForms.ItemType.Record));
+
+                var confirm = Priced();
+                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookSchedule.Command).Command.Execute(null);
+                var picker = TestEnvironment.Tree(Page()).OfType<DateTimePicker>().First();
+                Assert.True(picker.IsOpen);
+                picker.OkCommand.Execute(null);
+                Assert.NotEqual(Strings.BookTaxiBtn, confirm.TextBookTaxiBtn);
+                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookingCarCommand).Command.Execute(null);
+                TestEnvironment.Until(() => TestEnvironment.Logged(calls, "HTTP BookingSchedule"), "the scheduled booking on the server");
+                LfPopupPage.DismissAll().Wait();
+            }
+            finally
+            {
+                Leave(wasSignedIn);
+            }
+        }
+
+        private bool Start(int theme, System.Func<bool> isHome, out List<string> calls)
+        {
+            var log = calls = new List<string>();
+            _fixture.Server.Log = line => { lock (log) log.Add(line); };
+            _theme = _fixture.Server.AppTheme;
+            _fixture.Server.AppTheme = theme;
+            Geolocation.SetLocation(21.0245, 105.8570);
+            return TestEnvironment.StartSignedIn(_fixture.Server, Phone, isHome);
+        }
+
+        private static Page Page()
+        {
+            var page = Application.Current.MainPage;
+            while (page is IPageContainer<Page> container && container.CurrentPage != null)
+            {
+                page = container.CurrentPage;
+            }
+            return page;
+        }
+
+        // The confirm fragment shows the price that the server's answer put in its view model.
+        private static ConfirmFragmentViewModel Priced()
+        {
+            TestEnvironment.Until(() => (Page().BindingContext as BookingPageViewModel)?.ActiveFragmentViewModel is ConfirmFragmentViewModel confirm
+                                        && !string.IsNullOrEmpty(confirm.ConfirmBookingProperty.ActiveVehicleTypeModel?.PriceEstimate?.Text), "the priced confirmation");
+            var confirm = (ConfirmFragmentViewModel)((BookingPageViewModel)Page().BindingContext).ActiveFragmentViewModel;
+            Assert.Contains(TestEnvironment.Tree(Page()).OfType<Label>(), l => l.Text == confirm.ConfirmBookingProperty.ActiveVehicleTypeModel.PriceEstimate.Text);
+            return confirm;
+        }
+
+        private void Leave(bool wasSignedIn)
+        {
+            _fixture.Server.AppTheme = _theme;
+            SessionStore.ActiveBooked.ResetWhenFinishBooking();
+            BookedHistoryDao.DeleteAll();
+            if (!wasSignedIn)
+            {
+                UserDao.DeleteAll();
+            }
+        }
+    }
+}
