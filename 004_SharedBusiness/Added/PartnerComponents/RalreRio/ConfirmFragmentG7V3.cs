@@ -11,6 +11,12 @@ namespace Shared.Business.PartnerComponents.RalreRio.Confirm
         private void InitializeComponent()
         {
             BindingContext = new ConfirmFragmentG7V3ViewModel();
+            Resources = new ResourceDictionary
+            {
+                { "VehicleTypeBgColorConverter", new VehicleTypeBgColorConverter() },
+                { "VehicleTypeTextColorConverter", new VehicleTypeTextColorConverter() },
+                { "StringNotEmptyConverter", new Core.Converter.StringNotEmptyConverter() }
+            };
             NameScope.SetNameScope(this, new NameScope());
             NameScope.GetNameScope(this).RegisterName("MainGrid", this);
 
@@ -34,7 +40,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Confirm
                 Tap(Text("BookOther.Text"), "BookOther.Command"),
                 Tap(Text("UtilitiesViewModel.Text"), "UtilitiesViewModel.Command"),
                 Tap(Text("Property.BookSchedule.Text"), "Property.BookScheduleCommand"),
-                FixedButton(Strings.BookTaxiBtn, "Property.BookingCarCommand"),
+                FixedButton(Strings.BookTaxiBtn, "GarlaRen.BookingCarCommand"),
                 Button("ConfirmBookingProperty.CallButton.Text", "ConfirmBookingProperty.CallButton.Command", "ConfirmBookingProperty.CallButton.IsVisible"));
             body.BackgroundColor = Color.White;
             body.VerticalOptions = LayoutOptions.End;
