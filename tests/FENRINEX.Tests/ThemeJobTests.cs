@@ -9,7 +9,11 @@ using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.ViewCar;
 using Shared.Business.Components.Search;
 using Shared.Business.Form;
+using Shared.Business.PartnerComponents.CalviRio;
 using Shared.Business.PartnerComponents.CynoVan;
+using Shared.Business.PartnerComponents.RalreRio.Confirm;
+using Shared.Business.PartnerComponents.RalreRio.SearchAddressPage;
+using Shared.Business.PartnerComponents.ZenmeRo7V2.Book;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Dao;
@@ -21,11 +25,10 @@ using Xunit;
 
 namespace FENRINEX.Tests
 {
-    // The other themes, chosen by the server's APP_THEME setting: their homes, the confirm fragment's price and the scheduled booking.
+    // The other themes, chosen by the server's APP_THEME setting: their homes, the destination search, the confirm fragments' price and the scheduled booking.
     [Collection(ServerCollection.Name)]
     public class ThemeJobTests
     {
-        private const string Phone = "0907333444";
         private readonly ServerFixture _fixture;
         private int? _theme;
 
@@ -50,13 +53,7 @@ namespace FENRINEX.Tests
 
                 var confirm = Priced();
                 TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookingCarCommand).Command.Execute(null);
-                TestEnvironment.Until(() => _fixture.Server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
-                TestEnvironment.Until(() => Page().BindingContext is BookingPageViewModel { ActiveFragmentViewModel: WaitDriverFragmentViewModel }, "the waiting view");
-                _fixture.Server.Command("next");
-                _fixture.Server.Command("next");
-                TestEnvironment.Until(() => ((BookingPageViewModel)Page().BindingContext).StepContent is DriverInfoFragment, "the driver on the tracking view");
-                ((BookingPageViewModel)Page().BindingContext).ViewCarTcpProcess.DisconnectAll();
-                _fixture.Server.Command("cancel");
+                ToTheDriver();
             }
             finally
             {
@@ -74,16 +71,8 @@ namespace FENRINEX.Tests
             {
                 TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
                 TestEnvironment.Until(() => TestEnvironment.Tree(Page()).OfType<ToAddressLayout>().Any(), "the destination field");
-                MainThreadQueue.RunUntil(() => PopupNavigation.Instance.PopupStack.Any(), System.TimeSpan.FromSeconds(2));
-                NewsPopupV2.Dismiss();
-                TestEnvironment.Until(() => !PopupNavigation.Instance.PopupStack.Any(), "the news closed");
-                TestEnvironment.Tree(Page()).OfType<ToAddressLayout>().First().Command.Execute(null);
-                TestEnvironment.Until(() => TestEnvironment.ViewModel<SearchAddressPageViewModel>() != null, "the search page");
-                var search = TestEnvironment.ViewModel<SearchAddressPageViewModel>();
-                search.AutoCompleteVm.SearchText.Text = "ga ha noi";
-                search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
-                TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
-                search.ItemTapCommand.Execute(new Syncfusion.ListView.XForms.ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], Syncfusion.ListView.XForms.ItemType.Record));
+                DismissNews();
+                PickDestination(TestEnvironment.Tree(Page()).OfType<ToAddressLayout>().First().Command);
 
                 var confirm = Priced();
                 TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookSchedule.Command).Command.Execute(null);
@@ -101,6 +90,59 @@ namespace FENRINEX.Tests
             }
         }
 
+        // TeldaVioV2 (512): the destination searched on the G7 search page, the G7 confirmation, then the driver on the tracking view.
+        [Fact]
+        public void TeldaVioV2ThemeBooksASearchedDestinationToTheDriver()
+        {
+            var wasSignedIn = Start(512, () => TestEnvironment.CurrentPage<BookingPageOfG7ViewModel>() != null, out var calls);
+            try
+            {
+                TestEnvironment.Until(() => TestEnvironment.Tree(Page()).Any(e => e.BindingContext is BookingConfirmOfG7V2ViewModel), "the home fragment");
+                DismissNews();
+                var home = TestEnvironment.Tree(Page()).Select(e => e.BindingContext).OfType<BookingConfirmOfG7V2ViewModel>().First();
+                PickDestination(home.Property.DstAddressVm.Command, () => PlatformHost.VisiblePage is SearchAddressPageG7);
+                TestEnvironment.Until(() => (Page().BindingContext as BookingPageViewModel)?.ActiveFragmentViewModel is ConfirmFragmentG7V3ViewModel, "the confirmation");
+                TestEnvironment.Until(() => TestEnvironment.Logged(calls, "HTTP CheckPriceAndSaleOffCodeV6") && !PopupNavigation.Instance.PopupStack.Any(), "the price");
+                var confirm = (ConfirmFragmentG7V3ViewModel)((BookingPageViewModel)Page().BindingContext).ActiveFragmentViewModel;
+                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.GarlaRen.BookingCarCommand).Command.Execute(null);
+                ToTheDriver();
+            }
+            finally
+            {
+                Leave(wasSignedIn);
+            }
+        }
+
+        private static void DismissNews()
+        {
+            MainThreadQueue.RunUntil(() => PopupNavigation.Instance.PopupStack.Any(), System.TimeSpan.FromSeconds(2));
+            NewsPopupV2.Dismiss();
+            TestEnvironment.Until(() => !PopupNavigation.Instance.PopupStack.Any(), "the news closed");
+        }
+
+        private static void PickDestination(System.Windows.Input.ICommand open, System.Func<bool> isSearchPage = null)
+        {
+            open.Execute(null);
+            TestEnvironment.Until(() => TestEnvironment.ViewModel<SearchAddressPageViewModel>() != null && (isSearchPage?.Invoke() ?? true), "the search page");
+            var search = TestEnvironment.ViewModel<SearchAddressPageViewModel>();
+            search.AutoCompleteVm.SearchText.Text = "ga ha noi";
+            search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
+            TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
+            search.ItemTapCommand.Execute(new Syncfusion.ListView.XForms.ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], Syncfusion.ListView.XForms.ItemType.Record));
+        }
+
+        private void ToTheDriver()
+        {
+            TestEnvironment.Until(() => _fixture.Server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
+            TestEnvironment.Until(() => Page().BindingContext is BookingPageViewModel { ActiveFragmentViewModel: WaitDriverFragmentViewModel }, "the waiting view");
+            _fixture.Server.Command("next");
+            _fixture.Server.Command("next");
+            TestEnvironment.Until(() => ((BookingPageViewModel)Page().BindingContext).StepContent is DriverInfoFragment, "the driver on the tracking view");
+            ((BookingPageViewModel)Page().BindingContext).ViewCarTcpProcess.DisconnectAll();
+            _fixture.Server.Command("cancel");
+        }
+
+        // Each theme books with its own phone: the server lets a phone use the welcome promotion once.
         private bool Start(int theme, System.Func<bool> isHome, out List<string> calls)
         {
             var log = calls = new List<string>();
@@ -108,7 +150,7 @@ namespace FENRINEX.Tests
             _theme = _fixture.Server.AppTheme;
             _fixture.Server.AppTheme = theme;
             Geolocation.SetLocation(21.0245, 105.8570);
-            return TestEnvironment.StartSignedIn(_fixture.Server, Phone, isHome);
+            return TestEnvironment.StartSignedIn(_fixture.Server, "090733" + theme.ToString("D4"), isHome);
         }
 
         private static Page Page()

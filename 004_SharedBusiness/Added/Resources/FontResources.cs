@@ -2,6 +2,8 @@ namespace Shared.Business.Resources
 {
     public class FontDimen : Core.Resources.FontDimen
     {
+        // The G7 search page's templates name this size; it is the medium one.
+        public static readonly double Middle = Medium;
     }
 
     public class FontFamilyCore : Core.Resources.FontFamilyCore

@@ -11,5 +11,11 @@ namespace Shared.Core.Resources
         public static Color TwoStarsColor { get; set; }
 
         public static Color FourStarsColor { get; set; }
+
+        public static Color Black => Color.Black;
+
+        public static Color Red => Color.Red;
+
+        public static Color White => Color.White;
     }
 }
