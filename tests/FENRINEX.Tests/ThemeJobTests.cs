@@ -17,6 +17,7 @@ using Shared.Business.PartnerComponents.ZenmeRo7V2.Book;
 using Shared.Business.Resources;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Dao;
+using Shared.Core.Dialog;
 using Shared.Core.Widget;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -81,11 +82,13 @@ namespace FENRINEX.Tests
                 picker.OkCommand.Execute(null);
                 Assert.NotEqual(Strings.BookTaxiBtn, confirm.TextBookTaxiBtn);
                 TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookingCarCommand).Command.Execute(null);
-                TestEnvironment.Until(() => TestEnvironment.Logged(calls, "HTTP BookingSchedule"), "the scheduled booking on the server");
+                TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().LastOrDefault()?.MessageText == Strings.BookedTaxiScheduleSuccess, "the success of the schedule");
+                Assert.Equal(SessionStore.ActiveBooked.DstAddress.Name, _fixture.Server.State.FindAccount("0907330064").Schedule.To.Name);
                 LfPopupPage.DismissAll().Wait();
             }
             finally
             {
+                _fixture.Server.State.FindAccount("0907330064").Schedule = null;
                 Leave(wasSignedIn);
             }
         }
