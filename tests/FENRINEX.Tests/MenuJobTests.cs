@@ -62,9 +62,14 @@ namespace FENRINEX.Tests
             SharedCache.IsShowOverView = true;
             try
             {
-                StartNewUi(server, "0907000006", () => CurrentPage<OverviewPageViewModel>()?.DataSet?.Count > 0);
-                Assert.Equal("Đặt xe trong vài giây", CurrentPage<OverviewPageViewModel>().DataSet[0].Model.Title);
-                Assert.False(SharedCache.IsShowOverView);
+                StartNewUi(server, "0907000006", () =>
+                {
+                    Until(() => CurrentPage<OverviewPageViewModel>()?.DataSet?.Count > 0, "the overview");
+                    Assert.Equal("Đặt xe trong vài giây", CurrentPage<OverviewPageViewModel>().DataSet[0].Model.Title);
+                    Assert.False(SharedCache.IsShowOverView);
+                    // Skipped on to the home, which stops the overview's turning of its pages.
+                    CurrentPage<OverviewPageViewModel>().SkipCommand.Execute(null);
+                });
             }
             finally
             {
@@ -86,9 +91,9 @@ namespace FENRINEX.Tests
         }
 
         /// <summary>
-        /// Starts the app under NewUi (theme 1), signed in; answers the booking home's view model.
+        /// Starts the app under NewUi (theme 1), signed in (running the action on the page after a sign-in); answers the booking home's view model.
         /// </summary>
-        internal static BookingPageOfNewUiViewModel StartNewUi(TaxiServer.Server server, string phone, System.Func<bool> signedIn = null)
+        internal static BookingPageOfNewUiViewModel StartNewUi(TaxiServer.Server server, string phone, System.Action afterSignIn = null)
         {
             var calls = new List<string>();
             server.Log = line => { lock (calls) calls.Add(line); };
@@ -108,11 +113,7 @@ namespace FENRINEX.Tests
                     validate.Entries[i].Text = code[i].ToString();
                 }
                 validate.VerifyByPhoneCommand.Execute(null);
-                if (signedIn != null)
-                {
-                    Until(signedIn, "the page after sign-in");
-                    return null;
-                }
+                afterSignIn?.Invoke();
             }
             Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null, "the booking home");
             Until(() => Logged(calls, "HTTP PopupNewsV3"), "the news popup");
