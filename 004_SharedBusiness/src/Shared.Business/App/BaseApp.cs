@@ -14,6 +14,7 @@ namespace Shared.Business
             Resources["RegularFont"] = "Roboto-Regular";
             Resources["BoldFont"] = "Roboto-Bold";
             Resources["ItalicFont"] = "Roboto-Italic";
+            GalteTixStyles.Add(Resources);
             OnInitialized();
             PageMap.ToLoadScreen();
         }

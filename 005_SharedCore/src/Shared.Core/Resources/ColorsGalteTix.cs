@@ -9,5 +9,9 @@ namespace Shared.Core.Resources
         public static Color GrayBackground => Get(nameof(GrayBackground), Color.FromHex("#F2F2F2"));
 
         public static Color Divider => Get(nameof(Divider), Color.FromHex("#E0E0E0"));
+
+        public static Color HomeBackgroundColor => Get(nameof(HomeBackgroundColor), Color.White);
+
+        public static Color GalteTixColorBlack => Get(nameof(GalteTixColorBlack), Color.FromHex("#000000"));
     }
 }
