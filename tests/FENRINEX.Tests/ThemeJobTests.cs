@@ -11,6 +11,9 @@ using Shared.Business.Components.Search;
 using Shared.Business.Form;
 using Shared.Business.PartnerComponents.CalviRio;
 using Shared.Business.PartnerComponents.CynoVan;
+using Shared.Business.PartnerComponents.GalteTix.Book;
+using Shared.Business.PartnerComponents.GalteTix.Book.ViewCar;
+using Shared.Business.PartnerComponents.GalteTix.Dashboard;
 using Shared.Business.PartnerComponents.RalreRio.Confirm;
 using Shared.Business.PartnerComponents.RalreRio.SearchAddressPage;
 using Shared.Business.PartnerComponents.ZenmeRo7V2.Book;
@@ -55,6 +58,28 @@ namespace FENRINEX.Tests
                 var confirm = Priced();
                 TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookingCarCommand).Command.Execute(null);
                 ToTheDriver();
+            }
+            finally
+            {
+                Leave(wasSignedIn);
+            }
+        }
+
+        // GalteTixDashboard (18): the home tab's highlight, the GalteTix confirmation, then the driver on the tracking view.
+        [Fact]
+        public void GalteTixThemeBooksAHighlightToTheDriver()
+        {
+            var wasSignedIn = Start(18, () => TestEnvironment.Tree(PlatformHost.VisiblePage).Any(e => e.BindingContext is DashboardTabViewGalteTixViewModel), out var calls);
+            try
+            {
+                var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewGalteTixViewModel>().First();
+                TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet?.Count > 0, "the highlights");
+                dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
+                TestEnvironment.Until(() => Page() != null && TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().Any(), "the GalteTix confirmation");
+                // The fragment shows no view for the booking button (ConfirmBookingProperty has no Footer), so Book runs its command.
+                var confirm = (BookingConfirmFragmentGalteTixViewModel)TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().First().BindingContext;
+                confirm.Property.BookingButton.Command.Execute(null);
+                ToTheDriver(view => view is DriverInfoFragmentGalteTix);
             }
             finally
             {
@@ -134,13 +159,13 @@ namespace FENRINEX.Tests
             search.ItemTapCommand.Execute(new Syncfusion.ListView.XForms.ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], Syncfusion.ListView.XForms.ItemType.Record));
         }
 
-        private void ToTheDriver()
+        private void ToTheDriver(System.Func<View, bool> isDriverView = null)
         {
             TestEnvironment.Until(() => _fixture.Server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
             TestEnvironment.Until(() => Page().BindingContext is BookingPageViewModel { ActiveFragmentViewModel: WaitDriverFragmentViewModel }, "the waiting view");
             _fixture.Server.Command("next");
             _fixture.Server.Command("next");
-            TestEnvironment.Until(() => ((BookingPageViewModel)Page().BindingContext).StepContent is DriverInfoFragment, "the driver on the tracking view");
+            TestEnvironment.Until(() => (isDriverView ?? (view => view is DriverInfoFragment))(((BookingPageViewModel)Page().BindingContext).StepContent), "the driver on the tracking view");
             ((BookingPageViewModel)Page().BindingContext).ViewCarTcpProcess.DisconnectAll();
             _fixture.Server.Command("cancel");
         }
