@@ -14,6 +14,7 @@ using Syncfusion.ListView.XForms;
 using Shared.Business.Storage;
 using Shared.Business.Storage.Dao;
 using Shared.Connect.Controller.OrderTrip;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -40,6 +41,8 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => Toast.LastMessage == Strings.DeliveryValidPhone, "the refusal of an order without the receiver's phone");
                 Assert.Equal(0, ScheduleOrderDao.Count(Phone));
                 form.Property.RecvPhone.Text = "0912345678";
+                TypeInPopup(form.Property.GoodsWeight.Command, "7");
+                TypeInPopup(form.Property.GoodsPrice.Command, "250000");
                 Pause();
                 form.AddCardButton.Command.Execute(null);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() != null, "the cart");
@@ -56,16 +59,18 @@ namespace FENRINEX.Tests
                 Assert.Equal(new[] { "Trần Văn Nam", "Lê Thị Hoa" }, cart.DataSet.Select(item => item.ScheduleOrder.OrderTrip.RecvFullName));
                 Assert.Equal(2, ScheduleOrderDao.Count(Phone));
 
+                var page = PlatformHost.VisiblePage;
                 foreach (var item in cart.DataSet.ToList())
                 {
-                    cart.SelectedOneCommand.Execute(item);
+                    CardJobTests.TapShown(page, cart.SelectedOneCommand, item);
                 }
-                Assert.Equal(2, cart.Property.AcceptButton.Text);
-                cart.Property.AcceptButton.Command.Execute(null);
+                Assert.Contains($"Label: {Strings.BtnBuy}(2)", AppHost.Describe(page));
+                CardJobTests.TapShown(page, cart.Property.AcceptButton.Command);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListConfirmViewModel>()?.DataSet?.Count == 2, "the confirmation of both orders");
                 TestEnvironment.ViewModel<OrderListConfirmViewModel>().AcceptButton.Command.Execute(null);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart && TestEnvironment.Logged(_calls, "multi-trip "), "the multi-trip on the server");
                 Assert.Equal(2, server.Orders.Count);
+                Assert.True(TestEnvironment.Logged(_calls, "HTTP InitMultiTrip", "\"GoodsPrice\":250000") && TestEnvironment.Logged(_calls, "HTTP InitMultiTrip", "\"WeightValue\":7.0"), "the weight and goods value sent");
                 Assert.All(cart.DataSet, item => Assert.Equal(OrderGroupStatus.System, item.ScheduleOrder.OrderTrip.GroupStatus));
 
                 // The driver takes the orders; the list, shown again, asks their status.
@@ -73,6 +78,7 @@ namespace FENRINEX.Tests
                 Look(cart, cart.DataSet[0]);
                 TestEnvironment.Until(() => cart.DataSet.All(item => item.DriverName != null), "the driver of the orders");
                 Assert.All(cart.DataSet, item => Assert.Equal(OrderStatus.BookedTaxi, item.ScheduleOrder.OrderTrip.Status));
+                Assert.All(cart.DataSet, item => Assert.EndsWith(Strings.DriverReceivedOrder, item.Status.Text));
 
                 // The first order's goods handed over to the driver.
                 cart.ItemTappedExecute(cart.DataSet[0]);
@@ -80,6 +86,10 @@ namespace FENRINEX.Tests
                 var polls = Polls();
                 TestEnvironment.ViewModel<OrderDetailPageViewModel>().AcceptButton.Command.Execute(null);
                 TestEnvironment.Until(() => server.Orders.Values.Count(o => o.Status == OrderStatus.AcceptedDeliveryGoods) == 1 && Polls() > polls, "the goods handed over, the list shown again");
+                // Both orders still under "Shipping", each with its status.
+                CardJobTests.TapShown(page, cart.TabServerViewModel.Command);
+                TestEnvironment.Until(() => cart.DataSet.Count == 2 && cart.DataSet[0].Status.Text.EndsWith(Strings.OrderStatusDriverReceived), "the running orders under Shipping");
+                Assert.EndsWith(Strings.DriverReceivedOrder, cart.DataSet[1].Status.Text);
                 Pause();
 
                 // Both delivered: the list takes them off and counts them done.
@@ -145,10 +155,23 @@ namespace FENRINEX.Tests
             return TestEnvironment.ViewModel<OrderConfirmPageViewModel>();
         }
 
+        // Taps the form's row, types the number in the popup's entry and taps its confirm button.
+        private static void TypeInPopup(System.Windows.Input.ICommand row, string number)
+        {
+            CardJobTests.TapShown(PlatformHost.VisiblePage, row);
+            TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.Count > 0, "the popup");
+            var popup = PopupNavigation.Instance.PopupStack.Last();
+            TestEnvironment.Tree(popup).OfType<Xamarin.Forms.Entry>().Single().Text = number;
+            var confirm = TestEnvironment.Tree(popup).OfType<Xamarin.Forms.Button>().Single(b => b.Text == Strings.BtnConfirm);
+            confirm.Command.Execute(confirm.CommandParameter);
+            TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.Count == 0, "the popup closed");
+        }
+
         private static void Leave(TaxiServer.Server server)
         {
             server.Stop();
             SessionStore.ActiveBooked.ResetWhenFinishBooking();
+            OrderTripDao.DeleteAll();
             UserDao.DeleteAll();
         }
 

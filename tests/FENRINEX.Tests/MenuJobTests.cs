@@ -67,8 +67,11 @@ namespace FENRINEX.Tests
                     Until(() => CurrentPage<OverviewPageViewModel>()?.DataSet?.Count > 0, "the overview");
                     Assert.Equal("Đặt xe trong vài giây", CurrentPage<OverviewPageViewModel>().DataSet[0].Model.Title);
                     Assert.False(SharedCache.IsShowOverView);
+                    var page = PlatformHost.VisiblePage;
+                    Assert.Contains("Label: Đặt xe trong vài giây", AppHost.Describe(page));
+                    Assert.DoesNotContain(Strings.NoResult, AppHost.Describe(page));
                     // Skipped on to the home, which stops the overview's turning of its pages.
-                    CurrentPage<OverviewPageViewModel>().SkipCommand.Execute(null);
+                    CardJobTests.TapShown(page, CurrentPage<OverviewPageViewModel>().SkipCommand);
                 });
             }
             finally

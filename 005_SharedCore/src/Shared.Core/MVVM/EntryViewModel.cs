@@ -27,6 +27,7 @@ namespace Shared.Core.MVVM
 
         public EntryViewModel(Action action = null, long delay = 500) : base(action, delay)
         {
+            TextChangeCommand = new Command<string>(text => Text = text);
             PropertyChanged += (s, e) =>
             {
                 if (e.PropertyName == nameof(Text))
@@ -39,7 +40,7 @@ namespace Shared.Core.MVVM
         /// <summary>Called with the new text each time the text changes (once the typing pauses, with a debounce).</summary>
         public Action<string> TextChangeExecute { get; set; }
 
-        /// <summary>The command a view runs on its TextChanged event, with the text.</summary>
+        /// <summary>The command a view runs on its TextChanged event, with the text: by default it takes the text in.</summary>
         public ICommand TextChangeCommand { get; set; }
 
         /// <summary>How long the typing must pause before TextChangeExecute runs; 0 runs it at each change.</summary>
