@@ -60,10 +60,9 @@ namespace FENRINEX.Tests
                 Assert.Equal(2, ScheduleOrderDao.Count(Phone));
 
                 var page = PlatformHost.VisiblePage;
-                foreach (var item in cart.DataSet.ToList())
-                {
-                    CardJobTests.TapShown(page, cart.SelectedOneCommand, item);
-                }
+                CardJobTests.TapShown(page, cart.SelectedOneCommand, cart.DataSet[0]);
+                Assert.Contains($"Label: {Strings.BtnBuy}(1)", AppHost.Describe(page));
+                CardJobTests.TapShown(page, cart.Property.SelectedAll.Command);
                 Assert.Contains($"Label: {Strings.BtnBuy}(2)", AppHost.Describe(page));
                 CardJobTests.TapShown(page, cart.Property.AcceptButton.Command);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListConfirmViewModel>()?.DataSet?.Count == 2, "the confirmation of both orders");

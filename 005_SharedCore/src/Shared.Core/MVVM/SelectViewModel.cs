@@ -26,7 +26,6 @@ namespace Shared.Core.MVVM
                 return;
             }
 
-            IsChecked = !IsChecked;
             base.Execute();
         }
     }
