@@ -238,9 +238,7 @@ namespace FENRINEX.Tests
             var wasSignedIn = TestEnvironment.StartSignedIn(_fixture.Server, "0907111222");
             try
             {
-                var dashboard = Dashboard();
-                TestEnvironment.Until(() => dashboard.RoutesList.DataSet?.Count > 0, "the routes");
-                dashboard.RoutesList.TapCommand.Execute(dashboard.RoutesList.DataSet.First(r => r.Model.RouteCode == "TUYENDATHO"));
+                TapRoute("Đặt hộ");
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<BookForOtherPageViewModel>() != null && Called("CustGetCardBalance") && !PopupNavigation.Instance.PopupStack.OfType<WaitDialog>().Any(), "the passenger page");
                 var other = TestEnvironment.ViewModel<BookForOtherPageViewModel>();
                 other.PhoneNumber.Text = "0912345678";
@@ -269,14 +267,25 @@ namespace FENRINEX.Tests
         private static DashboardTabViewJalbeTorViewModel Dashboard() =>
             TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
 
+        // The home tab's route button that shows the name (and an icon), tapped.
+        private static void TapRoute(string name)
+        {
+            var dashboard = Dashboard();
+            SfListView list = null;
+            View button = null;
+            TestEnvironment.Until(() => (list = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfListView>().FirstOrDefault(l => l.ItemsSource != null && l.ItemsSource == dashboard.RoutesList.DataSet)) != null
+                                        && (button = dashboard.RoutesList.DataSet.Select(list.GetItemView).FirstOrDefault(v => v != null
+                                            && TestEnvironment.Tree(v).OfType<Xamarin.Forms.Label>().Any(l => l.Text == name))) != null, "the route " + name);
+            Assert.NotNull(TestEnvironment.Tree(button).OfType<Xamarin.Forms.Image>().Single().Source);
+            list.SendItemTapped(button.BindingContext);
+        }
+
         private bool OpenConfirmation(out BookingConfirmFragmentWeldeMexViewModel confirm)
         {
             Geolocation.SetLocation(21.0245, 105.8570);
             var wasSignedIn = TestEnvironment.StartSignedIn(_fixture.Server, "0907111222");
-            var dashboard = Dashboard();
-            TestEnvironment.Until(() => dashboard.RoutesList.DataSet?.Count > 0, "the routes");
             SharedCache.LastSyncTime = 0; // as on a first run: the booking page shows the popup news
-            dashboard.RoutesList.TapCommand.Execute(dashboard.RoutesList.DataSet.First(r => r.Model.RouteCode == "TAXI"));
+            TapRoute("Taxi");
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking confirmation");
             confirm = (BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel;
             TestEnvironment.Until(() => (PlatformHost.VisiblePage as PopupPage)?.Content is NewsPopupV2, "the news of the booking page");

@@ -162,7 +162,7 @@ namespace Shared.Business.PartnerComponents.WeldeMex.Dashboard
                 SelectionMode = Syncfusion.ListView.XForms.SelectionMode.None,
                 SelectionGesture = TouchGesture.Tap,
                 SelectionBackgroundColor = Color.Transparent,
-                ItemTemplate = new DataTemplate(CreateRouteItemTemplate)
+                ItemTemplate = CreateRouteItemTemplate()
             };
             routesList.SetBinding(SfListView.ItemsSourceProperty, "RoutesList.DataSet");
             routesList.SetBinding(SfListView.ItemSizeProperty, "RoutesList.ItemSize");
