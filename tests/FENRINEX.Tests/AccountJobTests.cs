@@ -323,7 +323,9 @@ namespace FENRINEX.Tests
             OpenAccountTab().Language.Command.Execute(null);
             Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is LanguageListPopup, "the languages");
             var list = (LanguageListPopupViewModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
-            list.ItemTappedCommand.Execute(list.DataSet.Single(l => l.Model.LocaleLanguage.Number == language));
+            var item = list.DataSet.Single(l => l.Model.LocaleLanguage.Number == language);
+            var row = Tree(PopupNavigation.Instance.PopupStack.Last()).OfType<View>().First(v => v.BindingContext == item && v.GestureRecognizers.Count > 0);
+            row.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(row);
             Accept();
             Until(() => Application.Current != app && PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor, "the app started again");
         }
@@ -332,7 +334,8 @@ namespace FENRINEX.Tests
         private static void AssertTexts(LanguageNumber language)
         {
             var vi = language == LanguageNumber.Vn;
-            Assert.Equal(vi, AppHost.Describe(PlatformHost.VisiblePage).Contains("Label: Trang chủ"));
+            var tabs = Tree(PlatformHost.VisiblePage).OfType<TabItemHeaderContent>().Select(tab => tab.Text);
+            Assert.Equal(vi, tabs.SequenceEqual(new[] { "Trang chủ", "Hoạt động", "Ưu đãi", "Tài khoản" }));
             OpenAccountTab();
             Assert.Contains("Label: " + (vi ? "Ngôn ngữ" : "Language"), AppHost.Describe(PlatformHost.VisiblePage));
         }
