@@ -22,6 +22,7 @@ using Shared.Business.Storage;
 using Shared.Business.Storage.Dao;
 using Shared.Core.Dialog;
 using Shared.Core.Widget;
+using Syncfusion.ListView.XForms;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -50,7 +51,7 @@ namespace FENRINEX.Tests
             {
                 var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewViewModel>().First();
                 TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet?.Count > 0, "the highlights");
-                dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
+                TapRow(dashboard.HighLightPlaces.DataSet, "Hồ Hoàn Kiếm");
                 TestEnvironment.Until(() => Page() != null && TestEnvironment.Tree(Page()).OfType<BookingButtonView>().Any(), "the booking fragment");
                 TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
                 TestEnvironment.Tree(Page()).OfType<BookingButtonView>().First().Command.Execute(null);
@@ -74,7 +75,7 @@ namespace FENRINEX.Tests
             {
                 var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewGalteTixViewModel>().First();
                 TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet?.Count > 0, "the highlights");
-                dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
+                TapRow(dashboard.HighLightPlaces.DataSet, "Hồ Hoàn Kiếm");
                 TestEnvironment.Until(() => Page() != null && TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().Any(), "the GalteTix confirmation");
                 // The fragment shows no view for the booking button (ConfirmBookingProperty has no Footer), so Book runs its command.
                 var confirm = (BookingConfirmFragmentGalteTixViewModel)TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().First().BindingContext;
@@ -156,7 +157,18 @@ namespace FENRINEX.Tests
             search.AutoCompleteVm.SearchText.Text = "ga ha noi";
             search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
             TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
-            search.ItemTapCommand.Execute(new Syncfusion.ListView.XForms.ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], Syncfusion.ListView.XForms.ItemType.Record));
+            TapRow(search.AutoCompleteVm.DataSet, "Ga Hà Nội", "120 Lê Duẩn, Văn Miếu, Đống Đa, Hà Nội");
+        }
+
+        // Taps the row that the visible page's list shows with these texts.
+        private static void TapRow(System.Collections.IEnumerable items, params string[] texts)
+        {
+            SfListView list = null;
+            object row = null;
+            TestEnvironment.Until(() => (list = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfListView>().FirstOrDefault(l => l.ItemsSource == items)) != null
+                                        && (row = items.Cast<object>().FirstOrDefault(item => list.GetItemView(item) is View view
+                                            && texts.All(text => TestEnvironment.Tree(view).OfType<Label>().Any(l => l.Text == text)))) != null, "the row of " + texts[0]);
+            list.SendItemTapped(row);
         }
 
         private void ToTheDriver(System.Func<View, bool> isDriverView = null)

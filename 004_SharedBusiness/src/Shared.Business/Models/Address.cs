@@ -68,6 +68,11 @@ namespace Shared.Business.Models
 
         public string GetCustomName() => string.IsNullOrWhiteSpace(CustomName) ? GetOriginalName() : CustomName;
 
+        // A search row's two lines: the place's name and its address.
+        public string PrimaryText => GetOriginalName();
+
+        public string SecondaryText => FormattedAddress;
+
         public string GetDisplayAddress(string defaultValue = "") => Utilities.UiUtils.GetDisplayAddress(this, defaultValue);
 
         public AddressIndex ToAddressIndex() => new AddressIndex { Lat = Lat, Lng = Lng, FormattedAddress = FormattedAddress, Name = Name };
