@@ -77,9 +77,11 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet?.Count > 0, "the highlights");
                 TapRow(dashboard.HighLightPlaces.DataSet, "Hồ Hoàn Kiếm");
                 TestEnvironment.Until(() => Page() != null && TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().Any(), "the GalteTix confirmation");
-                // The fragment shows no view for the booking button (ConfirmBookingProperty has no Footer), so Book runs its command.
-                var confirm = (BookingConfirmFragmentGalteTixViewModel)TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().First().BindingContext;
-                confirm.Property.BookingButton.Command.Execute(null);
+                // The fragment shows the pickup address, the vehicle type and the Book button.
+                var fragment = TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().First();
+                TestEnvironment.Until(() => TestEnvironment.Tree(fragment).OfType<Entry>().Single().Text?.EndsWith("Tràng Tiền, Hoàn Kiếm, Hà Nội") == true, "the pickup address");
+                Assert.Contains(TestEnvironment.Tree(fragment).OfType<Label>(), l => l.Text == "Taxi 4 chỗ");
+                TestEnvironment.Tree(fragment).OfType<Button>().Single(b => b.Text == Strings.BookTaxiBtn).Command.Execute(null);
                 ToTheDriver(view => view is DriverInfoFragmentGalteTix);
             }
             finally

@@ -42,6 +42,8 @@ namespace Shared.Business.PartnerComponents.GalteTix.Book
             if (string.IsNullOrWhiteSpace(ConfirmBookingProperty.NoteViewModel.Text)) ConfirmBookingProperty.NoteViewModel.Text = Strings.ConfirmOrderRecvDriverNoteHolder;
             InitWalletUtility();
             InitUtilities();
+            InitHeaderAndFooter();
+            Property.SrcAddressVm.PropertyChanged += (sender, args) => OnPropertyChanged(nameof(PickupAddress));
         }
         protected override Business.Form.AddressLayoutViewModel InitToAddressVm() => new Business.Form.AddressLayoutViewModel(() => { Property.ShowSearchDstAddress(MapManager, ActiveBooked, () => { ResetPromotionByUpdateToAddress(); CheckPriceAndSaleOffCodeChangeAddress(); }); })
         {
@@ -51,6 +53,32 @@ namespace Shared.Business.PartnerComponents.GalteTix.Book
             RightIcon = "\uF067",
             LeftIconOver = string.Empty,
         };
+
+#region Pickup, header and footer
+
+        public string PickupAddress => Property.SrcAddressVm.Text;
+
+        public System.Windows.Input.ICommand StartTextCommand => Property.SrcAddressVm.Command;
+
+        public System.Windows.Input.ICommand StartChangeAddressTapCommand => Property.SrcAddressVm.Command;
+
+        public ViewViewModel WrapStyleViewModel { get; } = new ViewViewModel();
+
+        // The header shows the vehicle type and, once asked, its price; the footer the Book button.
+        private void InitHeaderAndFooter()
+        {
+            var vehicleName = new Label { FontAttributes = FontAttributes.Bold, TextColor = Business.Resources.Colors.GalteTixColorBlack, HorizontalOptions = LayoutOptions.StartAndExpand };
+            vehicleName.SetBinding(Label.TextProperty, "ConfirmBookingProperty.ActiveVehicleTypeModel.VehicleName");
+            var price = new Label { FontAttributes = FontAttributes.Bold, TextColor = Core.Resources.Colors.Primary };
+            price.SetBinding(Label.TextProperty, "ConfirmBookingProperty.ActiveVehicleTypeModel.PriceEstimate.Text");
+            ConfirmBookingProperty.Header = new StackLayout { Orientation = StackOrientation.Horizontal, Children = { vehicleName, price } };
+
+            var bookingButton = new Components.Home.Book.BookingButtonView();
+            bookingButton.SetBinding(Button.TextProperty, "Property.BookingButton.Text");
+            bookingButton.SetBinding(Button.CommandProperty, "Property.BookingButton.Command");
+            ConfirmBookingProperty.Footer = bookingButton;
+        }
+#endregion
 
 #region Wallet
         protected void InitWalletUtility()
