@@ -59,6 +59,16 @@ namespace Xamarin.Forms
                 return;
             logicalChildren.Add(child);
             child.Parent = this;
+            LayOutChild(child);
+        }
+
+        // A child added to a view that is laid out gets its size at once (through cells and other elements that are not views).
+        internal void LayOutChild(Element child)
+        {
+            var e = this;
+            while (e != null && !(e is VisualElement))
+                e = e.Parent;
+            ((VisualElement)e)?.LayOutVisualChild(child);
         }
 
         internal void RemoveLogicalChild(Element child)

@@ -83,6 +83,7 @@ namespace Xamarin.Forms
             Appearing?.Invoke(this, EventArgs.Empty);
             (FindApplication() ?? Application.Current)?.OnPageAppearing(this);
             (this as IPageContainer<Page>)?.CurrentPage?.SendAppearing();
+            LayOut(new Rectangle(0, 0, PlatformHost.ScreenSize.Width, PlatformHost.ScreenSize.Height));
         }
 
         public void SendDisappearing()

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms: visual elements and views (no drawing or layout).
+// Stand-in for Xamarin.Forms: visual elements and views; the plainest layout (no drawing, no measuring).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,8 +33,10 @@ namespace Xamarin.Forms
             });
         public static readonly BindableProperty OpacityProperty = BindableProperty.Create(nameof(Opacity), typeof(double), typeof(VisualElement), 1d);
         public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Create(nameof(BackgroundColor), typeof(Color), typeof(VisualElement), Color.Default);
-        public static readonly BindableProperty WidthRequestProperty = BindableProperty.Create(nameof(WidthRequest), typeof(double), typeof(VisualElement), -1d);
-        public static readonly BindableProperty HeightRequestProperty = BindableProperty.Create(nameof(HeightRequest), typeof(double), typeof(VisualElement), -1d);
+        public static readonly BindableProperty WidthRequestProperty = BindableProperty.Create(nameof(WidthRequest), typeof(double), typeof(VisualElement), -1d,
+            propertyChanged: (b, o, n) => ((VisualElement)b).Parent?.LayOutChild((VisualElement)b));
+        public static readonly BindableProperty HeightRequestProperty = BindableProperty.Create(nameof(HeightRequest), typeof(double), typeof(VisualElement), -1d,
+            propertyChanged: (b, o, n) => ((VisualElement)b).Parent?.LayOutChild((VisualElement)b));
         public static readonly BindableProperty MinimumHeightRequestProperty = BindableProperty.Create(nameof(MinimumHeightRequest), typeof(double), typeof(VisualElement), -1d);
         public static readonly BindableProperty InputTransparentProperty = BindableProperty.Create(nameof(InputTransparent), typeof(bool), typeof(VisualElement), false);
         public static readonly BindableProperty RotationProperty = BindableProperty.Create(nameof(Rotation), typeof(double), typeof(VisualElement), 0d);
@@ -164,9 +166,41 @@ namespace Xamarin.Forms
             OnPropertyChanged(nameof(Bounds));
             if (resized)
             {
+                OnPropertyChanged(nameof(Width));
+                OnPropertyChanged(nameof(Height));
                 OnSizeAllocated(value.Width, value.Height);
+                LayoutChildren(this);
                 SizeChanged?.Invoke(this, EventArgs.Empty);
             }
+        }
+
+        // The plainest layout of a device: a view takes its WidthRequest/HeightRequest where set, else the size its parent
+        // gives, less its margin; a parent gives its own size less its padding. Nothing is measured.
+        internal void LayOut(Rectangle area)
+        {
+            var margin = (this as View)?.Margin ?? default(Thickness);
+            SetBounds(new Rectangle(area.X + margin.Left, area.Y + margin.Top,
+                WidthRequest >= 0 ? WidthRequest : Math.Max(0, area.Width - margin.HorizontalThickness),
+                HeightRequest >= 0 ? HeightRequest : Math.Max(0, area.Height - margin.VerticalThickness)));
+        }
+
+        internal void LayOutVisualChild(Element child)
+        {
+            if (Width < 0)
+                return;
+            var padding = (this as Layout)?.Padding ?? (this as Page)?.Padding ?? default(Thickness);
+            var area = new Rectangle(padding.Left, padding.Top, Math.Max(0, Width - padding.HorizontalThickness), Math.Max(0, Height - padding.VerticalThickness));
+            if (child is VisualElement visual)
+                visual.LayOut(area);
+            else
+                foreach (var grandChild in child.LogicalChildren.ToArray())
+                    LayOutVisualChild(grandChild);
+        }
+
+        static void LayoutChildren(VisualElement parent)
+        {
+            foreach (var child in parent.LogicalChildren.ToArray())
+                parent.LayOutVisualChild(child);
         }
 
         public ResourceDictionary Resources

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using FENRINEX.Host;
@@ -17,7 +18,7 @@ using Xunit;
 
 namespace FENRINEX.Tests
 {
-    // Book a taxi from a highlight of the home tab, then wait for the car the server assigns.
+    // Book a taxi from a highlight of the home tab at the price shown for it, then wait for the car the server assigns.
     [Collection(ServerCollection.Name)]
     public class BookingJobTests
     {
@@ -40,21 +41,27 @@ namespace FENRINEX.Tests
 
             var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
             TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet.Count > 0, "the highlights");
-            dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
+            var highlight = dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm");
+            dashboard.HighLightPlaces.TapCommand.Execute(highlight);
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking confirmation");
             Assert.Equal("Hồ Hoàn Kiếm", SessionStore.ActiveBooked.DstAddress.Name);
             TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
 
+            // The confirm panel, laid out on the screen, asks the highlight's price and shows it.
+            TestEnvironment.UntilPriced();
+            Assert.True(TestEnvironment.Logged(calls, "HTTP CheckPriceAndSaleOffCodeV6", FormattableString.Invariant($"\"ToCoordinate\":{{\"Lat\":{highlight.Lat},\"Lng\":{highlight.Lng}}}")));
+            var page = Application.Current.MainPage;
             var confirm = (BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel;
-            confirm.Property.BookingButton.Command.Execute(null);
+            var price = confirm.ConfirmBookingProperty.ActiveVehicleTypeModel.PriceEstimate.Text;
+            Assert.Contains(TestEnvironment.Tree(page).OfType<Label>(), l => l.Text == price);
+            TestEnvironment.Tap(page, confirm.Property.BookingButton.Command);
             TestEnvironment.Until(() => server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
+            var trip = server.State.Trips.Values.Single(t => t.Phone == SessionStore.User.Phone && !t.IsOver);
+            Assert.StartsWith($"{trip.Price / 1000}k", price);
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel is WaitDriverFragmentViewModel, "the waiting view");
             var waiting = (WaitDriverFragmentViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel;
             Assert.Equal(Shared.Business.Utilities.UiUtils.GetDisplayAddress(SessionStore.ActiveBooked.SrcAddress), waiting.FromAddress);
-            lock (calls)
-            {
-                Assert.Contains(calls, line => line.StartsWith("TCP <- 1209"));
-            }
+            Assert.True(TestEnvironment.Logged(calls, "TCP <- 1209", $"\"CarType\":{trip.VehicleType.Id},\"Price\":{trip.Price},"));
 
             server.Command("next");
             server.Command("next");

@@ -125,6 +125,7 @@ namespace FENRINEX.Tests
             TestEnvironment.Until(() => home.HighLightPlaces.DataSet.Count > 0, "the highlights");
             home.HighLightPlaces.TapCommand.Execute(home.HighLightPlaces.DataSet.First(h => h.Name == "Ga Hà Nội"));
             TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null && SessionStore.ActiveBooked.DstAddress?.Name == "Ga Hà Nội", "the booking page");
+            TestEnvironment.UntilPriced();
             var start = DateTime.Today.AddDays(1).AddHours(7).AddMinutes(30);
             var booked = BookScheduleViewModel.RegisterBookingSchedule(start);
             TestEnvironment.Until(() => booked.IsCompleted, "the schedule booked");
@@ -153,7 +154,7 @@ namespace FENRINEX.Tests
             TestEnvironment.Until(() => home.HighLightPlaces.DataSet.Count > 0, "the highlights");
             home.HighLightPlaces.TapCommand.Execute(home.HighLightPlaces.DataSet.First());
             TestEnvironment.Until(() => BookScheduleDao.GetActive() != null, "the schedule kept");
-            MainThreadQueue.RunUntil(() => false, TimeSpan.FromMilliseconds(300));
+            TestEnvironment.UntilPriced();
             for (var i = 0; i < 5 && PlatformHost.VisiblePage is not HomeDashboardSfTabPageJalbeTor; i++)
             {
                 PlatformHost.SendBackButtonPressed();

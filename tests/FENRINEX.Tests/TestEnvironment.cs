@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Input;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
+using Shared.Business.Components.Home.BookConfirm;
+using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.Main.Fcm;
 using Shared.Core.Dialog;
 using FENRINEX.Host;
@@ -16,9 +19,11 @@ using System.Runtime.CompilerServices;
 using Shared.Connect;
 using Xamarin.Forms.Internals;
 using Xunit;
+using Xunit.Sdk;
 
 // Static state (NetStore, ConnectionManager, the main-thread queue, the stores) is process-wide.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: FENRINEX.Tests.BookingPageSettles]
 
 namespace FENRINEX.Tests
 {
@@ -51,6 +56,18 @@ namespace FENRINEX.Tests
         public static void Until(Func<bool> condition, string what)
         {
             Assert.True(MainThreadQueue.RunUntil(condition, TimeSpan.FromSeconds(10)), "timed out waiting for " + what);
+        }
+
+        /// <summary>
+        /// Waits for the price that the booking confirmation shows, as a user does before booking: the confirm panel asks it
+        /// half a second after the panel gets its size, behind a waiting dialog.
+        /// </summary>
+        public static void UntilPriced()
+        {
+            MainThreadQueue.RunUntil(() => false, TimeSpan.FromMilliseconds(600));
+            Until(() => CurrentPage<BookingPageViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentViewModel confirm
+                        && !string.IsNullOrEmpty(confirm.ConfirmBookingProperty.ActiveVehicleTypeModel?.PriceEstimate?.Text)
+                        && !PopupNavigation.Instance.PopupStack.Any(), "the price");
         }
 
         /// <summary>
@@ -149,6 +166,27 @@ namespace FENRINEX.Tests
 
         // The home of the WeldeMex theme, or of the dashboard theme (APP_THEME 2).
         private static bool IsHome() => PlatformHost.VisiblePage is HomeDashboardSfTabPageJalbeTor or Shared.Business.Components.Dashboard.HomeDashboardTabPage;
+    }
+
+    /// <summary>
+    /// A booking confirmation left open by a test still runs its panel's size change half a second after the panel got its
+    /// size (the map's padding, the price); the main-thread queue runs that long after the test that started the app, so
+    /// that this work does not reach into the next test.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public sealed class BookingPageSettlesAttribute : BeforeAfterTestAttribute
+    {
+        private Application _app;
+
+        public override void Before(MethodInfo methodUnderTest) => _app = Application.Current;
+
+        public override void After(MethodInfo methodUnderTest)
+        {
+            if (Application.Current != _app && TestEnvironment.Tree(Application.Current.MainPage).Any(e => e.BindingContext is BookingConfirmFragmentViewModel))
+            {
+                MainThreadQueue.RunUntil(() => false, TimeSpan.FromMilliseconds(700));
+            }
+        }
     }
 
     /// <summary>

@@ -109,7 +109,7 @@ namespace FENRINEX.Tests
                 Assert.IsType<BookingPageOfNewUi>(Application.Current.MainPage.Navigation.NavigationStack.Last());
 
                 // A cancelled trip does not use its code up: booking again carries it.
-                TestEnvironment.Until(() => !PopupNavigation.Instance.PopupStack.Any(), "the price checked again");
+                TestEnvironment.UntilPriced();
                 ((BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel).Property.BookingButton.Command.Execute(null);
                 TestEnvironment.Until(() => RunningTrip(server) != null, "the booking again");
                 Assert.Equal(trip.SaleOffCode, RunningTrip(server).SaleOffCode);
@@ -221,6 +221,7 @@ namespace FENRINEX.Tests
             {
                 SessionStore.ActiveBooked.PromotionStore = new PromotionStore { Code = code };
             }
+            TestEnvironment.UntilPriced();
             ((BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel).Property.BookingButton.Command.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel is WaitDriverFragmentViewModel, "the waiting view");
             TestEnvironment.Until(() => server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
