@@ -59,6 +59,8 @@ namespace FENRINEX.Tests
             server.Command("next");
             server.Command("next");
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().StepContent is DriverInfoFragmentJalbeTor, "the driver on the tracking view");
+            // The server's time, taken from its TCP messages as from the HTTP header, keeps the app's clock offset small.
+            Assert.InRange(Shared.Core.CoreStore.Current.DeltaTime, -60, 60);
 
             // Leave the store as found: no trip running, and signed out if it was not signed in.
             TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ViewCarTcpProcess.DisconnectAll();

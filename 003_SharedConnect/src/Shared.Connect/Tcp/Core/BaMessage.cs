@@ -63,7 +63,7 @@ namespace Shared.Connect.Tcp
         public byte[] Packetize(int sequence = 0)
         {
             Sequence = sequence;
-            Time = DateTimeOffset.Now.ToUnixTimeMilliseconds();
+            Time = DateTimeOffset.Now.ToUnixTimeSeconds();
 
             var body = ContentData as byte[] ?? ContentData.Serialize();
             var frame = new byte[MinLength + body.Length];
