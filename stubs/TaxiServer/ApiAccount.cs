@@ -72,6 +72,7 @@ namespace TaxiServer
             {
                 Setting("FEEDBACK_HOTLINE", State.Companies[0].Phone, "String"),
                 Setting("MODULE_BOOK_SCHEDULE", "true", "Bool"),
+                Setting("MODULE_REFERENCE_CODE", "true", "Bool"),
                 Setting("LANGUAGE", JsonConvert.SerializeObject(new { isEn = true }), "Json"),
                 Setting("ENABLE_FEED_BACK_LATER", "true", "Bool"),
                 Setting("CAR_INFO", JsonConvert.SerializeObject(new { CancelReasonTheme = "List" }), "Json"),

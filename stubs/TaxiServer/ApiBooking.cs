@@ -106,14 +106,16 @@ namespace TaxiServer
             var prices = State.VehicleTypes.Select(v =>
             {
                 var price = hasTo ? v.Price(km) : 0;
+                var maxPrice = hasTo ? (int)(Math.Round(price * 1.1 / 1000) * 1000) : 0;
                 var sale = codeOk && saleOff != null ? saleOff.Discount(price) : 0;
+                // The passenger's price after the code ("ByPromotion"); the driver's price is the full one, struck through beside it.
                 return new
                 {
                     CarType = v.Id,
-                    Price = price,
-                    MaxPrice = hasTo ? (int)(Math.Round(price * 1.1 / 1000) * 1000) : 0,
+                    Price = price - sale,
+                    MaxPrice = maxPrice - (codeOk && saleOff != null ? saleOff.Discount(maxPrice) : 0),
                     DriverPrice = price,
-                    DriverMaxPrice = price,
+                    DriverMaxPrice = maxPrice,
                     MoneySale = sale,
                     PercentSale = codeOk ? saleOff?.Percent ?? 0 : 0,
                     ValueSale = sale,

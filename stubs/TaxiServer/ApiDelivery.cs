@@ -75,7 +75,7 @@ namespace TaxiServer
                     {
                         BookId = (string)trip["BookId"], Code = "DH" + State.NextId(), Phone = account.Phone, MultiTrip = multiTrip,
                         From = Point(trip["FromAddress"]), To = Point(trip["ToAddress"]), ToName = (string)trip["OrderTrip"]?["ToName"], ToPhone = (string)trip["OrderTrip"]?["ToPhone"],
-                        Fee = (int?)trip["OrderTrip"]?["ServiceValue"] ?? 0,
+                        Fee = (int?)trip["OrderTrip"]?["ServiceValue"] ?? 0, Request = trip,
                     };
                     multiTrip.Orders.Add(order);
                     Orders[order.BookId] = order;
@@ -156,8 +156,46 @@ namespace TaxiServer
         {
             if (_tripOrders.TryGetValue(trip.BookId, out var order) && order.PaymentGroupType == (int)PaymentGroupTypeEnum.Sender)
             {
-                trip.Session?.Send(new OrderTripMessage2118 { BookId = trip.BookId, SenderPayment = order.ServiceValue + order.DebtMoneyFee });
+                trip.Session?.Send(new OrderTripMessage2118 { BookId = trip.BookId, SenderPayment = Math.Max(0, trip.Price - trip.Discount) + order.DebtMoneyFee });
             }
+        }
+
+        /// <summary>
+        /// The phone's orders that are over, booked on the days from first to last (exclusive): those of multi-trips and
+        /// single trips carrying an order, as history items with their order (HistoryOrderTrip), newest first.
+        /// </summary>
+        private List<JObject> OrderHistory(string phone, DateTime first, DateTime last)
+        {
+            JObject OrderTrip(JToken order, OrderStatus status, string mark)
+            {
+                var item = order as JObject ?? JObject.FromObject(order ?? new object());
+                item["Price"] = item["GoodsPrice"];
+                item["OrderStatus"] = (int)status;
+                item["ShippingMark"] = mark;
+                return item;
+            }
+
+            var multi = Orders.Values.Where(o => o.Phone == phone && o.Group == OrderGroupStatus.Completed).Select(o =>
+            {
+                var driver = o.MultiTrip.Driver;
+                var company = State.Company((int?)o.Request["CompanyId"] ?? 0);
+                var vehicle = State.VehicleType((int?)o.Request["CarType"] ?? 0);
+                return (o.MultiTrip.Created, Item: JObject.FromObject(new
+                {
+                    BookCode = o.BookId, CompanyId = company.Id, CompanyName = company.Name, CarTypeId = vehicle.Id, CarTypeVi = vehicle.Name, CarTypeEn = vehicle.Name,
+                    CreatedTime = new DateTimeOffset(o.MultiTrip.Created).ToUnixTimeSeconds(), BookTime = new DateTimeOffset(o.MultiTrip.Created).ToUnixTimeSeconds(),
+                    FromAddress = o.Request["FromAddress"], ToAddress = o.Request["ToAddress"], UserNote = o.Comment,
+                    Status = o.Status == OrderStatus.Done ? "Success" : "Fail", NameDrive = driver?.Name, driver?.Plate, driver?.CarNo, PhoneNumber = driver?.Phone,
+                    TransportFee = o.Status == OrderStatus.Done ? o.Fee : 0, HistoryOrderTrip = OrderTrip(o.Request["OrderTrip"]?.DeepClone(), o.Status, o.Code),
+                }));
+            });
+            var single = State.History(phone).Where(t => t.IsOver && _tripOrders.ContainsKey(t.BookId)).Select(t =>
+            {
+                var item = JObject.FromObject(HistoryItem(t));
+                item["HistoryOrderTrip"] = OrderTrip(JObject.FromObject(_tripOrders[t.BookId]), t.IsDone ? OrderStatus.Done : OrderStatus.TripedCanceled, "DH" + t.BookId.Substring(2));
+                return (t.Created, Item: item);
+            });
+            return multi.Concat(single).Where(o => o.Created >= first && o.Created < last).OrderByDescending(o => o.Created).Select(o => o.Item).ToList();
         }
     }
 
@@ -183,6 +221,11 @@ namespace TaxiServer
         public string ToPhone { get; set; }
 
         public int Fee { get; set; }
+
+        /// <summary>
+        /// The order as booked (InitMultiTripItem): its addresses, vehicle type and goods.
+        /// </summary>
+        public JObject Request { get; set; }
 
         public OrderStatus Status { get; set; } = OrderStatus.SystemReceivedOrder;
 

@@ -56,31 +56,39 @@ namespace TaxiServer
             On("DriverFeedbackV3", c => Rate(c, c.Str("BookCode"), c.Int("RateNumber"), c.Str("Notes"), c.Request["FeedbackTypeIdList"] is JArray ids ? ids.Select(t => (int)t).ToList() : new List<int>(), true));
             On("DriverFeedbackLater", c => Rate(c, c.Str("BookCode"), c.Int("RateNumber"), c.Str("Notes"), new List<int> { c.Int("FeedbackTypeId") }, false));
 
-            On("GetSaleOffCodeV5", c =>
-            {
-                var account = c.Account;
-                return new
+            var promotions = (Account account) => State.SaleOffs.Where(s => s.To >= DateTime.Now).Select(s => new
                 {
-                    SaleOffCodes = State.SaleOffs.Where(s => s.To >= DateTime.Now).Select(s => new
-                    {
-                        Name = s.Title,
-                        PromoteModel = new { s.Code, PromoteType = s.Percent > 0 ? "Percent" : "Money", Banner = $"{HttpUrl}/img/promo{s.Id}.png" },
-                        Money = s.Percent > 0 ? s.Percent : s.Money,
-                        MaxMoney = s.MaxMoney,
-                        TimeEnd = new DateTimeOffset(s.To).ToUnixTimeSeconds(),
-                        IsUsed = account?.UsedSaleOffCodes.Contains(s.Code) == true,
-                        LinmitTimeUse = 1,
-                        TimeUsed = account?.UsedSaleOffCodes.Contains(s.Code) == true ? 1 : 0,
-                        PromoteForCompanyIds = string.Join(",", State.Companies.Select(co => co.Id)),
-                        Image = $"{HttpUrl}/img/promo{s.Id}.png",
-                        Highlight = s.Id == 1,
-                        LinkWebView = $"{HttpUrl}/promotion/{s.Id}",
-                        IsDisplay = true,
-                        BrandList = State.Companies.Select(co => co.Name).ToList(),
-                    }).ToList(),
-                    Advertises = State.News.Where(n => n.IsPopup).Select(n => new { PK_AdvertiseId = n.Id, FK_CompanyId = State.Companies[0].Id, n.Title, LinkWeb = $"{HttpUrl}/news/{n.Id}", Image = $"{HttpUrl}/img/news{n.Id}.png", Type = "ADVERTISE" }).ToList(),
-                };
+                    Name = s.Title,
+                    PromoteModel = new { s.Code, PromoteType = s.Percent > 0 ? "Percent" : "Money", Banner = $"{HttpUrl}/img/promo{s.Id}.png" },
+                    Money = s.Percent > 0 ? s.Percent : s.Money,
+                    MaxMoney = s.MaxMoney,
+                    TimeEnd = new DateTimeOffset(s.To).ToUnixTimeSeconds(),
+                    IsUsed = account?.UsedSaleOffCodes.Contains(s.Code) == true,
+                    LinmitTimeUse = 1,
+                    TimeUsed = account?.UsedSaleOffCodes.Contains(s.Code) == true ? 1 : 0,
+                    PromoteForCompanyIds = string.Join(",", State.Companies.Select(co => co.Id)),
+                    Image = $"{HttpUrl}/img/promo{s.Id}.png",
+                    Highlight = s.Id == 1,
+                    LinkWebView = $"{HttpUrl}/promotion/{s.Id}",
+                    IsDisplay = true,
+                    BrandList = State.Companies.Select(co => co.Name).ToList(),
+                }).ToList();
+            var advertises = () => State.News.Where(n => n.IsPopup).Select(n => new { PK_AdvertiseId = n.Id, FK_CompanyId = State.Companies[0].Id, n.Title, LinkWeb = $"{HttpUrl}/news/{n.Id}", Image = $"{HttpUrl}/img/news{n.Id}.png", Type = "ADVERTISE" }).ToList();
+            On("GetSaleOffCodeV5", c => new { SaleOffCodes = promotions(c.Account), Advertises = advertises() });
+
+            // The Dashboard theme's home: the same promotions, their code model as JSON text (PromotionCodeV4.JsonCode).
+            On("GetSaleOffCodeV4", c => new
+            {
+                PromotionList = promotions(c.Account).Select(p => new
+                {
+                    p.Name, JsonCode = JsonConvert.SerializeObject(p.PromoteModel), p.Money, p.TimeEnd, p.IsUsed, TimeLimited = p.LinmitTimeUse, p.PromoteForCompanyIds,
+                    p.TimeUsed, p.Image, p.Highlight, p.LinkWebView, p.IsDisplay, p.MaxMoney,
+                }).ToList(),
+                Advertises = advertises(),
             });
+
+            // The TeldaVioV3 home's badge: how many of those promotions the account can still use.
+            On("GetCountSaleOffCode", c => new { Count = promotions(c.Account).Count(p => !p.IsUsed) });
             On("CheckSaleCodeInDashboard", c =>
             {
                 var saleOff = State.FindSaleOff(c.Str("SaleCode"));
@@ -106,6 +114,16 @@ namespace TaxiServer
                         CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds(), ExternalLink = $"{HttpUrl}/news/{n.Id}", ExternalLink_EN = $"{HttpUrl}/news/{n.Id}", IsMessageRead = false
                     }).ToList()
                 };
+            });
+            // The NewUi side menu's Article page (NotifyTabViewViewModel): the same news, all of them, since the page shows only what it gets.
+            On("CustomerNews", c => new
+            {
+                LastSyncTime = DateTimeOffset.Now.ToUnixTimeSeconds(),
+                Articles = State.News.OrderByDescending(n => n.Date).Select(n => new
+                {
+                    NewsId = n.Id, Thumb = $"{HttpUrl}/img/news{n.Id}.png", TitleVi = n.Title, TitleEn = n.Title, ContentVi = n.Content, ContentEn = n.Content,
+                    CreatedTime = new DateTimeOffset(n.Date).ToUnixTimeSeconds(), ExternalLink = $"{HttpUrl}/news/{n.Id}",
+                }).ToList(),
             });
             On("PopupNewsV3", c =>
             {
@@ -235,7 +253,8 @@ namespace TaxiServer
         }
 
         /// <summary>
-        /// OnlineHistoryV3/V4: the caller's booked trips between RecentBookTime and ToDate (seconds), filtered by state.
+        /// OnlineHistoryV3/V4: the caller's booked trips on the days from RecentBookTime to ToDate (seconds), filtered by state;
+        /// the filter OrderNew (the order list's "Completed") answers the orders that are over.
         /// </summary>
         private object History(Call c)
         {
@@ -245,12 +264,19 @@ namespace TaxiServer
                 return new Fail("Không tìm thấy tài khoản", 2);
             }
 
+            // RecentBookTime and ToDate name days, as the app's history filter picks them (HistoryPageParam): from the start of the first to the end of the last.
             long from = c.Long("RecentBookTime"), to = c.Long("ToDate");
+            var first = from <= 0 ? DateTime.MinValue : DateTimeOffset.FromUnixTimeSeconds(from).LocalDateTime.Date;
+            var last = to <= 0 ? DateTime.MaxValue : DateTimeOffset.FromUnixTimeSeconds(to).LocalDateTime.Date.AddDays(1);
             var filter = c.Int("FilterState");
+            if (filter == Enums.Value("HistoryFilterStateEnum", "OrderNew"))
+            {
+                return new { Histories = OrderHistory(account.Phone, first, last) };
+            }
+
             var trips = State.History(account.Phone).Where(t =>
             {
-                var booked = new DateTimeOffset(t.Created).ToUnixTimeSeconds();
-                var inTime = (from <= 0 || booked >= from) && (to <= 0 || booked <= to);
+                var inTime = t.Created >= first && t.Created < last;
                 var inState = filter == Enums.Value("HistoryFilterStateEnum", "Completed") || filter == Enums.Value("HistoryFilterStateEnum", "Finished") ? t.IsDone
                     : filter == Enums.Value("HistoryFilterStateEnum", "Canceled") ? t.IsOver && !t.IsDone
                     : filter == Enums.Value("HistoryFilterStateEnum", "Progress") ? !t.IsOver

@@ -61,6 +61,14 @@ namespace FENRINEX.Tests
 
             var signUp = TestEnvironment.ViewModel<SignUpJalbeTorViewModel>();
             Assert.Equal(phone, signUp.Property.PhoneNumber.Text);
+            // The referral field (the sync's MODULE_REFERENCE_CODE) shows; a friend's code typed in it goes with the sign-up.
+            var friend = server.State.GetOrAddAccount("0912000222");
+            var referral = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<Shared.Core.Widget.JEntry>().Single(e => e.Placeholder == Shared.Core.Resources.Strings.UserRefcodeDefault);
+            for (Xamarin.Forms.Element e = referral; e != null; e = e.Parent)
+            {
+                Assert.True(e is not Xamarin.Forms.VisualElement { IsVisible: false }, e + " hides the referral field");
+            }
+            referral.Text = friend.RefId;
             signUp.DoRegisterV2Command.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
             // Back to the form: a name typed now is a change, registered again.
@@ -71,6 +79,7 @@ namespace FENRINEX.Tests
             signUp.DoRegisterV2Command.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
             Assert.Equal("Hoa", server.State.FindAccount(phone)?.Name);
+            Assert.Equal(friend.RefId, server.State.FindAccount(phone).ReferCode);
 
             var validate = TestEnvironment.ViewModel<ValidateSmsV2ViewModel>();
             var code = server.LastCode(phone);
@@ -181,7 +190,7 @@ namespace FENRINEX.Tests
             }
         }
 
-        // A highlighted promotion of the home tab: its detail, the server's check of the code, then the booking with it.
+        // A highlighted promotion of the home tab: its detail, the server's check of the code, then the booking priced with it.
         [Fact]
         public void ApplyAPromotionFromTheHomeTab()
         {
@@ -193,10 +202,23 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => dashboard.PromotionHighLightList.DataSet?.Count > 0, "the highlighted promotions");
                 dashboard.PromotionHighLightList.TapCommand.Execute(dashboard.PromotionHighLightList.DataSet[0]);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<PromotionDetailViewModel>() != null, "the promotion's detail");
+                SharedCache.LastSyncTime = 0; // as on a first run: the booking page shows the popup news
                 TestEnvironment.ViewModel<PromotionDetailViewModel>().ApplyPromotionCommand.Execute(null);
                 TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking confirmation");
                 Assert.True(Called("CheckSaleCodeInDashboard"));
                 Assert.Equal("CHAOBAN", SessionStore.ActiveBooked.PromotionStore.Code);
+
+                // Priced to the station with the code: the passenger's price 20% less, the driver's full price struck through beside it.
+                var confirm = (BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel;
+                TestEnvironment.Until(() => (PlatformHost.VisiblePage as PopupPage)?.Content is NewsPopupV2, "the news of the booking page");
+                NewsPopupV2.Dismiss();
+                var search = OpenSearch(confirm.Property.DstAddressVm);
+                Type(search, "ga ha noi");
+                search.ItemTapCommand.Execute(new ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], ItemType.Record));
+                TestEnvironment.Until(() => confirm.ConfirmBookingProperty.ActiveVehicleTypeModel?.ShowOriginPrice == true, "the price with the code");
+                var shown = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<Xamarin.Forms.Label>().Where(l => l.IsVisible).Select(l => l.Text).ToList();
+                Assert.Contains(Shared.Core.Utilities.Utils.FormatMoneyByThousand(16800) + " - " + Shared.Core.Utilities.Utils.FormatMoneyByThousand(18400), shown);
+                Assert.Contains(Shared.Core.Utilities.Utils.FormatMoney(21000) + " - " + Shared.Core.Utilities.Utils.FormatMoney(23000), shown);
             }
             finally
             {

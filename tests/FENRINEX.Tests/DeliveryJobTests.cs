@@ -88,6 +88,14 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => cart.DataSource.Count == 0 && cart.TabCompleteViewModel.Text == 2, "the orders done");
                 Assert.Equal(0, ScheduleOrderDao.Count(Phone));
                 Assert.True(TestEnvironment.Logged(_calls, "order DH", "Giao hàng thành công"));
+
+                // The list's "Completed" opens the history of the orders delivered.
+                Pause();
+                TestEnvironment.Tap(PlatformHost.VisiblePage, cart.TabCompleteViewModel.Command);
+                Shared.Business.Components.History.HistoryMainGridViewModel history = null;
+                TestEnvironment.Until(() => (history = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<Shared.Business.Components.History.HistoryMainGridViewModel>().FirstOrDefault())?.DataSet?.Count == 2, "the orders delivered in the history");
+                Assert.Equal(new[] { "Lê Thị Hoa", "Trần Văn Nam" }, history.DataSet.Select(item => item.HistoryParserOrder.HistoryOrderTrip.RecvFullName).OrderBy(n => n));
+                Assert.All(history.DataSet, item => Assert.Equal(OrderStatus.Done, item.HistoryParserOrder.HistoryOrderTrip.OrderStatus));
             }
             finally
             {
@@ -110,6 +118,11 @@ namespace FENRINEX.Tests
                 server.Command("pickup");
                 TestEnvironment.Until(() => TestEnvironment.Logged(_calls, "TCP <- 1218"), "the answer to the sender's payment");
                 Assert.True(TestEnvironment.Logged(_calls, "TCP -> 2118", "\"SenderPayment\":"));
+                // The sender pays the trip's price after its code, as the dialog tells.
+                var trip = server.State.Trips.Values.Single(t => t.Phone == Phone);
+                Assert.Equal(("CHAOBAN", 16800), (trip.SaleOffCode, trip.Price - trip.Discount));
+                var paid = string.Format(Strings.SenderPaymentAlertSuccess, Shared.Core.Utilities.Utils.FormatMoney(16800), "DH" + trip.BookId.Substring(2));
+                TestEnvironment.Until(() => Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Any(p => p.MessageText == paid), "the sender's payment told");
             }
             finally
             {

@@ -48,7 +48,8 @@ namespace FENRINEX.Tests
             }
         }
 
-        // Theatre → station, 22.000đ less the 15.000đ code, booked 25 minutes ago: listed with its addresses, 7.000đ and its booking time.
+        // Theatre → station, 22.000đ less the 15.000đ code, booked 25 minutes ago: listed with its addresses, 7.000đ and its booking time;
+        // a trip booked after the tab was made comes in with a pull to refresh.
         [Fact]
         public void TheActivityTabListsTheTripsOfTheUser()
         {
@@ -65,6 +66,13 @@ namespace FENRINEX.Tests
             Assert.Contains(Shared.Core.Utilities.Utils.FormatMoney(7000), shown);
             Assert.Contains(trip.Created.ToString("HH:mm ") + ", " + trip.Created.ToString("dd/MM/yyyy"), shown);
             Assert.Contains(":" + trip.Driver.Name, shown);
+
+            // A trip booked later the same day, after the tab was made, is listed once the list is pulled to refresh.
+            MainThreadQueue.RunUntil(() => false, TimeSpan.FromSeconds(1.1));
+            var later = _server.State.NewTrip(_server, Phone, new InitBookMessage1209 { FromAddress = Theatre, ToAddress = Station, CarType = 1 });
+            later.Done();
+            TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<RefreshView>().First(r => r.BindingContext == history).IsRefreshing = true;
+            TestEnvironment.Until(() => history.DataSet?.Any(i => i.HistoryParserOrder.BookCode == later.BookId) == true, "the trip booked later");
         }
 
         // Expanding a trip and tapping it opens its detail; the fare opens the price sheet and the route its map.

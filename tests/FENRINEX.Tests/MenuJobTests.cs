@@ -5,6 +5,7 @@ using Shared.Business.Components.FixedContract;
 using Shared.Business.Components.FixedRoute;
 using Shared.Business.Components.FixedTruck;
 using Shared.Business.Components.Home.Main;
+using Shared.Business.Components.Notify;
 using Shared.Business.Components.Register;
 using Newtonsoft.Json;
 using Shared.Business.Storage.Dao;
@@ -20,7 +21,7 @@ using static FENRINEX.Tests.TestEnvironment;
 
 namespace FENRINEX.Tests
 {
-    // The side menu of the booking home under NewUi (theme 1) and the fixed routes, trucks and contract cars it opens.
+    // The side menu of the booking home under NewUi (theme 1) and the fixed routes, trucks, contract cars and news it opens.
     [Collection(ServerCollection.Name)]
     public class MenuJobTests
     {
@@ -46,6 +47,13 @@ namespace FENRINEX.Tests
                 var trucks = OpenFromMenu<FixedTruckViewModel, FixedTruckModel>(home, Strings.HomeFixedTruck);
                 Assert.Equal(new[] { "29C-555.01", "29C-555.02" }, trucks.Select(t => t.VehiclePlate).OrderBy(p => p));
                 Assert.Equal("30H-246.80", OpenFromMenu<FixedContractViewModel, FixedContractModel>(home, Strings.HomeFixedContract).Single().VehiclePlate);
+
+                // The Article item: the operator's news (CustomerNews), newest first.
+                TapMenu(home, Strings.AlertDialogTitle);
+                NotifyTabViewViewModel News() => Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<NotifyTabViewViewModel>().FirstOrDefault();
+                Until(() => News()?.DataSet?.Count > 0, "the news");
+                Assert.Equal(_fixture.Server.State.News.OrderByDescending(n => n.Date).Select(n => n.Title), News().DataSet.Select(a => a.TitleVi));
+                Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null || PlatformHost.SendBackButtonPressed() && false, "the home");
             }
             finally
             {
@@ -81,13 +89,18 @@ namespace FENRINEX.Tests
         // Taps the menu item and answers the rows of the list page it opens, then goes back.
         private static List<TModel> OpenFromMenu<TViewModel, TModel>(BookingPageOfNewUiViewModel home, string name) where TViewModel : Shared.Core.MVVM.SearchWaitListViewViewModel<TModel> where TModel : Shared.Core.Interface.ITextSearched
         {
-            MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromMilliseconds(600)); // the menu takes one tap each half second
-            var drawer = Tree(Application.Current.MainPage).OfType<SfListView>().First(l => l.ItemsSource == home.Header.DrawerMenus);
-            drawer.SendItemTapped(home.Header.DrawerMenus.First(m => m.DrawerName == name));
+            TapMenu(home, name);
             Until(() => CurrentPage<TViewModel>()?.DataSet?.Count > 0, name);
             var rows = CurrentPage<TViewModel>().DataSet.ToList();
             Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null || PlatformHost.SendBackButtonPressed() && false, "the home");
             return rows;
+        }
+
+        private static void TapMenu(BookingPageOfNewUiViewModel home, string name)
+        {
+            MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromMilliseconds(600)); // the menu takes one tap each half second
+            var drawer = Tree(Application.Current.MainPage).OfType<SfListView>().First(l => l.ItemsSource == home.Header.DrawerMenus);
+            drawer.SendItemTapped(home.Header.DrawerMenus.First(m => m.DrawerName == name));
         }
 
         /// <summary>

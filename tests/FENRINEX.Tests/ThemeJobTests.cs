@@ -41,7 +41,7 @@ namespace FENRINEX.Tests
             _fixture = fixture;
         }
 
-        // Dashboard (2): the home tab's highlight, the route, the priced confirmation, then the driver on the tracking view.
+        // Dashboard (2): the home tab's promotions and highlight, the route, the priced confirmation, then the driver on the tracking view.
         [Fact]
         public void DashboardThemeBooksAHighlightToTheDriver()
         {
@@ -50,6 +50,10 @@ namespace FENRINEX.Tests
             {
                 var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewViewModel>().First();
                 TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet?.Count > 0, "the highlights");
+                // The home's promotions (GetSaleOffCodeV4): the highlighted one on top, the others among the bonuses.
+                TestEnvironment.Until(() => dashboard.PromotionHighLightList.DataSet?.Count > 0 && dashboard.DashboardBonus.DataSet?.Count > 0, "the promotions of the home");
+                Assert.Equal(_fixture.Server.State.SaleOffs[0].Title, dashboard.PromotionHighLightList.DataSet.Single().Name);
+                Assert.Contains(dashboard.DashboardBonus.DataSet, b => b.Name == _fixture.Server.State.SaleOffs[1].Title);
                 dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
                 TestEnvironment.Until(() => Page() != null && TestEnvironment.Tree(Page()).OfType<BookingButtonView>().Any(), "the booking fragment");
                 TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
