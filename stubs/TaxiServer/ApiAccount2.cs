@@ -4,6 +4,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
+using Shared.Connect.Controller.Card;
 
 namespace TaxiServer
 {
@@ -104,6 +105,82 @@ namespace TaxiServer
         }
 
         private const string TopUpBank = "MB Bank";
+
+        /// <summary>
+        /// The operator's console commands on settings and cards; null when the line is none of them.
+        /// set KEY json: a setting sent at sync (JSON), taken by the app at its next start; set KEY alone takes it away.
+        /// card phone: issues the phone's card (or shows it); unlink phone: the card no longer linked to the app;
+        /// post phone money [note]: money onto (or off) the card; points phone n: points given to (or taken off) the card.
+        /// </summary>
+        private string OperatorCommand(string line)
+        {
+            var words = line.Split((char[])null, 3, StringSplitOptions.RemoveEmptyEntries);
+            var command = words.Length > 1 ? words[0].ToLowerInvariant() : null;
+            if (command == "set")
+            {
+                if (words.Length < 3)
+                {
+                    return Settings.TryRemove(words[1], out _) ? $"setting {words[1]} taken away (the app drops it at its next start)" : $"no setting {words[1]}";
+                }
+
+                try
+                {
+                    Settings[words[1]] = (Newtonsoft.Json.Linq.JToken.Parse(words[2]).ToString(Formatting.None), "Json");
+                }
+                catch (JsonException e)
+                {
+                    return $"not JSON: {e.Message}";
+                }
+
+                return $"setting {words[1]} = {Settings[words[1]].Value} (the app takes it at its next start)";
+            }
+
+            if (command != "card" && command != "unlink" && command != "post" && command != "points")
+            {
+                return null;
+            }
+
+            var phone = State.NormalizePhone(words[1]);
+            if (phone.Length < 9)
+            {
+                return $"not a phone: {words[1]}";
+            }
+
+            var args = words.Length > 2 ? words[2].Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+            var amount = args.Length > 0 && int.TryParse(args[0], out var n) ? n : 0;
+            if (command == "card")
+            {
+                var issued = !Cards.ContainsKey(phone);
+                var card = IssueCard(phone);
+                return $"card {card.Serial} of {phone} {(issued ? "issued" : "already issued")}: {card.Money} đ, {card.BonusPoint} points, {(Ledger(card).Linked ? "linked to the app" : "not linked to the app")}"
+                       + (State.FindAccount(phone) == null ? " (no account with this phone yet)" : string.Empty);
+            }
+
+            if (!Cards.TryGetValue(phone, out var found))
+            {
+                return $"{phone} has no card (card {phone} issues one)";
+            }
+
+            switch (command)
+            {
+                case "unlink":
+                    Ledger(found).Linked = false;
+                    return $"card {found.Serial} of {phone} unlinked: the app offers to link it again";
+                case "post" when amount != 0 && found.Money + amount >= 0:
+                    var entry = Post(found, amount, amount > 0 ? TransactionTypeApp.ADD_TO_WALLET : TransactionTypeApp.PAYMENT, args.Length > 1 ? args[1] : amount > 0 ? "Nạp tại quầy" : "Trừ tại quầy");
+                    return $"card {found.Serial} of {phone}: {amount:+#;-#} đ ({entry.Note}), balance {found.Money} đ";
+                case "points" when amount != 0 && found.BonusPoint + amount >= 0:
+                    lock (found)
+                    {
+                        found.BonusPoint += amount;
+                    }
+
+                    Post(found, 0, TransactionTypeApp.TOP_UP_DISCOUNT, amount > 0 ? "Điểm thưởng từ tổng đài" : "Tổng đài trừ điểm", amount);
+                    return $"card {found.Serial} of {phone}: {amount:+#;-#} points, {found.BonusPoint} points now";
+                default:
+                    return command == "post" ? $"usage: post <phone> <money> [note] (the balance, {found.Money} đ, stays at 0 or more)" : $"usage: points <phone> <points> (the points, {found.BonusPoint}, stay at 0 or more)";
+            }
+        }
 
         private IEnumerable<object> OperatorSettings() => Settings.Select(s => Setting(s.Key, s.Value.Value, s.Value.Type));
 

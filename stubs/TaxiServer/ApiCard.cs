@@ -20,6 +20,13 @@ namespace TaxiServer
 
         public int Point { get; set; }
 
+        /// <summary>
+        /// The card's points after this entry, and the trip it paid (if any).
+        /// </summary>
+        public int NewPoint { get; set; }
+
+        public string BookId { get; set; }
+
         public TransactionTypeApp Type { get; set; }
 
         public string Note { get; set; }
@@ -73,7 +80,7 @@ namespace TaxiServer
             lock (card)
             {
                 card.Money += money;
-                var entry = new CardEntry { Id = (int)State.NextId(), Money = money, NewMoney = card.Money, Point = point, Type = type, Note = note };
+                var entry = new CardEntry { Id = (int)State.NextId(), Money = money, NewMoney = card.Money, Point = point, NewPoint = card.BonusPoint, Type = type, Note = note };
                 Ledger(card).History.Insert(0, entry);
                 return entry;
             }
@@ -92,7 +99,13 @@ namespace TaxiServer
                     ? new { Status = CardPaymentStatus.CardNotAssociateWithApp, Message = "Thẻ chưa liên kết với ứng dụng", CardDetails = new List<object> { CardModel(card) } }
                     : detail(c);
             });
-            On("CustGetRewardDetail", c => new { CurrentPoints = Card(c.Str("Username"))?.BonusPoint ?? 0 });
+            On("CustGetRewardDetail", c =>
+            {
+                var card = Card(c.Str("Username"));
+                var size = c.Int("PageSize") > 0 ? c.Int("PageSize") : 100;
+                var moves = card == null ? new List<CardEntry>() : Ledger(card).History.Where(e => e.Point != 0).Skip((Math.Max(1, c.Int("Page")) - 1) * size).Take(size).ToList();
+                return new { CurrentPoints = card?.BonusPoint ?? 0, BonusPointDetails = moves.Select(e => PointMove(card, e)).ToList() };
+            });
             On("GetCardHistoryV2", CardHistory);
             On("GetCardHistory", CardHistory);
             On("ChangeCardPin", c =>
@@ -121,11 +134,25 @@ namespace TaxiServer
             }
 
             var size = Math.Max(1, c.Int("PageSize"));
-            var page = Ledger(card).History.Skip((Math.Max(1, c.Int("PageNumber")) - 1) * size).Take(size);
+            var page = Ledger(card).History.Where(e => e.Money != 0).Skip((Math.Max(1, c.Int("PageNumber")) - 1) * size).Take(size);
             return new
             {
                 Status = CardPaymentStatus.Success,
                 Models = page.Select(e => new { e.Money, e.Note, CreatedDate = new DateTimeOffset(e.Created).ToUnixTimeSeconds(), Status = e.Type, e.NewMoney, Paid = true, HistoryId = e.Id, e.Point }).ToList(),
+            };
+        }
+
+        /// <summary>
+        /// One movement of the card's points (BonusPointModel): points earned by a trip paid, with its addresses, or given; points exchanged.
+        /// </summary>
+        private object PointMove(MemberCard card, CardEntry e)
+        {
+            var trip = e.BookId != null && State.Trips.TryGetValue(e.BookId, out var t) ? t : null;
+            return new
+            {
+                BonusPointId = e.Id, Username = card.Phone, e.BookId, SentTime = new DateTimeOffset(e.Created).ToUnixTimeSeconds(),
+                FromAddress = trip?.From.FormattedAddress, ToAddress = trip?.To?.FormattedAddress, BonusPoint = Math.Abs(e.Point),
+                RewardType = e.Point > 0 ? RewardType.Increase : RewardType.ExchangePointToMoney, Description = e.Note, e.NewPoint,
             };
         }
 
@@ -282,7 +309,7 @@ namespace TaxiServer
                 if (status == PaidByCardStatus.Success && TripPayments.TryAdd(bookId, total))
                 {
                     card.BonusPoint += total / 1000;
-                    Post(card, -total, TransactionTypeApp.PAYMENT, $"Chuyến {bookId} {c.Str("Note")}".Trim(), total / 1000);
+                    Post(card, -total, TransactionTypeApp.PAYMENT, $"Chuyến {bookId} {c.Str("Note")}".Trim(), total / 1000).BookId = bookId;
                 }
 
                 return new { Status = status, Message = status == PaidByCardStatus.Success ? null : "Không thanh toán được chuyến đi" };

@@ -77,12 +77,14 @@ namespace TaxiServer
 
         /// <summary>
         /// The menu (MenuConfig) and member card (MemberCardAndBonusPointConfig) settings, every item on; the operator's own settings of these keys win.
+        /// The support items (help, feedback, about) go to the account page rather than the menu (IsSupportInMenu false): so the
+        /// header of the NewUi drawer opens that page (AccountPage), with the member card and points, instead of the personal details.
         /// </summary>
         private IEnumerable<object> MenuSettings()
         {
             var menu = new Dictionary<string, object>
             {
-                ["MENU"] = new { IsFixedRoute = true, IsFixedContract = true, IsFixedTruck = true, IsPromotion = true, IsArticle = true, IsSupportInMenu = true, IsSwitchBoard = true },
+                ["MENU"] = new { IsFixedRoute = true, IsFixedContract = true, IsFixedTruck = true, IsPromotion = true, IsArticle = true, IsSupportInMenu = false, IsSwitchBoard = true },
                 ["MENU_MEMBERCARD_BONUSPOINT"] = new { UseMemberCard = true, UseBonusPoint = true, UseGiftMoneyFeature = true, IsScanQr = true, IsAssociateApp = true, IsAdd = true, IsAssociate = true, IsChangePin = true, PinLength = 4 },
             };
             return MenuItems ? menu.Where(m => !Settings.ContainsKey(m.Key)).Select(m => Setting(m.Key, JsonConvert.SerializeObject(m.Value), "Json")) : Enumerable.Empty<object>();

@@ -106,8 +106,8 @@ namespace TaxiServer
         public string LastCode(string phone) => State.LastCode(phone);
 
         /// <summary>
-        /// A console command: nocar, cancel, pickup, done (on the running trip), codes, trips, help.
-        /// Answers what it did.
+        /// A console command: nocar, cancel, pickup, done (on the running trip), codes, trips, help; the operator's set, card,
+        /// unlink, post and points. Answers what it did.
         /// </summary>
         public string Command(string line)
         {
@@ -120,6 +120,12 @@ namespace TaxiServer
             if (word == "trips")
             {
                 return string.Join(Environment.NewLine, State.Trips.Values.Select(t => $"{t.BookId} {t.Phone} {t.Step}"));
+            }
+
+            var done = OperatorCommand((line ?? string.Empty).Trim());
+            if (done != null)
+            {
+                return done;
             }
 
             var delivery = DeliveryCommand(word);
@@ -156,7 +162,7 @@ namespace TaxiServer
         /// </summary>
         private const int ResponseCrypt = 1;
 
-        public const string Help = "commands: nocar | cancel | pickup | done | next | codes | trips";
+        public const string Help = "commands: nocar | cancel | pickup | done | next | codes | trips | set <KEY> [json] | card <phone> | unlink <phone> | post <phone> <money> [note] | points <phone> <points>";
 
         private async Task AcceptHttp()
         {

@@ -37,8 +37,9 @@ namespace FENRINEX.Tests
         public void MemberCardBalanceHistoryAndPin()
         {
             var server = _fixture.Server;
-            var card = server.IssueCard(Phone);
-            server.Post(card, 150000, TransactionTypeApp.ADD_TO_WALLET, "Nạp tại quầy");
+            server.Command($"card {Phone}"); // typed on the server's console: the card issued, money posted to it
+            var card = server.Cards[Phone];
+            Assert.EndsWith("balance 150000 đ", server.Command($"post {Phone} 150000 Nạp tại quầy"));
             var memberCard = OpenMemberCard(server);
             try
             {
@@ -150,8 +151,9 @@ namespace FENRINEX.Tests
             var server = _fixture.Server;
             const string phone = "0907000008";
             server.State.GetOrAddAccount(phone);
-            var card = server.IssueCard(phone);
-            server.Ledger(card).Linked = false;
+            server.Command($"card {phone}");
+            Assert.Contains("unlinked", server.Command($"unlink {phone}"));
+            var card = server.Cards[phone];
             var account = OpenAccountPage(server, phone);
             try
             {
@@ -168,15 +170,16 @@ namespace FENRINEX.Tests
             }
         }
 
-        // Points of the card become money on it; the account page shows the points left.
+        // Points given by the operator become money on the card; the account page shows the points left, and their history.
         [Fact]
         public void PointsExchangedForMoney()
         {
             var server = _fixture.Server;
             const string phone = "0907000005";
             server.State.GetOrAddAccount(phone);
-            var card = server.IssueCard(phone);
-            card.BonusPoint = 700;
+            server.Command($"card {phone}");
+            Assert.EndsWith("700 points now", server.Command($"points {phone} 700"));
+            var card = server.Cards[phone];
             var money = card.Money;
             var account = OpenAccountPage(server, phone);
             try
@@ -192,6 +195,13 @@ namespace FENRINEX.Tests
                 Until(() => CurrentPage<AccountPageViewModel>() != null, "the account page again");
                 Assert.Equal((200, money + 5000), (card.BonusPoint, card.Money));
                 Assert.Equal(200, account.BonusPoints);
+
+                // The points' history (CustGetRewardDetail): the exchange, then the operator's gift.
+                TestEnvironment.Tap(PlatformHost.VisiblePage, account.BonusPointDetailCommand);
+                BonusPointDetailViewModel points = null;
+                Until(() => (points = Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<BonusPointDetailViewModel>().FirstOrDefault())?.DataSet?.Count > 0, "the points' history");
+                Assert.Equal(new[] { string.Format(Strings.BonusPoint, -500), string.Format(Strings.BonusPoint, 700) }, points.DataSet.Select(p => p.BonusPoint));
+                Assert.Equal(string.Format(Strings.TotalPoint, 200), points.DataSet[0].NewPoint);
             }
             finally
             {
@@ -255,7 +265,7 @@ namespace FENRINEX.Tests
         }
 
         /// <summary>
-        /// Starts under NewUi with the account page (not the support items) behind the header, signs in and opens the member card.
+        /// Starts under NewUi, signs in and opens the member card from the account page behind the header (the server's default MENU).
         /// </summary>
         internal static MemberCardViewModel OpenMemberCard(TaxiServer.Server server, string phone = Phone)
         {
@@ -267,7 +277,6 @@ namespace FENRINEX.Tests
 
         internal static AccountPageViewModel OpenAccountPage(TaxiServer.Server server, string phone)
         {
-            server.Settings["MENU"] = (JsonConvert.SerializeObject(new { IsSupportInMenu = false }), "Json");
             MenuJobTests.StartNewUi(server, phone).Header.AccountInfoTapCommand.Execute(null);
             Until(() => CurrentPage<AccountPageViewModel>() != null, "the account page");
             return CurrentPage<AccountPageViewModel>();
@@ -275,7 +284,6 @@ namespace FENRINEX.Tests
 
         internal static void Leave(TaxiServer.Server server)
         {
-            server.Settings.TryRemove("MENU", out _);
             Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null || PlatformHost.SendBackButtonPressed() && false, "the home again");
             MenuJobTests.Leave(server);
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using FENRINEX.Host;
-using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using Shared.Business.Components.Account;
 using Shared.Business.Components.Home.Main;
@@ -127,7 +126,7 @@ namespace FENRINEX.Tests
         public void TooLowBalanceLeadsToATopUp()
         {
             var server = _fixture.Server;
-            server.Settings["CONFIRM_TAXI"] = (JsonConvert.SerializeObject(new { isWallet = true }), "Json");
+            Assert.StartsWith("setting CONFIRM_TAXI = {\"isWallet\":true}", server.Command("set CONFIRM_TAXI { \"isWallet\": true }")); // typed on the server's console
             Geolocation.SetLocation(21.0245, 105.8570);
             var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
             var newsSeen = SharedCache.LastSyncTime;
@@ -158,7 +157,7 @@ namespace FENRINEX.Tests
             }
             finally
             {
-                server.Settings.TryRemove("CONFIRM_TAXI", out _);
+                server.Command("set CONFIRM_TAXI");
                 SharedCache.LastSyncTime = newsSeen;
                 Leave(wasSignedIn);
             }
