@@ -53,6 +53,7 @@ namespace FENRINEX.Tests
                 NotifyTabViewViewModel News() => Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<NotifyTabViewViewModel>().FirstOrDefault();
                 Until(() => News()?.DataSet?.Count > 0, "the news");
                 Assert.Equal(_fixture.Server.State.News.OrderByDescending(n => n.Date).Select(n => n.Title), News().DataSet.Select(a => a.TitleVi));
+                Assert.DoesNotContain(Strings.NoResult, AppHost.Describe(PlatformHost.VisiblePage));
                 Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null || PlatformHost.SendBackButtonPressed() && false, "the home");
             }
             finally
