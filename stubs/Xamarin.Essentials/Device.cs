@@ -122,7 +122,8 @@ namespace Xamarin.Essentials
 
     public static class DeviceDisplay
     {
-        public static DisplayInfo MainDisplayInfo { get; } = new DisplayInfo(1080, 1920, 3);
+        // The screen that the Forms stand-in lays a shown page out on, at density 3 (a 1080x1920 phone).
+        public static DisplayInfo MainDisplayInfo { get; } = new DisplayInfo(Forms.Internals.PlatformHost.ScreenSize.Width * 3, Forms.Internals.PlatformHost.ScreenSize.Height * 3, 3);
     }
 
     public static class VersionTracking

@@ -124,8 +124,8 @@ namespace Xamarin.Forms.Internals
 {
     public static class PlatformHost
     {
-        // The screen that a shown page fills, in device-independent units: the 1080x1920 phone at density 3 of DeviceDisplay.
-        public static Size ScreenSize { get; set; } = new Size(360, 640);
+        // The screen that a shown page fills, in device-independent units (Essentials' DeviceDisplay gives it in pixels).
+        public static Size ScreenSize { get; } = new Size(360, 640);
 
         public static Page VisiblePage
         {

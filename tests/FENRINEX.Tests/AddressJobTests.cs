@@ -292,14 +292,8 @@ namespace FENRINEX.Tests
         // The home tab's route button that shows the name (and an icon), tapped.
         private static void TapRoute(string name)
         {
-            var dashboard = Dashboard();
-            SfListView list = null;
-            View button = null;
-            TestEnvironment.Until(() => (list = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfListView>().FirstOrDefault(l => l.ItemsSource != null && l.ItemsSource == dashboard.RoutesList.DataSet)) != null
-                                        && (button = dashboard.RoutesList.DataSet.Select(list.GetItemView).FirstOrDefault(v => v != null
-                                            && TestEnvironment.Tree(v).OfType<Xamarin.Forms.Label>().Any(l => l.Text == name))) != null, "the route " + name);
+            var button = TestEnvironment.TapRow(Dashboard().RoutesList.DataSet, name);
             Assert.NotNull(TestEnvironment.Tree(button).OfType<Xamarin.Forms.Image>().Single().Source);
-            list.SendItemTapped(button.BindingContext);
         }
 
         private bool OpenConfirmation(out BookingConfirmFragmentWeldeMexViewModel confirm)

@@ -119,17 +119,7 @@ namespace FENRINEX.Tests
             Until(() => PlatformHost.VisiblePage is SignInPage || CurrentPage<BookingPageOfNewUiViewModel>() != null, "the first page");
             if (PlatformHost.VisiblePage is SignInPage)
             {
-                server.State.GetOrAddAccount(phone).Name = "Minh";
-                ViewModel<SignInPageViewModel>().PhoneNumber.Text = phone;
-                ViewModel<SignInPageViewModel>().DoSignInCommand.Execute(null);
-                Until(() => ViewModel<ValidateSmsV2ViewModel>() != null, "the code page");
-                var validate = ViewModel<ValidateSmsV2ViewModel>();
-                var code = server.LastCode(phone);
-                for (var i = 0; i < code.Length; i++)
-                {
-                    validate.Entries[i].Text = code[i].ToString();
-                }
-                validate.VerifyByPhoneCommand.Execute(null);
+                SignInByCode(server, phone);
                 afterSignIn?.Invoke();
             }
             Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null, "the booking home");

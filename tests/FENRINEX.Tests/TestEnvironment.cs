@@ -17,6 +17,7 @@ using Xamarin.Forms;
 using System.IO;
 using System.Runtime.CompilerServices;
 using Shared.Connect;
+using Syncfusion.ListView.XForms;
 using Xamarin.Forms.Internals;
 using Xunit;
 using Xunit.Sdk;
@@ -148,6 +149,30 @@ namespace FENRINEX.Tests
             {
                 return true;
             }
+            SignInByCode(server, phone);
+            Until(isHome, "the dashboard");
+            return false;
+        }
+
+        /// <summary>
+        /// Taps the row of the list of these items that shows all these texts, once it is shown; answers the row's view.
+        /// </summary>
+        public static View TapRow(System.Collections.IEnumerable items, params string[] texts)
+        {
+            SfListView list = null;
+            object row = null;
+            Until(() => (list = Tree(PlatformHost.VisiblePage).OfType<SfListView>().FirstOrDefault(l => l.ItemsSource != null && l.ItemsSource == items)) != null
+                        && (row = items.Cast<object>().FirstOrDefault(item => list.GetItemView(item) is View view
+                            && texts.All(text => Tree(view).OfType<Label>().Any(l => l.Text == text)))) != null, "the row of " + texts[0]);
+            list.SendItemTapped(row);
+            return (View)list.GetItemView(row);
+        }
+
+        /// <summary>
+        /// On the sign-in page: the phone (an account named Minh), then the one-time code that the server sent.
+        /// </summary>
+        public static void SignInByCode(TaxiServer.Server server, string phone)
+        {
             server.State.GetOrAddAccount(phone).Name = "Minh";
             var signIn = ViewModel<SignInPageViewModel>();
             signIn.PhoneNumber.Text = phone;
@@ -160,8 +185,6 @@ namespace FENRINEX.Tests
                 validate.Entries[i].Text = code[i].ToString();
             }
             validate.VerifyByPhoneCommand.Execute(null);
-            Until(isHome, "the dashboard");
-            return false;
         }
 
         // The home of the WeldeMex theme, or of the dashboard theme (APP_THEME 2).

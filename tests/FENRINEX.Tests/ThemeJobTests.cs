@@ -55,7 +55,7 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => dashboard.PromotionHighLightList.DataSet?.Count > 0 && dashboard.DashboardBonus.DataSet?.Count > 0, "the promotions of the home");
                 Assert.Equal(_fixture.Server.State.SaleOffs[0].Title, dashboard.PromotionHighLightList.DataSet.Single().Name);
                 Assert.Contains(dashboard.DashboardBonus.DataSet, b => b.Name == _fixture.Server.State.SaleOffs[1].Title);
-                TapRow(dashboard.HighLightPlaces.DataSet, "Hồ Hoàn Kiếm");
+                TestEnvironment.TapRow(dashboard.HighLightPlaces.DataSet, "Hồ Hoàn Kiếm");
                 TestEnvironment.Until(() => Page() != null && TestEnvironment.Tree(Page()).OfType<BookingButtonView>().Any(), "the booking fragment");
                 TestEnvironment.Until(() => SessionStore.ActiveBooked.SrcAddress?.FormattedAddress != null, "the source address");
                 TestEnvironment.Tree(Page()).OfType<BookingButtonView>().First().Command.Execute(null);
@@ -79,7 +79,7 @@ namespace FENRINEX.Tests
             {
                 var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewGalteTixViewModel>().First();
                 TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet?.Count > 0, "the highlights");
-                TapRow(dashboard.HighLightPlaces.DataSet, "Hồ Hoàn Kiếm");
+                TestEnvironment.TapRow(dashboard.HighLightPlaces.DataSet, "Hồ Hoàn Kiếm");
                 TestEnvironment.Until(() => Page() != null && TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().Any(), "the GalteTix confirmation");
                 // The fragment shows the pickup address, the vehicle type and the Book button.
                 var fragment = TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().First();
@@ -163,20 +163,10 @@ namespace FENRINEX.Tests
             search.AutoCompleteVm.SearchText.Text = "ga ha noi";
             search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
             TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
-            TapRow(search.AutoCompleteVm.DataSet, "Ga Hà Nội", "120 Lê Duẩn, Văn Miếu, Đống Đa, Hà Nội");
+            TestEnvironment.TapRow(search.AutoCompleteVm.DataSet, "Ga Hà Nội", "120 Lê Duẩn, Văn Miếu, Đống Đa, Hà Nội");
         }
 
         // Taps the row that the visible page's list shows with these texts.
-        private static void TapRow(System.Collections.IEnumerable items, params string[] texts)
-        {
-            SfListView list = null;
-            object row = null;
-            TestEnvironment.Until(() => (list = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfListView>().FirstOrDefault(l => l.ItemsSource == items)) != null
-                                        && (row = items.Cast<object>().FirstOrDefault(item => list.GetItemView(item) is View view
-                                            && texts.All(text => TestEnvironment.Tree(view).OfType<Label>().Any(l => l.Text == text)))) != null, "the row of " + texts[0]);
-            list.SendItemTapped(row);
-        }
-
         private void ToTheDriver(System.Func<View, bool> isDriverView = null)
         {
             TestEnvironment.Until(() => _fixture.Server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
