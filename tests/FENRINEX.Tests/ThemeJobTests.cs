@@ -14,6 +14,7 @@ using Shared.Business.PartnerComponents.CynoVan;
 using Shared.Business.PartnerComponents.GalteTix.Book;
 using Shared.Business.PartnerComponents.GalteTix.Book.ViewCar;
 using Shared.Business.PartnerComponents.GalteTix.Dashboard;
+using Shared.Business.PartnerComponents.GalteTix.Wallet;
 using Shared.Business.PartnerComponents.RalreRio.Confirm;
 using Shared.Business.PartnerComponents.RalreRio.SearchAddressPage;
 using Shared.Business.PartnerComponents.ZenmeRo7V2.Book;
@@ -23,6 +24,7 @@ using Shared.Business.Storage.Dao;
 using Shared.Core.Dialog;
 using Shared.Core.Widget;
 using Syncfusion.ListView.XForms;
+using Syncfusion.XForms.TabView;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -92,6 +94,43 @@ namespace FENRINEX.Tests
             {
                 Leave(wasSignedIn);
             }
+        }
+
+        // GalteTixDashboard (18): the wallet tab shows the card's balance, read again each time the tab is selected.
+        [Fact]
+        public void GalteTixWalletTabShowsTheNewBalance()
+        {
+            var wasSignedIn = Start(18, () => TestEnvironment.Tree(PlatformHost.VisiblePage).Any(e => e.BindingContext is DashboardTabViewGalteTixViewModel), out var calls);
+            try
+            {
+                _fixture.Server.Command("card 0907330018"); // typed on the server's console
+                _fixture.Server.Command("post 0907330018 120000");
+                Balance(120000);
+                _fixture.Server.Command("post 0907330018 -20000");
+                TabTo(Strings.HomeDashboard);
+                Balance(100000);
+            }
+            finally
+            {
+                _fixture.Server.Cards.TryRemove("0907330018", out _);
+                Leave(wasSignedIn);
+            }
+        }
+
+        // Taps the tab's header in the bottom bar; answers the tab view.
+        private static SfTabView TabTo(string title)
+        {
+            var header = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<TabItemHeaderContent>().Single(h => h.Text == title);
+            header.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(header);
+            return TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfTabView>().First();
+        }
+
+        // The wallet tab, selected, shows the card's balance.
+        private static void Balance(int money)
+        {
+            var tabs = TabTo(Strings.WalletDashboard);
+            TestEnvironment.Until(() => tabs.Items[tabs.SelectedIndex].Content is WalletTabView wallet
+                                        && TestEnvironment.Tree(wallet).OfType<Label>().Any(l => l.Text == Shared.Core.Utilities.Utils.FormatMoney(money)), "the balance " + money);
         }
 
         // CynoVan (64): a destination searched from the booking page, the priced confirmation; the schedule button opens the

@@ -1,11 +1,12 @@
 using Shared.Business.Components.MemberCard;
+using Shared.Business.Models;
 using Shared.Connect.Controller.Card;
 using Shared.Core.MVVM;
 
 namespace Shared.Business.PartnerComponents.GalteTix.Wallet
 {
     /// <summary>The GalteTix wallet tab (written from what WalletTabView binds): the member card's balances, its top-up and its payment history.</summary>
-    public class WalletTabViewModel : BindableBase
+    public class WalletTabViewModel : BindableBase, ITabItem
     {
         private int _mainAccountBalance;
         private int _promotionAccountBalance;
@@ -41,12 +42,26 @@ namespace Shared.Business.PartnerComponents.GalteTix.Wallet
                     PageMap.Next(new PaymentHistoryPage(_card));
                 }
             }, 500);
+        }
+
+        public void OnTabReload()
+        {
             MemberCardUtils.GetMemberCardNoValidate(response =>
             {
                 _card = response.AssociateCard;
                 MainAccountBalance = _card?.CurrentMoney ?? 0;
                 PromotionAccountBalance = _card?.BonusMoney ?? 0;
             }, (code, response) => { }, false);
+        }
+
+        public void OnTabUpdate() => OnTabReload();
+
+        public void OnTabAppearView()
+        {
+        }
+
+        public void OnTabDisappearView()
+        {
         }
     }
 }
