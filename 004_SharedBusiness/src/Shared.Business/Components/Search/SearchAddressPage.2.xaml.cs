@@ -11,11 +11,6 @@ namespace Shared.Business.Components.Search
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class SearchAddressPage : LfContentPage
 	{
-	    public SearchAddressPage()
-	    {
-		    InitializeComponent();
-	    }
-
 	    private DataTemplate AddressItemTemplate => new DataTemplate(CreateAddressItemView);
 
 	    private DataTemplate RemoveSwipeTemplate => new DataTemplate(CreateRemoveSwipeView);
