@@ -1,7 +1,8 @@
-// Stand-in for the taxi back end: wallet charges, and the trip history in its first form (OnlineHistoryV2), which a done-trip push opens.
+// Stand-in for the taxi back end: wallet charges and their QR codes, and the trip history in its first form (OnlineHistoryV2), which a done-trip push opens.
 using System.Collections.Concurrent;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using SkiaSharp;
 
 namespace TaxiServer
 {
@@ -15,6 +16,31 @@ namespace TaxiServer
         private void RegisterWallet()
         {
             On("OnlineHistoryV2", HistoryV2);
+        }
+
+        /// <summary>
+        /// GET qr/&lt;bill&gt;.png (the ImageLink of CustCardCharge): a PNG of the QR code of that charge (bill, phone, amount); null for another path or an unknown bill.
+        /// </summary>
+        private byte[] QrPng(string path)
+        {
+            var bill = path.StartsWith("qr/") && path.EndsWith(".png") ? path.Substring(3, path.Length - 7) : null;
+            if (bill == null || !Charges.TryGetValue(bill, out var charge))
+            {
+                return null;
+            }
+
+            var matrix = new ZXing.BarcodeWriterGeneric { Format = ZXing.BarcodeFormat.QR_CODE, Options = new ZXing.Common.EncodingOptions { Width = 300, Height = 300 } }.Encode($"{bill}|{charge.Phone}|{charge.Amount}");
+            using var bitmap = new SKBitmap(matrix.Width, matrix.Height);
+            for (var y = 0; y < matrix.Height; y++)
+            {
+                for (var x = 0; x < matrix.Width; x++)
+                {
+                    bitmap.SetPixel(x, y, matrix[x, y] ? SKColors.Black : SKColors.White);
+                }
+            }
+
+            using var data = bitmap.Encode(SKEncodedImageFormat.Png, 100);
+            return data.ToArray();
         }
 
         /// <summary>

@@ -196,11 +196,12 @@ namespace TaxiServer
                 method = method.Substring(4);
             }
 
+            var png = QrPng(method);
             var status = 200;
             string answer;
             try
             {
-                answer = Dispatch(method, body, out status, context.Request.QueryString);
+                answer = png != null ? null : Dispatch(method, body, out status, context.Request.QueryString);
             }
             catch (Exception e)
             {
@@ -209,9 +210,9 @@ namespace TaxiServer
                 answer = e.Message;
             }
 
-            var bytes = Encoding.UTF8.GetBytes(answer ?? string.Empty);
+            var bytes = png ?? Encoding.UTF8.GetBytes(answer ?? string.Empty);
             context.Response.StatusCode = status;
-            context.Response.ContentType = "application/json; charset=utf-8";
+            context.Response.ContentType = png != null ? "image/png" : "application/json; charset=utf-8";
             context.Response.Headers["TimeNow"] = DateTimeOffset.Now.ToUnixTimeSeconds().ToString();
             context.Response.ContentLength64 = bytes.Length;
             try

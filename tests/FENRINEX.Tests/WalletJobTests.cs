@@ -154,6 +154,10 @@ namespace FENRINEX.Tests
                 var pay = TestEnvironment.ViewModel<WalletRechargeQrPayPageViewModel>();
                 Assert.Equal((Phone, recharge.DataSet[0].Money), server.Charges[pay.BillNumber]);
                 Assert.Equal($"{server.HttpUrl}/qr/{pay.BillNumber}.png", pay.QrCodeLink);
+                TestEnvironment.Until(() => !pay.IsVisibleLoading, "the QR image");
+                var shown = AppHost.Describe(PlatformHost.VisiblePage);
+                Assert.DoesNotContain(Strings.ErrorViewDescription, shown);
+                Assert.Contains(Strings.OperatorFeeDetailSaveImage, shown, StringComparison.OrdinalIgnoreCase);
                 Assert.Equal(0, server.State.FindAccount(Phone).Balance);
             }
             finally
