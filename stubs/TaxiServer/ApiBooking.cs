@@ -98,8 +98,10 @@ namespace TaxiServer
             var hasTo = to.Lat != 0 || to.Lng != 0;
             var km = hasTo ? State.Haversine(from.Lat, from.Lng, to.Lat, to.Lng) : 0;
             var code = c.Str("SaleCode");
-            var saleOff = State.FindSaleOff(code);
             var account = c.Account;
+            // With no code sent, the answer is priced with the code it suggests, which the app then books with.
+            var suggested = State.SaleOffs.FirstOrDefault(s => s.To >= DateTime.Now && account?.UsedSaleOffCodes.Contains(s.Code) != true)?.Code;
+            var saleOff = State.FindSaleOff(string.IsNullOrWhiteSpace(code) ? suggested : code);
             var usedUp = saleOff != null && account != null && account.UsedSaleOffCodes.Contains(saleOff.Code);
             var codeOk = string.IsNullOrWhiteSpace(code) || saleOff != null && !usedUp;
             var selected = c.Int("CarTypeId");
@@ -119,7 +121,7 @@ namespace TaxiServer
                     MoneySale = sale,
                     PercentSale = codeOk ? saleOff?.Percent ?? 0 : 0,
                     ValueSale = sale,
-                    SuggestSaleCode = State.SaleOffs.FirstOrDefault(s => s.To >= DateTime.Now && account?.UsedSaleOffCodes.Contains(s.Code) != true)?.Code,
+                    SuggestSaleCode = suggested,
                     PromoteFormat = Math.Max(0, Enums.Value("PromoteType", saleOff?.Percent > 0 ? "Percent" : "Money")),
                     PriceType = (byte)(hasTo ? 1 : 0),
                     Description = $"{v.Name}: {km:0.0} km",

@@ -71,11 +71,12 @@ namespace TaxiServer
                 var multiTrip = new MultiTrip(this, "MT" + State.NextId());
                 foreach (var trip in trips.OfType<JObject>())
                 {
+                    var fee = (int?)trip["OrderTrip"]?["ServiceValue"] ?? 0;
                     var order = new Order
                     {
                         BookId = (string)trip["BookId"], Code = "DH" + State.NextId(), Phone = account.Phone, MultiTrip = multiTrip,
                         From = Point(trip["FromAddress"]), To = Point(trip["ToAddress"]), ToName = (string)trip["OrderTrip"]?["ToName"], ToPhone = (string)trip["OrderTrip"]?["ToPhone"],
-                        Fee = (int?)trip["OrderTrip"]?["ServiceValue"] ?? 0, Request = trip,
+                        Fee = fee - State.Discount((string)trip["SaleOffCode"], fee), Request = trip,
                     };
                     multiTrip.Orders.Add(order);
                     Orders[order.BookId] = order;

@@ -22,6 +22,8 @@ namespace TaxiServer
 
         public string Note { get; set; }
 
+        public string SaleCode { get; set; }
+
         public Driver Driver { get; set; }
     }
 
@@ -52,6 +54,7 @@ namespace TaxiServer
                 {
                     Start = start, CompanyId = c.Int("CompanyId"), VehicleTypeId = c.Int("CarType"),
                     From = Point(c, "FromAddress"), To = Point(c, "ToAddress"), Note = c.Str("Comment"),
+                    SaleCode = State.FindSaleOff(c.Str("SaleOffCode"))?.Code,
                 };
                 Log($"schedule {account.Schedule.BookId}: {account.Phone} at {start:dd/MM HH:mm}");
                 return new { Status = "Success" };
@@ -70,6 +73,7 @@ namespace TaxiServer
 
             var type = State.VehicleType(schedule.VehicleTypeId);
             var price = type.Price(State.Haversine(schedule.From.Lat, schedule.From.Lng, schedule.To.Lat, schedule.To.Lng));
+            var sale = State.Discount(schedule.SaleCode, price);
             return new
             {
                 schedule.BookId, GetScheduleStatus = "Available", CompanyId = State.Company(schedule.CompanyId).Id, VehicleTypeId = type.Id,
@@ -77,7 +81,7 @@ namespace TaxiServer
                 FromAddress = new { Lat = (float)schedule.From.Lat, Lng = (float)schedule.From.Lng, schedule.From.Address, schedule.From.Name },
                 ToAddress = new { Lat = (float)schedule.To.Lat, Lng = (float)schedule.To.Lng, schedule.To.Address, schedule.To.Name },
                 ToAddress2 = new { },
-                MinPrice = price, MaxPrice = price, MinPriceInit = price, MaxPriceInit = price,
+                MinPrice = price - sale, MaxPrice = price - sale, MinPriceInit = price, MaxPriceInit = price, schedule.SaleCode, ValueSaleCode = sale,
                 VehiclePlate = schedule.Driver?.Plate, PrivateCode = schedule.Driver?.CarNo, DriverName = schedule.Driver?.Name, DriverMobile = schedule.Driver?.Phone,
             };
         }

@@ -241,6 +241,11 @@ namespace TaxiServer
         public SaleOff FindSaleOff(string code) =>
             string.IsNullOrWhiteSpace(code) ? null : SaleOffs.FirstOrDefault(s => s.Code.Equals(code.Trim(), StringComparison.OrdinalIgnoreCase) && s.To >= DateTime.Now);
 
+        /// <summary>
+        /// The money the code takes off the price (0 without a valid code): a trip's, a multi-trip order's, a schedule's.
+        /// </summary>
+        public int Discount(string code, int price) => FindSaleOff(code)?.Discount(price) ?? 0;
+
         public Trip NewTrip(Server server, string phone, InitBookMessage1209 init)
         {
             if (FindAccount(phone)?.UsedSaleOffCodes.Contains(FindSaleOff(init.Promotion)?.Code) == true)

@@ -123,9 +123,8 @@ namespace TaxiServer
             VehicleType = state.VehicleType(init.CarType);
             Distance = To == null ? 0 : State.Haversine(From.Lat, From.Lng, To.Lat, To.Lng);
             Price = To == null ? 0 : VehicleType.Price(Distance);
-            var saleOff = state.FindSaleOff(init.Promotion);
-            SaleOffCode = saleOff?.Code;
-            Discount = saleOff?.Discount(Price) ?? 0;
+            SaleOffCode = state.FindSaleOff(init.Promotion)?.Code;
+            Discount = state.Discount(SaleOffCode, Price);
             Comment = init.Comment;
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FENRINEX.Host;
+using Shared.Business.Components.Home.Confirm;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Home.ViewCar;
 using Shared.Business.Components.Register;
@@ -57,11 +58,13 @@ namespace FENRINEX.Tests
             TestEnvironment.Tap(page, confirm.Property.BookingButton.Command);
             TestEnvironment.Until(() => server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
             var trip = server.State.Trips.Values.Single(t => t.Phone == SessionStore.User.Phone && !t.IsOver);
-            Assert.StartsWith($"{trip.Price / 1000}k", price);
+            // Booked with the code the server suggested, the price shown is the one charged after it.
+            Assert.Equal("CHAOBAN", trip.SaleOffCode);
+            Assert.StartsWith(ConfirmProcess.FormatMoney(trip.Price - trip.Discount, true) + " - ", price);
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel is WaitDriverFragmentViewModel, "the waiting view");
             var waiting = (WaitDriverFragmentViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel;
             Assert.Equal(Shared.Business.Utilities.UiUtils.GetDisplayAddress(SessionStore.ActiveBooked.SrcAddress), waiting.FromAddress);
-            Assert.True(TestEnvironment.Logged(calls, "TCP <- 1209", $"\"CarType\":{trip.VehicleType.Id},\"Price\":{trip.Price},"));
+            Assert.True(TestEnvironment.Logged(calls, "TCP <- 1209", $"\"CarType\":{trip.VehicleType.Id},\"Price\":{trip.Price - trip.Discount},"));
 
             server.Command("next");
             server.Command("next");

@@ -58,6 +58,7 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart && cart.DataSet.Count == 2, "both orders in the cart");
                 Assert.Equal(new[] { "Trần Văn Nam", "Lê Thị Hoa" }, cart.DataSet.Select(item => item.ScheduleOrder.OrderTrip.RecvFullName));
                 Assert.Equal(2, ScheduleOrderDao.Count(Phone));
+                var shown = cart.DataSet.ToDictionary(item => item.ScheduleOrder.OrderTrip.RecvFullName, item => item.Price.Text);
 
                 var page = PlatformHost.VisiblePage;
                 CardJobTests.TapShown(page, cart.SelectedOneCommand, cart.DataSet[0]);
@@ -105,6 +106,8 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => (history = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<Shared.Business.Components.History.HistoryMainGridViewModel>().FirstOrDefault())?.DataSet?.Count == 2, "the orders delivered in the history");
                 Assert.Equal(new[] { "Lê Thị Hoa", "Trần Văn Nam" }, history.DataSet.Select(item => item.HistoryParserOrder.HistoryOrderTrip.RecvFullName).OrderBy(n => n));
                 Assert.All(history.DataSet, item => Assert.Equal(OrderStatus.Done, item.HistoryParserOrder.HistoryOrderTrip.OrderStatus));
+                // Each at the fee the cart showed, after the order's code.
+                Assert.All(history.DataSet, item => Assert.Equal(shown[item.HistoryParserOrder.HistoryOrderTrip.RecvFullName], item.TotalFee));
             }
             finally
             {

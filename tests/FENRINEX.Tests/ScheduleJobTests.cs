@@ -49,6 +49,9 @@ namespace FENRINEX.Tests
                 Assert.Equal(schedule.From.Address, detail.FromAddress);
                 Assert.Equal(schedule.To.Address, detail.ToAddress);
                 Assert.Equal(schedule.Start.ToString("HH:mm - dd/MM/yyyy"), detail.BookScheduleDate);
+                // Kept with the code the confirmation suggested: 21.000đ less CHAOBAN's 20%.
+                Assert.Equal(Strings.FarePayLabel + ": " + Shared.Core.Utilities.Utils.FormatVndMoney(16800), detail.MoneyPay);
+                Assert.Equal(Strings.FareSaleLabel + ": " + Shared.Core.Utilities.Utils.FormatVndMoney(4200) + " (CHAOBAN)", detail.PromotionMoney);
                 detail.BookScheduleCancelCommand.Execute(null);
                 TestEnvironment.Accept();
                 TestEnvironment.Until(() => Top()?.MessageText == "Đã hủy lịch đặt xe", "the server's answer");
