@@ -29,7 +29,15 @@ namespace TaxiServer
                 return null;
             }
 
-            var matrix = new ZXing.BarcodeWriterGeneric { Format = ZXing.BarcodeFormat.QR_CODE, Options = new ZXing.Common.EncodingOptions { Width = 300, Height = 300 } }.Encode($"{bill}|{charge.Phone}|{charge.Amount}");
+            return QrPng($"{bill}|{charge.Phone}|{charge.Amount}", 300);
+        }
+
+        /// <summary>
+        /// A PNG of the QR code of the text, size pixels wide and high.
+        /// </summary>
+        public static byte[] QrPng(string text, int size)
+        {
+            var matrix = new ZXing.BarcodeWriterGeneric { Format = ZXing.BarcodeFormat.QR_CODE, Options = new ZXing.Common.EncodingOptions { Width = size, Height = size } }.Encode(text);
             using var bitmap = new SKBitmap(matrix.Width, matrix.Height);
             for (var y = 0; y < matrix.Height; y++)
             {

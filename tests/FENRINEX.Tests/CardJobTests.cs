@@ -7,7 +7,6 @@ using Shared.Business.Components.MemberCard.AssociateCard;
 using Shared.Business.Components.MemberCard.Payment;
 using Shared.Business.Components.MemberCard.PinCode;
 using System.IO;
-using SkiaSharp;
 using ZXing.Net.Mobile.Forms;
 using System.Collections.Generic;
 using Shared.Connect.Controller.Card;
@@ -250,20 +249,8 @@ namespace FENRINEX.Tests
         // A PNG of the QR code, as a phone's camera would see the driver's screen.
         private static string QrImage(string text)
         {
-            var matrix = new ZXing.BarcodeWriterGeneric { Format = ZXing.BarcodeFormat.QR_CODE, Options = new ZXing.Common.EncodingOptions { Width = 240, Height = 240, Margin = 4 } }.Encode(text);
-            using var bitmap = new SKBitmap(matrix.Width, matrix.Height);
-            for (var y = 0; y < matrix.Height; y++)
-            {
-                for (var x = 0; x < matrix.Width; x++)
-                {
-                    bitmap.SetPixel(x, y, matrix[x, y] ? SKColors.Black : SKColors.White);
-                }
-            }
             var file = Path.Combine(Path.GetTempPath(), "fenrinex-trip-qr.png");
-            using (var stream = File.Create(file))
-            {
-                bitmap.Encode(stream, SKEncodedImageFormat.Png, 100);
-            }
+            File.WriteAllBytes(file, TaxiServer.Server.QrPng(text, 240));
             return file;
         }
 
