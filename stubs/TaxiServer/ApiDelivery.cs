@@ -76,13 +76,13 @@ namespace TaxiServer
                     {
                         BookId = (string)trip["BookId"], Code = "DH" + State.NextId(), Phone = account.Phone, MultiTrip = multiTrip,
                         From = Point(trip["FromAddress"]), To = Point(trip["ToAddress"]), ToName = (string)trip["OrderTrip"]?["ToName"], ToPhone = (string)trip["OrderTrip"]?["ToPhone"],
-                        Fee = fee - State.Discount((string)trip["SaleOffCode"], fee), Request = trip,
+                        Fee = fee, Discount = State.Discount((string)trip["SaleOffCode"], fee), Request = trip,
                     };
                     multiTrip.Orders.Add(order);
                     Orders[order.BookId] = order;
                 }
 
-                Log($"multi-trip {multiTrip.Id}: {account.Phone}, {multiTrip.Orders.Count} orders: " + string.Join(", ", multiTrip.Orders.Select(o => $"{o.Code} to {o.ToName} {o.ToPhone} ({o.Fee} đ)")));
+                Log($"multi-trip {multiTrip.Id}: {account.Phone}, {multiTrip.Orders.Count} orders: " + string.Join(", ", multiTrip.Orders.Select(o => $"{o.Code} to {o.ToName} {o.ToPhone} ({o.Fee - o.Discount} đ)")));
                 multiTrip.Begin();
                 return new { BookState = multiTrip.Orders.Select(o => new { o.BookId, Msg = "Đã nhận đơn hàng", OrderStatus = o.Status, OrderCode = o.Code, OrderStatusText = o.StatusText, OrderGroupStatus = o.Group }).ToList() };
             });
@@ -187,7 +187,7 @@ namespace TaxiServer
                     CreatedTime = new DateTimeOffset(o.MultiTrip.Created).ToUnixTimeSeconds(), BookTime = new DateTimeOffset(o.MultiTrip.Created).ToUnixTimeSeconds(),
                     FromAddress = o.Request["FromAddress"], ToAddress = o.Request["ToAddress"], UserNote = o.Comment,
                     Status = o.Status == OrderStatus.Done ? "Success" : "Fail", NameDrive = driver?.Name, driver?.Plate, driver?.CarNo, PhoneNumber = driver?.Phone,
-                    TransportFee = o.Status == OrderStatus.Done ? o.Fee : 0, HistoryOrderTrip = OrderTrip(o.Request["OrderTrip"]?.DeepClone(), o.Status, o.Code),
+                    TransportFee = o.Status == OrderStatus.Done ? o.Fee : 0, Discount = o.Status == OrderStatus.Done ? o.Discount : 0, HistoryOrderTrip = OrderTrip(o.Request["OrderTrip"]?.DeepClone(), o.Status, o.Code),
                 }));
             });
             var single = State.History(phone).Where(t => t.IsOver && _tripOrders.ContainsKey(t.BookId)).Select(t =>
@@ -221,7 +221,12 @@ namespace TaxiServer
 
         public string ToPhone { get; set; }
 
+        /// <summary>
+        /// The order's fee before its code, and the money its code takes off.
+        /// </summary>
         public int Fee { get; set; }
+
+        public int Discount { get; set; }
 
         /// <summary>
         /// The order as booked (InitMultiTripItem): its addresses, vehicle type and goods.
@@ -366,6 +371,11 @@ namespace TaxiServer
             }
 
             order.Status = status;
+            if (status == OrderStatus.Done && order.Discount > 0)
+            {
+                _server.State.FindAccount(order.Phone)?.UsedSaleOffCodes.Add((string)order.Request["SaleOffCode"]);
+            }
+
             _server.Log($"order {order.Code} ({Id}): {order.StatusText}" + (Driver == null ? string.Empty : $", {Driver.Plate}") + (string.IsNullOrEmpty(order.Comment) ? string.Empty : $" ({order.Comment})"));
         }
 

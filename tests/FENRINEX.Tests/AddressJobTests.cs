@@ -97,14 +97,22 @@ namespace FENRINEX.Tests
             }
         }
 
-        // Destination field of the booking confirmation (a route of the home tab) → search → pick a result.
+        // Destination field of the booking confirmation (a route of the home tab) → search → a recent address swiped off
+        // through its trash → pick a result.
         [Fact]
         public void SearchADestinationAndPickIt()
         {
             var wasSignedIn = OpenConfirmation(out var confirm);
             try
             {
+                AddressHistoryDao.InsertAddressHistory(new Shared.Business.Models.BaAddress { Name = "Sân bay Nội Bài", FormattedAddress = "Phú Minh, Sóc Sơn, Hà Nội", Lat = 21.2187f, Lng = 105.8042f });
                 var search = OpenSearch(confirm.Property.DstAddressVm);
+                TestEnvironment.Until(() => search.AddressHistoryPriority.DataSet.Any(a => a.Model.AddressName == "Sân bay Nội Bài"), "the recent address");
+                var recent = search.AddressHistoryPriority.DataSet.Single(a => a.Model.AddressName == "Sân bay Nội Bài");
+                var list = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfListView>().Single(l => l.ItemsSource == search.AddressHistoryPriority.DataSet);
+                TestEnvironment.Tap((Xamarin.Forms.SwipeView)list.GetItemView(recent).Parent, search.TapRemoveCommand);
+                Assert.DoesNotContain(search.AddressHistoryPriority.DataSet, a => a.Model.AddressName == "Sân bay Nội Bài");
+                Assert.DoesNotContain(AddressHistoryDao.GetAll(), a => a.AddressName == "Sân bay Nội Bài");
                 Type(search, "ga ha noi");
                 Assert.Equal("Ga Hà Nội", search.AutoCompleteVm.DataSet[0].Name);
                 search.ItemTapCommand.Execute(new ItemTappedEventArgs(search.AutoCompleteVm.DataSet[0], ItemType.Record));

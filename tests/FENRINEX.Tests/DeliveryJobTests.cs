@@ -108,6 +108,11 @@ namespace FENRINEX.Tests
                 Assert.All(history.DataSet, item => Assert.Equal(OrderStatus.Done, item.HistoryParserOrder.HistoryOrderTrip.OrderStatus));
                 // Each at the fee the cart showed, after the order's code.
                 Assert.All(history.DataSet, item => Assert.Equal(shown[item.HistoryParserOrder.HistoryOrderTrip.RecvFullName], item.TotalFee));
+                // The detail of the row tapped shows the same total.
+                var row = history.DataSet[0];
+                TestEnvironment.TapRow(history.DataSet, "Status successful");
+                TestEnvironment.Until(() => PlatformHost.VisiblePage is Shared.Business.Components.History.HistoryDetailPage, "the order's detail");
+                Assert.Contains("Label: " + Shared.Core.Utilities.Utils.FormatVndMoney(row.TotalFee), AppHost.Describe(PlatformHost.VisiblePage));
             }
             finally
             {

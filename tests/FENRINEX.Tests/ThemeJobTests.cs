@@ -16,6 +16,7 @@ using Shared.Business.PartnerComponents.GalteTix.Book.ViewCar;
 using Shared.Business.PartnerComponents.GalteTix.Dashboard;
 using Shared.Business.PartnerComponents.GalteTix.Wallet;
 using Shared.Business.PartnerComponents.RalreRio.Confirm;
+using Shared.Business.PartnerComponents.RalreRio.Confirm.BookForOther;
 using Shared.Business.PartnerComponents.RalreRio.SearchAddressPage;
 using Shared.Business.PartnerComponents.ZenmeRo7V2.Book;
 using Shared.Business.Resources;
@@ -164,20 +165,16 @@ namespace FENRINEX.Tests
             }
         }
 
-        // TeldaVioV2 (512): the destination searched on the G7 search page, the G7 confirmation, then the driver on the tracking view.
+        // TeldaVioV2 (512): the destination searched on the G7 search page (a recent address removed there first), the G7
+        // confirmation, then the driver on the tracking view.
         [Fact]
         public void TeldaVioV2ThemeBooksASearchedDestinationToTheDriver()
         {
             var wasSignedIn = Start(512, () => TestEnvironment.CurrentPage<BookingPageOfG7ViewModel>() != null, out var calls);
             try
             {
-                TestEnvironment.Until(() => TestEnvironment.Tree(Page()).Any(e => e.BindingContext is BookingConfirmOfG7V2ViewModel), "the home fragment");
-                DismissNews();
-                var home = TestEnvironment.Tree(Page()).Select(e => e.BindingContext).OfType<BookingConfirmOfG7V2ViewModel>().First();
-                PickDestination(home.Property.DstAddressVm.Command, () => PlatformHost.VisiblePage is SearchAddressPageG7);
-                TestEnvironment.Until(() => (Page().BindingContext as BookingPageViewModel)?.ActiveFragmentViewModel is ConfirmFragmentG7V3ViewModel, "the confirmation");
-                TestEnvironment.Until(() => TestEnvironment.Logged(calls, "HTTP CheckPriceAndSaleOffCodeV6") && !PopupNavigation.Instance.PopupStack.Any(), "the price");
-                var confirm = (ConfirmFragmentG7V3ViewModel)((BookingPageViewModel)Page().BindingContext).ActiveFragmentViewModel;
+                AddressHistoryDao.InsertAddressHistory(new Shared.Business.Models.BaAddress { Name = "Sân bay Nội Bài", FormattedAddress = "Phú Minh, Sóc Sơn, Hà Nội", Lat = 21.2187f, Lng = 105.8042f });
+                var confirm = G7Confirmation(calls, RemoveRecent);
                 TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.GarlaRen.BookingCarCommand).Command.Execute(null);
                 ToTheDriver();
             }
@@ -187,6 +184,78 @@ namespace FENRINEX.Tests
             }
         }
 
+        // TeldaVioV2 (512): booked for another from the G7 confirmation; the passenger, kept, is listed there after the trip:
+        // its swipe view's pin pins it, its remove (confirmed) takes it off.
+        [Fact]
+        public void TeldaVioV2ThemeKeepsThePassengerBookedFor()
+        {
+            var wasSignedIn = Start(512, () => TestEnvironment.CurrentPage<BookingPageOfG7ViewModel>() != null, out var calls);
+            try
+            {
+                G7Confirmation(calls);
+                var other = OpenBookForOther(Strings.BookForOther);
+                other.PhoneNumber.Text = "0912345678";
+                other.PassengerName = "Lan";
+                TestEnvironment.Tap(PlatformHost.VisiblePage, other.AcceptCommand);
+                TestEnvironment.Accept();
+                TestEnvironment.Until(() => PlatformHost.VisiblePage is not BookForOtherPageG7 && !PopupNavigation.Instance.PopupStack.Any(), "the confirmation for the passenger");
+                var confirm = (ConfirmFragmentG7V3ViewModel)((BookingPageViewModel)Page().BindingContext).ActiveFragmentViewModel;
+                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.GarlaRen.BookingCarCommand).Command.Execute(null);
+                TestEnvironment.Until(() => _fixture.Server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
+                TestEnvironment.Until(() => Page().BindingContext is BookingPageViewModel { ActiveFragmentViewModel: WaitDriverFragmentViewModel }, "the waiting view");
+                Assert.Contains(BookOtherHistoryDao.GetAllBookOtherHistory(), h => h.PhoneNumber == "0912345678");
+                // The operator cancels: the confirmation again, under its dialog.
+                _fixture.Server.Command("cancel");
+                TestEnvironment.Accept();
+                TestEnvironment.Until(() => (Page().BindingContext as BookingPageViewModel)?.ActiveFragmentViewModel is ConfirmFragmentG7V3ViewModel && !PopupNavigation.Instance.PopupStack.Any(), "the confirmation again");
+
+                // The line shows the passenger; the page lists them, kept.
+                other = OpenBookForOther("Lan");
+                TestEnvironment.Until(() => other.DataSet?.Any(h => h.Model.PhoneNumber == "0912345678") == true, "the passenger kept");
+                var list = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfListView>().Single(l => l.ItemsSource == other.DataSet);
+                TestEnvironment.Tap(list.GetItemView(other.DataSet.Single()).Parent, other.TapPinCommand);
+                TestEnvironment.Until(() => other.DataSet.Single().Model.IsPin, "the passenger pinned");
+                Assert.True(BookOtherHistoryDao.GetAllBookOtherHistory().Single().IsPin);
+                MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromMilliseconds(600));
+                TestEnvironment.Tap(list.GetItemView(other.DataSet.Single()).Parent, other.TapRemoveCommand);
+                TestEnvironment.Accept();
+                TestEnvironment.Until(() => other.DataSet?.Any() != true, "the passenger removed");
+                Assert.Empty(BookOtherHistoryDao.GetAllBookOtherHistory());
+            }
+            finally
+            {
+                while (_fixture.Server.State.Trips.Values.Any(t => !t.IsOver))
+                {
+                    _fixture.Server.Command("cancel");
+                }
+                LfPopupPage.DismissAll().Wait();
+                SessionStore.ActiveBooked.ResetOtherUser();
+                BookOtherHistoryDao.DeleteAll();
+                Leave(wasSignedIn);
+            }
+        }
+
+        // From the G7 home (its news closed): the destination searched on the G7 search page, then the priced G7 confirmation.
+        private static ConfirmFragmentG7V3ViewModel G7Confirmation(List<string> calls, System.Action<SearchAddressPageViewModel> first = null)
+        {
+            TestEnvironment.Until(() => TestEnvironment.Tree(Page()).Any(e => e.BindingContext is BookingConfirmOfG7V2ViewModel), "the home fragment");
+            DismissNews();
+            var home = TestEnvironment.Tree(Page()).Select(e => e.BindingContext).OfType<BookingConfirmOfG7V2ViewModel>().First();
+            PickDestination(home.Property.DstAddressVm.Command, () => PlatformHost.VisiblePage is SearchAddressPageG7, first);
+            TestEnvironment.Until(() => (Page().BindingContext as BookingPageViewModel)?.ActiveFragmentViewModel is ConfirmFragmentG7V3ViewModel, "the confirmation");
+            TestEnvironment.Until(() => TestEnvironment.Logged(calls, "HTTP CheckPriceAndSaleOffCodeV6") && !PopupNavigation.Instance.PopupStack.Any(), "the price");
+            return (ConfirmFragmentG7V3ViewModel)((BookingPageViewModel)Page().BindingContext).ActiveFragmentViewModel;
+        }
+
+        // The G7 confirmation's "book for another" line, showing this text, tapped.
+        private static BookForOtherPageViewModel OpenBookForOther(string text)
+        {
+            var line = TestEnvironment.Tree(Page()).OfType<Label>().Single(l => l.Text == text);
+            line.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(line);
+            TestEnvironment.Until(() => PlatformHost.VisiblePage is BookForOtherPageG7, "the passenger page");
+            return (BookForOtherPageViewModel)PlatformHost.VisiblePage.BindingContext;
+        }
+
         private static void DismissNews()
         {
             MainThreadQueue.RunUntil(() => PopupNavigation.Instance.PopupStack.Any(), System.TimeSpan.FromSeconds(2));
@@ -194,15 +263,28 @@ namespace FENRINEX.Tests
             TestEnvironment.Until(() => !PopupNavigation.Instance.PopupStack.Any(), "the news closed");
         }
 
-        private static void PickDestination(System.Windows.Input.ICommand open, System.Func<bool> isSearchPage = null)
+        private static void PickDestination(System.Windows.Input.ICommand open, System.Func<bool> isSearchPage = null, System.Action<SearchAddressPageViewModel> first = null)
         {
             open.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.ViewModel<SearchAddressPageViewModel>() != null && (isSearchPage?.Invoke() ?? true), "the search page");
             var search = TestEnvironment.ViewModel<SearchAddressPageViewModel>();
+            first?.Invoke(search);
             search.AutoCompleteVm.SearchText.Text = "ga ha noi";
             search.AutoCompleteVm.TextChangeCommand.Execute("ga ha noi");
             TestEnvironment.Until(() => search.AutoCompleteVm.DataSet?.Count > 0, "the addresses found");
             TestEnvironment.TapRow(search.AutoCompleteVm.DataSet, "Ga Hà Nội", "120 Lê Duẩn, Văn Miếu, Đống Đa, Hà Nội");
+        }
+
+        // The recent address's row, swiped: its "Remove" tapped takes it off the list and the store.
+        private static void RemoveRecent(SearchAddressPageViewModel search)
+        {
+            TestEnvironment.Until(() => search.AddressHistoryPriority?.DataSet?.Any(a => a.Model.AddressName == "Sân bay Nội Bài") == true, "the recent address");
+            var recent = search.AddressHistoryPriority.DataSet.Single(a => a.Model.AddressName == "Sân bay Nội Bài");
+            var list = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfListView>().Single(l => l.ItemsSource == search.AddressHistoryPriority.DataSet);
+            var remove = (View)TestEnvironment.Tree(list.GetItemView(recent).Parent).OfType<Label>().Single(l => l.Text == Strings.Remove).Parent;
+            remove.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(remove);
+            Assert.DoesNotContain(search.AddressHistoryPriority.DataSet, a => a.Model.AddressName == "Sân bay Nội Bài");
+            Assert.DoesNotContain(AddressHistoryDao.GetAll(), a => a.AddressName == "Sân bay Nội Bài");
         }
 
         // Taps the row that the visible page's list shows with these texts.

@@ -1,5 +1,6 @@
 // Stand-in for Syncfusion.SfListView.XForms: items are created from ItemTemplate for each record of ItemsSource
-// (grouped through DataSource); the host or a test taps one with SendItemTapped.
+// (grouped through DataSource); the host or a test taps one with SendItemTapped. Where AllowSwiping is set, each record
+// stands in a SwipeView whose item is its view built from RightSwipeTemplate.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -427,10 +428,23 @@ namespace Syncfusion.ListView.XForms
 
                 _itemViews.Add(view);
                 _itemData.Add(item);
-                _host.Children.Add(view);
+                _host.Children.Add(view.Parent as SwipeView ?? WithSwipeView(view, item));
             }
 
             if (_footer != null) _host.Children.Add(_footer);
+        }
+
+        // A record of a list that allows swiping, in a SwipeView holding its swipe view (bound to the record).
+        private View WithSwipeView(View view, object item)
+        {
+            if (!AllowSwiping || RightSwipeTemplate == null || item is Syncfusion.DataSource.GroupResult)
+            {
+                return view;
+            }
+
+            var swipeView = CreateView(RightSwipeTemplate, item);
+            swipeView.BindingContext = item;
+            return new SwipeView { RightItems = new SwipeItems { swipeView }, Content = view };
         }
 
         private View CreateView(DataTemplate template, object item)

@@ -6,5 +6,8 @@ namespace Shared.Core.Resources
     {
         /// <summary>Fills a string resource's placeholders ({0}, {1}...).</summary>
         public static string Formats(string format, params object[] args) => format.Formats(args);
+
+        /// <summary>The swipe action that removes a recent address (the G7 search page).</summary>
+        public static new string Remove => MultiLingualStrings.ResourceManager.GetString(nameof(Remove), MultiLingualStrings.Culture);
     }
 }

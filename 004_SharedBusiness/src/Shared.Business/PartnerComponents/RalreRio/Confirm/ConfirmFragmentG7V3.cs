@@ -37,7 +37,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Confirm
                 Tap(Text("PaymentMethodVm.View.Text"), "PaymentMethodVm.View.Command"),
                 Tap(Text("ConfirmBookingProperty.PromotionViewModel.Text"), "ConfirmBookingProperty.PromotionViewModel.Command"),
                 Tap(Text("ConfirmBookingProperty.NoteViewModel.Text"), "ConfirmBookingProperty.NoteViewModel.Command"),
-                Tap(Text("BookOther.Text"), "BookOther.Command"),
+                Tap(Text("BookOther.BookForOther.Text"), "BookOther.BookForOther.Command"),
                 Tap(Text("UtilitiesViewModel.Text"), "UtilitiesViewModel.Command"),
                 Tap(Text("Property.BookSchedule.Text"), "Property.BookScheduleCommand"),
                 FixedButton(Strings.BookTaxiBtn, "GarlaRen.BookingCarCommand"),
