@@ -72,11 +72,12 @@ namespace TaxiServer
                 foreach (var trip in trips.OfType<JObject>())
                 {
                     var fee = (int?)trip["OrderTrip"]?["ServiceValue"] ?? 0;
+                    var code = State.FindSaleOff((string)trip["SaleOffCode"])?.Code;
                     var order = new Order
                     {
                         BookId = (string)trip["BookId"], Code = "DH" + State.NextId(), Phone = account.Phone, MultiTrip = multiTrip,
                         From = Point(trip["FromAddress"]), To = Point(trip["ToAddress"]), ToName = (string)trip["OrderTrip"]?["ToName"], ToPhone = (string)trip["OrderTrip"]?["ToPhone"],
-                        Fee = fee, Discount = State.Discount((string)trip["SaleOffCode"], fee), Request = trip,
+                        Fee = fee, SaleOffCode = code, Discount = State.Discount(code, fee), Request = trip,
                     };
                     multiTrip.Orders.Add(order);
                     Orders[order.BookId] = order;
@@ -222,9 +223,11 @@ namespace TaxiServer
         public string ToPhone { get; set; }
 
         /// <summary>
-        /// The order's fee before its code, and the money its code takes off.
+        /// The order's fee before its code, its code and the money the code takes off.
         /// </summary>
         public int Fee { get; set; }
+
+        public string SaleOffCode { get; set; }
 
         public int Discount { get; set; }
 
@@ -371,9 +374,9 @@ namespace TaxiServer
             }
 
             order.Status = status;
-            if (status == OrderStatus.Done && order.Discount > 0)
+            if (status == OrderStatus.Done && order.SaleOffCode != null)
             {
-                _server.State.FindAccount(order.Phone)?.UsedSaleOffCodes.Add((string)order.Request["SaleOffCode"]);
+                _server.State.FindAccount(order.Phone)?.UsedSaleOffCodes.Add(order.SaleOffCode);
             }
 
             _server.Log($"order {order.Code} ({Id}): {order.StatusText}" + (Driver == null ? string.Empty : $", {Driver.Plate}") + (string.IsNullOrEmpty(order.Comment) ? string.Empty : $" ({order.Comment})"));

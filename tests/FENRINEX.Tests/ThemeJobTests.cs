@@ -287,7 +287,7 @@ namespace FENRINEX.Tests
             Assert.DoesNotContain(AddressHistoryDao.GetAll(), a => a.AddressName == "Sân bay Nội Bài");
         }
 
-        // Taps the row that the visible page's list shows with these texts.
+        // The booking on the server and the waiting view; the driver assigned shows on the tracking view, then the trip is cancelled.
         private void ToTheDriver(System.Func<View, bool> isDriverView = null)
         {
             TestEnvironment.Until(() => _fixture.Server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
