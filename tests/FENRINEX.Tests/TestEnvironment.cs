@@ -56,7 +56,12 @@ namespace FENRINEX.Tests
         /// </summary>
         public static void Until(Func<bool> condition, string what)
         {
-            Assert.True(MainThreadQueue.RunUntil(condition, TimeSpan.FromSeconds(10)), "timed out waiting for " + what);
+            if (!MainThreadQueue.RunUntil(condition, TimeSpan.FromSeconds(10)))
+            {
+                var screen = PlatformHost.VisiblePage is Page page ? AppHost.Describe(page) : "no page";
+                var dialogs = string.Join(", ", PopupNavigation.Instance.PopupStack.Select(p => p.GetType().Name));
+                Assert.Fail($"timed out waiting for {what}; the screen: {screen}; dialogs: {dialogs}");
+            }
         }
 
         /// <summary>

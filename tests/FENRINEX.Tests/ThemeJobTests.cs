@@ -307,7 +307,15 @@ namespace FENRINEX.Tests
             _theme = _fixture.Server.AppTheme;
             _fixture.Server.AppTheme = theme;
             Geolocation.SetLocation(21.0245, 105.8570);
-            return TestEnvironment.StartSignedIn(_fixture.Server, "090733" + theme.ToString("D4"), isHome);
+            try
+            {
+                return TestEnvironment.StartSignedIn(_fixture.Server, "090733" + theme.ToString("D4"), isHome);
+            }
+            catch
+            {
+                _fixture.Server.AppTheme = _theme;
+                throw;
+            }
         }
 
         private static Page Page()

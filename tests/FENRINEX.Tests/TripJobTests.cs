@@ -212,6 +212,20 @@ namespace FENRINEX.Tests
         {
             Geolocation.SetLocation(21.0245, 105.8570);
             var wasSignedIn = TestEnvironment.StartSignedIn(server, Phone);
+            try
+            {
+                BookFromAHighlight(server, code);
+            }
+            catch
+            {
+                Leave(server, wasSignedIn);
+                throw;
+            }
+            return wasSignedIn;
+        }
+
+        private static void BookFromAHighlight(TaxiServer.Server server, string code)
+        {
             var dashboard = TestEnvironment.Tree(PlatformHost.VisiblePage).Select(e => e.BindingContext).OfType<DashboardTabViewJalbeTorViewModel>().First();
             TestEnvironment.Until(() => dashboard.HighLightPlaces.DataSet.Count > 0, "the highlights");
             dashboard.HighLightPlaces.TapCommand.Execute(dashboard.HighLightPlaces.DataSet.First(h => h.Name == "Hồ Hoàn Kiếm"));
@@ -225,7 +239,6 @@ namespace FENRINEX.Tests
             ((BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel).Property.BookingButton.Command.Execute(null);
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel is WaitDriverFragmentViewModel, "the waiting view");
             TestEnvironment.Until(() => server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
-            return wasSignedIn;
         }
 
         /// <summary>
@@ -233,6 +246,8 @@ namespace FENRINEX.Tests
         /// </summary>
         private static void Leave(TaxiServer.Server server, bool wasSignedIn)
         {
+            // A booking's answer still on its way would be stored after this, and the next start would resume its trip.
+            MainThreadQueue.RunUntil(() => RunningTrip(server) is not { } trip || SessionStore.ActiveBooked.BookCode == trip.BookId, System.TimeSpan.FromSeconds(10));
             TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ViewCarTcpProcess?.DisconnectAll();
             while (server.State.Trips.Values.Any(t => !t.IsOver))
             {
