@@ -108,9 +108,8 @@ namespace FENRINEX.Tests
                 AddressHistoryDao.InsertAddressHistory(new Shared.Business.Models.BaAddress { Name = "Sân bay Nội Bài", FormattedAddress = "Phú Minh, Sóc Sơn, Hà Nội", Lat = 21.2187f, Lng = 105.8042f });
                 var search = OpenSearch(confirm.Property.DstAddressVm);
                 TestEnvironment.Until(() => search.AddressHistoryPriority.DataSet.Any(a => a.Model.AddressName == "Sân bay Nội Bài"), "the recent address");
-                var recent = search.AddressHistoryPriority.DataSet.Single(a => a.Model.AddressName == "Sân bay Nội Bài");
                 var list = TestEnvironment.Tree(PlatformHost.VisiblePage).OfType<SfListView>().Single(l => l.ItemsSource == search.AddressHistoryPriority.DataSet);
-                TestEnvironment.Tap((Xamarin.Forms.SwipeView)list.GetItemView(recent).Parent, search.TapRemoveCommand);
+                TestEnvironment.Tap(list, search.TapRemoveCommand);
                 Assert.DoesNotContain(search.AddressHistoryPriority.DataSet, a => a.Model.AddressName == "Sân bay Nội Bài");
                 Assert.DoesNotContain(AddressHistoryDao.GetAll(), a => a.AddressName == "Sân bay Nội Bài");
                 Type(search, "ga ha noi");
@@ -275,7 +274,7 @@ namespace FENRINEX.Tests
                 other.PassengerName = "Lan";
                 other.AcceptCommand.Execute(null);
                 TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is PairDialog, "the confirmation of the passenger");
-                TapAccept();
+                TestEnvironment.Accept();
                 TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>()?.ActiveFragmentViewModel is BookingConfirmFragmentWeldeMexViewModel, "the booking confirmation");
                 Assert.True(Called("GetUserBookForOtherConfig"));
                 Assert.Equal("0912345678", SessionStore.ActiveBooked.OtherUser.Phone);
@@ -286,12 +285,6 @@ namespace FENRINEX.Tests
                 SessionStore.ActiveBooked.ResetOtherUser();
                 Leave(wasSignedIn);
             }
-        }
-
-        private static void TapAccept()
-        {
-            var button = TestEnvironment.Tree(PopupNavigation.Instance.PopupStack.Last()).OfType<View>().Last(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
-            button.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(button);
         }
 
         private static DashboardTabViewJalbeTorViewModel Dashboard() =>

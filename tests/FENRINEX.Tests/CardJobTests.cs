@@ -95,11 +95,11 @@ namespace FENRINEX.Tests
                 var gift = CurrentPage<GiftMoneyPageViewModel>();
                 var page = PlatformHost.VisiblePage;
                 gift.ReceiverPhoneLabel.Text = friend;
-                TapShown(page, gift.ValidateReceiverCommand);
+                TestEnvironment.Tap(page, gift.ValidateReceiverCommand);
                 Until(() => AppHost.Describe(page).Contains("Label: " + to.Serial), "the receiver's card shown");
                 Assert.Contains("Label: Lan", AppHost.Describe(page));
                 Tree(page).OfType<Entry>().Single(e => e.Placeholder == Strings.TransferMoneyInputMoneyTitle).Text = "50000";
-                TapShown(page, gift.GiftMoneyCommand);
+                TestEnvironment.Tap(page, gift.GiftMoneyCommand);
                 Dialog<PairDialog>();
                 Dialog<UnitDialog>();
                 Until(() => CurrentPage<MemberCardViewModel>() != null, "the card again");
@@ -277,18 +277,6 @@ namespace FENRINEX.Tests
             Until(() => CurrentPage<BookingPageOfNewUiViewModel>() != null || PlatformHost.SendBackButtonPressed() && false, "the home again");
             MenuJobTests.Leave(server);
         }
-
-        // Taps, after the half second between two taps, the view that the page shows and whose gesture runs the command
-        // (for that item, when one is given).
-        internal static void TapShown(Element root, System.Windows.Input.ICommand command, object item = null)
-        {
-            MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromMilliseconds(600));
-            var view = Tree(root).OfType<View>().FirstOrDefault(v => IsShown(v) && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command && (item == null || g.CommandParameter == item)));
-            Assert.True(view != null, "a view shown that runs the command");
-            view.GestureRecognizers.OfType<TapGestureRecognizer>().First(g => g.Command == command).SendTapped(view);
-        }
-
-        private static bool IsShown(Element element) => element == null || element is not VisualElement { IsVisible: false } && IsShown(element.Parent);
 
         internal static void Tap(MemberCardViewModel card, string item) => Press(card.ItemTappedCommand, card.DataSet.Single(i => i.DrawerName == item));
 

@@ -61,11 +61,11 @@ namespace FENRINEX.Tests
                 var shown = cart.DataSet.ToDictionary(item => item.ScheduleOrder.OrderTrip.RecvFullName, item => item.Price.Text);
 
                 var page = PlatformHost.VisiblePage;
-                CardJobTests.TapShown(page, cart.SelectedOneCommand, cart.DataSet[0]);
+                TestEnvironment.Tap(page, cart.SelectedOneCommand, cart.DataSet[0]);
                 Assert.Contains($"Label: {Strings.BtnBuy}(1)", AppHost.Describe(page));
-                CardJobTests.TapShown(page, cart.Property.SelectedAll.Command);
+                TestEnvironment.Tap(page, cart.Property.SelectedAll.Command);
                 Assert.Contains($"Label: {Strings.BtnBuy}(2)", AppHost.Describe(page));
-                CardJobTests.TapShown(page, cart.Property.AcceptButton.Command);
+                TestEnvironment.Tap(page, cart.Property.AcceptButton.Command);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListConfirmViewModel>()?.DataSet?.Count == 2, "the confirmation of both orders");
                 TestEnvironment.ViewModel<OrderListConfirmViewModel>().AcceptButton.Command.Execute(null);
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart && TestEnvironment.Logged(_calls, "multi-trip "), "the multi-trip on the server");
@@ -87,7 +87,7 @@ namespace FENRINEX.Tests
                 TestEnvironment.ViewModel<OrderDetailPageViewModel>().AcceptButton.Command.Execute(null);
                 TestEnvironment.Until(() => server.Orders.Values.Count(o => o.Status == OrderStatus.AcceptedDeliveryGoods) == 1 && Polls() > polls, "the goods handed over, the list shown again");
                 // Both orders still under "Shipping", each with its status.
-                CardJobTests.TapShown(page, cart.TabServerViewModel.Command);
+                TestEnvironment.Tap(page, cart.TabServerViewModel.Command);
                 TestEnvironment.Until(() => cart.DataSet.Count == 2 && cart.DataSet[0].Status.Text.EndsWith(Strings.OrderStatusDriverReceived), "the running orders under Shipping");
                 Assert.EndsWith(Strings.DriverReceivedOrder, cart.DataSet[1].Status.Text);
                 Pause();
@@ -178,7 +178,7 @@ namespace FENRINEX.Tests
         // Taps the form's row, types the number in the popup's entry and taps its confirm button.
         private static void TypeInPopup(System.Windows.Input.ICommand row, string number)
         {
-            CardJobTests.TapShown(PlatformHost.VisiblePage, row);
+            TestEnvironment.Tap(PlatformHost.VisiblePage, row);
             TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.Count > 0, "the popup");
             var popup = PopupNavigation.Instance.PopupStack.Last();
             TestEnvironment.Tree(popup).OfType<Xamarin.Forms.Entry>().Single().Text = number;

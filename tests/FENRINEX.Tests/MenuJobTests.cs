@@ -80,7 +80,7 @@ namespace FENRINEX.Tests
                     Assert.Contains("Label: Đặt xe trong vài giây", AppHost.Describe(page));
                     Assert.DoesNotContain(Strings.NoResult, AppHost.Describe(page));
                     // Skipped on to the home, which stops the overview's turning of its pages.
-                    CardJobTests.TapShown(page, CurrentPage<OverviewPageViewModel>().SkipCommand);
+                    Tap(page, CurrentPage<OverviewPageViewModel>().SkipCommand);
                 });
             }
             finally

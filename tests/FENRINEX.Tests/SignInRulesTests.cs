@@ -139,8 +139,7 @@ namespace FENRINEX.Tests
                 Assert.IsType<LoadScreenPage>(PlatformHost.VisiblePage);
 
                 var loads = shown.Count(page => page is LoadScreenPage);
-                var button = Tree(dialog).OfType<View>().First(v => (v as Button)?.Text == dialog.AcceptLabel || (v as Label)?.Text == dialog.AcceptLabel);
-                button.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(button);
+                TapText(dialog, dialog.AcceptLabel);
                 Until(() => shown.Count(page => page is LoadScreenPage) > loads, "the start again");
             }
             finally

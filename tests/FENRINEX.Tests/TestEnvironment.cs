@@ -118,12 +118,26 @@ namespace FENRINEX.Tests
         }
 
         /// <summary>
-        /// Taps the view whose gesture runs the command.
+        /// Taps, after the half second between two taps, the view that the page shows and whose gesture runs the command
+        /// (for that item, when one is given).
         /// </summary>
-        public static void Tap(Element root, ICommand command)
+        public static void Tap(Element root, ICommand command, object item = null)
         {
-            var view = Tree(root).OfType<View>().First(v => v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command));
+            MainThreadQueue.RunUntil(() => false, TimeSpan.FromMilliseconds(600));
+            var view = Tree(root).OfType<View>().FirstOrDefault(v => IsShown(v) && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command && (item == null || g.CommandParameter == item)));
+            Assert.True(view != null, "a view shown that runs the command");
             view.GestureRecognizers.OfType<TapGestureRecognizer>().First(g => g.Command == command).SendTapped(view);
+        }
+
+        private static bool IsShown(Element element) => element == null || element is not VisualElement { IsVisible: false } && IsShown(element.Parent);
+
+        /// <summary>
+        /// The dialog on top, once one is shown.
+        /// </summary>
+        public static AbstractPopup Dialog()
+        {
+            Until(() => PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Any(), "a dialog");
+            return PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Last();
         }
 
         /// <summary>
@@ -131,14 +145,30 @@ namespace FENRINEX.Tests
         /// </summary>
         public static void Accept()
         {
-            Until(() => PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Any(), "a dialog");
-            var dialog = PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Last();
-            Element element = Tree(dialog).OfType<View>().First(v => (v as Button)?.Text == dialog.AcceptLabel || (v as Label)?.Text == dialog.AcceptLabel);
+            var dialog = Dialog();
+            TapText(dialog, dialog.AcceptLabel);
+        }
+
+        /// <summary>
+        /// Taps the button, or the label's tappable view, that shows the text.
+        /// </summary>
+        public static void TapText(Element root, string text)
+        {
+            Element element = Tree(root).OfType<View>().First(v => (v as Label)?.Text == text || (v as Button)?.Text == text);
+            if (element is Button button)
+            {
+                button.Command.Execute(button.CommandParameter);
+                return;
+            }
             while (element is not View { GestureRecognizers.Count: > 0 })
             {
                 element = element.Parent;
             }
-            ((View)element).GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped((View)element);
+            var view = (View)element;
+            foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>())
+            {
+                tap.SendTapped(view);
+            }
         }
 
         /// <summary>

@@ -216,7 +216,6 @@ namespace FENRINEX.Tests
                 TestEnvironment.Tap(list.GetItemView(other.DataSet.Single()).Parent, other.TapPinCommand);
                 TestEnvironment.Until(() => other.DataSet.Single().Model.IsPin, "the passenger pinned");
                 Assert.True(BookOtherHistoryDao.GetAllBookOtherHistory().Single().IsPin);
-                MainThreadQueue.RunUntil(() => false, System.TimeSpan.FromMilliseconds(600));
                 TestEnvironment.Tap(list.GetItemView(other.DataSet.Single()).Parent, other.TapRemoveCommand);
                 TestEnvironment.Accept();
                 TestEnvironment.Until(() => other.DataSet?.Any() != true, "the passenger removed");

@@ -44,9 +44,9 @@ namespace FENRINEX.Tests
             {
                 var first = RunningTrip(server);
                 server.Command("nocar");
-                var dialog = Dialog();
+                var dialog = TestEnvironment.Dialog();
                 Assert.Equal(string.Format(Strings.ReLoginFailOperatorCancelNotCarInfo, SessionStore.ActiveBooked.Company.Reputation), dialog.MessageText);
-                Tap(dialog, Strings.BookButtonNew);
+                TestEnvironment.TapText(dialog, Strings.BookButtonNew);
                 TestEnvironment.Until(() => RunningTrip(server) is { } again && again != first, "the booking again");
                 Assert.Equal(TaxiServer.TripState.NoCar, first.Step);
                 Assert.IsType<WaitDriverFragmentViewModel>(TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel);
@@ -65,13 +65,13 @@ namespace FENRINEX.Tests
             try
             {
                 server.Command("nocar");
-                Tap(Dialog(), Strings.CallOperator);
+                TestEnvironment.TapText(TestEnvironment.Dialog(), Strings.CallOperator);
                 TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.OfType<CallCompanyPopup>().Any(), "the operators to call");
                 var popup = PopupNavigation.Instance.PopupStack.OfType<CallCompanyPopup>().Single();
                 Assert.IsType<BookingConfirmFragmentWeldeMexViewModel>(TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel);
                 Assert.Equal(server.State.Companies.Select(c => c.Phone).OrderBy(p => p), ((CallCompanyPopupViewModel)popup.BindingContext).DataSet.Select(c => c.Phone).OrderBy(p => p));
                 var calls = PhoneDialer.Requests.Count;
-                Tap(popup, server.State.Companies[1].Name);
+                TestEnvironment.TapText(popup, server.State.Companies[1].Name);
                 TestEnvironment.Until(() => PhoneDialer.Requests.Count > calls && PopupNavigation.Instance.PopupStack.Count == 0, "the dialer");
                 Assert.Equal(server.State.Companies[1].Phone, PhoneDialer.Requests.Last());
             }
@@ -179,31 +179,6 @@ namespace FENRINEX.Tests
         /// The view model of the page on top of the navigation stack (the start's news may stay shown over it).
         /// </summary>
         private static T Pushed<T>() where T : class => Application.Current.MainPage.Navigation.NavigationStack.LastOrDefault()?.BindingContext as T;
-
-        private static AbstractPopup Dialog()
-        {
-            TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Any(), "a dialog");
-            return PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().Last();
-        }
-
-        private static void Tap(Element root, string text)
-        {
-            Element element = TestEnvironment.Tree(root).OfType<View>().First(v => (v as Label)?.Text == text || (v as Button)?.Text == text);
-            if (element is Button button)
-            {
-                button.Command.Execute(button.CommandParameter);
-                return;
-            }
-            while (element is not View { GestureRecognizers.Count: > 0 })
-            {
-                element = element.Parent;
-            }
-            var view = (View)element;
-            foreach (var tap in view.GestureRecognizers.OfType<TapGestureRecognizer>())
-            {
-                tap.SendTapped(view);
-            }
-        }
 
         /// <summary>
         /// Signs in when needed and books from a highlight of the home tab, as BookingJobTests does; answers whether it was signed in.
