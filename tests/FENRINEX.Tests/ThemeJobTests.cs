@@ -175,6 +175,7 @@ namespace FENRINEX.Tests
             {
                 AddressHistoryDao.InsertAddressHistory(new Shared.Business.Models.BaAddress { Name = "Sân bay Nội Bài", FormattedAddress = "Phú Minh, Sóc Sơn, Hà Nội", Lat = 21.2187f, Lng = 105.8042f });
                 var confirm = G7Confirmation(calls, RemoveRecent);
+                Assert.DoesNotContain(TestEnvironment.Tree(Page()).OfType<Label>(), l => l.Text == Strings.BookForOther && l.IsVisible);
                 TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.GarlaRen.BookingCarCommand).Command.Execute(null);
                 ToTheDriver();
             }
@@ -189,6 +190,7 @@ namespace FENRINEX.Tests
         [Fact]
         public void TeldaVioV2ThemeKeepsThePassengerBookedFor()
         {
+            _fixture.Server.Command("set CONFIRM_TAXI {\"isOtherBook\":true}"); // typed on the server's console
             var wasSignedIn = Start(512, () => TestEnvironment.CurrentPage<BookingPageOfG7ViewModel>() != null, out var calls);
             try
             {
@@ -230,6 +232,7 @@ namespace FENRINEX.Tests
                 LfPopupPage.DismissAll().Wait();
                 SessionStore.ActiveBooked.ResetOtherUser();
                 BookOtherHistoryDao.DeleteAll();
+                _fixture.Server.Command("set CONFIRM_TAXI");
                 Leave(wasSignedIn);
             }
         }
@@ -249,7 +252,7 @@ namespace FENRINEX.Tests
         // The G7 confirmation's "book for another" line, showing this text, tapped.
         private static BookForOtherPageViewModel OpenBookForOther(string text)
         {
-            var line = TestEnvironment.Tree(Page()).OfType<Label>().Single(l => l.Text == text);
+            var line = TestEnvironment.Tree(Page()).OfType<Label>().Single(l => l.Text == text && l.IsVisible);
             line.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(line);
             TestEnvironment.Until(() => PlatformHost.VisiblePage is BookForOtherPageG7, "the passenger page");
             return (BookForOtherPageViewModel)PlatformHost.VisiblePage.BindingContext;

@@ -29,6 +29,8 @@ namespace Shared.Business.PartnerComponents.RalreRio.Confirm
                 return Tap(item, new Binding("BindingContext.VehicleTypeVm.TapCommand", source: this));
             }));
 
+            var bookOther = Tap(Text("BookOther.BookForOther.Text"), "BookOther.BookForOther.Command");
+            bookOther.SetBinding(IsVisibleProperty, "BookOther.BookForOther.IsVisible");
             var body = Stack(
                 Tap(Text("Property.SrcAddressVm.Text"), "Property.SrcAddressVm.Command"),
                 Tap(Text("Property.DstAddressVm.Text"), "Property.DstAddressVm.Command"),
@@ -37,7 +39,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Confirm
                 Tap(Text("PaymentMethodVm.View.Text"), "PaymentMethodVm.View.Command"),
                 Tap(Text("ConfirmBookingProperty.PromotionViewModel.Text"), "ConfirmBookingProperty.PromotionViewModel.Command"),
                 Tap(Text("ConfirmBookingProperty.NoteViewModel.Text"), "ConfirmBookingProperty.NoteViewModel.Command"),
-                Tap(Text("BookOther.BookForOther.Text"), "BookOther.BookForOther.Command"),
+                bookOther,
                 Tap(Text("UtilitiesViewModel.Text"), "UtilitiesViewModel.Command"),
                 Tap(Text("Property.BookSchedule.Text"), "Property.BookScheduleCommand"),
                 FixedButton(Strings.BookTaxiBtn, "GarlaRen.BookingCarCommand"),
