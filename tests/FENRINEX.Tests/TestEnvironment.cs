@@ -154,7 +154,7 @@ namespace FENRINEX.Tests
         /// </summary>
         public static void TapText(Element root, string text)
         {
-            Element element = Tree(root).OfType<View>().First(v => (v as Label)?.Text == text || (v as Button)?.Text == text);
+            Element element = Tree(root).OfType<View>().First(v => IsShown(v) && ((v as Label)?.Text == text || (v as Button)?.Text == text));
             if (element is Button button)
             {
                 button.Command.Execute(button.CommandParameter);

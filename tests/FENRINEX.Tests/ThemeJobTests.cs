@@ -252,8 +252,7 @@ namespace FENRINEX.Tests
         // The G7 confirmation's "book for another" line, showing this text, tapped.
         private static BookForOtherPageViewModel OpenBookForOther(string text)
         {
-            var line = TestEnvironment.Tree(Page()).OfType<Label>().Single(l => l.Text == text && l.IsVisible);
-            line.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(line);
+            TestEnvironment.TapText(Page(), text);
             TestEnvironment.Until(() => PlatformHost.VisiblePage is BookForOtherPageG7, "the passenger page");
             return (BookForOtherPageViewModel)PlatformHost.VisiblePage.BindingContext;
         }
