@@ -118,14 +118,20 @@ namespace FENRINEX.Tests
         }
 
         /// <summary>
-        /// Taps, after the half second between two taps, the view that the page shows and whose gesture runs the command
-        /// (for that item, when one is given).
+        /// Taps, after the half second between two taps, the button or the view that the page shows and whose gesture runs
+        /// the command (for that item, when one is given).
         /// </summary>
         public static void Tap(Element root, ICommand command, object item = null)
         {
             MainThreadQueue.RunUntil(() => false, TimeSpan.FromMilliseconds(600));
-            var view = Tree(root).OfType<View>().FirstOrDefault(v => IsShown(v) && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command && (item == null || g.CommandParameter == item)));
+            var view = Tree(root).OfType<View>().FirstOrDefault(v => IsShown(v) && (v is Button b ? b.Command == command && (item == null || b.CommandParameter == item)
+                : v.GestureRecognizers.OfType<TapGestureRecognizer>().Any(g => g.Command == command && (item == null || g.CommandParameter == item))));
             Assert.True(view != null, "a view shown that runs the command");
+            if (view is Button button)
+            {
+                button.Command.Execute(button.CommandParameter);
+                return;
+            }
             view.GestureRecognizers.OfType<TapGestureRecognizer>().First(g => g.Command == command).SendTapped(view);
         }
 

@@ -64,7 +64,7 @@ namespace FENRINEX.Tests
                 TestEnvironment.Tree(Page()).OfType<BookingButtonView>().First().Command.Execute(null);
 
                 var confirm = Priced();
-                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookingCarCommand).Command.Execute(null);
+                TestEnvironment.Tap(Page(), confirm.Property.BookingCarCommand);
                 ToTheDriver();
             }
             finally
@@ -88,7 +88,7 @@ namespace FENRINEX.Tests
                 var fragment = TestEnvironment.Tree(Page()).OfType<BookingConfirmFragmentGalteTix>().First();
                 TestEnvironment.Until(() => TestEnvironment.Tree(fragment).OfType<Entry>().Single().Text?.EndsWith("Tràng Tiền, Hoàn Kiếm, Hà Nội") == true, "the pickup address");
                 Assert.Contains(TestEnvironment.Tree(fragment).OfType<Label>(), l => l.Text == "Taxi 4 chỗ");
-                TestEnvironment.Tree(fragment).OfType<Button>().Single(b => b.Text == Strings.BookTaxiBtn).Command.Execute(null);
+                TestEnvironment.TapText(fragment, Strings.BookTaxiBtn);
                 ToTheDriver(view => view is DriverInfoFragmentGalteTix);
             }
             finally
@@ -148,12 +148,12 @@ namespace FENRINEX.Tests
                 PickDestination(TestEnvironment.Tree(Page()).OfType<ToAddressLayout>().First().Command);
 
                 var confirm = Priced();
-                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookSchedule.Command).Command.Execute(null);
+                TestEnvironment.Tap(Page(), confirm.Property.BookSchedule.Command);
                 var picker = TestEnvironment.Tree(Page()).OfType<DateTimePicker>().First();
                 Assert.True(picker.IsOpen);
                 picker.OkCommand.Execute(null);
                 Assert.NotEqual(Strings.BookTaxiBtn, confirm.TextBookTaxiBtn);
-                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.Property.BookingCarCommand).Command.Execute(null);
+                TestEnvironment.Tap(Page(), confirm.Property.BookingCarCommand);
                 TestEnvironment.Until(() => PopupNavigation.Instance.PopupStack.OfType<AbstractPopup>().LastOrDefault()?.MessageText == Strings.BookedTaxiScheduleSuccess, "the success of the schedule");
                 Assert.Equal(SessionStore.ActiveBooked.DstAddress.Name, _fixture.Server.State.FindAccount("0907330064").Schedule.To.Name);
                 LfPopupPage.DismissAll().Wait();
@@ -176,7 +176,7 @@ namespace FENRINEX.Tests
                 AddressHistoryDao.InsertAddressHistory(new Shared.Business.Models.BaAddress { Name = "Sân bay Nội Bài", FormattedAddress = "Phú Minh, Sóc Sơn, Hà Nội", Lat = 21.2187f, Lng = 105.8042f });
                 var confirm = G7Confirmation(calls, RemoveRecent);
                 Assert.DoesNotContain(TestEnvironment.Tree(Page()).OfType<Label>(), l => l.Text == Strings.BookForOther && l.IsVisible);
-                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.GarlaRen.BookingCarCommand).Command.Execute(null);
+                TestEnvironment.Tap(Page(), confirm.GarlaRen.BookingCarCommand);
                 ToTheDriver();
             }
             finally
@@ -202,7 +202,7 @@ namespace FENRINEX.Tests
                 TestEnvironment.Accept();
                 TestEnvironment.Until(() => PlatformHost.VisiblePage is not BookForOtherPageG7 && !PopupNavigation.Instance.PopupStack.Any(), "the confirmation for the passenger");
                 var confirm = (ConfirmFragmentG7V3ViewModel)((BookingPageViewModel)Page().BindingContext).ActiveFragmentViewModel;
-                TestEnvironment.Tree(Page()).OfType<Button>().First(b => b.Command == confirm.GarlaRen.BookingCarCommand).Command.Execute(null);
+                TestEnvironment.Tap(Page(), confirm.GarlaRen.BookingCarCommand);
                 TestEnvironment.Until(() => _fixture.Server.State.Trips.Values.Any(t => t.Phone == SessionStore.User.Phone && !t.IsOver), "the booking on the server");
                 TestEnvironment.Until(() => Page().BindingContext is BookingPageViewModel { ActiveFragmentViewModel: WaitDriverFragmentViewModel }, "the waiting view");
                 Assert.Contains(BookOtherHistoryDao.GetAllBookOtherHistory(), h => h.PhoneNumber == "0912345678");
