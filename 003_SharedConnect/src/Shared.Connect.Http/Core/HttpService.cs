@@ -73,7 +73,7 @@ namespace Shared.Connect.Http.Core
                         responseHeaderBuider = new StringBuilder("Header:[");
                         foreach (var item in response.Headers)
                         {
-                            client.DefaultRequestHeaders.Add(item.Key, item.Value);
+                            client.DefaultRequestHeaders.TryAddWithoutValidation(item.Key, item.Value);
                             responseHeaderBuider.Append("{" + $"{item.Key}:{item.Value}" + "}");
                         }
                         responseHeaderBuider.Append("]");
