@@ -371,7 +371,7 @@ namespace Shared.Connect.BASearch
                     {
                         try
                         {
-                            var keyName = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>().PropertyName ??
+                            var keyName = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName ??
                                           propertyInfo.Name;
                             var value = propertyInfo.GetValue(data.Headers, null).ToString();
 
@@ -452,9 +452,9 @@ namespace Shared.Connect.BASearch
             {
                 try
                 {
-                    var keyName = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>().PropertyName;
+                    var keyName = propertyInfo.GetCustomAttribute<JsonPropertyAttribute>()?.PropertyName;
                     request.AddParameter(keyName ?? propertyInfo.Name,
-                        HttpUtility.UrlEncode(propertyInfo.GetValue(obj, null).ToString()));
+                        propertyInfo.GetValue(obj, null).ToString());
                 }
                 catch (Exception e)
                 {
