@@ -48,6 +48,11 @@ namespace Shared.Connect.Common
                     continue;
                 }
 
+                if (b.Length >= GetMinMessageLength() && b.Length >= GetDataLength(b) + GetMinMessageLength())
+                {
+                    continue;
+                }
+
                 bRes = b;
             }
 
