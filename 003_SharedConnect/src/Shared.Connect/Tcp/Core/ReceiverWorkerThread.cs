@@ -77,7 +77,7 @@ namespace Shared.Connect.Tcp
     {
         private readonly object _lock = new object();
         private byte[] _bytes = new byte[0];
-        private int _taken;
+        private int _taken = -1;
 
         public void Append(byte[] bytes, int count)
         {
@@ -143,7 +143,7 @@ namespace Shared.Connect.Tcp
         {
             lock (_lock)
             {
-                if (_taken > 0 && _taken <= _bytes.Length)
+                if (_taken >= 0 && _taken <= _bytes.Length)
                 {
                     var rest = new byte[_bytes.Length - _taken];
                     Array.Copy(_bytes, _taken, rest, 0, rest.Length);
@@ -154,7 +154,7 @@ namespace Shared.Connect.Tcp
                     _bytes = new byte[0];
                 }
 
-                _taken = 0;
+                _taken = -1;
             }
         }
     }
