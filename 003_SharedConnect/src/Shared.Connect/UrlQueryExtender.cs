@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -17,13 +18,14 @@ namespace Shared.Connect
                 return string.Empty;
             }
 
-            var json = JObject.Parse(JsonConvert.SerializeObject(value));
+            var json = JsonConvert.DeserializeObject<JObject>(JsonConvert.SerializeObject(value),
+                new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
             return string.Join("&", json.Properties()
                 .Where(p => p.Value.Type != JTokenType.Null)
                 .Select(p => Uri.EscapeDataString(p.Name) + "=" + Uri.EscapeDataString(
                     p.Value.Type == JTokenType.Object || p.Value.Type == JTokenType.Array
                         ? p.Value.ToString(Formatting.None)
-                        : p.Value.ToString())));
+                        : ((JValue)p.Value).ToString(CultureInfo.InvariantCulture))));
         }
     }
 }
