@@ -8,6 +8,10 @@ namespace Shared.Connect.ApiCore
         public static T GetAttribute<T>(this Enum value) where T : Attribute
         {
             var member = value.GetType().GetMember(value.ToString());
+            if (member.Length == 0)
+            {
+                return default;
+            }
             var attributes = member[0].GetCustomAttributes(typeof(T), false);
             if (attributes.Length == 0)
             {
