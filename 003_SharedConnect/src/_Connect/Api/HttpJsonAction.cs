@@ -278,7 +278,7 @@ namespace Shared.Connect.ApiCore
 
         protected virtual async Task RequestObject(Action<HttpResponse<TResult>, string> completedAction)
         {
-            StartAction?.Invoke();
+            await MainThread.InvokeOnMainThreadAsync(() => StartAction?.Invoke());
 
             if (HttpParams.IsWaiting)
             {
@@ -481,7 +481,7 @@ namespace Shared.Connect.ApiCore
                     var content = restResponse.Content.TrimStart(QuotationMarks).TrimEnd(QuotationMarks);
                     return ConvertResponse(content, httpParams, apiLogModel);
                 }
-                catch (HttpResponseException e)
+                catch (HttpResponseException e) when (e.StatusCode != ErrorCode.ConnectionRefused || httpParams.Retry <= 1)
                 {
                     if (!httpParams.IsMultiRequest)
                     {
