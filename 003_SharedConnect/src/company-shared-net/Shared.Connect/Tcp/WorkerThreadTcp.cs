@@ -103,7 +103,7 @@ namespace Shared.Connect.Tcp
             IsRunning = true;
             try
             {
-                while (IsRunning)
+                while (IsRunning && WorkThread == Thread.CurrentThread)
                 {
                     try
                     {
@@ -142,8 +142,10 @@ namespace Shared.Connect.Tcp
             }
             finally
             {
-                IsRunning = false;
+                if (WorkThread == Thread.CurrentThread) IsRunning = false;
             }
+
+            if (WorkThread != Thread.CurrentThread) return;
 
             KeepAliveTcp?.OnFinishSent();
 
@@ -158,10 +160,11 @@ namespace Shared.Connect.Tcp
         {
             exception = tcpManager.SendMessage(sendMessage);
             Shared.Connect.Common.LogMessage.Sent(sendMessage);
+            var received = MessageReceived;
 
             if (exception != null)
             {
-                MessageReceived.PublicProgress(Constant.CallbackType.SentFail, sendMessage);
+                received?.PublicProgress(Constant.CallbackType.SentFail, sendMessage);
 
                 if (exception is IOException)
                 {
@@ -172,11 +175,13 @@ namespace Shared.Connect.Tcp
                 return;
             }
 
-            if (MessageReceived.IsConnected())
-                MessageReceived.PublicProgress(Constant.CallbackType.SentSuccess, sendMessage);
+            if (received == null) return;
+
+            if (received.IsConnected())
+                received.PublicProgress(Constant.CallbackType.SentSuccess, sendMessage);
             else
             {
-                MessageReceived?.PublicProgress(Constant.CallbackType.SentFail, sendMessage);
+                received.PublicProgress(Constant.CallbackType.SentFail, sendMessage);
                 throw new IOException($"Gửi thành công message khi thiết bị có dấu hiệu mất kết nối: {sendMessage.Type}");
             }
         }
