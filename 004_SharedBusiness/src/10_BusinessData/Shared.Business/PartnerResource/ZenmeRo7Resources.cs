@@ -153,8 +153,8 @@ namespace Shared.Business.PartnerResource
                     "Tổng đài DORMEVO Taxi", 
                     "DORMEVO Taxi hotline",
                     "DORMEVO Taxi 热线",
-                    "DORMEVO Taxi 핫라인",
-                    "DORMEVO Taxi ホットライン"
+                    "DORMEVO Taxi ホットライン",
+                    "DORMEVO Taxi 핫라인"
                 ));
             ResValue.Add(nameof(KeyValue.BookConfirmPromotion),
                 Strings.GetDefaultString(
