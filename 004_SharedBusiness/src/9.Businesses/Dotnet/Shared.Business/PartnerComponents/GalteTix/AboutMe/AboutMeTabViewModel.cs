@@ -150,6 +150,10 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
         private async void UpdateData()
         {
             var data = await GetMemberCard();
+            if (data == null)
+            {
+                return;
+            }
             IsWarningShow = data.Status == CardPaymentStatus.Reject;
             this.QrCodeUrl.Source = (ImageSource)data.CardDetail?.QRCode;
             this.BonusPoints = data.CardDetail?.BonusPoint ?? 0;
@@ -204,6 +208,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
         private static async Task<MemberCardV2Response> GetMemberCard()
         {
             var result = new MemberCardV2Response();
+            var failed = false;
 
             var body = new MemberCardV2Request
             {
@@ -213,12 +218,13 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
 
             await new GetCardDetailV2Controller().OnSubscribe(body).OnError((i, response) =>
             {
+                failed = true;
                 
             }).OnComplete(response =>
             {
                 result = response;
             });
-            return result;
+            return failed ? null : result;
         }
 
         #region ITabItem
