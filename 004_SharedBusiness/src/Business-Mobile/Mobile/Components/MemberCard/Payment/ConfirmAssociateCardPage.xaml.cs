@@ -8,6 +8,7 @@ namespace Shared.Business.Components.MemberCard.Payment
     {
         public ConfirmAssociateCardPage()
         {
+            InitializeComponent();
         }
     }
 }
