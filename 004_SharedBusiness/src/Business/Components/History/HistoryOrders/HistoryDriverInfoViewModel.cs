@@ -256,7 +256,7 @@ namespace Shared.Business.Components.History.HistoryOrders
             public void Start(Action<TrackingLocationResponse> callback)
             {
                 _callback = callback;
-                Stop();
+                _timer.Stop();
                 Request();
                 _timer.Start();
             }
