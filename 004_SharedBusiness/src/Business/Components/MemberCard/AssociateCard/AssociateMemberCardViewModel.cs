@@ -83,7 +83,7 @@ namespace Shared.Business.Components.MemberCard.AssociateCard
             var entryDateTimeViewModel = Property.ExpireDate!;
             entryDateTimeViewModel.DateTime = Param.AssociatingCard.ExpireDate > 0
                 ? Param.AssociatingCard.ExpireDate.Second2DateTime()
-                : ((long)user.DateOfBirth).Second2DateTime();
+                : (DateTime?)null;
             if (entryDateTimeViewModel.DateTime != null)
             {
                 entryDateTimeViewModel.Text =
