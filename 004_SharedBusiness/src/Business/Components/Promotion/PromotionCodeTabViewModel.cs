@@ -57,6 +57,7 @@ namespace Shared.Business.Components.Promotion
             if (!IsNetConnected())
             {
                 SetNotNetwork();
+                return;
             }
 
             await new GetSaleOffCodeV5Controller().OnSubscribe(_request)
