@@ -68,8 +68,9 @@ namespace Shared.Business.Components.Home.Book
         
         private void CalcNearestTimeToCar(List<CarNear> carNears, Action<int> callback) {
             int movingTime = 0;
-            if (!carNears.Empty()) {
-                movingTime = carNears.Min(near => {
+            var validNears = carNears.Where(near => !Utils.IsOrigin(near.Lat, near.Lng)).ToList();
+            if (!validNears.Empty()) {
+                movingTime = validNears.Min(near => {
                     if (Utils.IsOrigin(near.Lat, near.Lng)) {
                         return 0;
                     }
