@@ -369,10 +369,17 @@ namespace Shared.Business.Components.Home.Main.Maps
             var position = new Position(lat, lng);
             if (NotValid(position)) return;
             if (MapView.CameraPosition?.Bearing == 0) return;
-            await MapView.AnimateCamera(CameraUpdateFactory.NewCameraPosition(new CameraPosition(position,
-                    zoom ?? CurrentZoom,
-                    0)),
-                duration);
+            try
+            {
+                await MapView.AnimateCamera(CameraUpdateFactory.NewCameraPosition(new CameraPosition(position,
+                        zoom ?? CurrentZoom,
+                        0)),
+                    duration);
+            }
+            catch (Exception e)
+            {
+                Log("BearCamera =>>" + e.Message);
+            }
         }
 
         public async void MoveCenterCamera(double lat, double lng, TimeSpan? duration = null)
