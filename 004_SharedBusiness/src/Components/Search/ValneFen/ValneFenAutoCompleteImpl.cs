@@ -51,8 +51,8 @@ namespace Shared.Business.Components.Search.ValneFen
         {
             return new BaAddress
             {
-                Lat = item.GetFirstCoords().Lat.Float(),
-                Lng = item.GetFirstCoords().Lng.Float(),
+                Lat = item.GetFirstCoords()?.Lat.Float() ?? 0,
+                Lng = item.GetFirstCoords()?.Lng.Float() ?? 0,
                 Name = string.IsNullOrEmpty(item.Name) ? item.Address : item.Name,
                 FormattedAddress = string.IsNullOrEmpty(item.Address) ? item.Name : item.Address,
                 KindName = item.Searchstr
