@@ -315,7 +315,7 @@ namespace Shared.Business.Components.History
                     BookingUtils.FormatDistance(History.Distance) + " - " + Shared.Core.Utilities.Utils.FormatVndMoney(_bookingSupport.GetTotalFee())
                     : Shared.Core.Utilities.Utils.FormatVndMoney(_bookingSupport.GetTotalFee());
             }
-            PaymentMethodStr = History.HistoryParserOrder.PaymentMethodName;
+            PaymentMethodStr = History.HistoryParserOrder?.PaymentMethodName;
 
             VehicleTintColor = Config.ConfigParam.GetBookingPageConfig().IsVehicleTintColor ? Colors.Primary : Xamarin.Forms.Color.Transparent;
             BookTimeStr = UiUtils.ConvertLongToDate(History.BookTime, "dd/MM/yyyy - HH:mm");
