@@ -34,7 +34,7 @@ namespace Shared.Business.PartnerComponents.CynoVan.Book
         {
             if (param != null)
             {
-                ShowConfirmFragment();
+                ShowConfirmFragment(param);
                 return;
             }
 
