@@ -147,7 +147,7 @@ namespace Shared.Business.Components.Register
 			if (timeWaitSmsV2 != null)
 			{
 				var currentTimeSeconds = DateTime.Now.CurrentSeconds();
-				var checkInSmsValidateTime = SessionStore.User.Phone == phoneNumber && currentTimeSeconds > timeWaitSmsV2.StartTime && currentTimeSeconds < timeWaitSmsV2.EndTime;
+				var checkInSmsValidateTime = SessionStore.User?.Phone == phoneNumber && currentTimeSeconds > timeWaitSmsV2.StartTime && currentTimeSeconds < timeWaitSmsV2.EndTime;
 				if (checkInSmsValidateTime)
 				{
 					ShowValidateSmsPage();
