@@ -53,12 +53,13 @@ namespace Shared.Business.Storage.Dao {
         }
 
         public static bool UpdateOrInsert(this ScheduleOrder scheduleOrder) {
+            var isNew = scheduleOrder.Id <= 0;
             var realm = BaseRepository.Instance.UpdateOrInsert(scheduleOrder, () => ModelToData(scheduleOrder));
             if (realm == null) return false;
             if (scheduleOrder.OrderTrip == null) return true;
             scheduleOrder.OrderTrip.BookIdRealm = realm.Id;
             if (OrderTripDao.UpdateOrInsert(scheduleOrder.OrderTrip)) return true;
-            BaseRepository.Instance.Delete(realm);
+            if (isNew) BaseRepository.Instance.Delete(realm);
             return false;
         }
 
