@@ -120,7 +120,7 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
         public OrderListItem(ScheduleOrder scheduleOrder)
         {
             ScheduleOrder = scheduleOrder;
-            CallDriverCommand = new DelegateCommand(() => { Utils.CallPhone(ScheduleOrder.DriverInfo.Phone); });
+            CallDriverCommand = new DelegateCommand(() => { if (ScheduleOrder.DriverInfo != null) Utils.CallPhone(ScheduleOrder.DriverInfo.Phone); });
             var orderTrip = scheduleOrder.OrderTrip;
 
             ServiceName = orderTrip.ServiceName;
