@@ -14,6 +14,7 @@ namespace Shared.Business.PartnerComponents.SyveToV2.Booking
 	{
 		public BookingFragmentSyveTo() 
 		{
+			InitializeComponent();
 		}
 
 		private static DataTemplate CreateAddAddressTemplate()
