@@ -439,7 +439,7 @@ namespace Shared.Business.PartnerComponents.SyveToV2.Booking
                     .SetAcceptLabel(Strings.BtnSetting)
                     .SetAcceptAction(async void (page) =>
                     {
-                        if (!await PermissionUtils.IsLocationPermission())
+                        if (await PermissionUtils.IsLocationPermission())
                         {
                             ShowHomeBookingPage(beforeAction);
                         }
