@@ -217,6 +217,8 @@ namespace Shared.Business.PartnerComponents.GalteTix.History
 
 			this.DatePicker = datePicker;
 
+			this.IsSelectAll = _param.FilterState == HistoryFilterStateEnum.All;
+
 			switch (_param.FilterState)
             {
 				case HistoryFilterStateEnum.Completed:
@@ -295,8 +297,10 @@ namespace Shared.Business.PartnerComponents.GalteTix.History
 				_param.FilterState = HistoryFilterStateEnum.Finished;
 			}
 
-			_param.FromDate = ((DateTime)this.FromDate.Model).CurrentSeconds();
-			_param.ToDate = ((DateTime)this.ToDate.Model).CurrentSeconds();
+			if (this.FromDate.Model != null)
+				_param.FromDate = ((DateTime)this.FromDate.Model).CurrentSeconds();
+			if (this.ToDate.Model != null)
+				_param.ToDate = ((DateTime)this.ToDate.Model).CurrentSeconds();
 			_param.IsActive = this.IsActive;
 			PageMap.Navigation.PopModalAsync();
 		}
