@@ -56,7 +56,7 @@ namespace Shared.Business.PartnerComponents.RalreRio
         {
             if (param != null)
             {
-                ShowConfirmFragment();
+                ShowConfirmFragment(param);
             }
             else
             {
