@@ -121,8 +121,8 @@ namespace Shared.Business.Components.MemberCard
                     {
                         SetError(response?.Message);
                     }
-                }).IsNoResult((response) => response.Data == null ||
-                                            (request.PageNumber == 1 && response.Data?.Models?.Count == 0))
+                }).IsNoResult((response) => response.Data?.Models == null ||
+                                            (request.PageNumber == 1 && response.Data.Models.Count == 0))
                 .OnNoResult((response) =>
                 {
                     if (request.PageNumber == 1)
@@ -173,8 +173,8 @@ namespace Shared.Business.Components.MemberCard
 
             await new GetCardHistoryV2Controller().OnSubscribe(request)
                 .OnError(OnError)
-                .IsNoResult((response) => response.Data == null ||
-                                            (request.PageNumber == 1 && response.Data?.Models?.Count == 0))
+                .IsNoResult((response) => response.Data?.Models == null ||
+                                            (request.PageNumber == 1 && response.Data.Models.Count == 0))
                 .OnNoResult((response) =>
                 {
                     if (request.PageNumber == 1)
