@@ -188,11 +188,18 @@ namespace Shared.Business.Components.Search
             }
         }
 
+        private bool _isAppeared;
+
         private void InitProcess(AutoSearchType autoSearchType)
         {
+            _process?.OnDisappearView();
             _process = autoSearchType.TimerRequest >= 1000
                 ? new AutoCompleteProcessByTimer(this)
                 : new AutoCompleteProcessDefault(this);
+            if (_isAppeared)
+            {
+                _process.OnAppearView();
+            }
         }
 
         public void OnTextChange(string text)
@@ -357,6 +364,7 @@ namespace Shared.Business.Components.Search
         {
             SearchText.Text = Param.SearchText;
             OnTextChange(SearchText.Text);
+            _isAppeared = true;
             _process.OnAppearView();
         }
 
@@ -376,6 +384,10 @@ namespace Shared.Business.Components.Search
                     var settings = response.Models?.Select(r =>
                         new Setting(r.Key, r.Value, r.ValueType));
                     ConfigParam.Update(settings);
+                    var oldConfig = AutoCompleteParam.Config;
+                    AutoCompleteParam.Config = ConfigParam.GetAutoSearchType();
+                    InitApiProcess(AutoCompleteParam.Config, oldConfig);
+                    callback?.Invoke(AutoCompleteParam.Config);
                 });
                 return;
             }
@@ -408,11 +420,13 @@ namespace Shared.Business.Components.Search
 
         public override void OnAppearView()
         {
+            _isAppeared = true;
             _process.OnAppearView();
         }
 
         public override void OnDisappearView()
         {
+            _isAppeared = false;
             _process.OnDisappearView();
         }
 
