@@ -85,7 +85,8 @@ namespace Shared.Business.Storage.Constant
             }
 
             MoneySale = vehicleWithPrice?.MoneySale ?? 0;
-            if (vehicleWithPrice != null) PercentSale = vehicleWithPrice.PercentSale;
+            PercentSale = vehicleWithPrice?.PercentSale ?? 0;
+            if (vehicleWithPrice == null) PromoteFormat = PromoteType.Money;
         }
 
         public string GetMoneyByType()
