@@ -108,6 +108,7 @@ namespace Shared.Business.Storage.Dao
                 Gender = (GenderType) data.Gender,
                 State = data.State,
                 UserOption = data.UserOption.DeserializeJson<UserOption>(),
+                NaCode = data.NaCode.DeserializeJson<Country>(),
                 ReferCodeStatus = (ReferCodeStatus) data.ReferCodeStatus
             };
             if (!string.IsNullOrWhiteSpace(data.Birth))
