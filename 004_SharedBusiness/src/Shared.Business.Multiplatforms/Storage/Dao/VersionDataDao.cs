@@ -51,6 +51,7 @@ namespace Shared.Business.Storage.Dao
                 RouteVehicle = model.RouteVehicle,
                 Setting = model.Setting,
                 RateNote = model.RateNote,
+                OldRateNote = model.OldRateNote,
                 HighLight = model.HighLight
             };
         }
