@@ -237,6 +237,7 @@ namespace Shared.Business.Components.Branch.Delivery
                 Text = 0
             };
 
+#if DEBUG
             if (_scheduleOrder is null)
             {
                 Property.RecvFullName.Text = "Lê Thị Hoa";
@@ -247,6 +248,7 @@ namespace Shared.Business.Components.Branch.Delivery
                 };
                 Property.GoodsWeight.Text = 3;
             }
+#endif
 
             GetOrderDataSync(response =>
             {
@@ -575,7 +577,7 @@ namespace Shared.Business.Components.Branch.Delivery
                 Comment = Property.DriverNote,
                 PriceMax = (int) Property.TotalAmount.Text,
                 PromotionStore = Property.OrderPromotionPrice.PromotionStore,
-                PriceMin = _responseV5.Price < 0 ? 0 : _responseV5.MaxPrice,
+                PriceMin = _responseV5.Price < 0 ? 0 : _responseV5.Price,
                 Distance = _responseV5.Distance,
                 VehicleId = serviceType.Key,
                 CompanyId = ActiveBooked.Company.CompanyKey,
