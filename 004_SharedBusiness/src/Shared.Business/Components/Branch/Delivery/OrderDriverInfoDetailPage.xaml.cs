@@ -52,11 +52,11 @@ namespace Shared.Business.Components.Branch.Delivery
 				Property.TimeDuration.Title = _param.TimeDuration.Title;
 				if (_param.TimeDuration.DateTime.Date == DateTime.Now.Date)
 				{
-					Property.TimeDuration.Text = _param.TimeDuration.DateTime.ToString("hh:mm");
+					Property.TimeDuration.Text = _param.TimeDuration.DateTime.ToString("HH:mm");
 				}
 				else
 				{
-					Property.TimeDuration.Text = _param.TimeDuration.DateTime.ToString("hh:mm dd/MM/yyyy");
+					Property.TimeDuration.Text = _param.TimeDuration.DateTime.ToString("HH:mm dd/MM/yyyy");
 				}
 				Property.StateDuration = _param.TimeDuration.Status;
 				Property.TimeDuration.IsVisible = true;
