@@ -170,6 +170,10 @@ namespace Shared.Business.Components.Branch.DeliveryMulti
 
             public override void UpdateDriverInfo()
             {
+                if (this is OrderDetailDeliveryOrderProcess)
+                {
+                    base.UpdateDriverInfo();
+                }
             }
 
             public override async void AcceptExecute()
