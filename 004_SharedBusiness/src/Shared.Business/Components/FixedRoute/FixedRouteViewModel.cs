@@ -33,7 +33,8 @@ namespace Shared.Business.Components.FixedRoute
 		{
 			if (!IsNetConnected())
 			{
-				new WaitViewViewModel().SetNotNetwork();
+				SetNotNetwork();
+				return;
 			}
 
 			FixedRouteRequest request = new FixedRouteRequest
