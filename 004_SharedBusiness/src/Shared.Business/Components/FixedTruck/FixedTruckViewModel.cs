@@ -29,7 +29,8 @@ namespace Shared.Business.Components.FixedTruck
         {
             if (!IsNetConnected())
             {
-                new WaitViewViewModel().SetNotNetwork();
+                SetNotNetwork();
+                return;
             }
 
             var request = new FixedTruckRequest
