@@ -264,7 +264,7 @@ namespace Shared.Business.Components.HighlightLocation
             xMap.InitialPosition = GymPosition;
             xMap.InitialZoom = iZoom;
             MapManager = xMap.MapManager;
-            _isFirstTime = false;
+            _isFirstTime = true;
             if (string.IsNullOrWhiteSpace(AutoCompleteVm.SearchText.Text))
             {
                 GetAddressFromLocation(GymPosition.Latitude, GymPosition.Longitude);
