@@ -321,8 +321,12 @@ namespace Shared.Business.Components.Home.Main.Maps
             _deltaDistance += totalDistance;
             
             if (_deltaDistance < _minDistanceToMove)
+            {
+                _countNotMove++;
                 return false;
+            }
 
+            _countNotMove = 0;
             _isStopMove = false;
 
             if (isEnableRotate)
