@@ -74,6 +74,7 @@ namespace Shared.Business.Components.Register
             {
                 await Task.Delay(2000);
                 if (_isCanceled) break;
+                if (!IsCompleteRequest) continue;
                 if (_isBackGroundTaskReady)
                 {
                     NextTabExecute();
