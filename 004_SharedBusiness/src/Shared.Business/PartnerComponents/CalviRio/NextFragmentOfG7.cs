@@ -35,7 +35,7 @@ namespace Shared.Business.PartnerComponents.CalviRio.Book
     {
       if (param != null)
       {
-        ShowConfirmFragment();
+        ShowConfirmFragment(param);
       }
       else
       {
