@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Shared.Business.Storage.Constant;
 using Shared.Business.Storage.Entity;
 using Shared.Connect.Constant;
@@ -55,7 +56,7 @@ namespace Shared.Business.Storage.Bo
 
             try
             {
-                return float.Parse(Value);
+                return float.Parse(Value, CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
