@@ -56,7 +56,7 @@ namespace Shared.Business.Storage
                 }
 
                 var o = Map[genKey];
-                if (o.GetType() != typeof(T))
+                if (!(o is T))
                 {
                     Logger.Debug($"ParameterStore Get sai loại dữ liệu key = {key}=>>>>", o.GetType().Name);
                     return default;
