@@ -806,6 +806,11 @@ namespace Shared.Business.Utilities
         public static bool IsAccountInfoSufficient(this User user)
         {
             var gratitudeConfig = ConfigParam.GetGratitudeConfig();
+            if (user == null)
+            {
+                return false;
+            }
+
             if (gratitudeConfig.IsName && gratitudeConfig.IsRequiredName &&
                 user == null)
             {
