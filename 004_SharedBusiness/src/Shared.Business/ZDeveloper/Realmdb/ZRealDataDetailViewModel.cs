@@ -114,7 +114,7 @@ namespace Shared.Business.ZDeveloper
                 }
                 else
                 {
-                    items.Add(new ZRealDataDetailItem(i.ToString() ?? "", val.ToString(), val));
+                    items.Add(new ZRealDataDetailItem(i.ToString() ?? "", val?.ToString() ?? "null", val));
                 }
             }
 
@@ -125,7 +125,7 @@ namespace Shared.Business.ZDeveloper
         {
             var values = (IDictionary) obj;
             var items = new List<ZRealDataDetailItem>();
-            foreach (DictionaryEntry kvP in values) items.Add(new ZRealDataDetailItem(kvP.Key.ToString(), kvP.Value.ToString(), kvP.Value));
+            foreach (DictionaryEntry kvP in values) items.Add(new ZRealDataDetailItem(kvP.Key.ToString(), kvP.Value?.ToString() ?? "null", kvP.Value));
 
             return items;
         }
