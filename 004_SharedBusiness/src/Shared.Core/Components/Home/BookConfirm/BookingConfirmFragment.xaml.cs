@@ -167,7 +167,7 @@ namespace Shared.Business.Components.Home.BookConfirm
             vehicleInfoGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
             var originPriceRow = new RowDefinition();
             originPriceRow.SetBinding(RowDefinition.HeightProperty,
-                new Binding("ConfirmBookingProperty.RouteNotification.IsVisible", converter: visibilityGridAutoConverter));
+                new Binding("ConfirmBookingProperty.ActiveVehicleTypeModel.ShowOriginPrice", converter: visibilityGridAutoConverter));
             vehicleInfoGrid.RowDefinitions.Add(originPriceRow);
 
             var vehicleHeaderGrid = new Grid();
