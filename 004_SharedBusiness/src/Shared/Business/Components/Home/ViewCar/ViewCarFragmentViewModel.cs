@@ -135,7 +135,7 @@ namespace Shared.Business.Components.Home.ViewCar
             {
                 await UnitDialog.Get().SetMessage(Strings.FeedbackFail)
                     .SetCloseWhenBackgroundIsClicked(false)
-                    .SetAcceptAction(async popup => { await CheckPriceAndSaleOffCode(default, callbackUpdateInfo); })
+                    .SetAcceptAction(async popup => { await CheckPriceAndSaleOffCode(type, callbackUpdateInfo); })
                     .Show();
                 return;
             }
