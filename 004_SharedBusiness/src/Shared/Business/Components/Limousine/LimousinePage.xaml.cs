@@ -91,7 +91,10 @@ namespace Shared.Business.Components.Limousine
                         }
 
                         
-                        newUrl = newUrl.Substring(0, newUrl.Length - 1);
+                        if (queryParams.Count > 0)
+                        {
+                            newUrl = newUrl.Substring(0, newUrl.Length - 1);
+                        }
                         
                         
                             UpdateLink(newUrl);
