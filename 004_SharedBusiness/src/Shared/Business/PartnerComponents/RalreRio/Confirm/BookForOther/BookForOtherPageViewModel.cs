@@ -115,7 +115,18 @@ namespace Shared.Business.PartnerComponents.RalreRio.Confirm.BookForOther
             
             PassengerName = t.Model.Name;
             
-            PayWithCard.IsChecked = t.Model.IsPayWithCard;
+            if (t.Model.IsPayWithCard)
+            {
+                PayWithCard.IsChecked = false;
+
+                ChangePayWithCard();
+            }
+            else
+            {
+                PayWithCard.Model = null;
+
+                PayWithCard.IsChecked = false;
+            }
         }
 
         private void UpdateDataHistory()
