@@ -37,7 +37,7 @@ namespace Shared.Business.Components.History.HistoryOrders
             {
                 // header info
                 Property.TimeDuration.Title = _param.TimeDuration.Title;
-                Property.TimeDuration.Text = _param.TimeDuration.DateTime.ToString(_param.TimeDuration.DateTime.Date == DateTime.Now.Date ? "hh:mm": "hh:mm dd/MM/yyyy");
+                Property.TimeDuration.Text = _param.TimeDuration.DateTime.ToString(_param.TimeDuration.DateTime.Date == DateTime.Now.Date ? "HH:mm": "HH:mm dd/MM/yyyy");
                 Property.StateDuration = _param.TimeDuration.Status;
                 Property.TimeDuration.IsVisible = true;
             }
