@@ -92,9 +92,11 @@ namespace Shared.Business.Form
 			Dismiss();
 		}
 
-		private void lblAgree_OnTapped(object sender, EventArgs e)
+		private async void lblAgree_OnTapped(object sender, EventArgs e)
 		{
-			Browser.OpenAsync(new Uri(ImageSource));
+			if (!Uri.TryCreate(ImageSource, UriKind.Absolute, out var uri))
+				return;
+			await Browser.OpenAsync(uri);
 		}
 
 		public static async void Dismiss()
