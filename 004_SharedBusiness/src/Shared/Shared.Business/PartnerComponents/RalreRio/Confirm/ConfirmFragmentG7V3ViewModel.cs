@@ -359,6 +359,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Confirm
                 return;
             }
 
+            VehicleTypeVm.IsVisible = true;
             VehicleTypeVm.DataSet = vehicles.Select(vehicle =>
             {
                 var price = ActiveBooked.ChildPrices.Find(item => item.CarType == vehicle.VehicleId);
@@ -384,6 +385,7 @@ namespace Shared.Business.PartnerComponents.RalreRio.Confirm
                 return;
             }
 
+            VehicleTypeVm.IsVisible = true;
             VehicleTypeVm.DataSet = vehicles.Select(type => new VehicleTypeModel(type)
             {
                 PriceEstimate = new LabelLabelViewModel<string, string, double>(null) {Text = string.Empty}
