@@ -163,6 +163,7 @@ namespace Shared.Business.Components.MemberCard.Payment
             if (model == null)
             {
                 // Nếu mã QR deplink không hợp lệ thì bỏ qua
+                IsScanned = false;
                 return;
             }
 
