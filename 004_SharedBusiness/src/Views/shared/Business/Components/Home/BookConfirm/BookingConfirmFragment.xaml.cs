@@ -263,7 +263,7 @@ namespace Shared.Business.Components.Home.BookConfirm
             Property.ClearDstAddress2(ActiveBooked);
             ConfirmBookingProperty.InitActiveVehicleTypeModel();
             InitCenterMarker(BookingConfig.IsMoveMap);
-            InitBookingFragmentProcessStartLoaded();
+            BookingFragmentProcessNone = InitBookingFragmentProcessStartLoaded();
             CenterMarkerViewModel.DrawStartMarker(ActiveBooked.SrcAddress.Position);
             CenterMarkerViewModel.MoveCenterCameraNotLoadSrcAddress(ActiveBooked.SrcAddress.Position);
         }
