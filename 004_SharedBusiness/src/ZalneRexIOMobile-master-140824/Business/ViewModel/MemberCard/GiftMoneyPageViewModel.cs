@@ -161,7 +161,7 @@ namespace Shared.Business.Components.MemberCard
 				return;
 			}
 			
-			if (!ReceiverPhoneLabel.Text.Equals(ReceiverPhoneLabel.Model))
+			if (string.IsNullOrEmpty(ReceiverPhoneLabel.Text) || !ReceiverPhoneLabel.Text.Equals(ReceiverPhoneLabel.Model))
 			{
 				await UnitDialog.Get()
 					.SetMessage(Strings.UpdateNewReceiver)
@@ -217,8 +217,8 @@ namespace Shared.Business.Components.MemberCard
 				var contact = await Contacts.PickContactAsync();
 				if (contact == null) return;
 				var str = contact.Phones?.FirstOrDefault()?.PhoneNumber;
-				ReceiverPhoneLabel.Model = Utils.RemoveCharNotNumber(str);
-				ReceiverPhoneLabel.Text = ReceiverPhoneLabel.Model;
+				ReceiverPhoneLabel.Model = null;
+				ReceiverPhoneLabel.Text = Utils.RemoveCharNotNumber(str);
 			}
 			catch (Exception)
 			{
