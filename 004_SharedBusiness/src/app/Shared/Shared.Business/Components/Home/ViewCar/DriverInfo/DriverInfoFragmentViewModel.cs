@@ -176,9 +176,9 @@ namespace Shared.Business.Components.Home.ViewCar
             RemoveDstAddress2Command = new DelegateCommand(RemoveDstAddress2);
             LinkViewCarModel = new LinkViewCarModel
             {
-                VehicleName = ActiveBooked.VehicleInfo.VehicleName,
-                VehiclePlate = ActiveBooked.VehicleInfo.VehiclePlate,
-                DriverName = ActiveBooked.DriverInfo.Name
+                VehicleName = ActiveBooked.VehicleInfo?.VehicleName,
+                VehiclePlate = ActiveBooked.VehicleInfo?.VehiclePlate,
+                DriverName = ActiveBooked.DriverInfo?.Name
             };
             FinishButtonProcess = new FinishButtonTimer();
             FinishButton = FinishButtonProcess.FinishButton;
@@ -487,7 +487,7 @@ namespace Shared.Business.Components.Home.ViewCar
         {
             private Timer _finishButtonTimer;
             public ActiveBookedStore ActiveBooked => SessionStore.ActiveBooked;
-            public IconTextViewModel FinishButton { get; set; }
+            public IconTextViewModel FinishButton { get; set; } = new IconTextViewModel();
 
             public void ProcessFinishBtn()
             {
