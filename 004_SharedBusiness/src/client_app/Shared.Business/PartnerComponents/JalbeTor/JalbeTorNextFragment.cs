@@ -46,7 +46,7 @@ namespace Shared.Business.PartnerComponents.JalbeTor
                 ? SessionStore.Current.Companies.FindAll(
                     company => routeMotorBike.Find(r => r.CompanyId == company.CompanyKey) != null)
                 : SessionStore.Current.Companies.FindAll(
-                    company => routeMotorBike.Find(r => r.CompanyId != company.CompanyKey) != null);
+                    company => routeMotorBike.Find(r => r.CompanyId == company.CompanyKey) == null);
         }
 
         public override View BookingTopRightView
