@@ -1086,7 +1086,7 @@ namespace Shared.Business.Components.Home.ViewCar.TcpProcess
 
         private UnitDialog GetBookingErrorAlert(string msg) => UnitDialog.Get().SetMessage(msg);
 
-        public bool IsMessage(BaMessageType messageType) => MMessageStatus.ContainsKey(messageType);
+        public bool IsMessage(BaMessageType messageType) => MMessageStatus.TryGetValue(messageType, out var status) && status;
 
         public async void DoClientCancelMessage()
         {
