@@ -195,6 +195,22 @@ namespace Shared.Core.MVVM
             Filter();
         }
 
+        public override void LoadMoreSuccess(IEnumerable<T> items)
+        {
+            if (DataSource == null)
+            {
+                SetSuccess(items);
+                return;
+            }
+
+            foreach (var item in items ?? Enumerable.Empty<T>())
+            {
+                DataSource.Add(item);
+            }
+
+            Filter();
+        }
+
         protected virtual void Filter()
         {
             var text = _searchText?.Trim().ToLower();
