@@ -15,7 +15,7 @@ namespace Shared.Core.Resources
             {
                 if (Application.Current?.Resources == null)
                 {
-                    _dictionary = new Dictionary<string, object>();
+                    _dictionary = _dictionary ?? new Dictionary<string, object>();
                 }
                 else
                 {
