@@ -291,7 +291,7 @@ namespace Shared.Core.Utilities
 			{
 				return "0";
 			}
-			return string.Format(CultureInfo.GetCultureInfo("es-ES"), string.Format("{0:##,#}", number));
+			return string.Format(CultureInfo.GetCultureInfo("es-ES"), "{0:##,#}", number);
 		}
 
 		public static int ConvertMoney(string p)
