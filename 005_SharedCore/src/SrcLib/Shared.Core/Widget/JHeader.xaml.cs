@@ -50,7 +50,7 @@ namespace Shared.Core.Widget
                 HeightRequest = 55,
                 Orientation = StackOrientation.Horizontal
             };
-            _rootStackLayout.SetBinding(BackgroundColorProperty, nameof(BackgroundColor));
+            _rootStackLayout.SetBinding(BackgroundColorProperty, new Binding(nameof(BackgroundColor), source: this));
             _leftLayout = new StackLayout
             {
                 Padding = new Thickness(16, 0,16,0),
@@ -70,8 +70,8 @@ namespace Shared.Core.Widget
                 FontSize = 20,
                 VerticalOptions = LayoutOptions.CenterAndExpand,
             };
-            _titleView.SetBinding(Label.TextProperty, nameof(Title));
-            _titleView.SetBinding(Label.TextColorProperty, nameof(TextColor)); 
+            _titleView.SetBinding(Label.TextProperty, new Binding(nameof(Title), source: this));
+            _titleView.SetBinding(Label.TextColorProperty, new Binding(nameof(TextColor), source: this)); 
             _titleView.Margin = new Thickness(0,0,16,0);
             _rootStackLayout.Children.Add(_titleView);
             Children.Add(_rootStackLayout);
