@@ -202,14 +202,26 @@ namespace Shared.Data
         {
             var thread = new Thread(() =>
             {
-                using (var realmTransaction = Connection.BeginWrite())
+                try
                 {
-                    foreach (var entity in entities)
+                    lock (_lock)
                     {
-                        entity.Id = GetLastId<TEntity>() + 1;
-                        Connection.Add(entity);
+                        using (var realm = new RealmConnection().Connection)
+                        using (var realmTransaction = realm.BeginWrite())
+                        {
+                            var lastId = realm.All<TEntity>().ToList().Select(x => x.Id).DefaultIfEmpty(0).Max();
+                            foreach (var entity in entities)
+                            {
+                                entity.Id = ++lastId;
+                                realm.Add(entity);
+                            }
+                            realmTransaction.Commit();
+                        }
                     }
-                    realmTransaction.Commit();
+                }
+                catch (Exception ex)
+                {
+                    Log(nameof(AddRangeAsync), ex);
                 }
             });
             thread.Start();
@@ -351,7 +363,7 @@ namespace Shared.Data
                             /*
                              * Nếu Entity nào set đúng CreateDate thì lấy, không thì lấy Model
                              */
-                            entity.CreateDate = entity.CreateDate ?? model.UpdateDate;
+                            entity.CreateDate = entity.CreateDate ?? model.CreateDate;
 
                             model.CreateDate = entity.CreateDate;
                             model.UpdateDate = entity.UpdateDate;
@@ -725,7 +737,7 @@ namespace Shared.Data
             where TSource : RealmObject, IRealmEntity
             where TDest : IRealmMap<TSource>, new()
         {
-            var source = All<TSource>()?.FirstOrDefault(expression);
+            var source = All<TSource>()?.FirstOrDefault(expression ?? (x => true));
             if (source == null)
                 return default(TDest);
 
