@@ -30,14 +30,21 @@ namespace Shared.Data
             using (var connection = Connection)
             {
                 connection.Dispose();
+                _instance = null;
 
                 /*
                  * Tự động xóa khi không có thằng nào dùng nữa
                  */
                 if (connection.IsClosed)
                 {
-                    Realms.Realm.DeleteRealm(_config);
-                    _instance = null;
+                    try
+                    {
+                        Realms.Realm.DeleteRealm(_config);
+                    }
+                    catch (Exception)
+                    {
+                        // Vẫn còn thằng khác đang dùng, không xóa
+                    }
                 }
             }
         }
