@@ -27,7 +27,7 @@ namespace Shared.Connect.ApiCore
 
         protected override async Task RequestObject(Action<HttpResponse<HttpDownloadResponse>, string> completedAction = null)
         {
-            StartAction?.Invoke();
+            await MainThread.InvokeOnMainThreadAsync(() => StartAction?.Invoke());
 
             if (HttpParams.IsWaiting)
             {
