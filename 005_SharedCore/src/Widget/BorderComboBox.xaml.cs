@@ -68,6 +68,7 @@ namespace Shared.Core.Widget
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
             if (propertyName == SelectedItemProperty.PropertyName)
             {
                 SfComboBoxName.SelectedItem = SelectedItem;

@@ -37,6 +37,7 @@ namespace Shared.Business.Form
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
             if (propertyName == CommandProperty.PropertyName || propertyName == CommandParameterProperty.PropertyName)
             {
                 LeftLayout.GestureRecognizers.Clear();

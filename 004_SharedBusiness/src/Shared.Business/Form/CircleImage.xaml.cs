@@ -64,6 +64,7 @@ namespace Shared.Business.Form
         protected override void OnPropertyChanged(string propertyName = default)
         {
             base.OnPropertyChanged(propertyName);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
             if (propertyName == SizeProperty.PropertyName)
             {
                 XImage.WidthRequest = Size;

@@ -55,6 +55,7 @@ namespace Shared.Business.Popups
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
             if (propertyName == FormContentProperty.PropertyName)
                 ContentViewName.Content = FormContent;
             else if (propertyName == TitleProperty.PropertyName)

@@ -40,6 +40,7 @@ namespace Shared.Core.Widget
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
             if (propertyName == DescriptionProperty.PropertyName)
             {
                 if (XLabel != null)

@@ -47,6 +47,7 @@ namespace Shared.Business.Popups
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
             if (propertyName == FormContentProperty.PropertyName)
                 ContentViewName.Content = FormContent;
             else if (propertyName == Page.TitleProperty.PropertyName)

@@ -66,6 +66,7 @@ namespace Shared.Core.Widget
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
             if (propertyName == TextProperty.PropertyName)
             {
                 XLabel.Text = Text;

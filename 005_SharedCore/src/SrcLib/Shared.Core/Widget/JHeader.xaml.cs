@@ -194,6 +194,7 @@ namespace Shared.Core.Widget
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
+            HandlePropertyChanged(propertyName);
             if (propertyName == IconNameProperty.PropertyName)
             {
                 _leftImage.Source = IconName;

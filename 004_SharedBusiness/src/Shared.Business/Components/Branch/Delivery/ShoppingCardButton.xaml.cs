@@ -74,6 +74,7 @@ namespace Shared.Business.Components.Branch.Delivery
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
 
             if (propertyName == BadgeNumberProperty.PropertyName) { UpdateBadgeViewNotify(); return; }
 

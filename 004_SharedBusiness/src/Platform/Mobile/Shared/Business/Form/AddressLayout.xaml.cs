@@ -146,6 +146,7 @@ namespace Shared.Business.Form
 		protected override void OnPropertyChanged(string propertyName = null)
 		{
 			base.OnPropertyChanged(propertyName);
+			HandlePropertyChanged(propertyName);
 
 			if (propertyName == TextProperty.PropertyName)
 				XValue.Text = Text;
