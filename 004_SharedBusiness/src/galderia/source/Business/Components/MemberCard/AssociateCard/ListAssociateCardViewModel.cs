@@ -34,6 +34,7 @@ namespace Shared.Business.Components.MemberCard.AssociateCard
             if (!IsNetConnected())
             {
                 SetNotNetwork();
+                return;
             }
 
             var request = new CustGetCardDetailV6Request()
