@@ -83,8 +83,8 @@ namespace Shared.Business.Components.Search.ValneFenV2
             var coords = model.GetFirstCoords();
             return new BaAddress
             {
-                Lat = coords.Lat.Float(),
-                Lng = coords.Lng.Float(),
+                Lat = coords?.Lat.Float() ?? 0,
+                Lng = coords?.Lng.Float() ?? 0,
                 Name = model.Name,
                 FormattedAddress = model.Address,
                 KindName = model.Searchstr
