@@ -89,7 +89,7 @@ namespace Shared.Business.PartnerComponents.GalteTix.AboutMe
             Model = model;
 
             Id = model.Id;
-            DateTimeStr = model.DateTime.Second2DateTime().ToString("hh:mm dd/MM/yyyy");
+            DateTimeStr = model.DateTime.Second2DateTime().ToString("HH:mm dd/MM/yyyy");
             Point = Math.Abs(model.Point);
             Note = model.Note;
             PointExchangeType = model.Point > 0 ? PointExchangeType.Deposit : PointExchangeType.Withdrawals;
