@@ -30,7 +30,8 @@ namespace Shared.Business.Components.FixedContract
         {
             if (this.IsNetConnected() == false)
             {
-                new WaitViewViewModel().SetNotNetwork();
+                SetNotNetwork();
+                return;
             }
 
             var route = SessionStore.ActiveBooked.Route;

@@ -62,7 +62,8 @@ namespace Shared.Business.Components.Account
         { 
             if (!IsNetConnected())
             {
-                new WaitViewViewModel().SetNotNetwork();
+                SetNotNetwork();
+                return;
             }
 
             await new BonusPointsController().OnSubscribe(_request)
