@@ -85,7 +85,7 @@ namespace Shared.Business.Components.History {
                 BookTime = scheduleOrder.UpdateDate?.CurrentSeconds() ?? 0,
                 FromAddress = scheduleOrder.SrcAddress.ToAddressInfo(),
                 ToAddress = scheduleOrder.DstAddress.ToAddressInfo(),
-                ToAddress2 = scheduleOrder.DstAddress2.ToAddressInfo(),
+                ToAddress2 = scheduleOrder.DstAddress2?.ToAddressInfo(),
                 UserNote = scheduleOrder.Comment,
                 Distance = scheduleOrder.Distance,
                 HistoryOrderTrip = historyOrderTrip
