@@ -11,7 +11,9 @@ using Shared.Business.PartnerComponents.WeldeMex.Book.ViewCar;
 using Shared.Business.PartnerComponents.WeldeMex.Dashboard;
 using Shared.Business.PartnerComponents.WeldeMex.Register;
 using Shared.Business.Storage;
+using Shared.Business.Storage.Constant;
 using Shared.Business.Storage.Dao;
+using Shared.Core.Dialog;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -71,6 +73,18 @@ namespace FENRINEX.Tests
             TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().StepContent is DriverInfoFragmentJalbeTor, "the driver on the tracking view");
             // The server's time, taken from its TCP messages as from the HTTP header, keeps the app's clock offset small.
             Assert.InRange(Shared.Core.CoreStore.Current.DeltaTime, -60, 60);
+            // The car's info is told in a note with the car's plate (the server's car type 1 is a contract car).
+            var booked = SessionStore.ActiveBooked;
+            Assert.Equal(string.Format(booked.Resource.BookCarInfoDescriptionContract, booked.VehicleInfo.VehicleNo), Toast.LastMessage);
+
+            // The car drives to the pick-up and arrives: the trip turns to the arrival, told in a note with the plate.
+            for (var i = 0; i < TaxiServer.Trip.MoveSteps; i++)
+            {
+                server.Command("next");
+            }
+
+            TestEnvironment.Until(() => booked.State == BookedStep.Invite, "the car's arrival");
+            Assert.Equal(string.Format(booked.Resource.BookCaughtUserDescriptionContract, booked.VehicleInfo.VehicleNo), Toast.LastMessage);
 
             // Leave the store as found: no trip running, and signed out if it was not signed in.
             TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ViewCarTcpProcess.DisconnectAll();

@@ -90,6 +90,13 @@ namespace FENRINEX.Tests
                 TestEnvironment.Tap(page, cart.TabServerViewModel.Command);
                 TestEnvironment.Until(() => cart.DataSet.Count == 2 && cart.DataSet[0].Status.Text.EndsWith(Strings.OrderStatusDriverReceived), "the running orders under Shipping");
                 Assert.EndsWith(Strings.DriverReceivedOrder, cart.DataSet[1].Status.Text);
+                // The detail of the order handed over shows its driver.
+                TestEnvironment.TapRow(cart.DataSet, cart.DataSet[0].Status.Text);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderDetailPageViewModel>()?.AcceptButton.Text == Strings.BtnComplete, "the detail of the order on its way");
+                Assert.True(TestEnvironment.ViewModel<OrderDetailPageViewModel>().DriverInfo.IsVisible, "the driver card of the order on its way");
+                Assert.Contains("Label: " + server.Orders.Values.First().MultiTrip.Driver.Name, AppHost.Describe(PlatformHost.VisiblePage));
+                PageMap.Back();
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart, "the list again");
                 Pause();
 
                 // Both delivered: the list takes them off and counts them done.

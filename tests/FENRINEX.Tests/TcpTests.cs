@@ -144,6 +144,17 @@ namespace FENRINEX.Tests
             inbox.MessageReceived(new BaMessage(new CatchCarMessage1203 { State = 1 }).Packetize(2));
             TestEnvironment.Until(() => !inbox.Messages.IsEmpty, "the good frame");
             Assert.Equal(1, Assert.Single(inbox.Messages).GetContentData<CatchCarMessage1203>().State);
+
+            // A frame with a bad checksum read together with the first half of a good frame: the half is kept, not the bad
+            // frame, so the good frame is read once its second half comes, and the bad one never.
+            var next = new BaMessage(new CatchCarMessage1203 { State = 3 }).Packetize(3);
+            var half = next.Length / 2;
+            inbox.MessageReceived(badChecksum.Concat(next[..half]).ToArray());
+            inbox.MessageReceived(next[half..]);
+            TestEnvironment.Until(() => inbox.Messages.Count == 2, "the good frame after the bad one");
+            inbox.MessageReceived(frame);
+            TestEnvironment.Until(() => inbox.Messages.Count == 3, "the next good frame");
+            Assert.Equal(new[] { 1, 3, 2 }, inbox.Messages.Select(m => (int)m.GetContentData<CatchCarMessage1203>().State));
         }
 
         [Fact]

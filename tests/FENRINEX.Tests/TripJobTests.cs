@@ -23,7 +23,7 @@ using Xunit;
 
 namespace FENRINEX.Tests
 {
-    // After a booking: no car found (book again or call the operator), cancel the trip, rate the driver when the trip is done.
+    // After a booking: no car found (book again or call the operator), cancel the trip, meet the car, rate the driver when the trip is done.
     [Collection(ServerCollection.Name)]
     public class TripJobTests
     {
@@ -113,6 +113,38 @@ namespace FENRINEX.Tests
                 ((BookingConfirmFragmentWeldeMexViewModel)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().ActiveFragmentViewModel).Property.BookingButton.Command.Execute(null);
                 TestEnvironment.Until(() => RunningTrip(server) != null, "the booking again");
                 Assert.Equal(trip.SaleOffCode, RunningTrip(server).SaleOffCode);
+            }
+            finally
+            {
+                Leave(server, wasSignedIn);
+            }
+        }
+
+        [Fact]
+        public void MeetTheCarOnTheTrackingView()
+        {
+            var server = _fixture.Server;
+            var wasSignedIn = Book(server);
+            try
+            {
+                var trip = RunningTrip(server);
+                server.Command("next");
+                server.Command("next");
+                TestEnvironment.Until(() => TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().StepContent is DriverInfoFragmentJalbeTor, "the driver on the tracking view");
+                var view = (DriverInfoFragmentJalbeTor)TestEnvironment.CurrentPage<BookingPageOfNewUiViewModel>().StepContent;
+                var driver = (DriverInfoFragmentJalbeTorViewModel)view.BindingContext;
+
+                // The car still far away, meeting it asks to confirm; once confirmed the server has the customer on board.
+                TestEnvironment.Tap(view, driver.NextViewCommand);
+                TestEnvironment.TapText(TestEnvironment.Dialog(), Strings.DialogConfirmMeetCarYes);
+                TestEnvironment.Until(() => trip.Step == TaxiServer.TripState.OnBoard && PopupNavigation.Instance.PopupStack.Count == 0, "the customer on board");
+
+                // The finish button takes the place of cancel and meet-car, greyed until the trip may be finished.
+                var finish = TestEnvironment.Tree(view).OfType<Button>().Single(b => b.Command == driver.FinishViewCommand);
+                Assert.True(finish.IsVisible);
+                Assert.False(driver.IsVisibleDriverInfo);
+                Assert.False(finish.IsEnabled);
+                Assert.Equal(Color.Gray, driver.FinishButton.BgColor);
             }
             finally
             {
