@@ -4,6 +4,7 @@ using FENRINEX.Host;
 using Shared.Business.Components.Branch.Delivery;
 using Shared.Business.Components.Branch.DeliveryMulti;
 using Shared.Business.Components.Dashboard;
+using Shared.Business.Components.History.HistoryOrders;
 using Shared.Business.Components.Home.Book;
 using Shared.Business.Components.Home.Main;
 using Shared.Business.Components.Search;
@@ -95,6 +96,13 @@ namespace FENRINEX.Tests
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderDetailPageViewModel>()?.AcceptButton.Text == Strings.BtnComplete, "the detail of the order on its way");
                 Assert.True(TestEnvironment.ViewModel<OrderDetailPageViewModel>().DriverInfo.IsVisible, "the driver card of the order on its way");
                 Assert.Contains("Label: " + server.Orders.Values.First().MultiTrip.Driver.Name, AppHost.Describe(PlatformHost.VisiblePage));
+                // Its tracking button opens the driver's map, which asks the car's place at once and again on its timer's tick.
+                var detail = TestEnvironment.ViewModel<OrderDetailPageViewModel>();
+                TestEnvironment.Tap(PlatformHost.VisiblePage, detail.ToolbarItem.Command);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<HistoryDriverInfoViewModel>() != null, "the driver's map");
+                TestEnvironment.Until(() => { lock (_calls) return _calls.Count(line => line.StartsWith("HTTP TrackingLocation")) >= 2; }, "the car's place asked again on the timer's tick");
+                TestEnvironment.Tap(PlatformHost.VisiblePage, TestEnvironment.ViewModel<HistoryDriverInfoViewModel>().BackPressedCommand);
+                TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderDetailPageViewModel>() == detail, "the detail again");
                 PageMap.Back();
                 TestEnvironment.Until(() => TestEnvironment.ViewModel<OrderListViewModel>() == cart, "the list again");
                 Pause();
