@@ -1,13 +1,16 @@
-using Shared.Connect.ApiCore;
-using Shared.Core;
-using Shared.Core.MVVM;
-using Shared.Core.Widget;
+using Shared.Core.Extender;
 using Xamarin.Forms.Xaml;
+using Shared.Core.Widget;
 
 namespace Shared.Business.Components.Branch.DeliveryMulti
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class OrderDetailPage : NoSwipeBackPage
     {
+        public OrderDetailPage(OrderDetailPageParam param = null)
+        {
+            this.InitializeComponent();
+            ObjectExtender.CastObject<OrderDetailPageViewModel>(this.BindingContext).UpdateParam(param);
+        }
     }
 }

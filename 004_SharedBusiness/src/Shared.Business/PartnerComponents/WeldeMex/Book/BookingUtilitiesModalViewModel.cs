@@ -1,10 +1,42 @@
+using Shared.Business.Base;
+using Shared.Core.MVVM;
+using System;
+using Xamarin.Forms;
+
+using Rg.Plugins.Popup.Services;
+using Shared.Business.Resources;
+using Shared.Business.Storage;
+
 namespace Shared.Business.PartnerComponents.WeldeMex.Book
 {
-    public partial class BookingUtilitiesModalViewModel
+    public partial class BookingUtilitiesModalViewModel : BaseViewModel<BookingUtilitiesParam>
     {
-        public void SetParam(BookingUtilitiesParam param)
+        public DelegateCommand AcceptCommand { get; set; }
+
+        public EntryViewModel Note { get; set; }
+        public BookingUtilitiesModalViewModel()
         {
-            UpdateParam(param);
+            AcceptCommand = new DelegateCommand(TappedAcceptButton);
+            Note = new EntryViewModel()
+            {
+                Text = SessionStore.ActiveBooked.Comment
+            };
         }
+
+        public override void OnCreateView()
+        {
+
+        }
+
+        void TappedAcceptButton()
+        {
+            SessionStore.ActiveBooked.Comment = Note.Text;
+            PageMap.Navigation.PopModalAsync();
+        }
+    }
+
+    public class BookingUtilitiesParam
+    {
+        public Action<string> AcceptNote { get; set; }
     }
 }

@@ -1,6 +1,17 @@
+using Shared.Core.Extender;
+using Shared.Core.Widget;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
 namespace Shared.Business.Components.Home.Main.Fcm
 {
-    public partial class NotificationDetailPage
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class NotificationDetailPage : LfContentPage
     {
+        public NotificationDetailPage(string bookCode)
+        {
+            InitializeComponent();
+            this.BindingContext.CastObject<NotificationDetailViewModel>().Reload(bookCode);
+        }
     }
 }

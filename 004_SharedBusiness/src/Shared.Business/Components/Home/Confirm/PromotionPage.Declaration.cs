@@ -1,0 +1,6 @@
+namespace Shared.Business.Components.Home.Confirm
+{
+    public partial class PromotionPage
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Shared.Business.Components.Home.Main.Fcm
+{
+    public partial class NotificationDetailPage
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Shared.Business.PartnerComponents.WeldeMex.Book
+{
+    public partial class BookingUtilitiesModalViewModel
+    {
+        public void SetParam(BookingUtilitiesParam param)
+        {
+            UpdateParam(param);
+        }
+    }
+}
