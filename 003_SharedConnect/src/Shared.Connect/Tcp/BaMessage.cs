@@ -7,7 +7,7 @@ namespace Shared.Connect.Tcp
 {
     /// <summary>
     /// One TCP message: a frame of
-    /// [0..3] MessageHeader "BAMS", [4..5] type (int16), [6..13] time (int64, Unix ms), [14] CipherType,
+    /// [0..3] MessageHeader "BAMS", [4..5] type (int16), [6..13] time (int64, Unix seconds), [14] CipherType,
     /// [15..18] sequence (int32), [19..22] body length N (int32), [23..23+N) body, [23+N] checksum
     /// (sum of all bytes before it, low 8 bits). Numbers little-endian; the body is the binary form
     /// (SerializeLibrary) of the class that BaMessageType names.
