@@ -2,7 +2,7 @@ using Shared.Connect.Http.Core;
 
 namespace Shared.Connect.Http
 {
-    public class CalcPriceNewV3Controller : HttpAction<CalcPriceRequest, AppFeedbackResponse>
+    public class CalcPriceNewV3Controller : HttpAction<CalcPriceRequest, CalcPriceResponse>
     {
         public override string GetMethodName()
         {

@@ -56,7 +56,7 @@ namespace Shared.Connect.Http.ApiSchedule
         [PropertyIndex(Index = 22)]
         public Model.AddressInfo ToAddress2 { get; set; }
 
-        [PropertyIndex(Index = 22)]
+        [PropertyIndex(Index = 23)]
         public string Password { get; set; }
     }
 
